@@ -1,0 +1,20 @@
+namespace IXTEZO.Web.Manager
+{
+	public partial class keywords_edit
+	{
+		protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+		protected global::ManagerUserControl.CurrentPosition currentPosition;
+		protected global::System.Web.UI.WebControls.TextBox txtTitle;
+		protected global::System.Web.UI.WebControls.DropDownList ddlColumns;
+		protected global::System.Web.UI.WebControls.TextBox txtMode;
+		protected global::System.Web.UI.WebControls.TextBox txtURL;
+		protected global::System.Web.UI.WebControls.TextBox txtLen;
+		protected global::System.Web.UI.WebControls.TextBox txtShortDesc;
+		protected global::System.Web.UI.WebControls.DropDownList ddlRanking;
+		protected global::System.Web.UI.WebControls.CheckBox chkEnable;
+		protected global::System.Web.UI.WebControls.TextBox txtInputTime;
+		protected global::System.Web.UI.WebControls.Button Button2;
+		protected global::System.Web.UI.HtmlControls.HtmlGenericControl btnDel;
+		protected global::System.Web.UI.HtmlControls.HtmlForm form2;
+	}
+}

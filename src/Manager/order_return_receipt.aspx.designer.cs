@@ -1,0 +1,13 @@
+namespace IXTEZO.Web.Manager
+{
+    public partial class order_return_receipt
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::ManagerUserControl.SpanCurrentPosition cur;
+        protected global::System.Web.UI.WebControls.Repeater rptMain;
+        protected global::System.Web.UI.HtmlControls.HtmlTableRow noItemYet;
+        protected global::System.Web.UI.WebControls.LinkButton LinkButton1;
+        protected global::Oran.WebControl.IndexNavigator pagerMain;
+        protected global::System.Web.UI.HtmlControls.HtmlForm Form2;
+    }
+}
