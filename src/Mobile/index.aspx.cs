@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using IXTEZO.Web.UI;
 using NVEngine;
 using IXTEZO.Web.API;
-using IXTEZO.Collection.ObjectCollection;
+using NVTools;
 using BlueCrystal.Data;
 using System.Collections.Generic;
 using NVelocity;

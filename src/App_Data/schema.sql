@@ -1,0 +1,2387 @@
+-- Schema of the site database (SQLite), applied when the database file is missing.
+-- Declared types are SQL Server type names, which give each column its CLR type (int -> Int32,
+-- bit -> Boolean, datetime -> DateTime, decimal -> Decimal, float -> Double, nvarchar/ntext -> String).
+-- Datetimes are stored as text 'yyyy-MM-dd HH:mm:ss'.
+
+-- Tables
+
+CREATE TABLE [tbAd] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [EndDate] datetime,
+    [Height] int NOT NULL DEFAULT 0,
+    [Hits] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [JS] ntext DEFAULT '',
+    [KeyName] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Photo] int NOT NULL DEFAULT 0,
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [shortDesc] nvarchar(4000) DEFAULT '',
+    [StartDate] datetime,
+    [Title] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [Width] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbAdColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbAdmin] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Answer] nvarchar(4000) DEFAULT '',
+    [Authority] ntext DEFAULT '',
+    [ChnName] nvarchar(255) DEFAULT '',
+    [Department] nvarchar(255) DEFAULT '',
+    [LastIP] nvarchar(255) DEFAULT '',
+    [LastLogin] datetime DEFAULT (datetime('now','localtime')),
+    [MPhone] nvarchar(255) DEFAULT '',
+    [Question] nvarchar(255) DEFAULT '',
+    [UserEmail] nvarchar(255) DEFAULT '',
+    [UserName] nvarchar(255) DEFAULT '',
+    [UserPassword] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isSystem] bit NOT NULL DEFAULT 0,
+    [UserLogins] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbAgent] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Authord] nvarchar(255) DEFAULT '',
+    [Authority] ntext DEFAULT '',
+    [AuthorURL] nvarchar(255) DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Content] ntext DEFAULT '',
+    [Delay] int NOT NULL DEFAULT 0,
+    [DeleteTime] datetime,
+    [DetaiPageType] int NOT NULL DEFAULT 0,
+    [DetaiPageURL] nvarchar(4000) DEFAULT '',
+    [Editor] nvarchar(255) DEFAULT '',
+    [EditorURL] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [FirstPage] nvarchar(255) DEFAULT '',
+    [Hits] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isDelete] bit NOT NULL DEFAULT 0,
+    [isFullScreen] bit NOT NULL DEFAULT 0,
+    [isToMobile] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [KeywordContain] bit NOT NULL DEFAULT 0,
+    [KeywordMax] int NOT NULL DEFAULT 0,
+    [KeywordRepeat] int NOT NULL DEFAULT 0,
+    [MContent] ntext DEFAULT '',
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [MobilePage] nvarchar(255) DEFAULT '',
+    [MobilePath] nvarchar(255) DEFAULT '',
+    [MsgNewsIDs] nvarchar(4000) DEFAULT '',
+    [MsgProductIDs] nvarchar(4000) DEFAULT '',
+    [MTitle] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PageModel] nvarchar(255) DEFAULT '',
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [Reffer] nvarchar(255) DEFAULT '',
+    [RefferURL] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShortTitle] nvarchar(255) DEFAULT '',
+    [ShowTime] datetime DEFAULT (datetime('now','localtime')),
+    [Stars] int NOT NULL DEFAULT 0,
+    [Tag] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbAgentApply] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Address] nvarchar(4000) DEFAULT '',
+    [ChnName] nvarchar(255) DEFAULT '',
+    [City] nvarchar(255) DEFAULT '',
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [CompName] nvarchar(255) DEFAULT '',
+    [Email] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Fax] nvarchar(255) DEFAULT '',
+    [IMMsn] nvarchar(255) DEFAULT '',
+    [IMQQ] nvarchar(255) DEFAULT '',
+    [IndustryID] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [MPhone] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Phone] nvarchar(255) DEFAULT '',
+    [Province] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [SubSite] nvarchar(255) DEFAULT '',
+    [Survery] nvarchar(4000) DEFAULT '',
+    [UserIP] nvarchar(255) DEFAULT '',
+    [Username] nvarchar(255) DEFAULT '',
+    [UserSex] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbAgentApplyColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbAgentColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Authority] ntext DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [DefaultTag] nvarchar(4000) DEFAULT '',
+    [Directory] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [ExpandURL] nvarchar(255) DEFAULT '',
+    [Height] int NOT NULL DEFAULT 0,
+    [Icon] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isFullScreen] bit NOT NULL DEFAULT 0,
+    [isShowDesc] bit NOT NULL DEFAULT 0,
+    [isShowIntroduction] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [ModelType] int NOT NULL DEFAULT 0,
+    [MParsePage] nvarchar(255) DEFAULT '',
+    [MShowDetail] int NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PageSize] int NOT NULL DEFAULT 0,
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ParsePage] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShowDetail] int NOT NULL DEFAULT 0,
+    [ShowType] int NOT NULL DEFAULT 0,
+    [TempPath] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [Width] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbAgentOrder] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [EndDate] datetime,
+    [FeedBack] nvarchar(4000) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [PostState] int NOT NULL DEFAULT 0,
+    [ProductList] ntext DEFAULT '',
+    [ReceiveState] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [UserID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbAnnouncement] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Authority] ntext DEFAULT '',
+    [Content] ntext DEFAULT '',
+    [ShowTime] datetime DEFAULT (datetime('now','localtime')),
+    [Title] nvarchar(255) DEFAULT '',
+    [Url] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbApply] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Content] ntext DEFAULT '',
+    [Email] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [Name] nvarchar(255) DEFAULT '',
+    [Phone] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [QQ] nvarchar(255) DEFAULT '',
+    [State] int NOT NULL DEFAULT 0,
+    [Type] int NOT NULL DEFAULT 0,
+    [Url] nvarchar(255) DEFAULT '',
+    [UserName] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbCard] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ActiveTime] datetime,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Lock] bit NOT NULL DEFAULT 0,
+    [MPhone] nvarchar(255) DEFAULT '',
+    [OrderNo] nvarchar(255) DEFAULT '',
+    [SN] nvarchar(255) DEFAULT '',
+    [UserName] nvarchar(255) DEFAULT '',
+    [Password] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime'))
+);
+
+CREATE TABLE [tbCardColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Title] nvarchar(255) DEFAULT '',
+    [Prefix] nvarchar(255) DEFAULT '',
+    [Value] decimal(18,2) NOT NULL DEFAULT 0,
+    [FromDate] datetime,
+    [ToDate] datetime,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [InputTime] datetime DEFAULT (datetime('now','localtime'))
+);
+
+CREATE TABLE [tbCardLog] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [AdminRemark] nvarchar(4000) DEFAULT '',
+    [CardNo] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Flag] bit NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [Mphone] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [OrderNo] nvarchar(255) DEFAULT '',
+    [UserName] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbComment] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Content] ntext DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [FeedBack] nvarchar(4000) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [Integral] int NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [LastIP] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PointPosted] bit NOT NULL DEFAULT 0,
+    [SubjectID] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [UserID] int NOT NULL DEFAULT 0,
+    [UserName] nvarchar(255) DEFAULT '',
+    [IsMobile] bit NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbDeliveryMethod] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [Price] decimal(18,2) NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbDeliveryState] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbDownload] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [AgencyPrice] decimal(18,2) NOT NULL DEFAULT 0,
+    [Attribute] nvarchar(4000) DEFAULT '',
+    [Authority] ntext DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerHeight] int NOT NULL DEFAULT 0,
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [CmdNum] int NOT NULL DEFAULT 0,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Content] ntext DEFAULT '',
+    [CustomerFields] nvarchar(4000) DEFAULT '',
+    [CustomFields01] nvarchar(255) DEFAULT '',
+    [CustomFields02] nvarchar(255) DEFAULT '',
+    [Delay] int NOT NULL DEFAULT 0,
+    [DeleteTime] datetime,
+    [DetaiPageType] int NOT NULL DEFAULT 0,
+    [DetaiPageURL] nvarchar(4000) DEFAULT '',
+    [Discount] float NOT NULL DEFAULT 0,
+    [DownloadURL] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [FirstPage] nvarchar(255) DEFAULT '',
+    [Hits] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isDelete] bit NOT NULL DEFAULT 0,
+    [isHot] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [KeywordContain] bit NOT NULL DEFAULT 0,
+    [KeywordMax] int NOT NULL DEFAULT 0,
+    [KeywordRepeat] int NOT NULL DEFAULT 0,
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [OtherColumns] nvarchar(4000) DEFAULT '',
+    [OtherPhotos] nvarchar(4000) DEFAULT '',
+    [OtherPrice] nvarchar(255) DEFAULT '',
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [Point] int NOT NULL DEFAULT 0,
+    [Price] decimal(18,2) NOT NULL DEFAULT 0,
+    [RankTimes] int NOT NULL DEFAULT 0,
+    [ReturnPoint] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShowTime] datetime DEFAULT (datetime('now','localtime')),
+    [Stars] int NOT NULL DEFAULT 0,
+    [Tag] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [UserPrice] decimal(18,2) NOT NULL DEFAULT 0,
+    [VideoKey] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbDownloadColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ADKeyword] nvarchar(4000) DEFAULT '',
+    [Attribute] nvarchar(4000) DEFAULT '',
+    [Authority] ntext DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [DefaultTag] nvarchar(4000) DEFAULT '',
+    [Directory] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [ExpandURL] nvarchar(255) DEFAULT '',
+    [ExtendTag] nvarchar(4000) DEFAULT '',
+    [Height] int NOT NULL DEFAULT 0,
+    [Icon] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isFullScreen] bit NOT NULL DEFAULT 0,
+    [isShowDesc] bit NOT NULL DEFAULT 0,
+    [isShowIntroduction] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [MParsePage] nvarchar(255) DEFAULT '',
+    [MsgNewsIDs] nvarchar(4000) DEFAULT '',
+    [MsgTags] nvarchar(4000) DEFAULT '',
+    [MShowDetail] int NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PageSize] int NOT NULL DEFAULT 0,
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ParsePage] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShowDetail] int NOT NULL DEFAULT 0,
+    [ShowType] int NOT NULL DEFAULT 0,
+    [TempPath] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [Width] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbDownloadLog] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [UserID] int NOT NULL DEFAULT 0,
+    [DownloadID] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime'))
+);
+
+CREATE TABLE [tbDownloadSpreadLog] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ActiveTime] datetime,
+    [DownloadID] int NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isActive] bit NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [UserEmail] nvarchar(255) DEFAULT '',
+    [Username] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbEmailTraffic] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Hits] int NOT NULL DEFAULT 0,
+    [HrefURL] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1
+);
+
+CREATE TABLE [tbEmailTrafficColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Traffic] int NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1
+);
+
+CREATE TABLE [tbEndingColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbExpandURL] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ExpandURL] nvarchar(255) DEFAULT '',
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [UrlType] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbFeedback] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Answer] nvarchar(4000) DEFAULT '',
+    [AnswerTime] datetime,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [UserID] int NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1
+);
+
+CREATE TABLE [tbFields] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [OID] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [Type] nvarchar(255) DEFAULT '',
+    [Length] int NOT NULL DEFAULT 0,
+    [IsRequired] bit NOT NULL DEFAULT 0,
+    [IsVerify] bit NOT NULL DEFAULT 0,
+    [Regular] nvarchar(255) DEFAULT '',
+    [IsEnable] bit NOT NULL DEFAULT 1,
+    [InitialText] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Other] ntext DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [Temp] ntext DEFAULT '',
+    [IsListShow] bit NOT NULL DEFAULT 0,
+    [Css] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbFile] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT
+);
+
+CREATE TABLE [tbFiles] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [ContentSize] int NOT NULL DEFAULT 0,
+    [Description] nvarchar(4000) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Ext] nvarchar(255) DEFAULT '',
+    [FileName] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [IsThumb] bit NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Path] nvarchar(255) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [UpdateTime] datetime DEFAULT (datetime('now','localtime'))
+);
+
+CREATE TABLE [tbFilesColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [Path] nvarchar(255) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbForms] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Title] nvarchar(255) DEFAULT '',
+    [Temp] ntext DEFAULT '',
+    [Css] nvarchar(255) DEFAULT '',
+    [Times] int NOT NULL DEFAULT 0,
+    [IsVer] bit NOT NULL DEFAULT 0,
+    [IsEmailToMe] bit NOT NULL DEFAULT 0,
+    [IsEmailTOUser] bit NOT NULL DEFAULT 0,
+    [IsNotifyMe] bit NOT NULL DEFAULT 0,
+    [IsShow] bit NOT NULL DEFAULT 0,
+    [IsSmsNotificationUser] bit NOT NULL DEFAULT 0,
+    [IsSmsToMe] bit NOT NULL DEFAULT 0,
+    [IsEnable] bit NOT NULL DEFAULT 1,
+    [Email] nvarchar(255) DEFAULT '',
+    [EmailSurgery] nvarchar(255) DEFAULT '',
+    [EmailSurgeryToMe] nvarchar(255) DEFAULT '',
+    [Phone] nvarchar(255) DEFAULT '',
+    [SmsSurgery] nvarchar(255) DEFAULT '',
+    [SmsSurgeryToMe] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime'))
+);
+
+CREATE TABLE [tbFriendLink] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ChnName] nvarchar(255) DEFAULT '',
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [DelR] bit NOT NULL DEFAULT 0,
+    [DelS] bit NOT NULL DEFAULT 0,
+    [Email] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Flag] bit NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [MSN] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [QQ] nvarchar(255) DEFAULT '',
+    [Remark] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [UserID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbFriendLinkColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbGlobal] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Name] nvarchar(255) DEFAULT '',
+    [Value] ntext DEFAULT ''
+);
+
+CREATE TABLE [tbHelp] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Authord] nvarchar(255) DEFAULT '',
+    [Authority] ntext DEFAULT '',
+    [AuthorURL] nvarchar(255) DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Content] ntext DEFAULT '',
+    [Delay] int NOT NULL DEFAULT 0,
+    [DeleteTime] datetime,
+    [DetaiPageType] int NOT NULL DEFAULT 0,
+    [DetaiPageURL] nvarchar(4000) DEFAULT '',
+    [Editor] nvarchar(255) DEFAULT '',
+    [EditorURL] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [FirstPage] nvarchar(255) DEFAULT '',
+    [Hits] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isDelete] bit NOT NULL DEFAULT 0,
+    [isFullScreen] bit NOT NULL DEFAULT 0,
+    [isToMobile] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [KeywordContain] bit NOT NULL DEFAULT 0,
+    [KeywordMax] int NOT NULL DEFAULT 0,
+    [KeywordRepeat] int NOT NULL DEFAULT 0,
+    [MContent] ntext DEFAULT '',
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [MobilePage] nvarchar(255) DEFAULT '',
+    [MobilePath] nvarchar(255) DEFAULT '',
+    [MsgNewsIDs] nvarchar(4000) DEFAULT '',
+    [MsgProductIDs] nvarchar(4000) DEFAULT '',
+    [MTitle] nvarchar(255) DEFAULT '',
+    [OpenMethod] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PageModel] nvarchar(255) DEFAULT '',
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [Reffer] nvarchar(255) DEFAULT '',
+    [RefferURL] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShortTitle] nvarchar(255) DEFAULT '',
+    [ShowTime] datetime DEFAULT (datetime('now','localtime')),
+    [Stars] int NOT NULL DEFAULT 0,
+    [Tag] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbHelpColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Authority] ntext DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [DefaultTag] nvarchar(4000) DEFAULT '',
+    [Directory] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [ExpandURL] nvarchar(255) DEFAULT '',
+    [Height] int NOT NULL DEFAULT 0,
+    [Icon] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isFullScreen] bit NOT NULL DEFAULT 0,
+    [isShowDesc] bit NOT NULL DEFAULT 0,
+    [isShowIntroduction] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [MParsePage] nvarchar(255) DEFAULT '',
+    [MShowDetail] int NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PageSize] int NOT NULL DEFAULT 0,
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ParsePage] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShowDetail] int NOT NULL DEFAULT 0,
+    [ShowType] int NOT NULL DEFAULT 0,
+    [TempPath] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [Width] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbIMGroup] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [Name] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Site] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbImports] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ContentSize] int NOT NULL DEFAULT 0,
+    [Description] nvarchar(4000) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [FileName] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [Josn] ntext DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [SrcFilename] nvarchar(255) DEFAULT '',
+    [TbName] nvarchar(255) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [UpdateTime] datetime DEFAULT (datetime('now','localtime')),
+    [Revision] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbIMService] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Account] nvarchar(255) DEFAULT '',
+    [DisplayName] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Gid] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbIndustry] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbInviteLog] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ActiveTime] datetime,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [InvitedUserEmail] nvarchar(255) DEFAULT '',
+    [InvitedUsername] nvarchar(255) DEFAULT '',
+    [isActive] bit NOT NULL DEFAULT 0,
+    [Username] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbJob] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Area] nvarchar(255) DEFAULT '',
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [CustomeFields] nvarchar(4000) DEFAULT '',
+    [Educational] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [EndingTime] datetime,
+    [Gender] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [JobDescription] ntext DEFAULT '',
+    [Needs] ntext DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Requirements] ntext DEFAULT '',
+    [Salary] nvarchar(255) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbJobColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShowDetail] bit NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbKeyword] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [Len] int NOT NULL DEFAULT 0,
+    [Mode] int NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbKeywordColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbLeaveMessage] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [OID] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [Other] ntext DEFAULT '',
+    [ManagerReply] ntext DEFAULT '',
+    [IsEnable] bit NOT NULL DEFAULT 1,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [InputTime] datetime DEFAULT (datetime('now','localtime'))
+);
+
+CREATE TABLE [tbLeaveword] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Category] nvarchar(255) DEFAULT '',
+    [Contact] nvarchar(255) DEFAULT '',
+    [Content] ntext DEFAULT '',
+    [Email] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [IP] nvarchar(255) DEFAULT '',
+    [MobileNo] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [TelNo] nvarchar(255) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbMyFavorites] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [UserID] int NOT NULL DEFAULT 0,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime'))
+);
+
+CREATE TABLE [tbMyFavoritesColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Flag] bit NOT NULL DEFAULT 0,
+    [FolderID] int NOT NULL DEFAULT 0,
+    [FolderName] nvarchar(255) DEFAULT '',
+    [FriendNum] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isSystem] bit NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [UserName] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbMyWish] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Attr] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [ProductID] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [Url] nvarchar(255) DEFAULT '',
+    [UserID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbNews] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Authord] nvarchar(255) DEFAULT '',
+    [Authority] ntext DEFAULT '',
+    [AuthorURL] nvarchar(255) DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Content] ntext DEFAULT '',
+    [Delay] int NOT NULL DEFAULT 0,
+    [DeleteTime] datetime,
+    [DetaiPageType] int NOT NULL DEFAULT 0,
+    [DetaiPageURL] nvarchar(4000) DEFAULT '',
+    [Editor] nvarchar(255) DEFAULT '',
+    [EditorURL] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [FirstPage] nvarchar(255) DEFAULT '',
+    [Hits] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isDelete] bit NOT NULL DEFAULT 0,
+    [isFullScreen] bit NOT NULL DEFAULT 0,
+    [isToMobile] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [KeywordContain] bit NOT NULL DEFAULT 0,
+    [KeywordMax] int NOT NULL DEFAULT 0,
+    [KeywordRepeat] int NOT NULL DEFAULT 0,
+    [MContent] ntext DEFAULT '',
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [MobilePage] nvarchar(255) DEFAULT '',
+    [MobilePath] nvarchar(255) DEFAULT '',
+    [MsgNewsIDs] nvarchar(4000) DEFAULT '',
+    [MsgProductIDs] nvarchar(4000) DEFAULT '',
+    [MTitle] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PageModel] nvarchar(255) DEFAULT '',
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [Reffer] nvarchar(255) DEFAULT '',
+    [RefferURL] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShortTitle] nvarchar(255) DEFAULT '',
+    [ShowTime] datetime DEFAULT (datetime('now','localtime')),
+    [Stars] int NOT NULL DEFAULT 0,
+    [Tag] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbNewsColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Authority] ntext DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [DefaultTag] nvarchar(4000) DEFAULT '',
+    [Directory] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [ExpandURL] nvarchar(255) DEFAULT '',
+    [Height] int NOT NULL DEFAULT 0,
+    [Icon] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isFullScreen] bit NOT NULL DEFAULT 0,
+    [isShowDesc] bit NOT NULL DEFAULT 0,
+    [isShowIntroduction] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [MParsePage] nvarchar(255) DEFAULT '',
+    [MShowDetail] int NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PageSize] int NOT NULL DEFAULT 0,
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ParsePage] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShowDetail] int NOT NULL DEFAULT 0,
+    [ShowType] int NOT NULL DEFAULT 0,
+    [TempPath] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [Width] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbNVControls] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Content] ntext DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [Mark] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [SQL] ntext DEFAULT '',
+    [TemplateType] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbOrder] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ActConsumePoint] int NOT NULL DEFAULT 0,
+    [ActDeliveryFee] decimal(18,2) NOT NULL DEFAULT 0,
+    [ActDeliveryMethod] int NOT NULL DEFAULT 0,
+    [ActGoodsAccount] decimal(18,2) NOT NULL DEFAULT 0,
+    [ActOrderAccount] decimal(18,2) NOT NULL DEFAULT 0,
+    [ActPayMethod] int NOT NULL DEFAULT 0,
+    [ActReturnPoint] int NOT NULL DEFAULT 0,
+    [ActTaxAccount] decimal(18,2) NOT NULL DEFAULT 0,
+    [Address] nvarchar(4000) DEFAULT '',
+    [AdminRemark] nvarchar(4000) DEFAULT '',
+    [CardNo] nvarchar(255) DEFAULT '',
+    [ChnName] nvarchar(255) DEFAULT '',
+    [City] nvarchar(255) DEFAULT '',
+    [ConsumePoint] int NOT NULL DEFAULT 0,
+    [DeliveryFee] decimal(18,2) NOT NULL DEFAULT 0,
+    [DeliveryState] int NOT NULL DEFAULT 0,
+    [DomainName] nvarchar(255) DEFAULT '',
+    [EKN] nvarchar(255) DEFAULT '',
+    [Email] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [EndingColumn] int NOT NULL DEFAULT 0,
+    [EndingRemark] nvarchar(4000) DEFAULT '',
+    [ESN] nvarchar(255) DEFAULT '',
+    [EUN] nvarchar(255) DEFAULT '',
+    [GoodsAccount] decimal(18,2) NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [InvoiceTitle] nvarchar(255) DEFAULT '',
+    [isLock] bit NOT NULL DEFAULT 0,
+    [MPhone] nvarchar(255) DEFAULT '',
+    [NeedInvoice] bit NOT NULL DEFAULT 0,
+    [OrderAccount] decimal(18,2) NOT NULL DEFAULT 0,
+    [OrderNo] nvarchar(255) DEFAULT '',
+    [OrderState] int NOT NULL DEFAULT 0,
+    [PayMethod] int NOT NULL DEFAULT 0,
+    [PayState] int NOT NULL DEFAULT 0,
+    [Phone] nvarchar(255) DEFAULT '',
+    [Province] nvarchar(255) DEFAULT '',
+    [ReturnPoint] int NOT NULL DEFAULT 0,
+    [TaxAccount] decimal(18,2) NOT NULL DEFAULT 0,
+    [UserName] nvarchar(255) DEFAULT '',
+    [UserRemark] nvarchar(4000) DEFAULT '',
+    [ZipCode] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbOrderDetail] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [Num] int NOT NULL DEFAULT 0,
+    [OrderID] nvarchar(255) DEFAULT '',
+    [PackageIDs] nvarchar(4000) DEFAULT '',
+    [PackagePrices] nvarchar(4000) DEFAULT '',
+    [PriceSum] decimal(18,2) NOT NULL DEFAULT 0,
+    [ProductID] int NOT NULL DEFAULT 0,
+    [ProductName] nvarchar(4000) DEFAULT '',
+    [ProductPrice] decimal(18,2) NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [UserPrice] decimal(18,2) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbOrderDirect] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ChnName] nvarchar(255) DEFAULT '',
+    [Email] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isLock] bit NOT NULL DEFAULT 0,
+    [MPhone] nvarchar(255) DEFAULT '',
+    [OrderAccount] decimal(18,2) NOT NULL DEFAULT 0,
+    [OrderNo] nvarchar(255) DEFAULT '',
+    [PayState] int NOT NULL DEFAULT 0,
+    [ActOrderAccount] decimal(18,2) NOT NULL DEFAULT 0,
+    [ActPayMethod] int NOT NULL DEFAULT 0,
+    [ActTaxAccount] decimal(18,2) NOT NULL DEFAULT 0,
+    [OrderState] int NOT NULL DEFAULT 0,
+    [UserName] nvarchar(255) DEFAULT '',
+    [Phone] nvarchar(255) DEFAULT '',
+    [UserRemark] nvarchar(4000) DEFAULT '',
+    [AdminRemark] nvarchar(4000) DEFAULT '',
+    [EKN] nvarchar(255) DEFAULT '',
+    [ESN] nvarchar(255) DEFAULT '',
+    [EUN] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1
+);
+
+CREATE TABLE [tbOrderState] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbPayMethod] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Account] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Flag] nvarchar(255) DEFAULT '',
+    [PayID] nvarchar(255) DEFAULT '',
+    [PayKey] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50
+);
+
+CREATE TABLE [tbPayState] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbPicture] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [Path] nvarchar(255) DEFAULT '',
+    [ContentSize] int NOT NULL DEFAULT 0,
+    [Revision] int NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime'))
+);
+
+CREATE TABLE [tbPictureColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [Path] nvarchar(255) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbPosition] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbProduct] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Attribute] nvarchar(4000) DEFAULT '',
+    [Authority] ntext DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [BrandKeyName] nvarchar(255) DEFAULT '',
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Content] ntext DEFAULT '',
+    [Delay] int NOT NULL DEFAULT 0,
+    [DeleteTime] datetime,
+    [DetaiPageType] int NOT NULL DEFAULT 0,
+    [DetaiPageURL] nvarchar(4000) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [ExtendName] nvarchar(4000) DEFAULT '',
+    [FirstPage] nvarchar(255) DEFAULT '',
+    [Hits] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isDelete] bit NOT NULL DEFAULT 0,
+    [isFullScreen] bit NOT NULL DEFAULT 0,
+    [isToMobile] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [KeywordContain] bit NOT NULL DEFAULT 0,
+    [KeywordMax] int NOT NULL DEFAULT 0,
+    [KeywordRepeat] int NOT NULL DEFAULT 0,
+    [MContent] ntext DEFAULT '',
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [MobilePage] nvarchar(255) DEFAULT '',
+    [MobilePath] nvarchar(255) DEFAULT '',
+    [MsgNewsIDs] nvarchar(4000) DEFAULT '',
+    [MsgProductIDs] nvarchar(4000) DEFAULT '',
+    [MTitle] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [OtherColumns] nvarchar(4000) DEFAULT '',
+    [OtherPhotos] nvarchar(4000) DEFAULT '',
+    [PageModel] nvarchar(255) DEFAULT '',
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShopUrl] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShortTitle] nvarchar(255) DEFAULT '',
+    [ShowTime] datetime DEFAULT (datetime('now','localtime')),
+    [Stars] int NOT NULL DEFAULT 0,
+    [Tag] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [Price] decimal(18,2) NOT NULL DEFAULT 0,
+    [UserPrice] decimal(18,2) NOT NULL DEFAULT 0,
+    [AgencyPrice] decimal(18,2) NOT NULL DEFAULT 0,
+    [Point] int NOT NULL DEFAULT 0,
+    [ReturnPoint] int NOT NULL DEFAULT 0,
+    [CustomerFields] nvarchar(4000) DEFAULT ''
+);
+
+CREATE TABLE [tbProductAttribute] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [KeyNameID] int NOT NULL DEFAULT 0,
+    [KeyValue] nvarchar(4000) DEFAULT '',
+    [ProductID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbProductAttributeColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ControlType] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShowHelp] bit NOT NULL DEFAULT 0,
+    [ShowMode] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [TxtValues] ntext DEFAULT '',
+    [ValueList] ntext DEFAULT ''
+);
+
+CREATE TABLE [tbProductAttributeValue] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [SmallPhotoName] nvarchar(255) DEFAULT '',
+    [SmallPhotoPath] nvarchar(255) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbProductColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ADKeyword] nvarchar(4000) DEFAULT '',
+    [Attribute] nvarchar(4000) DEFAULT '',
+    [Authority] ntext DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [BrankName] nvarchar(255) DEFAULT '',
+    [DefaultTag] nvarchar(4000) DEFAULT '',
+    [Directory] nvarchar(255) DEFAULT '',
+    [Discount] decimal(18,2) NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [ExpandURL] nvarchar(255) DEFAULT '',
+    [ExtendTag] nvarchar(4000) DEFAULT '',
+    [Height] int NOT NULL DEFAULT 0,
+    [Icon] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isFullScreen] bit NOT NULL DEFAULT 0,
+    [isShowAD] bit NOT NULL DEFAULT 0,
+    [isShowCommend] bit NOT NULL DEFAULT 0,
+    [isShowDesc] bit NOT NULL DEFAULT 0,
+    [isShowMsg] bit NOT NULL DEFAULT 0,
+    [isShowSubFolder] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [MParsePage] nvarchar(255) DEFAULT '',
+    [MsgNewsIDs] nvarchar(4000) DEFAULT '',
+    [MsgProductIDs] nvarchar(4000) DEFAULT '',
+    [MsgTags] nvarchar(4000) DEFAULT '',
+    [MShowDetail] int NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PageSize] int NOT NULL DEFAULT 0,
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ParsePage] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [TempPath] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [Width] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbProductDetailExtend] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Content] ntext DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ProductID] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbProductModel] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Title] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1
+);
+
+CREATE TABLE [tbProductSpreadLog] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ActiveTime] datetime,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isActive] bit NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ProductID] int NOT NULL DEFAULT 0,
+    [UserEmail] nvarchar(255) DEFAULT '',
+    [Username] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbProject] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Attribute] nvarchar(4000) DEFAULT '',
+    [Authority] ntext DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [BrandKeyName] nvarchar(255) DEFAULT '',
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Content] ntext DEFAULT '',
+    [Delay] int NOT NULL DEFAULT 0,
+    [DeleteTime] datetime,
+    [DetaiPageType] int NOT NULL DEFAULT 0,
+    [DetaiPageURL] nvarchar(4000) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [ExtendName] nvarchar(4000) DEFAULT '',
+    [FirstPage] nvarchar(255) DEFAULT '',
+    [Hits] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isDelete] bit NOT NULL DEFAULT 0,
+    [isFullScreen] bit NOT NULL DEFAULT 0,
+    [isToMobile] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [KeywordContain] bit NOT NULL DEFAULT 0,
+    [KeywordMax] int NOT NULL DEFAULT 0,
+    [KeywordRepeat] int NOT NULL DEFAULT 0,
+    [MContent] ntext DEFAULT '',
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [MobilePage] nvarchar(255) DEFAULT '',
+    [MobilePath] nvarchar(255) DEFAULT '',
+    [MsgNewsIDs] nvarchar(4000) DEFAULT '',
+    [MsgProductIDs] nvarchar(4000) DEFAULT '',
+    [MTitle] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [OtherColumns] nvarchar(4000) DEFAULT '',
+    [OtherPhotos] nvarchar(4000) DEFAULT '',
+    [PageModel] nvarchar(255) DEFAULT '',
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShortTitle] nvarchar(255) DEFAULT '',
+    [ShowTime] datetime DEFAULT (datetime('now','localtime')),
+    [Stars] int NOT NULL DEFAULT 0,
+    [Tag] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [Price] decimal(18,2) NOT NULL DEFAULT 0,
+    [UserPrice] decimal(18,2) NOT NULL DEFAULT 0,
+    [AgencyPrice] decimal(18,2) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbProjectAttribute] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [KeyNameID] int NOT NULL DEFAULT 0,
+    [KeyValue] nvarchar(4000) DEFAULT '',
+    [ProductID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbProjectAttributeColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ControlType] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShowHelp] bit NOT NULL DEFAULT 0,
+    [ShowMode] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [TxtValues] ntext DEFAULT '',
+    [ValueList] ntext DEFAULT ''
+);
+
+CREATE TABLE [tbProjectAttributeValue] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [SmallPhotoName] nvarchar(255) DEFAULT '',
+    [SmallPhotoPath] nvarchar(255) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbProjectColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ADKeyword] nvarchar(4000) DEFAULT '',
+    [Attribute] nvarchar(4000) DEFAULT '',
+    [Authority] ntext DEFAULT '',
+    [BannerAlt] nvarchar(255) DEFAULT '',
+    [BannerPath] nvarchar(255) DEFAULT '',
+    [BannerURL] nvarchar(255) DEFAULT '',
+    [BrankName] nvarchar(255) DEFAULT '',
+    [DefaultTag] nvarchar(4000) DEFAULT '',
+    [Directory] nvarchar(255) DEFAULT '',
+    [Discount] decimal(18,2) NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [ExpandURL] nvarchar(255) DEFAULT '',
+    [ExtendTag] nvarchar(4000) DEFAULT '',
+    [Height] int NOT NULL DEFAULT 0,
+    [Icon] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isBest] bit NOT NULL DEFAULT 0,
+    [isCommend] bit NOT NULL DEFAULT 0,
+    [isFullScreen] bit NOT NULL DEFAULT 0,
+    [isShowAD] bit NOT NULL DEFAULT 0,
+    [isShowCommend] bit NOT NULL DEFAULT 0,
+    [isShowDesc] bit NOT NULL DEFAULT 0,
+    [isShowMsg] bit NOT NULL DEFAULT 0,
+    [isShowSubFolder] bit NOT NULL DEFAULT 0,
+    [isTop] bit NOT NULL DEFAULT 0,
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [MParsePage] nvarchar(255) DEFAULT '',
+    [MsgNewsIDs] nvarchar(4000) DEFAULT '',
+    [MsgProductIDs] nvarchar(4000) DEFAULT '',
+    [MsgTags] nvarchar(4000) DEFAULT '',
+    [MShowDetail] int NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PageSize] int NOT NULL DEFAULT 0,
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ParsePage] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [TempPath] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [TitleKeyword] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [Width] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbProjectDetailExtend] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Content] ntext DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ProjectID] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbSiteMap] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [ChangeFreq] nvarchar(255) DEFAULT '',
+    [Priority] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [MURL] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbSiteMapColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbSitePage] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [PageDescription] nvarchar(255) DEFAULT '',
+    [PageKeyword] nvarchar(255) DEFAULT '',
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [PageURL] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbSitePageColumns] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbSubsiteInfo] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Address] nvarchar(4000) DEFAULT '',
+    [ChnName] nvarchar(255) DEFAULT '',
+    [CompName] nvarchar(255) DEFAULT '',
+    [ContactInfo] nvarchar(4000) DEFAULT '',
+    [Domain] nvarchar(255) DEFAULT '',
+    [Email] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Fax] nvarchar(255) DEFAULT '',
+    [FormTime] datetime,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [MPhone] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Phone] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [ToTime] datetime
+);
+
+CREATE TABLE [tbSystemLog] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnName] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [LastIP] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [UserName] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbSystemMenu] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [CssClass] nvarchar(255) DEFAULT '',
+    [DelPermission] int NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [InsertPermission] int NOT NULL DEFAULT 0,
+    [ModelType] nvarchar(255) DEFAULT '',
+    [OpenMethod] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [Permission] int NOT NULL DEFAULT 0,
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [UpdatePermission] int NOT NULL DEFAULT 0,
+    [URL] nvarchar(255) DEFAULT '',
+    [AuthorityID] int NOT NULL DEFAULT 0,
+    [PhotoPath] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbTag] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Hits] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isTop] bit NOT NULL DEFAULT 0,
+    [Len] int NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbTagColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbTemplate] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Content] ntext DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Flag] bit NOT NULL DEFAULT 0,
+    [FullPage] bit NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [PageURL] nvarchar(255) DEFAULT '',
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShowMode] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbTemplateColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnType] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isDynamicTemplate] bit NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbUser] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Active] bit NOT NULL DEFAULT 0,
+    [ActiveDate] datetime,
+    [Address] nvarchar(4000) DEFAULT '',
+    [Answer] nvarchar(4000) DEFAULT '',
+    [ChnName] nvarchar(255) DEFAULT '',
+    [City] nvarchar(255) DEFAULT '',
+    [CompName] nvarchar(255) DEFAULT '',
+    [CumulativePoint] int NOT NULL DEFAULT 0,
+    [CUserName] nvarchar(255) DEFAULT '',
+    [CustomeFields] nvarchar(4000) DEFAULT '',
+    [DomainName] nvarchar(255) DEFAULT '',
+    [EduID] int NOT NULL DEFAULT 0,
+    [EKN] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [ESN] nvarchar(255) DEFAULT '',
+    [EUN] nvarchar(255) DEFAULT '',
+    [Fax] nvarchar(255) DEFAULT '',
+    [Hobby] nvarchar(4000) DEFAULT '',
+    [HomeName] nvarchar(255) DEFAULT '',
+    [IMMsn] nvarchar(255) DEFAULT '',
+    [IMQQ] nvarchar(255) DEFAULT '',
+    [IndustryID] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [JobID] int NOT NULL DEFAULT 0,
+    [LastIP] nvarchar(255) DEFAULT '',
+    [LastLogin] datetime DEFAULT (datetime('now','localtime')),
+    [Lock] bit NOT NULL DEFAULT 0,
+    [MPhone] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Phone] nvarchar(255) DEFAULT '',
+    [PointLoginIncreasingTime] datetime,
+    [Province] nvarchar(255) DEFAULT '',
+    [Question] nvarchar(255) DEFAULT '',
+    [shortDesc] nvarchar(4000) DEFAULT '',
+    [UserBirthday] nvarchar(255) DEFAULT '',
+    [UserCP] int NOT NULL DEFAULT 0,
+    [UserEmail] nvarchar(255) DEFAULT '',
+    [UserEP] int NOT NULL DEFAULT 0,
+    [UserFace] nvarchar(255) DEFAULT '',
+    [UserGroup] nvarchar(255) DEFAULT '',
+    [UserGroupID] int NOT NULL DEFAULT 0,
+    [UserLogins] int NOT NULL DEFAULT 0,
+    [UserMsg] nvarchar(4000) DEFAULT '',
+    [UserName] nvarchar(255) DEFAULT '',
+    [UserPassword] nvarchar(255) DEFAULT '',
+    [UserPower] int NOT NULL DEFAULT 0,
+    [UserSex] int NOT NULL DEFAULT 0,
+    [UserWealth] int NOT NULL DEFAULT 0,
+    [ZipCode] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbUserAddress] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Address] nvarchar(4000) DEFAULT '',
+    [ChnName] nvarchar(255) DEFAULT '',
+    [City] nvarchar(255) DEFAULT '',
+    [Email] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [MPhone] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Phone] nvarchar(255) DEFAULT '',
+    [Province] nvarchar(255) DEFAULT '',
+    [UserID] int NOT NULL DEFAULT 0,
+    [ZipCode] nvarchar(255) DEFAULT '',
+    [Flag] bit NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbUserEmail] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ActiveTime] datetime,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [DisOrderReason] nvarchar(255) DEFAULT '',
+    [DisOrderTime] datetime,
+    [DomainName] nvarchar(255) DEFAULT '',
+    [EKN] nvarchar(255) DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [ESN] nvarchar(255) DEFAULT '',
+    [EUN] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [isActive] bit NOT NULL DEFAULT 0,
+    [isClose] bit NOT NULL DEFAULT 0,
+    [UserEmail] nvarchar(255) DEFAULT '',
+    [UserIP] nvarchar(255) DEFAULT '',
+    [UserName] nvarchar(255) DEFAULT '',
+    [UserID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbUserGroup] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Authority] ntext DEFAULT '',
+    [Discount] decimal(18,2) NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [KeyName] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbUserPermission] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbUserProfilePointLog] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [Username] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbUserWealthLog] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [Point] int NOT NULL DEFAULT 0,
+    [Remark] nvarchar(4000) DEFAULT '',
+    [Username] nvarchar(255) DEFAULT '',
+    [UserWealthForm] int NOT NULL DEFAULT 0,
+    [UserWealthTo] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbVideo] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [ColumnID] int NOT NULL DEFAULT 0,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Height] int NOT NULL DEFAULT 0,
+    [Hits] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [KeyName] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PhotoName] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [ShowMode] int NOT NULL DEFAULT 0,
+    [Title] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT '',
+    [VideoCode] ntext DEFAULT '',
+    [VideoURL] nvarchar(255) DEFAULT '',
+    [Width] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbVideoColumn] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Enable] bit NOT NULL DEFAULT 1,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [OrderID] int NOT NULL DEFAULT 50,
+    [ParentID] int NOT NULL DEFAULT 0,
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbWeiPage] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [AddFooter] bit NOT NULL DEFAULT 0,
+    [AddHead] bit NOT NULL DEFAULT 0,
+    [AddKefu] bit NOT NULL DEFAULT 0,
+    [AddLiuYan] bit NOT NULL DEFAULT 0,
+    [Content] ntext DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Hits] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [MetaDescription] nvarchar(4000) DEFAULT '',
+    [MetaKeyword] nvarchar(4000) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PageTitle] nvarchar(255) DEFAULT '',
+    [QrCode] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [URL] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbWeiXinGrouplog] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [UID] int NOT NULL DEFAULT 0,
+    [GroupID] nvarchar(255) DEFAULT '',
+    [Content] ntext DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime'))
+);
+
+CREATE TABLE [tbWeiXinKeyWord] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Content] ntext DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [Hits] int NOT NULL DEFAULT 0,
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [IsGlobal] bit NOT NULL DEFAULT 0,
+    [Keys] nvarchar(4000) DEFAULT '',
+    [KeyType] bit NOT NULL DEFAULT 0,
+    [MTitle] nvarchar(255) DEFAULT '',
+    [OrderID] int NOT NULL DEFAULT 50,
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [UID] int NOT NULL DEFAULT 0,
+    [URL] nvarchar(255) DEFAULT ''
+);
+
+CREATE TABLE [tbWeiXinLog] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Form] bit NOT NULL DEFAULT 0,
+    [FormUser] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [MsgType] nvarchar(255) DEFAULT '',
+    [RMessage] ntext DEFAULT '',
+    [RMsgType] nvarchar(255) DEFAULT '',
+    [UID] int NOT NULL DEFAULT 0,
+    [UserName] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbWeiXinNews] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Author] nvarchar(255) DEFAULT '',
+    [BaseURL] nvarchar(255) DEFAULT '',
+    [Content] ntext DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [IsCoverPic] bit NOT NULL DEFAULT 0,
+    [PhotoMediaID] nvarchar(255) DEFAULT '',
+    [PhotoPath] nvarchar(255) DEFAULT '',
+    [PID] nvarchar(255) DEFAULT '',
+    [ShortDesc] nvarchar(4000) DEFAULT '',
+    [Title] nvarchar(255) DEFAULT '',
+    [UID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbWeiXinSource] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Content] ntext DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [MediaID] nvarchar(255) DEFAULT '',
+    [MediaType] nvarchar(255) DEFAULT '',
+    [OverdueTime] datetime,
+    [Title] nvarchar(255) DEFAULT '',
+    [UID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [tbWeiXinUsers] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Appid] nvarchar(255) DEFAULT '',
+    [AppSecret] nvarchar(255) DEFAULT '',
+    [BaseID] nvarchar(255) DEFAULT '',
+    [Content] ntext DEFAULT '',
+    [Enable] bit NOT NULL DEFAULT 1,
+    [GUID] nvarchar(255) DEFAULT '',
+    [InputTime] datetime DEFAULT (datetime('now','localtime')),
+    [Name] nvarchar(255) DEFAULT '',
+    [Token] nvarchar(255) DEFAULT '',
+    [TPToken] nvarchar(255) DEFAULT '',
+    [TPURL] nvarchar(255) DEFAULT ''
+);
+
+-- Views
+
+CREATE VIEW [VW_NewsColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbNewsColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbNewsColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbNewsColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbNews] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbNewsColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_ProductColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbProductColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbProductColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbProductColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbProduct] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbProductColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_ProjectColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbProjectColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbProjectColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbProjectColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbProject] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbProjectColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_HelpColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbHelpColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbHelpColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbHelpColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbHelp] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbHelpColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_AgentColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbAgentColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbAgentColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbAgentColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbAgent] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbAgentColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_DownloadColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbDownloadColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbDownloadColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbDownloadColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbDownload] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbDownloadColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_AdColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbAdColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbAdColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbAdColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbAd] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbAdColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_FriendLinkColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbFriendLinkColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbFriendLinkColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbFriendLinkColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbFriendLink] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbFriendLinkColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_KeywordColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbKeywordColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbKeywordColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbKeywordColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbKeyword] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbKeywordColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_TagColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbTagColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbTagColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbTagColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbTag] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbTagColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_VideoColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbVideoColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbVideoColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbVideoColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbVideo] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbVideoColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_SiteMapColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbSiteMapColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbSiteMapColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbSiteMapColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbSiteMap] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbSiteMapColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_SitePageColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbSitePageColumns]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbSitePageColumns])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbSitePageColumns] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbSitePage] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbSitePageColumns] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_TemplateColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbTemplateColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbTemplateColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbTemplateColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbTemplate] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbTemplateColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_FilesColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbFilesColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbFilesColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbFilesColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbFiles] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbFilesColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_PictureColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbPictureColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbPictureColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbPictureColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbPicture] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbPictureColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_SystemMenu] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbSystemMenu]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbSystemMenu])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbSystemMenu] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    0 AS PostSum
+FROM [tbSystemMenu] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_UserPermission] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbUserPermission]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbUserPermission])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbUserPermission] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    0 AS PostSum
+FROM [tbUserPermission] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_ProductAttributeColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbProductAttributeColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbProductAttributeColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbProductAttributeColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    0 AS PostSum
+FROM [tbProductAttributeColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_ProjectAttributeColumn] AS
+WITH RECURSIVE t(ID, sid, depth) AS (
+    SELECT ID, printf('%04d', ID), 0 FROM [tbProjectAttributeColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbProjectAttributeColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+        FROM [tbProjectAttributeColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    0 AS PostSum
+FROM [tbProjectAttributeColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_News] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    n.MobilePage AS MPageURL
+FROM [tbNews] n LEFT JOIN [VW_NewsColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Product] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    n.MobilePage AS MPageURL
+FROM [tbProduct] n LEFT JOIN [VW_ProductColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Project] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    n.MobilePage AS MPageURL
+FROM [tbProject] n LEFT JOIN [VW_ProjectColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Help] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    n.MobilePage AS MPageURL
+FROM [tbHelp] n LEFT JOIN [VW_HelpColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Agent] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    n.MobilePage AS MPageURL
+FROM [tbAgent] n LEFT JOIN [VW_AgentColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Download] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    '' AS MPageURL
+FROM [tbDownload] n LEFT JOIN [VW_DownloadColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_FriendLink] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid
+FROM [tbFriendLink] n LEFT JOIN [VW_FriendLinkColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Keyword] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid
+FROM [tbKeyword] n LEFT JOIN [VW_KeywordColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Tag] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid
+FROM [tbTag] n LEFT JOIN [VW_TagColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Video] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid
+FROM [tbVideo] n LEFT JOIN [VW_VideoColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_SiteMap] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid
+FROM [tbSiteMap] n LEFT JOIN [VW_SiteMapColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_SitePage] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid
+FROM [tbSitePage] n LEFT JOIN [VW_SitePageColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Template] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.ColumnType AS ColumnType
+FROM [tbTemplate] n LEFT JOIN [VW_TemplateColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Files] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid
+FROM [tbFiles] n LEFT JOIN [VW_FilesColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Picture] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid
+FROM [tbPicture] n LEFT JOIN [VW_PictureColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Ad] AS
+SELECT n.*, c.Title AS ColumnName, c.sid AS sid,
+    CASE WHEN n.Enable = 1 AND (n.StartDate IS NULL OR n.StartDate <= datetime('now','localtime'))
+        AND (n.EndDate IS NULL OR n.EndDate >= datetime('now','localtime')) THEN 1 ELSE 0 END AS isShow,
+    CASE WHEN n.EndDate IS NOT NULL AND n.EndDate < datetime('now','localtime') THEN '已过期'
+        WHEN n.StartDate IS NOT NULL AND n.StartDate > datetime('now','localtime') THEN '未开始'
+        ELSE '' END AS Alert
+FROM [tbAd] n LEFT JOIN [VW_AdColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Job] AS
+SELECT n.*, c.Title AS ColumnName, c.Enable AS ColumnEnable
+FROM [tbJob] n LEFT JOIN [tbJobColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_Card] AS
+SELECT n.*, n.UserName AS Owner, c.Title AS ColumnName, c.Value AS Value, c.Enable AS CEnable,
+    c.FromDate AS FromDate, c.ToDate AS ToDate
+FROM [tbCard] n LEFT JOIN [tbCardColumn] c ON n.SN LIKE c.Prefix || '%';
+
+CREATE VIEW [VW_Myfavorite] AS
+SELECT n.*, c.FolderName AS FolderName
+FROM [tbMyFavorites] n LEFT JOIN [tbMyFavoritesColumn] c ON c.ID = n.ColumnID;
+
+CREATE VIEW [VW_DownloadLog] AS
+SELECT n.*, d.Title AS Title, d.Point AS Point, d.ReturnPoint AS ReturnPoint, d.ColumnID AS ColumnID,
+    CASE WHEN ifnull(d.URL, '') <> '' THEN d.URL ELSE d.FirstPage END AS PageURL
+FROM [tbDownloadLog] n LEFT JOIN [tbDownload] d ON d.ID = n.DownloadID;
+
+CREATE VIEW [VW_All] AS
+SELECT n.ID AS ID, 1 * 10000000 + n.ID AS OID, 'Product' AS Type, 1 AS OType,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, n.Attribute AS Attribute, n.PhotoPath AS PhotoPath,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
+FROM [tbProduct] n LEFT JOIN [VW_ProductColumn] c ON c.ID = n.ColumnID
+WHERE n.Enable = 1 AND n.isDelete = 0
+UNION ALL
+SELECT n.ID AS ID, 2 * 10000000 + n.ID AS OID, 'Project' AS Type, 2 AS OType,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, n.Attribute AS Attribute, n.PhotoPath AS PhotoPath,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
+FROM [tbProject] n LEFT JOIN [VW_ProjectColumn] c ON c.ID = n.ColumnID
+WHERE n.Enable = 1 AND n.isDelete = 0
+UNION ALL
+SELECT n.ID AS ID, 3 * 10000000 + n.ID AS OID, 'News' AS Type, 3 AS OType,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, '' AS Attribute, n.PhotoPath AS PhotoPath,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
+FROM [tbNews] n LEFT JOIN [VW_NewsColumn] c ON c.ID = n.ColumnID
+WHERE n.Enable = 1 AND n.isDelete = 0
+UNION ALL
+SELECT n.ID AS ID, 4 * 10000000 + n.ID AS OID, 'Help' AS Type, 4 AS OType,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, '' AS Attribute, n.PhotoPath AS PhotoPath,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
+FROM [tbHelp] n LEFT JOIN [VW_HelpColumn] c ON c.ID = n.ColumnID
+WHERE n.Enable = 1 AND n.isDelete = 0
+UNION ALL
+SELECT n.ID AS ID, 5 * 10000000 + n.ID AS OID, 'Agent' AS Type, 5 AS OType,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, '' AS Attribute, n.PhotoPath AS PhotoPath,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
+FROM [tbAgent] n LEFT JOIN [VW_AgentColumn] c ON c.ID = n.ColumnID
+WHERE n.Enable = 1 AND n.isDelete = 0
+UNION ALL
+SELECT n.ID AS ID, 6 * 10000000 + n.ID AS OID, 'Download' AS Type, 6 AS OType,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, n.Attribute AS Attribute, n.PhotoPath AS PhotoPath,
+    CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
+    n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
+FROM [tbDownload] n LEFT JOIN [VW_DownloadColumn] c ON c.ID = n.ColumnID
+WHERE n.Enable = 1 AND n.isDelete = 0;
+
+CREATE VIEW [VW_DeleteDetailed] AS
+SELECT n.ID AS ID, 'Product' AS ColumnType, n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid,
+    n.Title AS Title, n.PhotoPath AS PhotoPath, n.FirstPage AS FirstPage, n.MobilePage AS MobilePage,
+    n.DeleteTime AS DeleteTime, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime
+FROM [tbProduct] n LEFT JOIN [VW_ProductColumn] c ON c.ID = n.ColumnID
+WHERE n.isDelete = 1
+UNION ALL
+SELECT n.ID AS ID, 'News' AS ColumnType, n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid,
+    n.Title AS Title, n.PhotoPath AS PhotoPath, n.FirstPage AS FirstPage, n.MobilePage AS MobilePage,
+    n.DeleteTime AS DeleteTime, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime
+FROM [tbNews] n LEFT JOIN [VW_NewsColumn] c ON c.ID = n.ColumnID
+WHERE n.isDelete = 1
+UNION ALL
+SELECT n.ID AS ID, 'Project' AS ColumnType, n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid,
+    n.Title AS Title, n.PhotoPath AS PhotoPath, n.FirstPage AS FirstPage, n.MobilePage AS MobilePage,
+    n.DeleteTime AS DeleteTime, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime
+FROM [tbProject] n LEFT JOIN [VW_ProjectColumn] c ON c.ID = n.ColumnID
+WHERE n.isDelete = 1
+UNION ALL
+SELECT n.ID AS ID, 'Help' AS ColumnType, n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid,
+    n.Title AS Title, n.PhotoPath AS PhotoPath, n.FirstPage AS FirstPage, n.MobilePage AS MobilePage,
+    n.DeleteTime AS DeleteTime, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime
+FROM [tbHelp] n LEFT JOIN [VW_HelpColumn] c ON c.ID = n.ColumnID
+WHERE n.isDelete = 1
+UNION ALL
+SELECT n.ID AS ID, 'Agent' AS ColumnType, n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid,
+    n.Title AS Title, n.PhotoPath AS PhotoPath, n.FirstPage AS FirstPage, n.MobilePage AS MobilePage,
+    n.DeleteTime AS DeleteTime, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime
+FROM [tbAgent] n LEFT JOIN [VW_AgentColumn] c ON c.ID = n.ColumnID
+WHERE n.isDelete = 1;
+
+-- Seed rows
+
+-- System menu (admin home): root 1; sections hang under it; pages under the sections. Each row has
+-- the permission codes 1 view, 2 add, 3 edit, 4 delete, and belongs to product model 1.
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (1, 0, '系统菜单', 'javascript:;', '1', 1, 2, 3, 4, 10, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (4, 1, '资讯中心', 'javascript:;', '1', 1, 2, 3, 4, 11, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (20, 4, '资讯列表', 'news.aspx', '1', 1, 2, 3, 4, 12, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (21, 4, '发布资讯', 'news_edit.aspx', '1', 1, 2, 3, 4, 13, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (22, 4, '资讯评论', 'news_comment.aspx', '1', 1, 2, 3, 4, 14, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (5, 1, '产品中心', 'javascript:;', '1', 1, 2, 3, 4, 15, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (40, 5, '产品列表', 'products.aspx', '1', 1, 2, 3, 4, 16, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (41, 5, '发布产品', 'products_edit.aspx', '1', 1, 2, 3, 4, 17, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (42, 5, '产品评论', 'product_comment.aspx', '1', 1, 2, 3, 4, 18, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (43, 5, '产品属性', 'product_attribute.aspx', '1', 1, 2, 3, 4, 19, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (12, 1, '方案中心', 'javascript:;', '1', 1, 2, 3, 4, 20, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (45, 12, '方案列表', 'projects.aspx', '1', 1, 2, 3, 4, 21, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (46, 12, '发布方案', 'projects_edit.aspx', '1', 1, 2, 3, 4, 22, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (47, 12, '方案评论', 'project_comment.aspx', '1', 1, 2, 3, 4, 23, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (48, 12, '方案属性', 'project_attribute.aspx', '1', 1, 2, 3, 4, 24, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (253, 1, '帮助中心', 'javascript:;', '1', 1, 2, 3, 4, 25, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (23, 253, '帮助列表', 'help.aspx', '1', 1, 2, 3, 4, 26, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (24, 253, '发布帮助', 'helps_edit.aspx', '1', 1, 2, 3, 4, 27, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (25, 253, '帮助评论', 'help_comment.aspx', '1', 1, 2, 3, 4, 28, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (8, 1, '招商中心', 'javascript:;', '1', 1, 2, 3, 4, 29, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (277, 8, '招商加盟', 'agent.aspx', '1', 1, 2, 3, 4, 30, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (27, 8, '发布加盟', 'agents_edit.aspx', '1', 1, 2, 3, 4, 31, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (28, 8, '加盟评论', 'agent_comment.aspx', '1', 1, 2, 3, 4, 32, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (29, 8, '加盟申请', 'agent_applies.aspx', '1', 1, 2, 3, 4, 33, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (2, 1, '内容管理', 'javascript:;', '1', 1, 2, 3, 4, 34, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (30, 2, '下载管理', 'downloads.aspx', '1', 1, 2, 3, 4, 35, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (31, 2, '下载评论', 'download_comment.aspx', '1', 1, 2, 3, 4, 36, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (32, 2, '招聘管理', 'jobs.aspx', '1', 1, 2, 3, 4, 37, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (33, 2, '友情链接', 'friend_links.aspx', '1', 1, 2, 3, 4, 38, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (34, 2, '添加链接', 'friend_links_edit.aspx', '1', 1, 2, 3, 4, 39, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (35, 2, '标签管理', 'tags.aspx', '1', 1, 2, 3, 4, 40, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (36, 2, '关键词管理', 'keywords.aspx', '1', 1, 2, 3, 4, 41, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (37, 2, '广告管理', 'ads.aspx', '1', 1, 2, 3, 4, 42, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (38, 2, '一键生成', 'OneKeyHTML.aspx', '1', 1, 2, 3, 4, 43, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (39, 2, '申请管理', 'applys.aspx', '1', 1, 2, 3, 4, 44, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (3, 1, '会员管理', 'javascript:;', '1', 1, 2, 3, 4, 45, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (60, 3, '会员列表', 'users.aspx', '1', 1, 2, 3, 4, 46, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (61, 3, '会员组', 'usergroup.aspx', '1', 1, 2, 3, 4, 47, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (62, 3, '会员组权限', 'usergroup_permission.aspx', '1', 1, 2, 3, 4, 48, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (6, 1, '系统设置', 'javascript:;', '1', 1, 2, 3, 4, 49, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (70, 6, '管理员列表', 'admin_list.aspx', '1', 1, 2, 3, 4, 50, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (71, 6, '管理员管理', 'admin_admin.aspx', '1', 1, 2, 3, 4, 51, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (72, 6, '系统菜单', 'admin_systemmenu.aspx', '1', 1, 2, 3, 4, 52, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (73, 6, '高级设置', 'site_adv_config.aspx', '1', 1, 2, 3, 4, 53, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (74, 6, '子站信息', 'subsite_info.aspx', '1', 1, 2, 3, 4, 54, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (75, 6, '导航菜单', 'mune_config.aspx', '1', 1, 2, 3, 4, 55, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (76, 6, '结单原因', 'ending_column.aspx', '1', 1, 2, 3, 4, 56, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (77, 6, '控件管理', 'nvcontrols.aspx', '1', 1, 2, 3, 4, 57, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (9, 1, '模板页面', 'javascript:;', '1', 1, 2, 3, 4, 58, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (80, 9, '模板管理', 'template.aspx', '1', 1, 2, 3, 4, 59, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (81, 9, '单页管理', 'sitepage.aspx', '1', 1, 2, 3, 4, 60, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (7, 1, '互动管理', 'javascript:;', '1', 1, 2, 3, 4, 61, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (185, 7, '留言管理', 'leaveword.aspx', '1', 1, 2, 3, 4, 62, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (186, 7, '自定义表单', 'tbForms.aspx', '1', 1, 2, 3, 4, 63, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (187, 7, '表单留言', 'tbLeaveMessage_page.aspx', '1', 1, 2, 3, 4, 64, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (52, 7, '订单满意度反馈', 'order_return_receipt.aspx', '1', 1, 2, 3, 4, 65, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (10, 1, '订单管理', 'javascript:;', '1', 1, 2, 3, 4, 66, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (90, 10, '订单列表', 'orders.aspx', '1', 1, 2, 3, 4, 67, 1);
+INSERT INTO [tbSystemMenu] ([ID], [ParentID], [Title], [URL], [ModelType], [Permission], [InsertPermission], [UpdatePermission], [DelPermission], [OrderID], [Enable]) VALUES (91, 10, '配送方式', 'delivery_method.aspx', '1', 1, 2, 3, 4, 68, 1);
+
+-- Product models (tbSystemMenu.ModelType lists their IDs).
+INSERT INTO [tbProductModel] ([ID], [Title], [Enable]) VALUES (1, '标准版', 1);
+
+-- The first administrator: ID 8 is the super administrator the code singles out. Login admin,
+-- password admin888, stored as the lower-case hex MD5 of the password. Authority holds every
+-- menu permission ("menuID-code").
+INSERT INTO [tbAdmin] ([ID], [UserName], [UserPassword], [ChnName], [Department], [UserEmail], [Authority], [isSystem], [Enable], [UserLogins]) VALUES (8, 'admin', '7fef6171469e80d32c0559f88b377245', '系统管理员', '', 'admin@localhost', '1-1,1-2,1-3,1-4,4-1,4-2,4-3,4-4,20-1,20-2,20-3,20-4,21-1,21-2,21-3,21-4,22-1,22-2,22-3,22-4,5-1,5-2,5-3,5-4,40-1,40-2,40-3,40-4,41-1,41-2,41-3,41-4,42-1,42-2,42-3,42-4,43-1,43-2,43-3,43-4,12-1,12-2,12-3,12-4,45-1,45-2,45-3,45-4,46-1,46-2,46-3,46-4,47-1,47-2,47-3,47-4,48-1,48-2,48-3,48-4,253-1,253-2,253-3,253-4,23-1,23-2,23-3,23-4,24-1,24-2,24-3,24-4,25-1,25-2,25-3,25-4,8-1,8-2,8-3,8-4,277-1,277-2,277-3,277-4,27-1,27-2,27-3,27-4,28-1,28-2,28-3,28-4,29-1,29-2,29-3,29-4,2-1,2-2,2-3,2-4,30-1,30-2,30-3,30-4,31-1,31-2,31-3,31-4,32-1,32-2,32-3,32-4,33-1,33-2,33-3,33-4,34-1,34-2,34-3,34-4,35-1,35-2,35-3,35-4,36-1,36-2,36-3,36-4,37-1,37-2,37-3,37-4,38-1,38-2,38-3,38-4,39-1,39-2,39-3,39-4,3-1,3-2,3-3,3-4,60-1,60-2,60-3,60-4,61-1,61-2,61-3,61-4,62-1,62-2,62-3,62-4,6-1,6-2,6-3,6-4,70-1,70-2,70-3,70-4,71-1,71-2,71-3,71-4,72-1,72-2,72-3,72-4,73-1,73-2,73-3,73-4,74-1,74-2,74-3,74-4,75-1,75-2,75-3,75-4,76-1,76-2,76-3,76-4,77-1,77-2,77-3,77-4,9-1,9-2,9-3,9-4,80-1,80-2,80-3,80-4,81-1,81-2,81-3,81-4,7-1,7-2,7-3,7-4,185-1,185-2,185-3,185-4,186-1,186-2,186-3,186-4,187-1,187-2,187-3,187-4,52-1,52-2,52-3,52-4,10-1,10-2,10-3,10-4,90-1,90-2,90-3,90-4,91-1,91-2,91-3,91-4', 1, 1, 0);
+
+-- Root rows of the column trees: ID 1, ParentID 0 (sid "0001").
+INSERT INTO [tbNewsColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbProductColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbProjectColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbHelpColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbAgentColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbDownloadColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbAdColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbFriendLinkColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbKeywordColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbTagColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbVideoColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbSiteMapColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbSitePageColumns] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbTemplateColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbFilesColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbPictureColumn] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根目录', 0, 1);
+INSERT INTO [tbUserPermission] ([ID], [ParentID], [Title], [Enable]) VALUES (1, 0, '根目录', 1);
+INSERT INTO [tbProductAttributeColumn] ([ID], [ParentID], [Title], [ControlType], [OrderID], [Enable]) VALUES (1, 0, '根', 'TextBox', 50, 1);
+INSERT INTO [tbProjectAttributeColumn] ([ID], [ParentID], [Title], [ControlType], [OrderID], [Enable]) VALUES (1, 0, '根', 'TextBox', 50, 1);
+INSERT INTO [tbProductAttributeValue] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根', 50, 1);
+INSERT INTO [tbProjectAttributeValue] ([ID], [ParentID], [Title], [OrderID], [Enable]) VALUES (1, 0, '根', 50, 1);
+
+-- Payment methods, looked up by Flag; all disabled until configured.
+INSERT INTO [tbPayMethod] ([ID], [Flag], [Title], [ShortDesc], [OrderID], [Enable]) VALUES (1, 'alipay', '支付宝', '', 10, 0);
+INSERT INTO [tbPayMethod] ([ID], [Flag], [Title], [ShortDesc], [OrderID], [Enable]) VALUES (2, '99bill', '快钱', '', 20, 0);
+INSERT INTO [tbPayMethod] ([ID], [Flag], [Title], [ShortDesc], [OrderID], [Enable]) VALUES (3, 'onlinebank', '网银在线', '', 30, 0);
+INSERT INTO [tbPayMethod] ([ID], [Flag], [Title], [ShortDesc], [OrderID], [Enable]) VALUES (4, 'cod', '货到付款', '', 40, 0);
+INSERT INTO [tbPayMethod] ([ID], [Flag], [Title], [ShortDesc], [OrderID], [Enable]) VALUES (5, 'transfer', '银行转账', '', 50, 0);
+INSERT INTO [tbPayMethod] ([ID], [Flag], [Title], [ShortDesc], [OrderID], [Enable]) VALUES (6, 'weixinpay', '微信支付', '', 60, 0);
+INSERT INTO [tbPayMethod] ([ID], [Flag], [Title], [ShortDesc], [OrderID], [Enable]) VALUES (7, 'jdpay', '京东支付', '', 70, 0);
+
+-- Delivery methods.
+INSERT INTO [tbDeliveryMethod] ([ID], [Title], [Price], [ShortDesc], [OrderID], [Enable]) VALUES (1, '快递', 10.00, '', 10, 1);
+
+-- Order, payment and delivery states (order: 1 new; payment: 2 unpaid, 3 paid; delivery: 1 not
+-- shipped, 5 receipt confirmed).
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (1, '未确认');
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (2, '已确认');
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (3, '已完成');
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (4, '已取消');
+INSERT INTO [tbPayState] ([ID], [Title]) VALUES (1, '待确认');
+INSERT INTO [tbPayState] ([ID], [Title]) VALUES (2, '未付款');
+INSERT INTO [tbPayState] ([ID], [Title]) VALUES (3, '已付款');
+INSERT INTO [tbDeliveryState] ([ID], [Title]) VALUES (1, '未发货');
+INSERT INTO [tbDeliveryState] ([ID], [Title]) VALUES (2, '配货中');
+INSERT INTO [tbDeliveryState] ([ID], [Title]) VALUES (3, '已发货');
+INSERT INTO [tbDeliveryState] ([ID], [Title]) VALUES (4, '已签收');
+INSERT INTO [tbDeliveryState] ([ID], [Title]) VALUES (5, '已确认收货');
+
+-- Member groups: new registrations join group 3, synchronised users group 2.
+INSERT INTO [tbUserGroup] ([ID], [Title], [KeyName], [ShortDesc], [Discount], [Authority], [OrderID], [Enable]) VALUES (1, '游客', 'guest', '', 1.00, '', 10, 1);
+INSERT INTO [tbUserGroup] ([ID], [Title], [KeyName], [ShortDesc], [Discount], [Authority], [OrderID], [Enable]) VALUES (2, '普通会员', 'member', '', 1.00, '', 20, 1);
+INSERT INTO [tbUserGroup] ([ID], [Title], [KeyName], [ShortDesc], [Discount], [Authority], [OrderID], [Enable]) VALUES (3, '注册会员', 'register', '', 1.00, '', 30, 1);
+INSERT INTO [tbUserGroup] ([ID], [Title], [KeyName], [ShortDesc], [Discount], [Authority], [OrderID], [Enable]) VALUES (4, '代理商', 'agent', '', 1.00, '', 40, 1);
+
+-- Global settings (tbGlobal: Name -> Value).
+INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('SiteName', '企业网站');
+INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('MetaKeyword', '企业网站,网站建设');
+INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('MetaDescription', '企业网站的首页');
+
+-- Choices of the member and application forms.
+INSERT INTO [tbIndustry] ([ID], [Title]) VALUES (1, '其他');
+INSERT INTO [tbPosition] ([ID], [Title]) VALUES (1, '其他');

@@ -1,0 +1,33 @@
+// Entity for table tbFilesColumn.
+using System;
+using BlueCrystal.Data;
+
+namespace IXTEZO.Entities
+{
+    [Serializable]
+    public class tbFilesColumn : Entity
+    {
+        public const string Table = "tbFilesColumn";
+
+        public int ID { get { return Get<int>("ID"); } set { Set("ID", value); } }
+        public bool Enable { get { return Get<bool>("Enable"); } set { Set("Enable", value); } }
+        public DateTime InputTime { get { return Get<DateTime>("InputTime"); } set { Set("InputTime", value); } }
+        public int OrderID { get { return Get<int>("OrderID"); } set { Set("OrderID", value); } }
+        public int ParentID { get { return Get<int>("ParentID"); } set { Set("ParentID", value); } }
+        public string Path { get { return Get<string>("Path"); } set { Set("Path", value); } }
+        public string Title { get { return Get<string>("Title"); } set { Set("Title", value); } }
+
+        public static class _
+        {
+            public const string TableName = "tbFilesColumn";
+            public static readonly Field All = new Field("*", "tbFilesColumn");
+            public static readonly Field ID = new Field("ID", "tbFilesColumn");
+            public static readonly Field Enable = new Field("Enable", "tbFilesColumn");
+            public static readonly Field InputTime = new Field("InputTime", "tbFilesColumn");
+            public static readonly Field OrderID = new Field("OrderID", "tbFilesColumn");
+            public static readonly Field ParentID = new Field("ParentID", "tbFilesColumn");
+            public static readonly Field Path = new Field("Path", "tbFilesColumn");
+            public static readonly Field Title = new Field("Title", "tbFilesColumn");
+        }
+    }
+}

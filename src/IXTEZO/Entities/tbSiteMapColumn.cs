@@ -1,0 +1,35 @@
+// Entity for table tbSiteMapColumn.
+using System;
+using BlueCrystal.Data;
+
+namespace IXTEZO.Entities
+{
+    [Serializable]
+    public class tbSiteMapColumn : Entity
+    {
+        public const string Table = "tbSiteMapColumn";
+
+        public int ID { get { return Get<int>("ID"); } set { Set("ID", value); } }
+        public bool Enable { get { return Get<bool>("Enable"); } set { Set("Enable", value); } }
+        public DateTime InputTime { get { return Get<DateTime>("InputTime"); } set { Set("InputTime", value); } }
+        public int OrderID { get { return Get<int>("OrderID"); } set { Set("OrderID", value); } }
+        public int ParentID { get { return Get<int>("ParentID"); } set { Set("ParentID", value); } }
+        public string ShortDesc { get { return Get<string>("ShortDesc"); } set { Set("ShortDesc", value); } }
+        public string Title { get { return Get<string>("Title"); } set { Set("Title", value); } }
+        public string URL { get { return Get<string>("URL"); } set { Set("URL", value); } }
+
+        public static class _
+        {
+            public const string TableName = "tbSiteMapColumn";
+            public static readonly Field All = new Field("*", "tbSiteMapColumn");
+            public static readonly Field ID = new Field("ID", "tbSiteMapColumn");
+            public static readonly Field Enable = new Field("Enable", "tbSiteMapColumn");
+            public static readonly Field InputTime = new Field("InputTime", "tbSiteMapColumn");
+            public static readonly Field OrderID = new Field("OrderID", "tbSiteMapColumn");
+            public static readonly Field ParentID = new Field("ParentID", "tbSiteMapColumn");
+            public static readonly Field ShortDesc = new Field("ShortDesc", "tbSiteMapColumn");
+            public static readonly Field Title = new Field("Title", "tbSiteMapColumn");
+            public static readonly Field URL = new Field("URL", "tbSiteMapColumn");
+        }
+    }
+}

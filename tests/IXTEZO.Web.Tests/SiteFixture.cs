@@ -1,0 +1,123 @@
+// Starts the site as README starts it (start.sh), on free loopback ports, with a fresh database:
+// the site folder is copied to a scratch folder without its database, so the first request
+// creates it from schema.sql. Tests of page jobs share one started site.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    public class SiteFixture : IDisposable
+    {
+        public readonly string Root;
+        public readonly string SiteDir;
+        public readonly string BaseUrl;
+        private readonly string scratch;
+        private readonly Process process;
+
+        public SiteFixture()
+        {
+            Root = FindRoot();
+            scratch = Path.Combine(Path.GetTempPath(), "ixtezo-site-" + Guid.NewGuid().ToString("N"));
+            SiteDir = Path.Combine(scratch, "site");
+            CopySite(Path.Combine(Root, "src"), SiteDir);
+            int port = FreePort(), fcgiPort = FreePort();
+            BaseUrl = "http://127.0.0.1:" + port;
+            var start = new ProcessStartInfo("bash", "\"" + Path.Combine(Root, "start.sh") + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            start.EnvironmentVariables["PORT"] = port.ToString();
+            start.EnvironmentVariables["FCGI_PORT"] = fcgiPort.ToString();
+            start.EnvironmentVariables["SITE_DIR"] = SiteDir;
+            start.EnvironmentVariables["RUN_DIR"] = Path.Combine(scratch, "run");
+            process = Process.Start(start);
+            process.OutputDataReceived += (s, e) => { };
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            WaitUntilServing();
+        }
+
+        public HttpClient Client(bool followRedirects = true)
+        {
+            var handler = new HttpClientHandler { AllowAutoRedirect = followRedirects, UseCookies = true, CookieContainer = new CookieContainer() };
+            return new HttpClient(handler) { BaseAddress = new Uri(BaseUrl), Timeout = TimeSpan.FromMinutes(3) };
+        }
+
+        private void WaitUntilServing()
+        {
+            DateTime until = DateTime.Now.AddMinutes(4);
+            using (var client = Client())
+            {
+                while (DateTime.Now < until)
+                {
+                    if (process.HasExited)
+                        throw new Exception("start.sh stopped with code " + process.ExitCode);
+                    try
+                    {
+                        var answer = client.GetAsync("/index.aspx").Result;
+                        if ((int)answer.StatusCode < 500) return;
+                    }
+                    catch (AggregateException) { }
+                    Thread.Sleep(1000);
+                }
+            }
+            throw new TimeoutException("the site did not answer at " + BaseUrl);
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited)
+            {
+                Process.Start("kill", "-TERM " + process.Id).WaitForExit();
+                process.WaitForExit(20000);
+            }
+            try { Directory.Delete(scratch, true); } catch (IOException) { }
+        }
+
+        private static string FindRoot()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "start.sh")))
+                dir = Path.GetDirectoryName(dir);
+            if (dir == null) throw new DirectoryNotFoundException("start.sh not found above the tests");
+            return dir;
+        }
+
+        private static void CopySite(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+            {
+                if (!file.EndsWith(".db") && !file.EndsWith(".db-journal"))
+                    File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            }
+            foreach (string dir in Directory.GetDirectories(from))
+            {
+                string name = Path.GetFileName(dir);
+                if (name != "obj" && name != "logs")
+                    CopySite(dir, Path.Combine(to, name));
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+
+    [CollectionDefinition("site")]
+    public class SiteCollection : ICollectionFixture<SiteFixture> { }
+}
