@@ -9,7 +9,6 @@ using IXTEZO.Utls;
 using IXTEZO.BLL;
 using IXTEZO.OConfig;
 using IXTEZO.Web.UI;
-using IXTEZO.Agent.UI;
 
 public partial class Mobile_MHelp_BookMark : MUserPage
 {

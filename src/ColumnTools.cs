@@ -12,8 +12,6 @@ using NVEngine.Tools;
 using NVTools;
 using IXTEZO.Admin.Tools;
 using System.Data;
-using IXTEZO.Common;
-using IXTEZO.Admin;
 using IXTEZO.OConfig;
 using System.Web;
 using IXTEZO.Web.API;

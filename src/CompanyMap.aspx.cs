@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using IXTEZO.BLL;
 using IXTEZO.Web.UI;
-using IXTEZO.Agent.UI;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
 using IXTEZO.Data;

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using BlueCrystal.Data;
-using BlueCrystal.StringHelp;
 using System.Runtime.CompilerServices;
 using System.Web;
 using System.Web.Profile;

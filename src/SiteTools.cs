@@ -6,7 +6,6 @@ using System.Xml;
 using NVEngine.Tools;
 using BlueCrystal.Data;
 using IXTEZO.OConfig2;
-using IXTEZO.Common;
 
 public class SiteTools {
     public static void Initialization() {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Web.UI;
 using BlueCrystal.Data;
-using BlueCrystal.Data.Platform;
 using System.Text;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;

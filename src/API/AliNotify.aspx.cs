@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using BlueCrystal;
 using IXTEZO.Entities;
 using IXTEZO.Collection;
 using System.Web.UI;
 using BlueCrystal.Data;
-using IXTEZO.Tools;
 using System.Text;
 using IXTEZO.Web.UI;
 using NVEngine.Tools;

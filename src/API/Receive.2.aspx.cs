@@ -1,6 +1,5 @@
 using System.Web;
 using System.Web.Security;
-using IXTEZO.Common.Security;
 using IXTEZO.OConfig;
 
 namespace IXTEZO.Web.API

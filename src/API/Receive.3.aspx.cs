@@ -1,9 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Data.SqlClient;
-using IXTEZO.Tools;
-using IXTEZO.Common;
-using IXTEZO.Services;
 using System.Web;
 using System.Web.SessionState;
 using System.Web.UI;
@@ -13,7 +10,6 @@ using System.Web.Security;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
 using IXTEZO.BLL;
-using IXTEZO.OControls;
 using IXTEZO.OConfig;
 namespace IXTEZO.Web.API
 {

@@ -6,20 +6,14 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using IXTEZO.Web.ConnPool;
 using IXTEZO.Collection;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
-using BlueCrystal.Data.Linq;
 using IXTEZO.Web.UI;
 using IXTEZO.Web.UserControls.Common;
 using IXTEZO.BLL;
 using IXTEZO.OEnum.Common;
-using IXTEZO.Tools;
 using IXTEZO.OConfig;
-using Oran.WebControl.Helper;
-using IXTEZO.Configuration.Ext;
-using IXTEZO.Common;
 
 namespace IXTEZO.Web.Agent
 {

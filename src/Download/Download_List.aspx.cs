@@ -19,7 +19,6 @@ using IXTEZO.Entities;
 using IXTEZO.Utls;
 using IXTEZO.OEnum.Common;
 using IXTEZO.Web.API;
-using IXTEZO.Common;
 
 namespace IXTEZO.Web.Download
 {

@@ -1,10 +1,7 @@
 namespace IXTEZO.Web.FriendLink
 {
     using BlueCrystal.Data;
-    using BlueCrystal.StringHelp;
-    using IXTEZO.Common;
     using IXTEZO.Entities;
-    using IXTEZO.Tools;
     using System;
     using System.Runtime.CompilerServices;
     using System.Web;

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text.RegularExpressions;
 using BlueCrystal.Data;
-using FormDB.Config;
 using FormDB.Entity;
 using IXTEZO.OEnum.Common;
 using IXTEZO.Web.API;

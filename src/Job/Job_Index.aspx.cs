@@ -12,7 +12,6 @@ using Oran.WebControl;
 using IXTEZO.Entities;
 using IXTEZO.Utls;
 using IXTEZO.Web.API;
-using IXTEZO.Skins;
 using IXTEZO.Collection;
 using System.IO;
 using NVTools;

@@ -14,8 +14,6 @@ using NVTools;
 using Oran.WebControl;
 using NVEngine.Tools;
 using Oran.WebControl;
-using NVEngine.Base;
-using Oran.Tools;
 
 namespace IXTEZO.Web.Manager
 {

@@ -9,7 +9,6 @@ using System.Web.Profile;
 using ASP;
 
 using IXTEZO.Entities;
-using IXTEZO.Common;
 using IXTEZO.Web.UI;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Web.API;

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using BlueCrystal.Data;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Entities;
-using IXTEZO.Access;
 using IXTEZO.Web.API;
 using IXTEZO.Web.UI;
 using NVEngine.Tools;

@@ -1,12 +1,9 @@
 using System;
-using IXTEZO.Http;
 using IXTEZO.Collection;
 using IXTEZO.Entities;
-using IXTEZO.OperateLog;
 using IXTEZO.Web;
 using IXTEZO.Web.API;
 using IXTEZO.Utls;
-using IXTEZO.Common;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
 using IXTEZO.Web.Mobile;

@@ -3,13 +3,10 @@ using System.Web;
 using IXTEZO;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
-using BlueCrystal.Data.Linq;
 using ManagerUserControl;
 using IXTEZO.Mobile;
-using IXTEZO.Config;
 using IXTEZO.BLL;
 using IXTEZO.Entities;
-using IXTEZO.Common;
 
 namespace IXTEZO.Web.Manager
 {

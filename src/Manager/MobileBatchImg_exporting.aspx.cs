@@ -6,7 +6,6 @@ using IXTEZO.Mobile;
 using IXTEZO.Web.Mobile;
 using IXTEZO.Web.UI;
 using System.Text.RegularExpressions;
-using IXTEZO.Tools;
 using System.Web.SessionState;
 using IXTEZO.Entities;
 using BlueCrystal.Data;

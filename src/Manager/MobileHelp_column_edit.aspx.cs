@@ -11,10 +11,8 @@ using System.IO;
 using ASP;
 using IXTEZO.Web.API;
 using IXTEZO.Web.UI;
-using IXTEZO.Config;
 
 using IXTEZO.Entities;
-using IXTEZO.Common;
 using IXTEZO.Mobile.Config;
 
 using IXTEZO.Mobile;

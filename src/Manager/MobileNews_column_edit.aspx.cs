@@ -2,13 +2,11 @@ using System;
 using System.Data;
 using IXTEZO.Web.UI;
 using IXTEZO.Web.API;
-using IXTEZO.Common;
 using System.IO;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Mobile;
 using System.Collections.Generic;
 using IXTEZO.Mobile.Config;
-using IXTEZO.Tools;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
 

@@ -7,13 +7,11 @@ using BlueCrystal.Data;
 using Oran.WebControl;
 using IXTEZO;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.Mobile;
 using IXTEZO.Mobile.Config;
 using IXTEZO.Utls;
 using IXTEZO.Web.UI;
-using IXTEZO.Web.WebControl;
 using System.Web.SessionState;
 
 namespace IXTEZO.Web.Manager

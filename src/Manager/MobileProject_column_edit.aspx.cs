@@ -5,7 +5,6 @@ using IXTEZO.Admin.Tools;
 using IXTEZO.ComUtls;
 using IXTEZO.Entities;
 using IXTEZO.Mobile;
-using IXTEZO.Tools;
 using IXTEZO.Utls;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;

@@ -13,9 +13,6 @@ using System.Data.SqlClient;
 using ManagerUserControl;
 using IXTEZO.Utls;
 using BlueCrystal.Data;
-using Obvilix.Common;
-using BlueCrystal.Threading;
-using BlueCrystal.Net.Sockets.SMTP;
 using IXTEZO.Entities;
 using NVEngine.Tools;
 

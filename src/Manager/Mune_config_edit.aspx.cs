@@ -5,11 +5,9 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using BlueCrystal.Data;
 using System.Collections.Generic;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.Web.API;
 using IXTEZO.Web.UserControls;
-using Oran.Common;
 
 namespace IXTEZO.Web.Manager
 {

@@ -4,7 +4,6 @@ using NPOI.XSSF.UserModel;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.HSSF.Util;
-using IXTEZO.Common;
 
 namespace IXTEZO.Web.Manager
 {

@@ -1,6 +1,5 @@
 using IXTEZO.Mobile;
 using IXTEZO.Entities;
-using IXTEZO.Common.DB;
 using IXTEZO.Web;
 using IXTEZO.Web.UI;
 using IXTEZO.Utls;

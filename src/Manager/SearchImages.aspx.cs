@@ -2,7 +2,6 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Collection;

@@ -11,9 +11,6 @@ using System.Web.UI.WebControls;
 using IXTEZO;
 using IXTEZO.Web;
 using IXTEZO.Web.UI;
-using IXTEZO.Web.Controls;
-using IXTEZO.Web.Styles;
-using IXTEZO.Web.Controllers;
 using NVEngine.Tools;
 
 

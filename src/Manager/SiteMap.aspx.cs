@@ -1,13 +1,10 @@
 using System;
 using System.Data;
 using System.Web.UI.WebControls;
-using BlueCrystal;
 using BlueCrystal.Data;
 using IXTEZO.BLL;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.Mobile;
-using IXTEZO.Tools;
 using IXTEZO.Web.UI;
 using Entities;
 using IXTEZO.Web.Tools;

@@ -3,15 +3,11 @@ using System.Data;
 using Entities;
 using IXTEZO;
 using Entities;
-using BlueCrystal;
-using BlueCrystal.DataAccess;
 using BlueCrystal.Data;
 using IXTEZO.BLL;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
 using Newtonsoft.Json.Linq;
-using IXTEZO.Tools;
 using ObjectActivator=BlueCrystal.ObjectActivator;
 using IXTEZO.Web.UI;
 

@@ -9,9 +9,7 @@ using BlueCrystal.Data;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using IXTEZO.Utls;
-using IXTEZO.Tools;
 using IXTEZO.OEnum.Common;
-using IXTEZO.Common;
 using IXTEZO.Admin.Tools;
 namespace IXTEZO.Web.Manager
 {

@@ -4,11 +4,9 @@ using IXTEZO.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using BlueCrystal.Data;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.WeiXin;
 using IXTEZO.Web.API;
-using Oran.Common;
 
 namespace IXTEZO.Web.Manager
 {

@@ -8,10 +8,7 @@ using IXTEZO;
 using IXTEZO.Entities;
 using System.Data;
 using BlueCrystal.Data;
-using BlueCrystal.Type;
 using IXTEZO.Admin.Tools;
-using IXTEZO.MenuManage;
-using IXTEZO.Web.Data;
 
 namespace IXTEZO.Web.Manager
 {

@@ -3,13 +3,10 @@ using System;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BlueCrystal;
 using BlueCrystal.Data;
 
 using IXTEZO.Web.UI;
 using IXTEZO.Entities;
-using IXTEZO.API;
-using IXTEZO.Admin;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Web.UI.AdminPage;
 using System.Text;

@@ -3,11 +3,9 @@ using IXTEZO.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using BlueCrystal.Data;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.Web.API;
 using IXTEZO.Web.UserControls;
-using Oran.Common;
 
 namespace IXTEZO.Web.Manager
 {

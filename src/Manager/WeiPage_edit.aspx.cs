@@ -1,7 +1,4 @@
-using IXTEZO.Mobile.Model;
 using IXTEZO.Entities;
-using IXTEZO.Common.DB;
-using IXTEZO.Tools;
 using IXTEZO.Web;
 using IXTEZO.Web.UI;
 using System;

@@ -8,7 +8,6 @@ namespace IXTEZO.Web.Manager
 	using System.Web.UI.WebControls;
 
 	using BlueCrystal.Data;
-	using IXTEZO.Common;
 	using IXTEZO.Entities;
 	using IXTEZO.Web.UI;
 	using IXTEZO.Utls;

@@ -8,9 +8,7 @@ using BlueCrystal.Data;
 using Oran.WebControl;
 using IXTEZO;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Common;
 using IXTEZO.Web.UI;
-using IXTEZO.Web.WebControl;
 using IXTEZO.Entities;
 using System.Web.SessionState;
 

@@ -5,7 +5,6 @@ using IXTEZO;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using IXTEZO.Web.Tools;
-using IXTEZO.Web.ManagerPage;
 using BlueCrystal.Data;
 
 namespace IXTEZO.Web.Manager

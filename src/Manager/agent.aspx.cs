@@ -12,9 +12,7 @@ using System.IO;
 using ASP;
 using IXTEZO.Web.API;
 using IXTEZO.Web.UI;
-using IXTEZO.Config;
 using IXTEZO.Entities;
-using IXTEZO.Common;
 using IXTEZO.Admin.Tools;
 using Oran.WebControl;
 

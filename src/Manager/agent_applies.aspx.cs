@@ -6,11 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using IXTEZO;
 using IXTEZO.Entities;
-using IXTEZO.Common;
 using IXTEZO.Web.UI;
-using IXTEZO.Web.Controls;
-using IXTEZO.Web.Styles;
-using IXTEZO.Web.Controllers;
 using NVEngine.Tools;
 
 

@@ -3,7 +3,6 @@ using BlueCrystal.Data;
 using com = IXTEZO.ComUtls;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
-using IXTEZO.Tools;
 
 namespace IXTEZO.Web.Manager
 {

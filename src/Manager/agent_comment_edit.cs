@@ -9,7 +9,6 @@ using System.Data;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
-using IXTEZO.Common;
 using System.Web.SessionState;
 using IXTEZO.Admin.Tools.OConfig;
 using IXTEZO.Web.API;

@@ -2,7 +2,6 @@ using System;
 using IXTEZO.Web.UI;
 using IXTEZO.Web.API;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Tools;
 using IXTEZO.Entities;
 using System.Data;
 using BlueCrystal.Data;

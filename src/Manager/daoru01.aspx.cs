@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using BlueCrystal.Data;
 using IXTEZO.BLL;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.Mobile;
 using IXTEZO.Web.UI;

@@ -10,7 +10,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using BlueCrystal.Data;
 using IXTEZO;
-using OranChinaRegion;
 using System.IO;
 using IXTEZO.Utls;
 using NPOI;

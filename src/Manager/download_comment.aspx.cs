@@ -8,12 +8,9 @@ using IXTEZO;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
-using BlueCrystal.Data.Linq;
 using ManagerUserControl;
 using System.Collections.Specialized;
-using IXTEZO.http;
 using IXTEZO.Web.API;
-using IXTEZO.Common;
 
 namespace IXTEZO.Web.Manager
 {

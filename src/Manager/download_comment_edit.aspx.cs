@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using IXTEZO.Entities;
-using IXTEZO.Common;
 using IXTEZO.Utls;
 using IXTEZO.Web.UI;
 using System.Collections.Specialized;

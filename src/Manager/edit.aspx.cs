@@ -1,11 +1,8 @@
 using System;
-using BlueCrystal;
 using BlueCrystal.Data;
 
 using IXTEZO.Web.UI;
 using IXTEZO.Entities;
-using IXTEZO.API;
-using IXTEZO.Admin;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Web.UI.AdminPage;
 using IXTEZO.Utls;

@@ -8,12 +8,9 @@ using System.Web.UI.HtmlControls;
 using BlueCrystal.Data;
 using IXTEZO.Collection;
 using IXTEZO.Entities;
-using IXTEZO.OperateLog;
 using IXTEZO.Utls;
 using IXTEZO.Web.UI;
 using IXTEZO.Web.API;
-using IXTEZO.Common;
-using IXTEZO.Utilities;
 namespace IXTEZO.Web.Manager
 {
     public partial class ending_column : AdminPageSet

@@ -7,7 +7,6 @@ using API = IXTEZO.API;
 using IXTEZO.Utls;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
-using IXTEZO.Common;
 using IXTEZO.Web.Components; using NVelocity.Runtime;
 
 namespace IXTEZO.Web.Manager

@@ -3,16 +3,12 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.Profile;
 using IXTEZO.Utls;
-using IXTEZO.Web.Common;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
-using IXTEZO.Tools;
 using System.Data;
 using System.IO;
-using IXTEZO.Common;
 using IXTEZO.BLL;
 using BlueCrystal.Data;
-using ManagerPubFunction;
 using IXTEZO.Web.API;
 
 namespace IXTEZO.Web.Manager

@@ -10,8 +10,6 @@ using BlueCrystal.Data;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Entities;
 using IXTEZO.Collection;
-using IXTEZO.Config;
-using IXTEZO.Common;
 using IXTEZO.Web.API;
 
 namespace IXTEZO.Web.Manager

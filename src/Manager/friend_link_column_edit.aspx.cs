@@ -6,10 +6,7 @@ using System.Web.UI.HtmlControls;
 using IXTEZO;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
-using BlueCrystal.Type;
 using IXTEZO.Admin.Tools;
-using IXTEZO.MenuManage;
-using IXTEZO.Web.Data;
 
 namespace IXTEZO.Web.Manager
 {

@@ -6,12 +6,10 @@ using System.Reflection;
 using IXTEZO;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
-using BlueCrystal.Data.Linq;
 using ManagerUserControl;
 using System.Collections.Generic;
 using System.Text;
 using IXTEZO.WeiXin;
-using IXTEZO.Common;
 
 namespace IXTEZO.Web.Manager
 {

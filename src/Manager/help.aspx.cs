@@ -10,9 +10,7 @@ using ASP;
 using System.IO;
 using IXTEZO.Web.API;
 using IXTEZO.Web.UI;
-using IXTEZO.Config;
 using IXTEZO.Entities;
-using IXTEZO.Common;
 using IXTEZO.Admin.Tools;
 using Oran.WebControl;
 

@@ -8,10 +8,8 @@ using System.Text.RegularExpressions;
 using BlueCrystal.Data;
 using System.Collections.Specialized;
 using IXTEZO.Entities;
-using IXTEZO.Common;
 using IXTEZO.Web.API;
 using IXTEZO.BLL;
-using Oran.Common;
 
 namespace IXTEZO.Web.Manager
 {

@@ -10,7 +10,6 @@ using IXTEZO.Admin.Tools;
 using IXTEZO.Entities;		
 using IXTEZO.BLL;		
 using IXTEZO.Web.UI;
-using NVEngine.Extend.Attribute;
 using IXTEZO;		
 
 namespace IXTEZO.Web.Manager

@@ -6,7 +6,6 @@ using IXTEZO.BLL;
 using IXTEZO.Entities;
 using IXTEZO.OConfig2;
 using IXTEZO.OSite;
-using IXTEZO.Tools;
 using IXTEZO.Utls.UserControls;
 using IXTEZO.Web.API;
 using IXTEZO.Web.Mobile;

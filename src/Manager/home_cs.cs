@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.IO;
-using Oransoft.Web.Controls;
 using IXTEZO.Updata;
 using IXTEZO.Web.UI;
 using IXTEZO.Collection;

@@ -9,7 +9,6 @@ using IXTEZO.BLL;
 using IXTEZO.OEnum;
 using IXTEZO.OEnum.Admin;
 using IXTEZO.OConfig;
-using IXTEZO.Properties;
 
 namespace IXTEZO.Web.Manager
 {

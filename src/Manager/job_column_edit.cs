@@ -9,7 +9,6 @@ using IXTEZO.Entities;
 using IXTEZO.Mobile;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
-using IXTEZO.Common;
 using ManagerUserControl;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Admin.Tools.OConfig;

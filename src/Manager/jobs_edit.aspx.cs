@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI;
 using BlueCrystal.Data;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.BLL;
 using IXTEZO.Admin.Tools;
@@ -9,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using IXTEZO.Collection;
 using IXTEZO.Web.UI;
-using IXTEZO.Web.UI.controls;
 
 namespace IXTEZO.Web.Manager {
     public class jobs_edit : AdminPageSet

@@ -4,9 +4,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using IXTEZO.Web.UI;
 using IXTEZO.Web.API;
-using IXTEZO.Common;
 using IXTEZO.Entities;
-using Oran.Common;
 
 namespace IXTEZO.Web.Manager
 {

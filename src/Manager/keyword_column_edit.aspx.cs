@@ -8,11 +8,9 @@ using System.Web.UI.HtmlControls;
 using IXTEZO;
 using IXTEZO.Collection;
 using IXTEZO.Entities;
-using IXTEZO.Collection.Bean;
 using System.Data.SqlClient;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
-using IXTEZO.Tools;
 using IXTEZO.Web.UI;
 
 namespace IXTEZO.Web.Manager

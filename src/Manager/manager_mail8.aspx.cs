@@ -13,8 +13,6 @@ using Oran.WebControl;
 using System.Reflection;
 using NVEngine.Tools;
 using Oran.WebControl;
-using NVEngine.Base;
-using Oran.Tools;
 
 namespace IXTEZO.Web.Manager
 {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Reflection;
 using IXTEZO.Web.UI;
-using NVEngine.Extend;
 using IXTEZO.Admin.Tools;
 using System.IO;
 using IXTEZO.OSite;

@@ -7,32 +7,18 @@ using BlueCrystal.Data;
 using IXTEZO;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Collection;
-using IXTEZO.Common;
 using IXTEZO.Entities;
-using IXTEZO.LightBLL;
-using IXTEZO.NetType;
 using IXTEZO.OConfig;
 using IXTEZO.OConfig2;
-using IXTEZO.OServer;
-using IXTEZO.Plat.ERP;
-using IXTEZO.Plat.JDERP;
-using IXTEZO.Plat.JdJinyao;
-using IXTEZO.Plat.YilunJinyao;
-using IXTEZO.Tools;
-using IXTEZO.Tools.Payment;
 using IXTEZO.Utls;
-using IXTEZO.Utls.Office;
 using IXTEZO.Web.API;
 using IXTEZO.Web.Mobile;
-using IXTEZO.Web.Model;
 using IXTEZO.Web.UI;
-using IXTEZO.Web.UI.Manager;
 using NVelocity.App;
 using NVelocity.Runtime;
 using System.Net.Sockets;
 using System.Web.SessionState;
 using NVTools;
-using IXTEZO.Web.UI.ServerTrust;
 
 namespace IXTEZO.Web.Manager
 {

@@ -9,11 +9,9 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using BlueCrystal.Data;
-using IXTEZO.E;
 using IXTEZO.Utls;
 using NVEngine.Tools;
 using IXTEZO.Entities;
-using IXTEZO.Manager.Tools;
 
 using IXTEZO.Admin.Tools;
 #region 管理部分

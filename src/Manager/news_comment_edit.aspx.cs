@@ -1,14 +1,11 @@
 using System;
 using System.Data;
 using System.Collections.Specialized;
-using IXTEZO.Http;
 using IXTEZO.Collection;
 using IXTEZO.Entities;
-using IXTEZO.OperateLog;
 using IXTEZO.Web;
 using IXTEZO.Web.API;
 using IXTEZO.Utls;
-using IXTEZO.Common;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
 using NVTools;

@@ -10,11 +10,8 @@ using Oran.WebControl;
 using IXTEZO.OSite;
 using IXTEZO.Web;
 using IXTEZO.Entities;
-using IXTEZO.ComConfig;
-using IXTEZO.Tools;
 using IXTEZO.Web.UI;
 using IXTEZO.Admin.Tools;
-using NVEngine.Data;
 using NVEngine;
 
 namespace IXTEZO.Web.Manager

@@ -4,7 +4,6 @@ using IXTEZO.BLL.OverrideManagerPath;
 using IXTEZO.Data;
 using IXTEZO.Entities;
 using IXTEZO.OConfig2;
-using IXTEZO.Tools;
 using IXTEZO.Web.UI;
 using IXTEZO.WeiXin;
 using System;

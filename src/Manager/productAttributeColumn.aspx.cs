@@ -13,8 +13,6 @@ using BlueCrystal.Data;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Collection;
 using IXTEZO.Entities;
-using IXTEZO.Locks;
-using IXTEZO.Tools;
 using IXTEZO.Utls;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;

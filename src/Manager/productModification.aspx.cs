@@ -1,7 +1,6 @@
 using System;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
-using IXTEZO.Access;
 using IXTEZO.Utls;
 using IXTEZO.Web.UI;
 using NVEngine.Tools;

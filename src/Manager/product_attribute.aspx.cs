@@ -6,9 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using IXTEZO;
 using IXTEZO.Web.UI;
-using IXTEZO.Web.Controls;
-using IXTEZO.Web.Styles;
-using IXTEZO.Web.Controllers;
 using NVEngine.Tools;
 
 

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Linq;
 using System.Web.UI.HtmlControls;
 using IXTEZO.Web.UI;
-using IXTEZO.Common;
 using IXTEZO.Web.API;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Entities;

@@ -8,7 +8,6 @@ namespace IXTEZO.Web.Manager {
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
-    using BlueCrystal;
     using BlueCrystal.Data;
     using IXTEZO;
     using IXTEZO.Utls;

@@ -6,13 +6,11 @@ using System.Data.SqlClient;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using BlueCrystal.Data;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Collection;
 using System.Data;
 using IXTEZO.Web.UI;
-using IXTEZO.Web.UI.controls;
 
 namespace IXTEZO.Web.Manager
 {

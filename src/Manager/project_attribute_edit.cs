@@ -11,12 +11,9 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using BlueCrystal.Data;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Configuration;
 using IXTEZO.Entities;
-using IXTEZO.Tools;
 using IXTEZO.Web.UI;
 using IXTEZO.Utls;
-using IXTEZO.Web.Manager.wap;
 using System.Collections.Generic;
 using ThoughtWorks.QRCode.Codec;
 

@@ -11,11 +11,9 @@ using NVEngine;
 using NVEngine.Tools;
 using IXTEZO.Utls;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Web.UI.ManagerUserControl;
 using IXTEZO.Web.API;
 using IXTEZO.OConfig;
 using IXTEZO.OConfig2;
-using BlueCrystal.Data.Linq;
 using BlueCrystal.Data;
 using CheckBoxList = IXTEZO.Utls.UserControls.CheckBoxList;
 

@@ -8,20 +8,13 @@ using System.Collections.Specialized;
 using BlueCrystal.Data;
 using IXTEZO;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Common;
 using IXTEZO.Entities;
-using IXTEZO.LightBLL;
 using IXTEZO.OConfig;
-using IXTEZO.OServer;
-using IXTEZO.Tools;
 using IXTEZO.Utls;
-using IXTEZO.Utls.Office;
 using IXTEZO.Web.API;
 using IXTEZO.Web.Mobile;
 
 using IXTEZO.Web.UI;
-using IXTEZO.Web.UI.Manager;
-using IXTEZO.Utls.Imaging;
 
 using System.Net.Mail;
 

@@ -1,5 +1,4 @@
 using System;
-using IXTEZO.Access;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -7,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Web;
 using System.IO;
-using BlueCrystal;
 using BlueCrystal.Data;
 
 

@@ -5,9 +5,6 @@ using System.Collections;
 using System.Data;
 using System.Text;
 using IXTEZO.Entities;
-using IXTEZO.Common.DB;
-using IXTEZO.Tools;
-using IXTEZO.Tools.Common;
 using IXTEZO.Web;
 using IXTEZO.Web.UI;
 

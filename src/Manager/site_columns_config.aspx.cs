@@ -8,8 +8,6 @@ using System.Web.UI.WebControls;
 using IXTEZO;
 using IXTEZO.Collection;
 using IXTEZO.Collection.Collections;
-using IXTEZO.Common;
-using IXTEZO.Common.Attributes;
 using IXTEZO.OConfig2;
 using IXTEZO.OConfig;
 using IXTEZO.Web.UI;

@@ -2,7 +2,6 @@ using IXTEZO;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using IXTEZO.Web.Tools;
-using IXTEZO.Web.ManagerPage;
 using System; 
 using System.Web; 
 using System.Web.UI; 

@@ -14,8 +14,6 @@ using IXTEZO.Admin.Tools;
 using IXTEZO.Utls;
 using IXTEZO.Web.API;
 using IXTEZO.Web;
-using IXTEZO.Common;
-using IXTEZO.Tools;
 using IXTEZO.Web.Tools;
 
 

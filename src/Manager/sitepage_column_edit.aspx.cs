@@ -4,7 +4,6 @@ using IXTEZO.Admin.Tools;
 using IXTEZO.Entities;
 using IXTEZO.Utls.UserControls;
 using IXTEZO.Web.UI;
-using IXTEZO.Tools;
 using BlueCrystal.Data;
 
 namespace IXTEZO.Web.Manager

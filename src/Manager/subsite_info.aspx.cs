@@ -10,7 +10,6 @@ using System.Data.SqlClient;
 using ManagerUserControl;
 using IXTEZO.Utls;
 using BlueCrystal.Data;
-using Obvilix.Common;
 using IXTEZO.Entities;
 
 namespace IXTEZO.Web.Manager

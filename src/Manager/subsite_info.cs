@@ -8,7 +8,6 @@ using System.Xml.XPath;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
-using IXTEZO.Common;
 using System.Web.SessionState;
 using ManagerUserControl;
 

@@ -1,15 +1,11 @@
 using System;
 using System.Web;
 using IXTEZO;
-using IXTEZO.Common;
-using IXTEZO.Config;
 using IXTEZO.Entities;
-using IXTEZO.Tools;
 using IXTEZO.Updata;
 using IXTEZO.Web.Manager;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
-using BlueCrystal.Data.Linq;
 using System.Text;
 
 namespace IXTEZO.Web.Manager

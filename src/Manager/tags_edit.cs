@@ -6,10 +6,8 @@ using BlueCrystal.Data;
 using Oran.WebControl;
 using IXTEZO;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
-using IXTEZO.Web.WebControl;
 using System.Web.SessionState;
 
 namespace IXTEZO.Web.Manager

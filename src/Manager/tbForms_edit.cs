@@ -11,7 +11,6 @@ using IXTEZO.Entities;
 using IXTEZO.Mobile;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
-using IXTEZO.Common;
 using ManagerUserControl;
 using IXTEZO.Admin.Tools.OConfig;
 using System.Web.SessionState;

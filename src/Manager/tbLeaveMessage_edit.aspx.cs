@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 
 using System.Collections;
 using IXTEZO.Entities;
-using IXTEZO.Common;
 using IXTEZO.Utls;
 using IXTEZO.Web.UI;
 

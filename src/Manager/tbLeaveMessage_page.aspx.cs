@@ -8,7 +8,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Utls;

@@ -9,7 +9,6 @@ using IXTEZO.Entities;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Web.UI;
 using NVEngine;
-using BlueCrystal;
 using BlueCrystal.Data;
 
 namespace IXTEZO.Web.Manager

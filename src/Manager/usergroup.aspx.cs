@@ -2,12 +2,9 @@ using System;
 using System.Web;
 using System.Reflection;
 using IXTEZO;
-using IXTEZO.Webidx;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
-using BlueCrystal.Data.Linq;
 using ManagerUserControl;
-using IXTEZO.Config;
 using IXTEZO.Entities;
 
 namespace IXTEZO.Web.Manager

@@ -7,10 +7,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.SessionState;
 using IXTEZO.Entities;
 using IXTEZO.Utls;
-using IXTEZO.Tools;
-using IXTEZO.IController;
 using IXTEZO;
-using IXTEZO.Enum;
 
 namespace IXTEZO.Web.Manager
 {

@@ -7,8 +7,6 @@ using System.Web.SessionState;
 using Oran.WebControl;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
-using IXTEZO.ComConfig;
-using IXTEZO.Tools;
 using IXTEZO.Web.UI;
 
 namespace IXTEZO.Web.Manager

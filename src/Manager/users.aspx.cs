@@ -5,14 +5,11 @@ using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using BlueCrystal;
 using BlueCrystal.Data;
 
 using IXTEZO.Web.UI;
 using IXTEZO.Entities;
-using IXTEZO.API;
 using IXTEZO.Web.API;
-using IXTEZO.Admin;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Web.UI.AdminPage;
 

@@ -7,9 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Text;
 using IXTEZO.Entities;
-using IXTEZO.ExceptionHandling;
-using IXTEZO.Excel;
-using IXTEZO.Tools;
 using IXTEZO.Utls;
 using IXTEZO.OConfig;
 using IXTEZO.Web.API;
@@ -17,7 +14,6 @@ using IXTEZO.Web.UI;
 using IXTEZO;
 using BlueCrystal.Data;
 using _ = IXTEZO.Entities.tbWeiPage._;
-using IXTEZO.Collections;
 
 namespace IXTEZO.Web.Manager
 {

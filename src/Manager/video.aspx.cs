@@ -7,7 +7,6 @@ using BlueCrystal.Data;
 using IXTEZO.Entities;
 using IXTEZO.Utls;
 using IXTEZO.Web.UI;
-using IXTEZO.Common;
 using IXTEZO.Web.API;
 
 namespace IXTEZO.Web.Manager

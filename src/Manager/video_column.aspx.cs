@@ -11,7 +11,6 @@ using NVEngine;
 using NVEngine.Tools;
 using NVTools;
 using IXTEZO.Utls;
-using IXTEZO.Tools;
 using Tb = IXTEZO.Entities.VW_VideoColumn;
 
 namespace IXTEZO.Web.Manager

@@ -1,6 +1,5 @@
 namespace ManagerUserControl
 {
-    using BlueCrystal.StringHelp;
     using System;
     using System.Data;
     using System.IO;

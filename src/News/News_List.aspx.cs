@@ -18,7 +18,6 @@ using IXTEZO.Web.API;
 using NVEngine;
 using NVelocity;
 using NVTools;
-using IXTEZO.Common;
 using System.Text.RegularExpressions;
 using ColumnTools = IXTEZO.Web.API.ColumnTools;
 using IXTEZO.OEnum.Common;

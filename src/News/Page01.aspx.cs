@@ -13,11 +13,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using IXTEZO.BLL;
 using IXTEZO.OSite;
-using IXTEZO.OEnum.News;
 using IXTEZO.OEnum.Common;
-using IXTEZO.OEnum.Mods;
-using IXTEZO.Tools;
-using OranChinaRegion;
 
 namespace IXTEZO.Web.News
 {

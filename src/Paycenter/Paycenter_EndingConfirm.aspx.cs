@@ -1,5 +1,4 @@
 using System;
-using IXTEZO.Common;
 using IXTEZO.OEnum.Common;
 using System.Text.RegularExpressions;
 using BlueCrystal.Data;

@@ -4,8 +4,6 @@ using System.Text;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
 using System.Web.Security;
-using IXTEZO.Collections;
-using IXTEZO.Common;
 using IXTEZO.OEnum.Common;
 using IXTEZO.OConfig;
 using WxPayAPI;

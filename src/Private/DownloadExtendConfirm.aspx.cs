@@ -2,8 +2,6 @@ using System;
 using System.Web.SessionState;
 using BlueCrystal.Data;
 using IXTEZO.BLL;
-using IXTEZO.BFC;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.OEnum;
 using IXTEZO.OEnum.Common;

@@ -3,8 +3,6 @@ using System.Web.SessionState;
 using System.Web.UI.HtmlControls;
 using BlueCrystal.Data;
 using C = IXTEZO.Entities.tbMyFavoritesColumn._;
-using IXTEZO.BFC;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.OSession;
 using IXTEZO.Utls;

@@ -5,8 +5,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using BlueCrystal.Data;
 using IXTEZO.BLL;
-using IXTEZO.BFC;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.OEnum.Common;
 using IXTEZO.Utls;

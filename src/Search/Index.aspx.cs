@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using IXTEZO.Web.UI;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
-using IXTEZO.Collection.ObjectCollection;
 using NVEngine;
 using NVEngine.Tools;
 using IXTEZO.Web.API;

@@ -15,7 +15,6 @@ using BlueCrystal.Data;
 using IXTEZO;
 using IXTEZO.Entities;
 using IXTEZO.Mobile;
-using IXTEZO.Web.UI.WebControls;
 
 namespace IXTEZO.Web.User
 {

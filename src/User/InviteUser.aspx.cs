@@ -3,8 +3,6 @@ using System.Web.SessionState;
 using IXTEZO.OEnum;
 using IXTEZO.Web.UI;
 using IXTEZO.BLL;
-using IXTEZO.Tools;
-using IXTEZO.ODAL;
 using IXTEZO.OConfig;
 using IXTEZO.Web.API;
 using IXTEZO.Collection;

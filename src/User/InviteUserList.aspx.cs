@@ -5,7 +5,6 @@ using System.Web.SessionState;
 using IXTEZO.Web.UI;
 using IXTEZO.Web.API;
 using IXTEZO.OConfig;
-using IXTEZO.Tools;
 using Oran.WebControl;
 using IXTEZO.Collection;
 using BlueCrystal.Data;

@@ -10,12 +10,10 @@ using IXTEZO.Web.UI;
 using BlueCrystal.Data;
 using IXTEZO.OConfig;
 using Oran.WebControl;
-using IXTEZO.Api;
 using IXTEZO.Web.API;
 using IXTEZO.OEnum;
 using IXTEZO.OSession;
 using IXTEZO.Collection;
-using IXTEZO.Tools;
 using IXTEZO.Entities;
 
 namespace IXTEZO.Web.User {

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-using IXTEZO.Tools;
 using IXTEZO.Web;
 using IXTEZO.Web.UI;
 using IXTEZO.BLL;

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
-using IXTEZO.ExceptionHandling;
 using IXTEZO.Web.Mobile;
 using IXTEZO.Web.Tools;
 using IXTEZO.Web.UI;

@@ -9,14 +9,10 @@ using System.Web.Profile;
 using System.Web.SessionState;
 using IXTEZO.Web.UI;
 
-using IXTEZO.Tools;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
 using IXTEZO.OEnum.Common;
-using IXTEZO.Web.Bind;
 using System.Web.Services;
-using IXTEZO.Web.Helper;
-using IXTEZO.Common;
 
 
 namespace IXTEZO.Web.User

@@ -8,11 +8,9 @@ using System.Collections.Generic;
 using IXTEZO.OEnum.Common;
 using IXTEZO.Web.UI;
 
-using IXTEZO.Tools;
 using IXTEZO.OSession;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
-using IXTEZO.Collection.Bind;
 
 namespace IXTEZO.Web.User
 {

@@ -7,8 +7,6 @@ using System.Xml.XPath;
 using IXTEZO.Web.UI;
 using IXTEZO.OConfig;
 using IXTEZO.Collection;
-using IXTEZO.Common;
-using IXTEZO.Tools;
 using IXTEZO.OSession;
 using IXTEZO.Entities;
 using BlueCrystal.Data;

@@ -8,9 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using IXTEZO.Web.UI;
-using IXTEZO.Web.Helper;
 using System.Data.SqlClient;
-using IXTEZO.Tools;
 using IXTEZO.Mobile;
 
 namespace IXTEZO.Web.User

@@ -10,13 +10,9 @@ using System.Data;
 using IXTEZO.OEnum.Common;
 using IXTEZO.Web.UI;
 
-using IXTEZO.Tools;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
 using IXTEZO.OConfig;
-using IXTEZO.Web.Helper;
-using IXTEZO.Mobile.Common;
-using IXTEZO.Web.Master;
 using System.Data.SqlClient;
 
 namespace IXTEZO.Web.User

@@ -13,7 +13,6 @@ using BlueCrystal.Data;
 using IXTEZO;
 using IXTEZO.OEnum.Common;
 using IXTEZO.OEnum;
-using IXTEZO.Web.UI.WebControls;
 using IXTEZO.Entities;
 
 namespace IXTEZO.Web.User

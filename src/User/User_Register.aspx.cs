@@ -10,11 +10,9 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using IXTEZO.Web.UI;
-using IXTEZO.Common;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
 using IXTEZO.OEnum.Common;
-using IXTEZO.Web.Bind;
 namespace IXTEZO.Web.User
 {
     //会员注册

@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 
 using BlueCrystal.Data;
 
-using IXTEZO.Common;
 using IXTEZO.BLL;
 using IXTEZO.Entities;
 using IXTEZO.Utls;

@@ -5,13 +5,10 @@ using System.Text;
 using System.Web.UI.WebControls;
 
 using IXTEZO.BLL;
-using IXTEZO.BLL.Transaction;
-using IXTEZO.Common;
 using IXTEZO.Web.API;
 using IXTEZO.OConfig;
 using IXTEZO.OCookie;
 using IXTEZO.Entities;
-using IXTEZO.OEnum.Collections;
 using IXTEZO.Web.UI;
 
 namespace IXTEZO.Web.User

@@ -7,8 +7,6 @@ using JdPay.signature;
 using JdPay.responseObj;
 using JdPay.PropertyUtil;
 using System.Text;
-using IXTEZO.Configuration;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.BLL;
 

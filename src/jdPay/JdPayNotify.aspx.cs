@@ -8,8 +8,6 @@ using System.Web.UI.WebControls;
 using JdPay.PropertyUtil;
 using JdPay.signature;
 using JdPay;
-using IXTEZO.Configuration;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.BLL;
 

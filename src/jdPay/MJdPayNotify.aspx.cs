@@ -9,13 +9,10 @@ using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
 using IXTEZO.Web.API;
 using JdPay;
-using JdPay.notify;
-using JdPay.token;
 using JdPay.signature;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using System.Text;
-using IXTEZO.Plugins;
 using BlueCrystal.Data;
 
 namespace jdPay

@@ -6,17 +6,12 @@ using IXTEZO.Admin.Tools;
 using IXTEZO.BLL;
 using IXTEZO.Collection;
 using IXTEZO.Collection.Collections;
-using IXTEZO.Common;
-using IXTEZO.Common.Attributes;
 using IXTEZO.OConfig2;
 using IXTEZO.OConfig;
-using IXTEZO.Tools;
 using IXTEZO.Web.API;
-using IXTEZO.Web.Editor;
 using IXTEZO.Web.Tools;
 using IXTEZO.Web.UI;
 using IXTEZO.Entities;
-using IXTEZO.Xml;
 using BlueCrystal.Data;
 
 namespace IXTEZO.Web.Manager.ProductProjects

@@ -2,7 +2,6 @@ using BlueCrystal.Data;
 using IXTEZO.Web.UI;
 using IXTEZO.Web.Paycenter;
 using IXTEZO.Entities;
-using IXTEZO.Plugins;
 
 namespace IXTEZO.Web.Mobile.API
 {

@@ -10,7 +10,6 @@ using NVEngine;
 using IXTEZO.Web.API;
 using System.Collections.Generic;
 using NVTools;
-using IXTEZO.Collection.ObjectCollection;
 using System.Data.SqlClient;
 using BlueCrystal.Data;
 using NVelocity;

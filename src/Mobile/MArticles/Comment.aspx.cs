@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using IXTEZO.Entities;
-using Oran.Common;
 using IXTEZO.Web.UI;
 using System.Collections.Generic;
 using BlueCrystal.Data;
@@ -17,7 +16,6 @@ using NVelocity;
 using NVEngine;
 using NVEngine.Tools;
 using IXTEZO.Web.API;
-using IXTEZO.Plugins;
 using NVTools;
 namespace IXTEZO.Web.Mobile.MArticles
 {

@@ -1,6 +1,5 @@
 using System;
 using IXTEZO.BLL;
-using IXTEZO.Tools;
 using NVelocity;
 using NVTools;
 using NVEngine;

@@ -9,7 +9,6 @@ using IXTEZO.Mobile;
 using IXTEZO.BLL;
 using IXTEZO.Web.UI;
 using System.Collections.Generic;
-using IXTEZO.Agent.UI;
 using IXTEZO.Web.API;
 using NVelocity;
 using NVelocity.App;

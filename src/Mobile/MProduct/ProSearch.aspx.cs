@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using IXTEZO.Web.UI;
-using IXTEZO.Common;
 using NVelocity;
 using NVEngine.Tools;
 using NVEngine;

@@ -7,16 +7,12 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using BlueCrystal.Data;
-using BlueCrystal.WebUtility.BasePage;
 using IXTEZO.BLL;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.OConfig;
 using IXTEZO.OCookie;
 using IXTEZO.OEnum;
-using IXTEZO.ORequest;
 using IXTEZO.OSession;
-using IXTEZO.UI;
 using IXTEZO.Utls;
 using NVEngine.Tools;
 

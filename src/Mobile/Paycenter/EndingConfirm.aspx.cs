@@ -5,14 +5,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using BlueCrystal.Data;
-using BlueCrystal.WebUtility.BasePage;
 using IXTEZO.BLL;
-using IXTEZO.Common;
 using IXTEZO.Entities;
 using IXTEZO.OCookie;
 using IXTEZO.OEnum;
 using IXTEZO.OSession;
-using IXTEZO.UI;
 using IXTEZO.Utls;
 
 using IXTEZO.OConfig;

@@ -14,7 +14,6 @@ using IXTEZO.Entities;
 using IXTEZO.OEnum.Common;
 using System.Collections.Generic;
 using BlueCrystal.Data;
-using IXTEZO.Common;
 using IXTEZO.Web.Mobile.Paycente;
 
 namespace IXTEZO.Web.Mobile.Paycenter

@@ -10,7 +10,6 @@ using System.Web.UI.WebControls.WebParts;
 using IXTEZO.OEnum;
 using IXTEZO.OEnum.Common;
 using IXTEZO.Web.Mobile.Paycente;
-using OranTools;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
 using IXTEZO.BLL;

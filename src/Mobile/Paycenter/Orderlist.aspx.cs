@@ -11,14 +11,10 @@ using IXTEZO.Web.Mobile.Paycente;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
 using IXTEZO.BLL;
-using OranTools;
 using IXTEZO.OSite;
-using IXTEZO.Tools;
 using IXTEZO.Collection;
 using System.Text.RegularExpressions;
 using System.Data.SqlClient;
-using IXTEZO.Common;
-using IXTEZO.OEnum.Setting;
 using IXTEZO.OEnum;
 using IXTEZO.OEnum.Common;
 

@@ -10,7 +10,6 @@ using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using IXTEZO.OEnum.Common;
 using BlueCrystal.Data;
-using IXTEZO.Plugins;
 
 namespace IXTEZO.Web.Mobile.Paycenter
 {

@@ -10,9 +10,6 @@ using System.Web.UI.WebControls;
 using IXTEZO;
 using IXTEZO.BLL;
 using IXTEZO.Mobile;
-using IXTEZO.OPayment;
-using IXTEZO.OWX;
-using IXTEZO.Tools;
 using BlueCrystal.Data;
 using Alibaba;
 using WxPayAPI;
@@ -21,8 +18,6 @@ using ThoughtWorks.QRCode;
 using System.Data.SqlClient;
 
 using IXTEZO.Entities;
-using IXTEZO.Common;
-using IXTEZO.JdPay;
 using IXTEZO.Web.Mobile.Paycente;
 using NVelocity.App;
 using NVelocity;

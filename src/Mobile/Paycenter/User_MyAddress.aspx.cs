@@ -8,7 +8,6 @@ using Oran.WebControl;
 using IXTEZO.Entities;
 using IXTEZO.OEnum.Common;
 using IXTEZO.BLL;
-using IXTEZO.Tools;
 using IXTEZO.OConfig;
 using BlueCrystal.Data;
 using System.Data;

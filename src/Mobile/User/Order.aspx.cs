@@ -10,7 +10,6 @@ using IXTEZO.Utls;
 using IXTEZO.Web.UI;
 using IXTEZO.Entities;
 using IXTEZO.OEnum;
-using IXTEZO.Agent.UI;
 
 namespace IXTEZO.Web.Mobile.User
 {

@@ -1,7 +1,6 @@
 using System;
 using IXTEZO.Mobile;
 using IXTEZO.Web.UI;
-using IXTEZO.Agent.UI;
 using IXTEZO.Entities;
 namespace IXTEZO.Web.Mobile.User
 {

@@ -10,7 +10,6 @@ using IXTEZO.Utls;
 using IXTEZO.Mobile;
 using IXTEZO.Web.UI;
 using IXTEZO.OEnum;
-using IXTEZO.Agent.UI;
 using IXTEZO.Entities;
 
 namespace IXTEZO.Web.Mobile.User

@@ -5,7 +5,6 @@ using System.Text;
 using System.Web.Profile;
 using ASP;
 using IXTEZO.Entities;
-using BlueCrystal;
 using BlueCrystal.Data;
 using IXTEZO.BLL;
 using IXTEZO.Web.API;

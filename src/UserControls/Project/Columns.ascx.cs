@@ -11,8 +11,6 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using IXTEZO.Entities;
 using IXTEZO.BLL;
-using IXTEZO.OEnum.Mods;
-using IXTEZO.Tools;
 
 namespace IXTEZO.Web.UserControls.Project
 {

@@ -6,9 +6,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using IXTEZO.Common;
 using IXTEZO.Entities;
-using IXTEZO.OControls;
 using IXTEZO.BLL;
 using BlueCrystal.Data;
 namespace IXTEZO.Web.UserControls.Project

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using IXTEZO.Entities;
-using IXTEZO.Tools;
 using IXTEZO.BLL;
 
 namespace IXTEZO.Web.UserControls.User
