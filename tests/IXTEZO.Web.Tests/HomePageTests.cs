@@ -31,6 +31,30 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void APhoneIsSentToTheMobileSiteWhenItIsOn()
+        {
+            string config = System.IO.Path.Combine(site.SiteDir, "Web.config");
+            string original = System.IO.File.ReadAllText(config);
+            try
+            {
+                System.IO.File.WriteAllText(config, original
+                    .Replace("key=\"MEnableMobile\" value=\"false\"", "key=\"MEnableMobile\" value=\"true\"")
+                    .Replace("key=\"MSiteDomain\" value=\"\"", "key=\"MSiteDomain\" value=\"http://m.localhost/\""));
+                using (var client = site.Client(followRedirects: false))
+                {
+                    client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (iPhone; CPU iPhone OS 16_0 like Mac OS X) Mobile");
+                    var answer = client.GetAsync("/").Result;
+                    Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
+                    Assert.Equal("http://m.localhost/", answer.Headers.Location.ToString());
+                }
+            }
+            finally
+            {
+                System.IO.File.WriteAllText(config, original);
+            }
+        }
+
+        [Fact]
         public void MissingPageAnswers404()
         {
             using (var client = site.Client())

@@ -102,5 +102,45 @@ namespace IXTEZO.Web.Tests
                     File.Delete(db);
             }
         }
-    }
+    
+        [Fact]
+        public void AnEntityRoundTripsThroughTheOrmWithItsClrTypes()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "schema-" + Guid.NewGuid().ToString("N") + ".db");
+            try
+            {
+                var db = new BlueCrystal.Data.DbSession("Data Source=" + file);
+                db.Excute(File.ReadAllText(SchemaPath()));
+                // tbDownload has a column of every type in use: int, string, bool, DateTime, decimal, double.
+                var item = new IXTEZO.Entities.tbDownload { Title = "manual", OrderID = 7, Enable = true, Discount = 0.5, Price = 12.34m, InputTime = new DateTime(2024, 5, 6, 7, 8, 9) };
+                int id = db.Save(item);
+                var read = db.Get<IXTEZO.Entities.tbDownload>(id);
+                Assert.Equal("manual", read.Title);
+                Assert.Equal(7, read.OrderID);
+                Assert.True(read.Enable);
+                Assert.Equal(0.5, read.Discount);
+                Assert.Equal(12.34m, read.Price);
+                Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9), read.InputTime);
+
+                var update = new IXTEZO.Entities.tbDownload { ID = id, Title = "guide" };
+                update.Attach();
+                Assert.Equal(1, db.Save(update));
+                var row = db.FromSql("select * from tbDownload where ID=" + id).ToDataTable().Rows[0];
+                Assert.Equal("guide", row["Title"]);
+                Assert.IsType<int>(row["OrderID"]);
+                Assert.IsType<bool>(row["Enable"]);
+                Assert.IsType<DateTime>(row["InputTime"]);
+                Assert.IsType<double>(row["Discount"]);
+                Assert.IsType<decimal>(row["Price"]);
+                Assert.Equal(7, row["OrderID"]);
+
+                Assert.Equal(1, db.Delete<IXTEZO.Entities.tbDownload>(IXTEZO.Entities.tbDownload._.ID == id));
+                Assert.Null(db.Get<IXTEZO.Entities.tbDownload>(id));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+}
 }
