@@ -46,6 +46,12 @@ namespace IXTEZO.Web.Tests
             WaitUntilServing();
         }
 
+        /// <summary>The started site's own database, for tests that seed content or read what a page wrote.</summary>
+        public BlueCrystal.Data.DbSession Db
+        {
+            get { return new BlueCrystal.Data.DbSession("Data Source=" + Path.Combine(SiteDir, "App_Data", "ixtezo.db")); }
+        }
+
         public HttpClient Client(bool followRedirects = true)
         {
             var handler = new HttpClientHandler { AllowAutoRedirect = followRedirects, UseCookies = true, CookieContainer = new CookieContainer() };
