@@ -18,7 +18,7 @@ using IXTEZO.Web.API;
 using NVEngine;
 using NVelocity;
 
-public class ColumnTools
+public partial class ColumnTools
 {
     private static char Key = '_';
     /// <summary>

@@ -43,7 +43,7 @@ public class SiteTools {
         if (!dbupdate.Contains(isignKey)) {
             try {
                 //去掉SubPages和压缩解码组件
-                string webconfigPath = context.Server.MapPath("~/web.config");
+                string webconfigPath = context.Server.MapPath("~/Web.config");
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.Load(webconfigPath);
                 XmlNode node = null;

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using IXTEZO.Entities;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Collection;
 using IXTEZO.Web.UI;
 
 public class Manager_executesql : AdminPage

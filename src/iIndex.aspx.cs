@@ -48,7 +48,7 @@ public class iIndex : AdminPage
 	#region Page
 	protected void Page_Load(object sender, System.EventArgs e)
 	{
-		OBJ = DbSession.Default.Get<tbAdmin>(OSession.Admin.ID);
+		OBJ = DbSession.Default.Get<tbAdmin>(IXTEZO.OSession.Admin.ID);
 		if (!IsPostBack)
 		{
 			txtChnName.Text = OBJ.ChnName;
@@ -62,7 +62,7 @@ public class iIndex : AdminPage
 
 	protected virtual void btnSubmit_Click(object sender, System.EventArgs e)
 	{
-		OBJ= DbSession.Default.Get<tbAdmin>(OSession.Admin.ID);
+		OBJ= DbSession.Default.Get<tbAdmin>(IXTEZO.OSession.Admin.ID);
 		OBJ.Attach();
 		string question = txtSecQus.Text.Trim();
 		string answer = txtAnswer.Text.Trim();

@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using IXTEZO;
 using IXTEZO.Entities;
 using System.Data.SqlClient;
-using IXTEZO.Collection;
 using BlueCrystal.Data;
 using IXTEZO.Utls;
 using IXTEZO.Entities;

@@ -40,7 +40,7 @@ namespace IXTEZO.Web.Manager
         {
             // Logs the administrator out first, then sends the browser to index.aspx.
             // Response.Redirect ends the request, so code placed after it would not run.
-            Admin.Logout();
+            BLL.Admin.Logout();
             Response.Redirect("index.aspx");
         }
         #endregion

@@ -44,7 +44,7 @@ namespace IXTEZO.Web.Manager
 			{
 				try
 				{
-					string filepath=Server.MapPath("~/web.config");
+					string filepath=Server.MapPath("~/Web.config");
 					System.Xml.XmlDocument xml=new System.Xml.XmlDocument();
 					xml.Load(filepath);
 					xml.Save(filepath);

@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using API = IXTEZO.API;
 using IXTEZO.Utls;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
@@ -14,7 +13,7 @@ namespace IXTEZO.Web.Manager
     /// <summary>
     /// 用户管理主界面
     /// </summary>
-    public class entrance : AdminPage, System.Web.SessionState.IRequiresSessionState
+    public class entrance : IXTEZO.Web.UI.AdminPage, System.Web.SessionState.IRequiresSessionState
     {
         protected System.Web.UI.HtmlControls.HtmlHead Head1;
         /// <summary>

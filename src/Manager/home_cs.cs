@@ -11,7 +11,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.IO;
 using IXTEZO.Updata;
 using IXTEZO.Web.UI;
-using IXTEZO.Collection;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
 using NVEngine;

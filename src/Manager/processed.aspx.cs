@@ -1,11 +1,8 @@
 using Newtonsoft.Json;
 using IXTEZO.BLL;
-using IXTEZO.BLL.OverrideManagerPath;
-using IXTEZO.Data;
 using IXTEZO.Entities;
 using IXTEZO.OConfig2;
 using IXTEZO.Web.UI;
-using IXTEZO.WeiXin;
 using System;
 using System.IO;
 using System.Web;
@@ -24,7 +21,7 @@ namespace IXTEZO.Web.Manager
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!Admin.CheckPassport())
+            if (!BLL.Admin.CheckPassport())
             {
                 RedirectErrorPage("您尚未登录后台管理，请<a href='Index.aspx'>登录</a>", true);
                 return;
@@ -79,7 +76,7 @@ namespace IXTEZO.Web.Manager
         /// <param name="newKey">新值</param>
         private void UpdateWebConfig(string key, string newKey)
         {
-            string file = Server.MapPath("~/web.config");
+            string file = Server.MapPath("~/Web.config");
             XmlDocument XmlDoc = new XmlDocument();
             XmlDoc.Load(file);
             XmlNode node = XmlDoc.SelectSingleNode("/configuration/system.web/pages/controls");

@@ -30,7 +30,7 @@ namespace IXTEZO.Web.Manager
         protected LinkButton LinkButton6;
         protected LinkButton LinkButton7;
         protected LinkButton LinkButton8;
-        protected Obvilix.WebControl.IndexNavigator pagerMain;
+        protected Oran.WebControl.IndexNavigator pagerMain;
 
         protected override string ItemName
         {

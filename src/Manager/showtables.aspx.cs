@@ -27,7 +27,7 @@ namespace IXTEZO.Web.Manager
         protected Repeater rptHeader;
         protected Repeater rptMain;
         protected System.Web.UI.HtmlControls.HtmlTableRow noItemYet;
-        protected Obvilix.WebControl.IndexNavigator pagerMain;
+        protected Oran.WebControl.IndexNavigator pagerMain;
 
         protected string ShowedFields = "*";
         protected tbImports OBJ;

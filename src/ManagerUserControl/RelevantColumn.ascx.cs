@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using IXTEZO.Web.API;
-using IXTEZO.Admin.Tools.AdminTools;
+using IXTEZO.Admin.Tools;
 using IXTEZO.Web.UI;
 
 

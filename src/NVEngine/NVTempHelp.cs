@@ -9,7 +9,7 @@ namespace NVEngine
     /// 模板引擎: renders a page's template with its context. Parsed templates are cached by file
     /// and the cache is emptied when a file under the template folder changes.
     /// </summary>
-    public static class NVTempHelp
+    public static partial class NVTempHelp
     {
         private static readonly ConcurrentDictionary<string, Template> Templates = new ConcurrentDictionary<string, Template>();
         private static FileSystemWatcher watcher;

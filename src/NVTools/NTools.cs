@@ -12,7 +12,7 @@ namespace NVTools
     /// 模板路径与SEO: which template file a page renders, the options kept beside it, and the
     /// title and meta tags put into its context.
     /// </summary>
-    public static class NTools
+    public static partial class NTools
     {
         /// <summary>
         /// The template of a template folder: index.html in it, or {preview}.html when a preview

@@ -14,7 +14,7 @@ namespace IXTEZO.Web.Paycenter
 		protected IXTEZO.Web.UserControls.Cart.Loc Loc_1;
 		protected System.Web.UI.HtmlControls.HtmlGenericControl pAddrTools;
 		protected System.Web.UI.WebControls.TextBox txtAddrName;
-		protected Obvilix.WebControl.ChinaRegion regionAddr;
+		protected Oran.WebControl.ChinaRegion regionAddr;
 		protected System.Web.UI.WebControls.TextBox txtAddrAddr;
 		protected System.Web.UI.WebControls.TextBox txtAddrMobile;
 		protected System.Web.UI.WebControls.TextBox txtEmail;

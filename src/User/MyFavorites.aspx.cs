@@ -26,7 +26,7 @@ namespace IXTEZO.Web.User
         protected Repeater rptClnList;
         protected Repeater rpt;
         protected HtmlGenericControl nodata;
-        protected Obvilix.WebControl.ObvilixPager pagerMain;
+        protected Oran.WebControl.OranPager pagerMain;
         #endregion
 
         protected override int PermissionID

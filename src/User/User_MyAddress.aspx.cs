@@ -27,7 +27,7 @@ namespace IXTEZO.Web.User
         protected HtmlGenericControl formTitle;
         protected TextBox txtAddrName;
         protected RequiredFieldValidator RequiredFieldValidator1;
-        protected Obvilix.WebControl.ChinaRegion regionAddr;
+        protected Oran.WebControl.ChinaRegion regionAddr;
         protected TextBox txtAddrAddr;
         protected RequiredFieldValidator RequiredFieldValidator7;
         protected TextBox txtAddrMobile;

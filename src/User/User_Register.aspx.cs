@@ -20,7 +20,7 @@ namespace IXTEZO.Web.User
     {
         protected HtmlHead Head1;
         protected IXTEZO.Web.UserControls.User.Loc uc_UserLoc_1;
-        protected Obvilix.WebControl.ChinaRegion region1;
+        protected Oran.WebControl.ChinaRegion region1;
         protected IXTEZO.Web.UserControls.User.Loc uc_UserLoc_2;
 
         #region 属性

@@ -22,7 +22,7 @@ namespace IXTEZO.Web.User
         protected global::System.Web.UI.WebControls.TextBox txtFax1;
         protected global::System.Web.UI.WebControls.TextBox txtFax2;
         protected global::System.Web.UI.WebControls.TextBox txtFax3;
-        protected global::Obvilix.WebControl.ChinaRegion region1;
+        protected global::Oran.WebControl.ChinaRegion region1;
         protected global::System.Web.UI.WebControls.TextBox txtAddr;
         protected global::System.Web.UI.WebControls.TextBox txtZipCode;
         protected global::System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator3;

@@ -7,7 +7,7 @@ namespace IXTEZO.Updata
     /// <summary>
     /// 自动更新: brings the database up to the entities the site uses.
     /// </summary>
-    public class AutomaticUpdata
+    public partial class AutomaticUpdata
     {
         /// <summary>
         /// Creates the database from ~/App_Data/schema.sql when its file (~/App_Data/ixtezo.db,

@@ -7,12 +7,12 @@ namespace NVEngine.Tools
     /// <summary>
     /// 站点工具: the site's app settings (appSettings of Web.config) and global settings (table tbGlobal).
     /// </summary>
-    public static class NewTools
+    public static partial class NewTools
     {
         /// <summary>The app setting, or an empty string when it is not set.</summary>
         public static string GetAppWebConfig(string key)
         {
-            return ConfigurationManager.AppSettings[key] ?? string.Empty;
+            return GetAppWebConfig(key, true);
         }
 
         /// <summary>The global setting, or an empty string when it is not set.</summary>

@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
 using System.Reflection;
 using IXTEZO.Web.UI;
-using IXTEZO.Utls.UserControls;
 using BlueCrystal.Data;
 using IXTEZO.Admin.Tools;
 

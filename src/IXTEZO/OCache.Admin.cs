@@ -1,0 +1,93 @@
+using System.Data;
+using System.Web;
+using BlueCrystal.Data;
+
+namespace IXTEZO
+{
+    /// <summary>
+    /// 缓存 (back end): the system menu tree, and the caches the back end empties ("del_html").
+    /// Each cache is an entry "OCache.{name}" of the application cache; setting it to null drops it.
+    /// </summary>
+    public static partial class OCache
+    {
+        private static object GetEntry(string name)
+        {
+            return HttpRuntime.Cache["OCache." + name];
+        }
+
+        private static void SetEntry(string name, object value)
+        {
+            ComUtls.AddCache("OCache." + name, value, System.DateTime.Now.AddHours(1));
+        }
+
+        /// <summary>All system menu entries (VW_SystemMenu: with SID and ReName), ordered by SID.</summary>
+        public static DataTable SystemMenuTree
+        {
+            get
+            {
+                DataTable dt = GetEntry("SystemMenuTree") as DataTable;
+                if (dt == null)
+                {
+                    dt = DbSession.Default.FromSql("SELECT * FROM VW_SystemMenu ORDER BY [SID] ASC").ToDataTable();
+                    SetEntry("SystemMenuTree", dt);
+                }
+                return dt;
+            }
+            set { SetEntry("SystemMenuTree", value); }
+        }
+
+        public static object VideoColumnTree { set { SetEntry("VideoColumnTree", value); } }
+        public static object VideoColumn { set { SetEntry("VideoColumn", value); } }
+        public static object UserGroupPermissionTree { set { SetEntry("UserGroupPermissionTree", value); } }
+        public static object UserGroup { set { SetEntry("UserGroup", value); } }
+        public static object UserEmailUnBookColumn { set { SetEntry("UserEmailUnBookColumn", value); } }
+        public static object UserEmailColumn { set { SetEntry("UserEmailColumn", value); } }
+        public static object TagColumn { set { SetEntry("TagColumn", value); } }
+        public static object SitePageColumnTree { set { SetEntry("SitePageColumnTree", value); } }
+        public static object SitePageColumn { set { SetEntry("SitePageColumn", value); } }
+        public static object SiteMapColumnTree { set { SetEntry("SiteMapColumnTree", value); } }
+        public static object SiteMapColumn { set { SetEntry("SiteMapColumn", value); } }
+        public static object ProjectColumnTree { set { SetEntry("ProjectColumnTree", value); } }
+        public static object ProjectAttributeValueTree { set { SetEntry("ProjectAttributeValueTree", value); } }
+        public static object ProjectAttributeTree { set { SetEntry("ProjectAttributeTree", value); } }
+        public static object ProductCommandColumnTree { set { SetEntry("ProductCommandColumnTree", value); } }
+        public static object ProductColumnTree { set { SetEntry("ProductColumnTree", value); } }
+        public static object ProductColumnOrderIDTree { set { SetEntry("ProductColumnOrderIDTree", value); } }
+        public static object ProductAttributeValueTree { set { SetEntry("ProductAttributeValueTree", value); } }
+        public static object ProductAttributeTree { set { SetEntry("ProductAttributeTree", value); } }
+        public static object PositionColumn { set { SetEntry("PositionColumn", value); } }
+        public static object PaymentStates { set { SetEntry("PaymentStates", value); } }
+        public static object PaymentMethods { set { SetEntry("PaymentMethods", value); } }
+        public static object OrderStates { set { SetEntry("OrderStates", value); } }
+        public static object NewsColumnTree { set { SetEntry("NewsColumnTree", value); } }
+        public static object KeywordColumnTree { set { SetEntry("KeywordColumnTree", value); } }
+        public static object KeywordColumn { set { SetEntry("KeywordColumn", value); } }
+        public static object JobColumn { set { SetEntry("JobColumn", value); } }
+        public static object IndustryColumn { set { SetEntry("IndustryColumn", value); } }
+        public static object IMGroups { set { SetEntry("IMGroups", value); } }
+        public static object IM { set { SetEntry("IM", value); } }
+        public static object HelpColumn { set { SetEntry("HelpColumn", value); } }
+        public static object HeaderKeywords { set { SetEntry("HeaderKeywords", value); } }
+        public static object FriendLinkColumn { set { SetEntry("FriendLinkColumn", value); } }
+        public static object EndingColumns { set { SetEntry("EndingColumns", value); } }
+        public static object EmailTrafficColumnTree { set { SetEntry("EmailTrafficColumnTree", value); } }
+        public static object EmailTrafficColumn { set { SetEntry("EmailTrafficColumn", value); } }
+        public static object EduColumn { set { SetEntry("EduColumn", value); } }
+        public static object DownloadColumnTree { set { SetEntry("DownloadColumnTree", value); } }
+        public static object DownloadColumnOrderIDTree { set { SetEntry("DownloadColumnOrderIDTree", value); } }
+        public static object DownloadAttributeValueTree { set { SetEntry("DownloadAttributeValueTree", value); } }
+        public static object DownloadAttributeTree { set { SetEntry("DownloadAttributeTree", value); } }
+        public static object DeliveryStates { set { SetEntry("DeliveryStates", value); } }
+        public static object DeliveryMethods { set { SetEntry("DeliveryMethods", value); } }
+        public static object CartValue { set { SetEntry("CartValue", value); } }
+        public static object CartColumn { set { SetEntry("CartColumn", value); } }
+        public static object AgentColumn { set { SetEntry("AgentColumn", value); } }
+        public static object AgentApplyColumn { set { SetEntry("AgentApplyColumn", value); } }
+        public static object AdColumnTree { set { SetEntry("AdColumnTree", value); } }
+
+        public static partial class UserCache
+        {
+            public static object FavoriteColumns { set { SetEntry("UserCache.FavoriteColumns", value); } }
+        }
+    }
+}

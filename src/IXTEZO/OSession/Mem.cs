@@ -1,0 +1,26 @@
+using System.Web;
+using IXTEZO.Entities;
+
+namespace IXTEZO.OSession
+{
+    /// <summary>
+    /// 会员会话: the signed-in member, kept in the session as his tbUser row (set User when he
+    /// signs in, null when he signs out).
+    /// </summary>
+    public static partial class Mem
+    {
+        public static tbUser User
+        {
+            get { return HttpContext.Current.Session["IXTEZO.Mem"] as tbUser; }
+            set { HttpContext.Current.Session["IXTEZO.Mem"] = value; }
+        }
+
+        public static int ID { get { return User == null ? 0 : User.ID; } }
+
+        public static string Username { get { return User == null ? string.Empty : User.UserName; } }
+
+        public static int GroupID { get { return User == null ? 0 : User.UserGroupID; } }
+
+        public static int Wealth { get { return User == null ? 0 : User.UserWealth; } }
+    }
+}
