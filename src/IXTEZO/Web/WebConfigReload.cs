@@ -9,13 +9,15 @@ using System.Web.Hosting;
 namespace IXTEZO.Web
 {
     /// <summary>
-    /// Hosting under Mono: Mono starts the application again as soon as Web.config changes,
-    /// aborting the request that is still running (IIS lets running requests finish first). The
-    /// site's pages save Web.config and then carry on (processed.aspx moves the back end's folder
-    /// in several steps; del_html.aspx re-saves it to empty the caches). So while requests run the
-    /// restart is held back, and when the last of them has ended an application whose Web.config
-    /// was changed meanwhile is started again. App settings written through
-    /// NewTools.SetAppWebConfig are read again without a restart (Written).
+    /// Hosting under Mono: Mono starts the application again as soon as Web.config changes, aborting
+    /// the request that is still running, and a request that comes in while the application is
+    /// being unloaded is never answered (IIS lets running requests finish and queues new ones).
+    /// So Mono's own restart on a change of Web.config is turned off: the app settings are read
+    /// from the file whenever it has changed (NewTools.GetAppWebConfig), so they need no restart.
+    /// A page that saves Web.config itself, meaning to start the application again (processed.aspx
+    /// after moving the back end's folder, del_html.aspx in "web.config" mode), gets that restart
+    /// once the last running request has ended. App settings written through
+    /// NewTools.SetAppWebConfig do not restart the application (Written).
     /// </summary>
     public class WebConfigReload : IHttpModule
     {
@@ -30,6 +32,7 @@ namespace IXTEZO.Web
         public void Init(HttpApplication application)
         {
             if (SuppressAppReload == null) return;
+            SuppressAppReload.Invoke(null, new object[] { true });
             application.BeginRequest += (s, e) => Begin();
             application.EndRequest += (s, e) => End();
         }
@@ -45,11 +48,7 @@ namespace IXTEZO.Web
         {
             lock (Sync)
             {
-                if (running++ == 0)
-                {
-                    known = Stamp;
-                    SuppressAppReload.Invoke(null, new object[] { true });
-                }
+                if (running++ == 0) known = Stamp;
             }
         }
 
@@ -60,7 +59,6 @@ namespace IXTEZO.Web
                 if (--running > 0) return;
                 running = 0;
                 if (Stamp != known) restart = true;
-                SuppressAppReload.Invoke(null, new object[] { false });
                 if (!restart) return;
                 restart = false;
             }
@@ -69,8 +67,8 @@ namespace IXTEZO.Web
         }
 
         /// <summary>
-        /// Called around an app-setting write: a change of Web.config before it (by other code)
-        /// still restarts the application; the write itself does not.
+        /// Runs an app-setting write: a change of Web.config before it (by other code in the running
+        /// requests) still restarts the application; the write itself does not.
         /// </summary>
         public static void Written(Action write)
         {

@@ -1,0 +1,379 @@
+// The back end's jobs through HTTP: sign-in, home menu, administrators and rights, system menu,
+// operation log, error/message/captcha pages, SQL console, own account, clearing static pages,
+// renaming the back end's folder, the update page and the training-portal sign-on.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading;
+using IXTEZO.Entities;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    [Collection("site")]
+    public class AdminTests
+    {
+        private readonly SiteFixture site;
+
+        public AdminTests(SiteFixture site)
+        {
+            this.site = site;
+        }
+
+        #region helpers
+        private HttpClient Client()
+        {
+            return site.Client(followRedirects: false);
+        }
+
+        private static string Get(HttpClient client, string path)
+        {
+            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer).</summary>
+        private HttpResponseMessage Post(HttpClient client, string path, params string[] fields)
+        {
+            string page = Get(client, path);
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.RemoveAll(f => f.Key == fields[i] && f.Key.StartsWith("__"));
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded") };
+            request.Headers.Referrer = new Uri(site.BaseUrl + path);
+            return client.SendAsync(request).Result;
+        }
+
+        private static string Text(HttpResponseMessage answer)
+        {
+            return answer.Content.ReadAsStringAsync().Result;
+        }
+
+        private void VerifyCode(bool on)
+        {
+            site.Db.Update<tbGlobal>(tbGlobal._.Value, on ? "true" : "false", tbGlobal._.Name == "EnableVerifyCode");
+        }
+
+        /// <summary>Signs in with the verification code turned off (the global setting EnableVerifyCode).</summary>
+        private HttpResponseMessage Login(HttpClient client, string user = "admin", string password = "admin888", string folder = "Manager")
+        {
+            VerifyCode(false);
+            return Post(client, "/" + folder + "/index.aspx", "txtUserName", user, "txtUserPassword", password, "txtValidCode", "1", "btnLogin", "登录");
+        }
+
+        private int AddAdmin(string name, string password, bool isSystem = false)
+        {
+            var admin = new tbAdmin { UserName = name, UserPassword = Md5(password), ChnName = name, Authority = "", Enable = true, isSystem = isSystem };
+            site.Db.Save(admin);
+            return site.Db.From<tbAdmin>().Where(tbAdmin._.UserName == name).ToFirst().ID;
+        }
+
+        private static string Md5(string s)
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return string.Concat(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(s)).Select(b => b.ToString("x2")));
+        }
+
+        private static List<string> MenuLinks(string home)
+        {
+            return Regex.Matches(home, "<a href=\"([^\"]*)\" target=\"main\">").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+        }
+
+        private void EditWebConfig(Func<string, string> edit)
+        {
+            string path = Path.Combine(site.SiteDir, "Web.config");
+            File.WriteAllText(path, edit(File.ReadAllText(path)));
+            Thread.Sleep(1500);
+        }
+        #endregion
+
+        [Fact]
+        public void LoginRefusesAWrongVerifyCodeWhileTheSettingIsOn()
+        {
+            using (var client = Client())
+            {
+                VerifyCode(true);
+                var request = new HttpRequestMessage(HttpMethod.Get, "/Tools/Tools_ValidCode.aspx");
+                request.Headers.Referrer = new Uri(site.BaseUrl + "/Manager/index.aspx");
+                client.SendAsync(request).Wait();
+                var answer = Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "abcd", "btnLogin", "登录");
+                Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+                Assert.Contains("验证码错误或已过期", Text(answer));
+            }
+        }
+
+        [Fact]
+        public void LoginSignsInAndLogsItAndLogoutEndsTheSession()
+        {
+            using (var client = Client())
+            {
+                var home = client.GetAsync("/Manager/home.aspx").Result;
+                Assert.Equal(HttpStatusCode.Found, home.StatusCode);
+                Assert.StartsWith("/Manager/index.aspx", home.Headers.Location.OriginalString);
+
+                Assert.Contains("用户名或密码错误", Text(Login(client, password: "wrong")));
+                int logins = site.Db.From<tbAdmin>().Where(tbAdmin._.UserName == "admin").ToFirst().UserLogins;
+                var answer = Login(client);
+                Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
+                Assert.Equal("/Manager/home.aspx", answer.Headers.Location.OriginalString);
+                Assert.Equal(logins + 1, site.Db.From<tbAdmin>().Where(tbAdmin._.UserName == "admin").ToFirst().UserLogins);
+                Assert.True(site.Db.Exists<tbSystemLog>(tbSystemLog._.UserName == "admin" & tbSystemLog._.ShortDesc == "登录"));
+                Assert.Equal(HttpStatusCode.OK, client.GetAsync("/Manager/admin_list.aspx").Result.StatusCode);
+
+                Assert.EndsWith("index.aspx", client.GetAsync("/Manager/admin_logout.aspx").Result.Headers.Location.OriginalString);
+                Assert.Equal(HttpStatusCode.Found, client.GetAsync("/Manager/admin_list.aspx").Result.StatusCode);
+            }
+        }
+
+        [Fact]
+        public void HomeListsTheMenuAndRunsTheOneOffUpgradeSteps()
+        {
+            using (var client = Client())
+            {
+                Login(client);
+                string home = Get(client, "/Manager/home.aspx");
+                Assert.Contains("系统设置", home);
+                Assert.Contains("admin_list.aspx", MenuLinks(home));
+                Assert.Contains("systemlog.aspx", MenuLinks(home));
+                Assert.StartsWith("IsWebUploader = false;", Get(client, "/Manager/home.aspx?t=config"));
+                // The step that drops the compression module stays undone: that module's type is not in the site.
+                Assert.Contains("key=\"gu\" value=\"true;1:true;3:true;4:true\"", File.ReadAllText(Path.Combine(site.SiteDir, "Web.config")));
+                Assert.Contains("当前已是最新版本", Get(client, "/Manager/system_update.aspx"));
+            }
+        }
+
+        [Fact]
+        public void AnAdministratorGetsRightsAndThenSeesOnlyTheGrantedMenu()
+        {
+            using (var admin = Client())
+            using (var editor = Client())
+            {
+                Login(admin);
+                // Added through the SQL console, edited (password) on the quick-edit page.
+                Post(admin, "/executesql.aspx?zx=zx", "TextBox1", "insert into tbadmin (username,userpassword,chnname,enable,authority) values ('rights1','x','r',1,'')", "Button1", "提交");
+                int id = site.Db.From<tbAdmin>().Where(tbAdmin._.UserName == "rights1").ToFirst().ID;
+                Assert.Contains("成功", Text(Post(admin, "/Manager/adminModification.aspx?oid=" + id,
+                    "txtChnName", "权限甲", "txtDepartment", "", "txtMPhone", "", "txtUserEmail", "", "txtPassword", "pw1", "btnSave", "保存")));
+                // Not signed in yet: 0 logins, inside "at most 1", outside "at least 1".
+                Assert.Contains(">rights1<", Get(admin, "/Manager/admin_list.aspx?ule=1"));
+                Assert.DoesNotContain(">rights1<", Get(admin, "/Manager/admin_list.aspx?uls=1"));
+
+                Assert.Contains("更新持有系统权限成功", Text(Post(admin, "/Manager/admin_permission.aspx?oid=" + id,
+                    "chkItems", "6-1", "chkItems", "70-1", "btnSave", "保存权限")));
+                Assert.Equal("6-1,70-1", site.Db.Get<tbAdmin>(id).Authority);
+
+                Assert.Equal(HttpStatusCode.Found, Login(editor, "rights1", "pw1").StatusCode);
+                Assert.Equal(new List<string> { "iindex.aspx", "admin_list.aspx" }, MenuLinks(Get(editor, "/Manager/home.aspx")));
+                Assert.Equal(HttpStatusCode.OK, editor.GetAsync("/Manager/admin_list.aspx").Result.StatusCode);
+                var refused = editor.GetAsync("/Manager/admin_systemmenu.aspx").Result;
+                Assert.StartsWith("/Manager/error_cs.aspx", refused.Headers.Location.OriginalString);
+                Assert.Contains("您没有访问此页面的权限", Get(editor, refused.Headers.Location.OriginalString));
+            }
+        }
+
+        [Fact]
+        public void SystemMenuEntriesAreAddedEditedAndDisabled()
+        {
+            using (var client = Client())
+            {
+                Login(client);
+                string[] fields = { "txtHrefURL", "x_test.aspx", "ddlPrtMenu", "6", "cblProductModel$0", "on", "txtShortDesc", "",
+                    "ddlOpenMethod", "main", "txtPhotoName", "", "txtCssClass", "", "ddlRanking", "60", "txtInputTime", "2024-01-02 03:04:05", "chkEnable", "on", "btnSave", "保存" };
+                Post(client, "/Manager/admin_systemmenu_write.aspx", new[] { "txtTitle", "测试菜单" }.Concat(fields).ToArray());
+                var menu = site.Db.From<tbSystemMenu>().Where(tbSystemMenu._.URL == "x_test.aspx").ToFirst();
+                Assert.Equal(new object[] { 6, "1", 1, 2, 3, 4, true }, new object[] { menu.ParentID, menu.ModelType, menu.Permission, menu.InsertPermission, menu.UpdatePermission, menu.DelPermission, menu.Enable });
+                // The system administrators are given the new entry's rights, so it is in the menu at once.
+                Assert.Contains("x_test.aspx", MenuLinks(Get(client, "/Manager/home.aspx")));
+
+                Post(client, "/Manager/admin_systemmenu_write.aspx?oid=" + menu.ID, new[] { "txtTitle", "测试菜单二" }.Concat(fields).ToArray());
+                Assert.Equal("测试菜单二", site.Db.Get<tbSystemMenu>(menu.ID).Title);
+
+                Assert.Contains("禁用系统菜单成功", Text(Post(client, "/Manager/admin_systemmenu.aspx", "__EVENTTARGET", "lnkBtnDisable", "chkItem", menu.ID.ToString())));
+                Assert.False(site.Db.Get<tbSystemMenu>(menu.ID).Enable);
+                Assert.DoesNotContain("x_test.aspx", MenuLinks(Get(client, "/Manager/home.aspx")));
+            }
+        }
+
+        [Fact]
+        public void OperationLogListsTheLoginsAndEditsFilteredByUserAndDate()
+        {
+            using (var client = Client())
+            {
+                AddAdmin("logger1", "pw");
+                Login(client, "logger1", "pw");
+                Login(client);
+                Post(client, "/Manager/admin_systemmenu.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", "72");
+                string rows = Get(client, "/Manager/systemlog.aspx?cuser=logger1");
+                Assert.Contains("<td>logger1</td>", rows);
+                Assert.DoesNotContain("<td>admin</td>", rows);
+                Assert.Contains("修改“ID:72”", Get(client, "/Manager/systemlog.aspx?cname=系统菜单"));
+                Assert.Contains("<td>logger1</td>", Get(client, "/Manager/systemlog.aspx?cuser=logger1&starttime=" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd")));
+                Assert.Contains("暂无日志", Get(client, "/Manager/systemlog.aspx?cuser=logger1&starttime=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd")));
+            }
+        }
+
+        [Fact]
+        public void ErrorPageShowsTheDecryptedMessageAndTheReloadLink()
+        {
+            using (var client = Client())
+            {
+                Login(client);
+                var answer = client.GetAsync("/Manager/admin_systemmenu_write.aspx?oid=99999999").Result;
+                string page = Get(client, answer.Headers.Location.OriginalString);
+                Assert.Contains("对象(99999999)不存在。", page);
+                Assert.Contains("href='/Manager/admin_systemmenu_write.aspx?oid=99999999'", page);
+                Assert.Contains("未知消息", Get(client, "/Manager/error_cs.aspx?msg=not-encrypted"));
+            }
+        }
+
+        [Fact]
+        public void MessagePageShowsItsMessageAndRedirects()
+        {
+            using (var client = Client())
+            {
+                string b64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("Done$$a||b"));
+                string href = IXTEZO.Utls.StringUtls.Encryption.Encrypt("/index.aspx", true);
+                string page = Get(client, "/Tools/Tools_Message.aspx?Result=successful&Delay=3&Msg=" + WebUtility.UrlEncode(b64) + "&DefaultHref=" + href);
+                Assert.Contains("<h3 class=\"message\">Done</h3>", page);
+                Assert.Contains("<li>a</li><li>b</li>", page);
+                Assert.Contains("message_ico_ok.gif", page);
+                Assert.Contains("content=\"3;url=/index.aspx\"", page);
+            }
+        }
+
+        [Fact]
+        public void CaptchaIsDrawnOnlyForAPageThatShowsIt()
+        {
+            using (var client = Client())
+            {
+                Assert.Empty(client.GetAsync("/Tools/Tools_ValidCode.aspx").Result.Content.ReadAsByteArrayAsync().Result);
+                var request = new HttpRequestMessage(HttpMethod.Get, "/Tools/Tools_ValidCode.aspx");
+                request.Headers.Referrer = new Uri(site.BaseUrl + "/Manager/index.aspx");
+                var answer = client.SendAsync(request).Result;
+                Assert.Equal("image/png", answer.Content.Headers.ContentType.MediaType);
+                Assert.Equal(0x89, answer.Content.ReadAsByteArrayAsync().Result[0]);
+            }
+        }
+
+        [Fact]
+        public void SqlConsoleShowsTheRowsToTheSystemAdministratorOnly()
+        {
+            using (var admin = Client())
+            using (var other = Client())
+            {
+                Login(admin);
+                string rows = Text(Post(admin, "/executesql.aspx?zx=cx", "TextBox1", "select top 1 id,username from tbadmin order by id", "Button1", "提交"));
+                Assert.Equal("<table border=1><tr><th>ID</th><th>UserName</th><tr><td>8&nbsp;</td><td>admin&nbsp;</td></tr></tr></table>", rows);
+                AddAdmin("plain1", "pw");
+                Login(other, "plain1", "pw");
+                Assert.DoesNotContain("<table border=1>", Text(Post(other, "/executesql.aspx?zx=cx", "TextBox1", "select id from tbadmin", "Button1", "提交")));
+            }
+        }
+
+        [Fact]
+        public void OwnAccountPageChangesDetailsAndPassword()
+        {
+            using (var client = Client())
+            {
+                int id = AddAdmin("self1", "old");
+                Login(client, "self1", "old");
+                Assert.Contains("账户管理", Get(client, "/iIndex.aspx"));
+                Post(client, "/iIndex.aspx", "txtChnName", "自己", "txtDepartment", "IT", "txtMPhone", "13900000000", "txtUserEmail", "s@x",
+                    "txtUserPassword", "new", "txtSecQus", "", "txtAnswer", "", "btnSave", "保存");
+                var admin = site.Db.Get<tbAdmin>(id);
+                Assert.Equal(new[] { "13900000000", Md5("new") }, new[] { admin.MPhone, admin.UserPassword });
+                Assert.Equal(HttpStatusCode.Found, Login(client, "self1", "new").StatusCode);
+            }
+        }
+
+        [Fact]
+        public void ClearingStaticPagesDeletesTheListedFiles()
+        {
+            using (var client = Client())
+            {
+                Directory.CreateDirectory(Path.Combine(site.SiteDir, "help"));
+                File.WriteAllText(Path.Combine(site.SiteDir, "index.html"), "static");
+                File.WriteAllText(Path.Combine(site.SiteDir, "help", "index.html"), "static");
+                Login(client);
+                Assert.Contains("已清除", Get(client, "/Manager/del_html.aspx"));
+                Assert.False(File.Exists(Path.Combine(site.SiteDir, "index.html")));
+                Assert.False(File.Exists(Path.Combine(site.SiteDir, "help", "index.html")));
+            }
+        }
+
+        [Fact]
+        public void TrainingPortalSignOnPostsTheEncryptedAccount()
+        {
+            using (var client = Client())
+            {
+                Login(client);
+                Assert.Contains("学堂用户名或密码或登录地址不能为空", Get(client, "/Manager/entrance.aspx"));
+                EditWebConfig(c => c.Replace("key=\"xtuser\" value=\"\"", "key=\"xtuser\" value=\"u1\"").Replace("key=\"xtpass\" value=\"\"", "key=\"xtpass\" value=\"p1\"")
+                    .Replace("key=\"xtaddress\" value=\"\"", "key=\"xtaddress\" value=\"http://127.0.0.1:1/school\""));
+                try
+                {
+                    Login(client);
+                    string page = Get(client, "/Manager/entrance.aspx");
+                    Assert.Contains("action=\"http://127.0.0.1:1/school\"", page);
+                    string info = Regex.Match(page, "name=\"MD5Info\" value=\"([^\"]*)\"").Groups[1].Value;
+                    Assert.StartsWith("u=u1&p=p1&authkey=YOUR_AUTH_KEY&t=", IXTEZO.Utls.StringUtls.Encryption.Decrypt(info, true));
+                }
+                finally
+                {
+                    EditWebConfig(c => c.Replace("value=\"u1\"", "value=\"\"").Replace("value=\"p1\"", "value=\"\"").Replace("value=\"http://127.0.0.1:1/school\"", "value=\"\""));
+                }
+            }
+        }
+
+        [Fact]
+        public void RenamingTheBackEndFolderMovesItAndTheSettings()
+        {
+            // Stands for site_adv_config.aspx, which keeps the new name in the session before it sends
+            // the browser on to processed.aspx.
+            string helper = Path.Combine(site.SiteDir, "set_folder_name.aspx");
+            string config = Path.Combine(site.SiteDir, "Web.config");
+            string original = File.ReadAllText(config);
+            File.WriteAllText(helper, "<%@ Page Language=\"C#\" %><% Session[\"OverrideManagerPath\"] = Request.QueryString[\"v\"]; %>");
+            try
+            {
+                using (var client = Client())
+                {
+                    Login(client);
+                    Assert.Contains("参数错误", Text(Referred(client, "/Manager/processed.aspx?action=modify", "/Manager/site_adv_config.aspx")));
+                    Get(client, "/set_folder_name.aspx?v=admin2024");
+                    Assert.Contains("/admin2024/del_html.aspx", Text(Referred(client, "/Manager/processed.aspx?action=modify", "/Manager/site_adv_config.aspx")));
+                    Thread.Sleep(2000);
+                    Assert.True(Directory.Exists(Path.Combine(site.SiteDir, "admin2024")));
+                    Assert.False(Directory.Exists(Path.Combine(site.SiteDir, "Manager")));
+                    Assert.Contains("key=\"overridemanagerpath\" value=\"admin2024\"", File.ReadAllText(config));
+                    // The application was started again, so the back end asks for the sign-in, now in its new folder.
+                    Assert.Equal("/admin2024/index.aspx?URL=%2fadmin2024%2fhome.aspx", client.GetAsync("/admin2024/home.aspx").Result.Headers.Location.OriginalString);
+                    Login(client, folder: "admin2024");
+                    Assert.Equal(HttpStatusCode.OK, client.GetAsync("/admin2024/home.aspx").Result.StatusCode);
+                }
+            }
+            finally
+            {
+                File.Delete(helper);
+                if (!Directory.Exists(Path.Combine(site.SiteDir, "Manager")))
+                    Directory.Move(Path.Combine(site.SiteDir, "admin2024"), Path.Combine(site.SiteDir, "Manager"));
+                File.WriteAllText(config, original);
+                Thread.Sleep(1500);
+            }
+        }
+
+        private static HttpResponseMessage Referred(HttpClient client, string path, string referrer)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, path);
+            request.Headers.Referrer = new Uri(client.BaseAddress, referrer);
+            return client.SendAsync(request).Result;
+        }
+    }
+}
