@@ -1,2 +1,2 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="ManagerUserControl.CurrentPosition" %>
-<div class="position">当前位置：<%= sb.ToString().Trim(';').Replace(";", " &raquo; ") %></div>
+<div class="position">当前位置：<%= System.Text.RegularExpressions.Regex.Replace(sb.ToString().TrimStart(';'), "(</a>|^[^<;]+);(?=.)", "$1 &raquo; ").TrimEnd(';') %></div>
