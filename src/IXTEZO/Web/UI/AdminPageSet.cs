@@ -24,8 +24,15 @@ namespace IXTEZO.Web.UI
     /// </summary>
     public partial class AdminPageSet : AdminPage
     {
+        /// <summary>
+        /// What a control's ID has beside the name of the column it edits: the kind of control
+        /// before it (txtTitle, ddlColumnID, chkEnable, hdPhoto, OtherField_Hits) and, for a pair of
+        /// radio buttons, Yes or No after it (rdoEnableYes).
+        /// </summary>
+        public static readonly Regex OtherFieldRegex = new Regex(@"^(OtherField_|txt|ddl|chk|cbl|hid|hd|rdo|rad)|(?<=^(rdo|rad)\w+)(Yes|No)$");
+
         /// <summary>The prefix of the controls that edit a further column of the record (OtherField_{Column}).</summary>
-        public static readonly Regex OtherFieldRegex = new Regex("^OtherField_", RegexOptions.IgnoreCase);
+        private static readonly Regex OtherFieldPrefix = new Regex("^OtherField_", RegexOptions.IgnoreCase);
 
         /// <summary>The prefix of the controls that edit an app setting (OtherConfig_{key}).</summary>
         public static readonly Regex OtherConfigRegex = new Regex("^OtherConfig_", RegexOptions.IgnoreCase);
@@ -324,7 +331,7 @@ namespace IXTEZO.Web.UI
         protected void SetOtherFieldValue(Entity obj)
         {
             if (obj == null) return;
-            foreach (KeyValuePair<Control, PropertyInfo> field in NamedControls(OtherFieldRegex, obj.GetType()))
+            foreach (KeyValuePair<Control, PropertyInfo> field in NamedControls(OtherFieldPrefix, obj.GetType()))
             {
                 object v = field.Value.GetValue(obj, null);
                 SetControlValue(field.Key, v is DateTime ? ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss") : Convert.ToString(v, CultureInfo.InvariantCulture));
@@ -335,7 +342,7 @@ namespace IXTEZO.Web.UI
         protected void GetOtherFieldValue(Entity obj)
         {
             if (obj == null) return;
-            foreach (KeyValuePair<Control, PropertyInfo> field in NamedControls(OtherFieldRegex, obj.GetType()))
+            foreach (KeyValuePair<Control, PropertyInfo> field in NamedControls(OtherFieldPrefix, obj.GetType()))
             {
                 field.Value.SetValue(obj, ChangeType(GetControlValue(field.Key), field.Value.PropertyType), null);
             }
