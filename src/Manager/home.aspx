@@ -12,7 +12,7 @@
                 <td colspan="2">
                     网站管理后台 <span class="version">版本 <%= Version %></span>
                     | <%= IXTEZO.OSession.Admin.Username %>
-                    | <a href="iindex.aspx" target="main">账户管理</a>
+                    | <a href="/iindex.aspx" target="main">账户管理</a>
                     <% if (IsShowDocument) { %>| <a href="<%= DocumentPath %>" target="_blank">在线文档</a><% } %>
                     | <a href="admin_logout.aspx">退出</a>
                 </td>

@@ -170,7 +170,7 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal("6-1,70-1", site.Db.Get<tbAdmin>(id).Authority);
 
                 Assert.Equal(HttpStatusCode.Found, Login(editor, "rights1", "pw1").StatusCode);
-                Assert.Equal(new List<string> { "iindex.aspx", "admin_list.aspx" }, MenuLinks(Get(editor, "/Manager/home.aspx")));
+                Assert.Equal(new List<string> { "/iindex.aspx", "admin_list.aspx" }, MenuLinks(Get(editor, "/Manager/home.aspx")));
                 Assert.Equal(HttpStatusCode.OK, editor.GetAsync("/Manager/admin_list.aspx").Result.StatusCode);
                 var refused = editor.GetAsync("/Manager/admin_systemmenu.aspx").Result;
                 Assert.StartsWith("/Manager/error_cs.aspx", refused.Headers.Location.OriginalString);
