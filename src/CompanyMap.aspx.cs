@@ -9,7 +9,6 @@ using IXTEZO.BLL;
 using IXTEZO.Web.UI;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
-using IXTEZO.Data;
 
 public partial class Mobile_MHelp_CompanyMap : MUserPage
 {

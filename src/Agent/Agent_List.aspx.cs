@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using IXTEZO.Web.API;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Collection;
 using IXTEZO.Entities;
 using System.Text.RegularExpressions;
 using BlueCrystal.Data;

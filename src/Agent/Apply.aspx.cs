@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using IXTEZO.Collection;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
 using IXTEZO.Web.UI;
@@ -184,10 +183,10 @@ namespace IXTEZO.Web.Agent
         {
             bool emailOk = false;
 
-            string sex = Site.GetSexTitle(nobj.UserSex);
-            string industry = Site.GetCellContentByID(OCache.IndustryColumn, nobj.IndustryID);
+            string sex = BLL.Site.GetSexTitle(nobj.UserSex);
+            string industry = BLL.Site.GetCellContentByID(OCache.IndustryColumn, nobj.IndustryID);
 
-            string reason = Site.GetCellContentByID(OCache.AgentApplyColumn, nobj.ColumnID);
+            string reason = BLL.Site.GetCellContentByID(OCache.AgentApplyColumn, nobj.ColumnID);
             string emailTitle = GlobalConfig.MailNotify.AgencyApplicationSubject;
 
             string emailBody = IXTEZO.OTemplates.AgencyApplication;

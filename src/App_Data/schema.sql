@@ -2171,7 +2171,7 @@ FROM [tbDownloadLog] n LEFT JOIN [tbDownload] d ON d.ID = n.DownloadID;
 
 CREATE VIEW [VW_All] AS
 SELECT n.ID AS ID, 1 * 10000000 + n.ID AS OID, 'Product' AS Type, 1 AS OType,
-    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.ShortDesc AS ShortDesc,
     n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, n.Attribute AS Attribute, n.PhotoPath AS PhotoPath,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
@@ -2179,7 +2179,7 @@ FROM [tbProduct] n LEFT JOIN [VW_ProductColumn] c ON c.ID = n.ColumnID
 WHERE n.Enable = 1 AND n.isDelete = 0
 UNION ALL
 SELECT n.ID AS ID, 2 * 10000000 + n.ID AS OID, 'Project' AS Type, 2 AS OType,
-    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.ShortDesc AS ShortDesc,
     n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, n.Attribute AS Attribute, n.PhotoPath AS PhotoPath,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
@@ -2187,7 +2187,7 @@ FROM [tbProject] n LEFT JOIN [VW_ProjectColumn] c ON c.ID = n.ColumnID
 WHERE n.Enable = 1 AND n.isDelete = 0
 UNION ALL
 SELECT n.ID AS ID, 3 * 10000000 + n.ID AS OID, 'News' AS Type, 3 AS OType,
-    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.ShortDesc AS ShortDesc,
     n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, '' AS Attribute, n.PhotoPath AS PhotoPath,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
@@ -2195,7 +2195,7 @@ FROM [tbNews] n LEFT JOIN [VW_NewsColumn] c ON c.ID = n.ColumnID
 WHERE n.Enable = 1 AND n.isDelete = 0
 UNION ALL
 SELECT n.ID AS ID, 4 * 10000000 + n.ID AS OID, 'Help' AS Type, 4 AS OType,
-    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.ShortDesc AS ShortDesc,
     n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, '' AS Attribute, n.PhotoPath AS PhotoPath,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
@@ -2203,7 +2203,7 @@ FROM [tbHelp] n LEFT JOIN [VW_HelpColumn] c ON c.ID = n.ColumnID
 WHERE n.Enable = 1 AND n.isDelete = 0
 UNION ALL
 SELECT n.ID AS ID, 5 * 10000000 + n.ID AS OID, 'Agent' AS Type, 5 AS OType,
-    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.ShortDesc AS ShortDesc,
     n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, '' AS Attribute, n.PhotoPath AS PhotoPath,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
@@ -2211,7 +2211,7 @@ FROM [tbAgent] n LEFT JOIN [VW_AgentColumn] c ON c.ID = n.ColumnID
 WHERE n.Enable = 1 AND n.isDelete = 0
 UNION ALL
 SELECT n.ID AS ID, 6 * 10000000 + n.ID AS OID, 'Download' AS Type, 6 AS OType,
-    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.Title AS ReTitle, n.ShortDesc AS ShortDesc,
+    n.ColumnID AS ColumnID, c.Title AS ColumnName, c.sid AS sid, n.Title AS Title, n.ShortDesc AS ShortDesc,
     n.Tag AS Tag, n.MetaKeyword AS MetaKeyword, n.Attribute AS Attribute, n.PhotoPath AS PhotoPath,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     n.Hits AS Hits, n.ShowTime AS ShowTime, n.OrderID AS OrderID, n.InputTime AS InputTime, n.Enable AS Enable
@@ -2384,4 +2384,5 @@ INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('MetaDescription', '企业网�
 
 -- Choices of the member and application forms.
 INSERT INTO [tbIndustry] ([ID], [Title]) VALUES (1, '其他');
+INSERT INTO [tbAgentApplyColumn] ([ID], [Title], [OrderID], [Enable]) VALUES (1, '其他', 50, 1);
 INSERT INTO [tbPosition] ([ID], [Title]) VALUES (1, '其他');

@@ -84,7 +84,7 @@ namespace IXTEZO.Web.Download
 			this.SqlWhere = this.SqlWhere + " and SID Like'" + this.SID + "%'";
 			var pageSplitUrl = string.Format("/Download/Download-{0}-{{0}}{1}", SID, UrlExt);
 			this.ShowedFields = NTools.GetShowedFields(ColumnType, TempPath, SID);
-			this.SqlOrder = Tools.GetNotNullOrEmpty(NTools.GetOther("order", TempPath, this.SID), "[OrderID] ASC, [ShowTime] DESC");
+			this.SqlOrder = NVTools.Tools.GetNotNullOrEmpty(NTools.GetOther("order", TempPath, this.SID), "[OrderID] ASC, [ShowTime] DESC");
 			this.DT = this.QueryTable();
 			// The pager URL is rebuilt only when there is more than one page; "{0}" in it stands
 			// for the page number.
@@ -114,7 +114,7 @@ namespace IXTEZO.Web.Download
 			TempPath = NTools.GetColumnTempPath(SID, Download_List.ColumnType, QS("ixtezo_preview"));
 			// Falls back to 20 when the global "DownloadPageSizeDefault" setting is missing or not
 			// a number.
-			this.PageSize = ComUtls.ParseInt(NewTools.GetGlobal(string.Concat(Download_List.ColumnType, "PageSizeDefault")), 20);
+			this.PageSize = ComUtls.ParseInt(NVEngine.Tools.NewTools.GetGlobal(string.Concat(Download_List.ColumnType, "PageSizeDefault")), 20);
 			this.BindObjects();
 			base.Response.Clear();
 			base.Response.Write(NVTempHelp.GetHtmlByTemp(TempPath, this.context));

@@ -12,7 +12,6 @@ using Oran.WebControl;
 using IXTEZO.Entities;
 using IXTEZO.Utls;
 using IXTEZO.Web.API;
-using IXTEZO.Collection;
 using System.IO;
 using NVTools;
 using NVEngine;
@@ -60,7 +59,7 @@ namespace IXTEZO.Web.Job
 				}
 				else
 				{
-					value = Site.GetColumnNameByID(OCache.JobColumn, OID);
+					value = BLL.Site.GetColumnNameByID(OCache.JobColumn, OID);
 				}
 				return value;
 			}
@@ -80,7 +79,7 @@ namespace IXTEZO.Web.Job
 						_showDetail = IXTEZO.OConfig.GlobalConfig.ExtendJobInfo;
 					else
 					{
-						var row = Site.GetColumnByID(OCache.JobColumn, OID);
+						var row = BLL.Site.GetColumnByID(OCache.JobColumn, OID);
 						_showDetail = (bool)row[tbJobColumn._.ShowDetail.Name];
 					}
 				}
@@ -91,7 +90,7 @@ namespace IXTEZO.Web.Job
 
 		protected virtual void BindObjects()
 		{
-			int pageSizeDefault = config.JobPageSizeDefault;
+			int pageSizeDefault = IXTEZO.OConfig.GlobalConfig.JobPageSizeDefault;
 			// A configured page size of 0 falls back to 20 jobs per page.
 			if (pageSizeDefault == 0)
 			{
@@ -168,7 +167,7 @@ namespace IXTEZO.Web.Job
 
 			if (this.OID > 0)
 			{
-				var drv = Site.GetColumnByID(OCache.JobColumn, this.OID);
+				var drv = BLL.Site.GetColumnByID(OCache.JobColumn, this.OID);
 				// A non-existent category ends the request with an error page before any binding.
 				if (drv == null)
 				{

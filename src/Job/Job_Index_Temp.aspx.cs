@@ -12,7 +12,6 @@ using Oran.WebControl;
 using IXTEZO.Entities;
 using IXTEZO.Utls;
 using IXTEZO.Web.API;
-using IXTEZO.Collection;
 using NVTools;
 using NVEngine;
 using IXTEZO.OEnum.Common;
@@ -51,7 +50,7 @@ namespace IXTEZO.Web.Job
 						_showDetail = IXTEZO.OConfig.GlobalConfig.ExtendJobInfo;
 					else
 					{
-						var row = Site.GetColumnByID(OCache.JobColumn, OID);
+						var row = BLL.Site.GetColumnByID(OCache.JobColumn, OID);
 						_showDetail = (bool)row[tbJobColumn._.ShowDetail.Name];
 					}
 				}
@@ -82,10 +81,10 @@ namespace IXTEZO.Web.Job
 			this.AddTitlePostfix = false;
 			// The template name comes from the "JobTemp" web.config setting, or "Job01" when it is
 			// empty.
-			TempPath = NTools.GetOtherTempPath(Type_, "Other", Tools.GetNotNullOrEmpty(NewTools.GetAppWebConfig(Type_ + "Temp"), Type_ + "01"));
+			TempPath = NTools.GetOtherTempPath(Type_, "Other", NVTools.Tools.GetNotNullOrEmpty(NVEngine.Tools.NewTools.GetAppWebConfig(Type_ + "Temp"), Type_ + "01"));
 			if (OID > 0)
 			{
-				var drv = Site.GetColumnByID(OCache.JobColumn, this.OID);
+				var drv = BLL.Site.GetColumnByID(OCache.JobColumn, this.OID);
 				// An unknown category shows the error page and skips rendering.
 				if (drv == null)
 				{

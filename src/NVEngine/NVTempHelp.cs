@@ -9,7 +9,7 @@ namespace NVEngine
     /// 模板引擎: renders a page's template with its context. Parsed templates are cached by file
     /// and the cache is emptied when a file under the template folder changes.
     /// </summary>
-    public static class NVTempHelp
+    public static partial class NVTempHelp
     {
         private static readonly ConcurrentDictionary<string, Template> Templates = new ConcurrentDictionary<string, Template>();
         private static FileSystemWatcher watcher;
@@ -20,7 +20,7 @@ namespace NVEngine
         /// </summary>
         public static string GetHtmlByTemp(string path, VelocityContext context)
         {
-            string file = HostingEnvironment.MapPath(path);
+            string file = MapPath(path);
             Template template = Templates.GetOrAdd(file, f => NVelocity.App.VelocityEngine.Parse(File.ReadAllText(f), path));
             if (context.Get("styles") == null)
             {
@@ -35,6 +35,17 @@ namespace NVEngine
                 template.Merge(context, writer);
                 return writer.ToString();
             }
+        }
+
+        /// <summary>The physical file of a template path, found whatever the case of the path (the pages name templates in any case).</summary>
+        public static string MapPath(string path)
+        {
+            VirtualPathProvider files = HostingEnvironment.VirtualPathProvider;
+            if (files != null && files.FileExists(path))
+            {
+                path = files.GetFile(path).VirtualPath;
+            }
+            return HostingEnvironment.MapPath(path);
         }
 
         /// <summary>The virtual folder of the mobile site's templates.</summary>

@@ -1,7 +1,12 @@
+using System;
 using System.Data;
 using System.IO;
+using System.Web;
 using System.Web.Hosting;
 using System.Xml;
+using BlueCrystal.Data;
+using IXTEZO.Entities;
+using IXTEZO.OConfig2;
 using IXTEZO.Web.API;
 using NVelocity;
 using NVEngine.Tools;
@@ -12,7 +17,7 @@ namespace NVTools
     /// 模板路径与SEO: which template file a page renders, the options kept beside it, and the
     /// title and meta tags put into its context.
     /// </summary>
-    public static class NTools
+    public static partial class NTools
     {
         /// <summary>
         /// The template of a template folder: index.html in it, or {preview}.html when a preview
@@ -35,7 +40,7 @@ namespace NVTools
         /// </summary>
         public static string GetOther(string key, string tempPath, string sid)
         {
-            string file = HostingEnvironment.MapPath(Path.ChangeExtension(tempPath, ".config"));
+            string file = NVEngine.NVTempHelp.MapPath(Path.ChangeExtension(tempPath, ".config"));
             if (!File.Exists(file))
             {
                 return string.Empty;
@@ -63,21 +68,169 @@ namespace NVTools
         }
 
         /// <summary>
-        /// Puts the page title and meta tags into the context: those the page has not put itself
-        /// come from the site's global settings (SiteName, MetaKeyword, MetaDescription).
-        /// Returns the category's row (none for the site as a whole).
+        /// Puts the page title and meta tags into the context: a category's (its PageTitle or
+        /// Title, MetaKeyword, MetaDescription) when type and sid name one, a site page's
+        /// (tbSitePage, by the request's path) for a page of no section; what is still missing comes
+        /// from the site's global settings (SiteName, MetaKeyword, MetaDescription). Returns the
+        /// category's row (null when there is none).
         /// </summary>
         public static DataRow SetColumnSeo(ColumnType? type, string sid, VelocityContext context, bool isMobile = false)
         {
+            DataRow row = null;
+            if (type != null && !string.IsNullOrEmpty(sid))
+            {
+                row = Tools.GetColumn(type.Value, sid);
+                if (row != null)
+                {
+                    PutDefault(context, "pagetitle", Tools.GetNotNullOrEmpty(row["PageTitle"] as string, row["Title"] as string));
+                    PutDefault(context, "meta_keywords", row["MetaKeyword"] as string);
+                    PutDefault(context, "metaDesc", row["MetaDescription"] as string);
+                }
+            }
+            else if (type == null && HttpContext.Current != null)
+            {
+                string path = HttpContext.Current.Request.Url.AbsolutePath.ToLower();
+                foreach (DataRow page in SitePage.Select("PageURL = '" + path.Replace("'", "''") + "'"))
+                {
+                    PutDefault(context, "pagetitle", page["PageTitle"] as string);
+                    PutDefault(context, "meta_keywords", page["PageKeyword"] as string);
+                    PutDefault(context, "metaDesc", page["PageDescription"] as string);
+                }
+            }
             PutDefault(context, "pagetitle", IXTEZO.OConfig.GlobalConfig.SiteName);
             PutDefault(context, "meta_keywords", NewTools.GetGlobal("MetaKeyword"));
             PutDefault(context, "metaDesc", NewTools.GetGlobal("MetaDescription"));
-            return null;
+            return row;
+        }
+
+        /// <summary>单页: the enabled site pages (tbSitePage: PageURL, PageTitle, PageKeyword, PageDescription), kept until set to null.</summary>
+        public static DataTable SitePage
+        {
+            get
+            {
+                DataTable table = HttpRuntime.Cache["NTools.SitePage"] as DataTable;
+                if (table == null)
+                {
+                    table = DbSession.Default.From<tbSitePage>().Where(tbSitePage._.Enable == true).ToDataTable();
+                    HttpRuntime.Cache.Insert("NTools.SitePage", table);
+                }
+                return table;
+            }
+            set
+            {
+                if (value == null) HttpRuntime.Cache.Remove("NTools.SitePage");
+                else HttpRuntime.Cache.Insert("NTools.SitePage", value);
+            }
+        }
+
+        /// <summary>A template's folder name: the section and a two-digit number, e.g. News01.</summary>
+        private static string TempName(string type, string number)
+        {
+            int n;
+            return type + (int.TryParse(number, out n) && n > 0 ? n.ToString().PadLeft(2, '0') : "01");
+        }
+
+        private static string TempFile(string folder, string name)
+        {
+            return PrivateSet.temppath + "/" + folder + "/" + name + "/index.html";
+        }
+
+        private static bool Exists(string path)
+        {
+            return File.Exists(NVEngine.NVTempHelp.MapPath(path));
+        }
+
+        /// <summary>
+        /// A section's landing template: {temppath}/Index/{Section}{NN}/index.html, NN the preview
+        /// number when that template exists, else 01.
+        /// </summary>
+        public static string GetIndexTempPath(ColumnType type, string preview)
+        {
+            string section = Tools.GetSection(type).ToString();
+            string path = TempFile("Index", TempName(section, preview));
+            return Exists(path) ? path : TempFile("Index", section + "01");
+        }
+
+        public static string GetColumnTempPath(string sid, ColumnType type)
+        {
+            return GetColumnTempPath(sid, type, string.Empty);
+        }
+
+        /// <summary>
+        /// A category list's template: {temppath}/List/{name}/index.html, name {Section}{NN} for a
+        /// preview number, else the category's own TempPath, else {Section}01.
+        /// </summary>
+        public static string GetColumnTempPath(string sid, ColumnType type, string preview)
+        {
+            string section = Tools.GetSection(type).ToString();
+            string path = TempFile("List", TempName(section, preview));
+            if (!string.IsNullOrEmpty(preview) && Exists(path))
+            {
+                return path;
+            }
+            DataRow row = string.IsNullOrEmpty(sid) ? null : Tools.GetColumn(type, sid);
+            string own = row != null && row.Table.Columns.Contains("TempPath") ? row["TempPath"] as string : null;
+            if (!string.IsNullOrEmpty(own) && Exists(TempFile("List", own.Trim('/'))))
+            {
+                return TempFile("List", own.Trim('/'));
+            }
+            return TempFile("List", section + "01");
+        }
+
+        public static string GetOtherTempPath(string type, string name)
+        {
+            return GetOtherTempPath(type, "Other", name);
+        }
+
+        /// <summary>A template of another kind: {temppath}/{folder}/{name}/index.html, or {type}01's when that one is missing.</summary>
+        public static string GetOtherTempPath(string type, string folder, string name)
+        {
+            string path = TempFile(folder, name);
+            return Exists(path) ? path : TempFile(folder, type + "01");
+        }
+
+        /// <summary>The mobile site's template of another kind: {temppath}/Mobile/Other/{name}/index.html.</summary>
+        public static string GetMobileOtherTempPath(string type, string name)
+        {
+            string path = NVEngine.NVTempHelp.MobileTempPath + "/Other/" + name + "/index.html";
+            return Exists(path) ? path : NVEngine.NVTempHelp.MobileTempPath + "/Other/" + type + "01/index.html";
+        }
+
+        public static string GetOtherTempPathByIxtezoPreview(string preview, string type)
+        {
+            return GetOtherTempPathByIxtezoPreview(preview, type, false);
+        }
+
+        /// <summary>
+        /// The template name of a page of another kind: {type}{NN} for a preview number, else the app
+        /// setting {type}Temp (mobile: M{type}Temp), else {type}01.
+        /// </summary>
+        public static string GetOtherTempPathByIxtezoPreview(string preview, string type, bool isMobile)
+        {
+            int n;
+            if (int.TryParse(preview, out n) && n > 0)
+            {
+                return TempName(type, preview);
+            }
+            return Tools.GetNotNullOrEmpty(NewTools.GetAppWebConfig((isMobile ? "M" : string.Empty) + type + "Temp"), type + "01");
+        }
+
+        /// <summary>A template named by its path: under the template folder unless the path already is.</summary>
+        public static string GetTempPathByPath(string path)
+        {
+            path = "/" + path.Replace('\\', '/').TrimStart('~', '/');
+            return path.StartsWith(PrivateSet.temppath + "/", StringComparison.OrdinalIgnoreCase) ? path : PrivateSet.temppath + path;
+        }
+
+        /// <summary>The fields a list selects: its template's option "fields", else all.</summary>
+        public static string GetShowedFields(ColumnType type, string tempPath, string sid)
+        {
+            return Tools.GetNotNullOrEmpty(GetOther("fields", tempPath, sid), "*");
         }
 
         private static void PutDefault(VelocityContext context, string key, string value)
         {
-            if (context.Get(key) == null)
+            if (context.Get(key) == null && !string.IsNullOrEmpty(value))
             {
                 context.Put(key, value);
             }

@@ -11,7 +11,6 @@ using ASP;
 using BlueCrystal.Data;
 using IXTEZO.BLL;
 using Oran.WebControl;
-using IXTEZO.Collection;
 using IXTEZO.Utls;
 using IXTEZO.Entities;
 using IXTEZO.Web.API;
@@ -19,7 +18,7 @@ using NVEngine;
 using NVelocity;
 using NVTools;
 using System.Text.RegularExpressions;
-using ColumnTools = IXTEZO.Web.API.ColumnTools;
+using ColumnTools = global::ColumnTools;
 using IXTEZO.OEnum.Common;
 
 namespace IXTEZO.Web.News
@@ -102,9 +101,9 @@ namespace IXTEZO.Web.News
 			}
 			this.ShowedFields = NTools.GetShowedFields(ColumnType,TempPath,this.SID);
 
-			this.SqlOrder = Tools.GetNotNullOrEmpty(NTools.GetOther("order", TempPath, this.SID), "[OrderID] ASC, [InputTime] DESC");
+			this.SqlOrder = NVTools.Tools.GetNotNullOrEmpty(NTools.GetOther("order", TempPath, this.SID), "[OrderID] ASC, [InputTime] DESC");
 			var pageSplitUrl = string.Format("/News/news-{0}-{{0}}{1}", SID, UrlExt);
-			var othercolumns = NewTools.GetAppWebConfig(ColumnType.ToString().ToLower() + "_othercolumns");
+			var othercolumns = NVEngine.Tools.NewTools.GetAppWebConfig(ColumnType.ToString().ToLower() + "_othercolumns");
 			// When "news_othercolumns" is configured and the template does not opt out, items from
 			// the column itself or tagged with "$$ID$$" in that field are included. For ID 42 the
 			// pattern is '%$$42$$%'.
@@ -179,7 +178,7 @@ namespace IXTEZO.Web.News
 			else
 			{
 				// Column PageSize first, then the global "NewsPageSizeDefault" setting, then 20.
-				this.PageSize = ComUtls.ParseInt(thisrow["PageSize"].ToString(), ComUtls.ParseInt(NewTools.GetGlobal(string.Concat(ColumnType, "PageSizeDefault")), 20));
+				this.PageSize = ComUtls.ParseInt(thisrow["PageSize"].ToString(), ComUtls.ParseInt(NVEngine.Tools.NewTools.GetGlobal(string.Concat(ColumnType, "PageSizeDefault")), 20));
 				this.BindObjects();
 			}
 			base.Response.Clear();

@@ -12,7 +12,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using IXTEZO.BLL;
-using IXTEZO.OSite;
 using IXTEZO.OEnum.Common;
 
 namespace IXTEZO.Web.News

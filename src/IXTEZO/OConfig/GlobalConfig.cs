@@ -5,7 +5,7 @@ namespace IXTEZO.OConfig
     /// <summary>
     /// 全局设置: the site's global settings, kept in table tbGlobal.
     /// </summary>
-    public static class GlobalConfig
+    public static partial class GlobalConfig
     {
         public static string SiteName { get { return NewTools.GetGlobal("SiteName"); } }
     }

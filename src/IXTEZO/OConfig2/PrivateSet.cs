@@ -5,7 +5,7 @@ namespace IXTEZO.OConfig2
     /// <summary>
     /// 私有设置: where the site's templates live.
     /// </summary>
-    public static class PrivateSet
+    public static partial class PrivateSet
     {
         /// <summary>The virtual folder of the PC templates (app setting temppath, default /Template).</summary>
         public static string temppath

@@ -7,7 +7,7 @@ namespace NVEngine.Tools
     /// <summary>
     /// 站点工具: the site's app settings (appSettings of Web.config) and global settings (table tbGlobal).
     /// </summary>
-    public static class NewTools
+    public static partial class NewTools
     {
         /// <summary>The app setting, or an empty string when it is not set.</summary>
         public static string GetAppWebConfig(string key)

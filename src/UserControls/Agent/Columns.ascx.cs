@@ -71,7 +71,7 @@ namespace IXTEZO.Web.UserControls.Agent {
             // DT first holds the whole category list so Site.GetTopColumns can pick the top rows;
             // it is replaced later in the loop.
             DT = AgentColumnTreea;
-            DataRow[] rows = Site.GetTopColumns(DT);
+            DataRow[] rows = BLL.Site.GetTopColumns(DT);
             for (int i = 0; i < rows.Length; ++i) {
                 string csid = (string)rows[i]["sid"];
                 string title = (string)rows[i]["Title"];
@@ -108,7 +108,7 @@ namespace IXTEZO.Web.UserControls.Agent {
             }
         }
         protected void Page_Load(object sender, EventArgs e) {
-
+            BindObjects();
         }
     }
 }

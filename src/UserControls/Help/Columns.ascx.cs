@@ -167,6 +167,7 @@ namespace IXTEZO.Web.UserControls.Help
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            BindObjects();
         }
 
         private static readonly string Help_Head1 = "<div class=\"tit\">{0}</div><ul class=\"nr\">";

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using IXTEZO.OConfig;
-using IXTEZO.Data;
 
 namespace IXTEZO.Web.UserControls.Job
 {
@@ -26,7 +25,7 @@ namespace IXTEZO.Web.UserControls.Job
                 if (url.Length == 0)
                 {
                     dr["URL"] = string.Format(
-                        "/Job/job-{0}{1}", iD, Common.ReWriteUrlExt);
+                        "/Job/job-{0}{1}", iD, IXTEZO.OConfig.Common.ReWriteUrlExt);
                 }
             }
             #endregion

@@ -84,7 +84,7 @@ namespace IXTEZO.Web.UserControls.News
 			{
 				return topColumnId;
 			}
-			System.Data.DataRow row = Site.GetColumnBySID(OCache.NewsColumnTree, SID);
+			System.Data.DataRow row = BLL.Site.GetColumnBySID(OCache.NewsColumnTree, SID);
 			if (row == null)
 			{
 				return topColumnId;
@@ -132,7 +132,7 @@ namespace IXTEZO.Web.UserControls.News
 		{
 			#region 二级栏目
 			this.DT = NewsColumnTreea;
-			DataRow[] topRows = Site.GetTopColumns(this.DT);
+			DataRow[] topRows = BLL.Site.GetTopColumns(this.DT);
 			_sbHtml.Append("<div class=\"tit\">资讯分类</div><div class=\"nr\">");
 
 			foreach (DataRow row in topRows)
@@ -150,7 +150,7 @@ namespace IXTEZO.Web.UserControls.News
 					, title);
 
 				//以下是三级栏目       
-				DataRow[] rows = Site.GetColumns(this.DT, columnId);
+				DataRow[] rows = BLL.Site.GetColumns(this.DT, columnId);
 
 				// The list is opened on the first child and closed on the last, so a column with
 				// no children emits no empty list.
@@ -231,7 +231,7 @@ namespace IXTEZO.Web.UserControls.News
 					, SysCommon.GetSubstring(title, 16, ""));
 
 				//得到子栏目
-				var rows = Site.GetColumns(this.DT, columnId);
+				var rows = BLL.Site.GetColumns(this.DT, columnId);
 
 				// Leaves the heading without a list when the column has no children.
 				if (rows.Length < 1)
@@ -266,6 +266,7 @@ namespace IXTEZO.Web.UserControls.News
 		#region Page_Load
 		protected void Page_Load(object sender, EventArgs e)
 		{
+			BindObjects();
 		}
 		#endregion
 	}

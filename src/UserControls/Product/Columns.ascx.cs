@@ -172,6 +172,7 @@ namespace IXTEZO.Web.UserControls.Product
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            BindObjects();
         }
     }
 }

@@ -49,7 +49,7 @@ namespace IXTEZO.Web.UserControls.Project
             {
                 string sid = row[VW_ProjectColumn._.sid.Name].ToString();
                 string title = row[VW_ProjectColumn._.Title.Name].ToString();
-                _sbHtml.Append(START_HTML.Replace("{sid}", sid).Replace("{title}", title).Replace("{$Skin$}", Common.Skin));
+                _sbHtml.Append(START_HTML.Replace("{sid}", sid).Replace("{title}", title).Replace("{$Skin$}", IXTEZO.OConfig.Common.Skin));
                 int id = (int)row["ID"];
                 DataRow[] child = BLL.Site.GetColumns(DT, id);
                 foreach (DataRow row0 in child)
@@ -144,6 +144,7 @@ namespace IXTEZO.Web.UserControls.Project
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            BindObjects();
         }
     }
 }

@@ -17,7 +17,7 @@ namespace IXTEZO.Web.UI
     /// page writes them through its template) and, for a page with a head, adds them there with the
     /// title postfix and the default meta tags unless the page turns those off.
     /// </summary>
-    public class UserPages : Page
+    public partial class UserPages : Page
     {
         private bool addDefaultMetaDescription = true;
         private bool addDefaultMetaKeyword = true;

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.Project.Project_Index" %>

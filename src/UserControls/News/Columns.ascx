@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.UserControls.News.Columns" %>
+<%= OHtml %>
