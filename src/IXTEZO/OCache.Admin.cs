@@ -47,7 +47,6 @@ namespace IXTEZO
         public static object SitePageColumn { set { SetEntry("SitePageColumn", value); } }
         public static object SiteMapColumnTree { set { SetEntry("SiteMapColumnTree", value); } }
         public static object SiteMapColumn { set { SetEntry("SiteMapColumn", value); } }
-        public static object ProjectColumnTree { set { SetEntry("ProjectColumnTree", value); } }
         public static object ProjectAttributeValueTree { set { SetEntry("ProjectAttributeValueTree", value); } }
         public static object ProjectAttributeTree { set { SetEntry("ProjectAttributeTree", value); } }
         public static object ProductCommandColumnTree { set { SetEntry("ProductCommandColumnTree", value); } }
@@ -59,11 +58,8 @@ namespace IXTEZO
         public static object PaymentStates { set { SetEntry("PaymentStates", value); } }
         public static object PaymentMethods { set { SetEntry("PaymentMethods", value); } }
         public static object OrderStates { set { SetEntry("OrderStates", value); } }
-        public static object NewsColumnTree { set { SetEntry("NewsColumnTree", value); } }
         public static object KeywordColumnTree { set { SetEntry("KeywordColumnTree", value); } }
         public static object KeywordColumn { set { SetEntry("KeywordColumn", value); } }
-        public static object JobColumn { set { SetEntry("JobColumn", value); } }
-        public static object IndustryColumn { set { SetEntry("IndustryColumn", value); } }
         public static object IMGroups { set { SetEntry("IMGroups", value); } }
         public static object IM { set { SetEntry("IM", value); } }
         public static object HelpColumn { set { SetEntry("HelpColumn", value); } }
@@ -74,7 +70,6 @@ namespace IXTEZO
         public static object EmailTrafficColumn { set { SetEntry("EmailTrafficColumn", value); } }
         public static object EduColumn { set { SetEntry("EduColumn", value); } }
         public static object DownloadColumnTree { set { SetEntry("DownloadColumnTree", value); } }
-        public static object DownloadColumnOrderIDTree { set { SetEntry("DownloadColumnOrderIDTree", value); } }
         public static object DownloadAttributeValueTree { set { SetEntry("DownloadAttributeValueTree", value); } }
         public static object DownloadAttributeTree { set { SetEntry("DownloadAttributeTree", value); } }
         public static object DeliveryStates { set { SetEntry("DeliveryStates", value); } }
@@ -82,7 +77,6 @@ namespace IXTEZO
         public static object CartValue { set { SetEntry("CartValue", value); } }
         public static object CartColumn { set { SetEntry("CartColumn", value); } }
         public static object AgentColumn { set { SetEntry("AgentColumn", value); } }
-        public static object AgentApplyColumn { set { SetEntry("AgentApplyColumn", value); } }
         public static object AdColumnTree { set { SetEntry("AdColumnTree", value); } }
 
         public static partial class UserCache

@@ -16,9 +16,15 @@ namespace IXTEZO.Utls
             Folder
         }
 
-        /// <summary>The physical path of a virtual path of the site.</summary>
+        /// <summary>
+        /// The physical path of a virtual path of the site. An existing file is found whatever the
+        /// case of its path, as the site's paths are on Windows.
+        /// </summary>
         public static string GetMapPath(string path)
         {
+            VirtualPathProvider files = HostingEnvironment.VirtualPathProvider;
+            if (files != null && (path.StartsWith("/") || path.StartsWith("~")) && files.FileExists(path))
+                path = files.GetFile(path).VirtualPath;
             if (HttpContext.Current != null)
                 return HttpContext.Current.Server.MapPath(path);
             return HostingEnvironment.MapPath(path);
