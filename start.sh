@@ -11,7 +11,9 @@ RUN="${RUN_DIR:-$ROOT/.run/$PORT}"
 
 dll="$ROOT/src/bin/IXTEZO.Web.dll"
 if [ ! -f "$dll" ] || [ -n "$(find "$ROOT/src" "$ROOT/stubs" \( -name '*.cs' -o -name '*.csproj' -o -name '*.props' \) -newer "$dll" -not -path '*/obj/*' | head -1)" ]; then
-  dotnet build "$ROOT/src/IXTEZO.Web.csproj" -nologo -v q
+  # Starts that run at once (the tests start two sites) build one after the other.
+  mkdir -p "$ROOT/.run"
+  flock "$ROOT/.run/build.lock" dotnet build "$ROOT/src/IXTEZO.Web.csproj" -nologo -v q
 fi
 
 mkdir -p "$RUN/tmp" "$SITE/App_Data"
