@@ -36,13 +36,10 @@ namespace IXTEZO
             set { SetEntry("SystemMenuTree", value); }
         }
 
-        public static object VideoColumnTree { set { SetEntry("VideoColumnTree", value); } }
-        public static object VideoColumn { set { SetEntry("VideoColumn", value); } }
         public static object UserGroupPermissionTree { set { SetEntry("UserGroupPermissionTree", value); } }
         public static object UserGroup { set { SetEntry("UserGroup", value); } }
         public static object UserEmailUnBookColumn { set { SetEntry("UserEmailUnBookColumn", value); } }
         public static object UserEmailColumn { set { SetEntry("UserEmailColumn", value); } }
-        public static object TagColumn { set { SetEntry("TagColumn", value); } }
         public static object SitePageColumnTree { set { SetEntry("SitePageColumnTree", value); } }
         public static object SitePageColumn { set { SetEntry("SitePageColumn", value); } }
         public static object SiteMapColumnTree { set { SetEntry("SiteMapColumnTree", value); } }
@@ -58,13 +55,9 @@ namespace IXTEZO
         public static object PaymentStates { set { SetEntry("PaymentStates", value); } }
         public static object PaymentMethods { set { SetEntry("PaymentMethods", value); } }
         public static object OrderStates { set { SetEntry("OrderStates", value); } }
-        public static object KeywordColumnTree { set { SetEntry("KeywordColumnTree", value); } }
-        public static object KeywordColumn { set { SetEntry("KeywordColumn", value); } }
-        public static object IMGroups { set { SetEntry("IMGroups", value); } }
         public static object IM { set { SetEntry("IM", value); } }
         public static object HelpColumn { set { SetEntry("HelpColumn", value); } }
         public static object HeaderKeywords { set { SetEntry("HeaderKeywords", value); } }
-        public static object FriendLinkColumn { set { SetEntry("FriendLinkColumn", value); } }
         public static object EndingColumns { set { SetEntry("EndingColumns", value); } }
         public static object EmailTrafficColumnTree { set { SetEntry("EmailTrafficColumnTree", value); } }
         public static object EmailTrafficColumn { set { SetEntry("EmailTrafficColumn", value); } }

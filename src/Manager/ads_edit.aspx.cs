@@ -132,14 +132,14 @@ namespace IXTEZO.Web.Manager
 			Enable = OBJ.Enable;
 			Ranking = OBJ.OrderID;
 			InputTime = OBJ.InputTime;
-			txtEndDate.Text = OBJ.EndDate.FormatDateTime();
+			txtEndDate.Text = ComUtls.FormatDateTime(OBJ.EndDate);
 			txtHeight.Text = OBJ.Height.ToString();
 			txtJS.Text = OBJ.JS;
 			txtKeyName.Text = OBJ.KeyName;
 			// Any non-empty PhotoName is shown as a full-screen ad, matching FillObject which
 			// stores "1" when checked and "" otherwise.
 			chkIsFullAD.Checked = OBJ.PhotoName.Length > 0 ? true : false;
-			txtStartDate.Text = OBJ.StartDate.FormatDateTime();
+			txtStartDate.Text = ComUtls.FormatDateTime(OBJ.StartDate);
 			txtTitle.Text = OBJ.Title;
 			txtURL.Text = OBJ.URL;
 			txtWidth.Text = OBJ.Width.ToString();

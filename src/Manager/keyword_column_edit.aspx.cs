@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using IXTEZO;
-using IXTEZO.Collection;
 using IXTEZO.Entities;
 using System.Data.SqlClient;
 using BlueCrystal.Data;
