@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.Manager.applys" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>链接申请</title>
+</head>
+<body>
+    <form id="Form2" runat="server">
+        <p><a href="applys_edit.aspx">添加链接申请</a></p>
+        <table border="1" cellspacing="0" cellpadding="4">
+            <tr><th></th><th>ID</th><th>Name</th><th>Url</th><th>UserName</th><th>State</th><th>操作</th></tr>
+            <asp:Repeater ID="rptMain" runat="server">
+                <ItemTemplate>
+                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("Name") %></td><td><%# Eval("Url") %></td><td><%# Eval("UserName") %></td><td><%# Eval("State") %></td><td><a href="applys_edit.aspx?oid=<%# Eval("ID") %>">修改</a></td></tr>
+                </ItemTemplate>
+            </asp:Repeater>
+            <tr id="noItemYet" runat="server"><td colspan="7">暂无记录。</td></tr>
+        </table>
+        <p>
+            <asp:LinkButton ID="lnkBtnEnable" runat="server" CommandName="enable" OnClick="LinkButton_Click">启用</asp:LinkButton>
+            <asp:LinkButton ID="lnkBtnDisable" runat="server" CommandName="disable" OnClick="LinkButton_Click">禁用</asp:LinkButton>
+            <asp:LinkButton ID="lnkBtnDel" runat="server" CommandName="del" OnClick="LinkButton_Click" OnClientClick="return confirm('确定删除选中项？');">删除</asp:LinkButton>
+        </p>
+        <Oran:IndexNavigator ID="pagerMain" runat="server" />
+    </form>
+</body>
+</html>

@@ -1,0 +1,21 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.manager.im_service_groups_edit" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>客服分组</title>
+</head>
+<body>
+    <form id="form2" runat="server">
+        <uc:CurrentPosition ID="currentPosition" runat="server" />
+        <table>
+            <tr><td>名称</td><td><asp:TextBox ID="txtName" runat="server" /></td></tr>
+            <tr><td>站点</td><td><asp:TextBox ID="txtSite" runat="server" /></td></tr>
+            <tr><td>排序</td><td><asp:DropDownList ID="ddlRanking" runat="server" /></td></tr>
+            <tr><td>启用</td><td><asp:CheckBox ID="chkEnable" runat="server" Checked="true" /></td></tr>
+            <tr><td>录入时间</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
+            <tr><td></td><td><asp:Button ID="Button1" runat="server" Text="保存" OnClick="btnSubmit_Click" /> <asp:Button ID="Button2" runat="server" Text="保存并返回" OnClick="btnSubmit_Click" /> <span id="btnDel" runat="server">客服分组</span></td></tr>
+        </table>
+    </form>
+</body>
+</html>

@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.Manager.video" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>视频</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <p><a href="video_edit.aspx">添加视频</a></p>
+        <table border="1" cellspacing="0" cellpadding="4">
+            <tr><th></th><th>ID</th><th>Title</th><th>KeyName</th><th>ColumnName</th><th>ShowMode</th><th>Enable</th><th>操作</th></tr>
+            <asp:Repeater ID="rptMain" runat="server">
+                <ItemTemplate>
+                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("Title") %></td><td><%# Eval("KeyName") %></td><td><%# Eval("ColumnName") %></td><td><%# Eval("ShowMode") %></td><td><%# Eval("Enable") %></td><td><a href="video_edit.aspx?oid=<%# Eval("ID") %>">修改</a></td></tr>
+                </ItemTemplate>
+            </asp:Repeater>
+            <tr id="noItemYet" runat="server"><td colspan="8">暂无记录。</td></tr>
+        </table>
+        <p>
+            <asp:LinkButton ID="lnkBtnEnable" runat="server" CommandName="enable" OnClick="LinkButton_Click">启用</asp:LinkButton>
+            <asp:LinkButton ID="lnkBtnDisable" runat="server" CommandName="disable" OnClick="LinkButton_Click">禁用</asp:LinkButton>
+            <asp:LinkButton ID="lnkBtnDel" runat="server" CommandName="del" OnClick="LinkButton_Click" OnClientClick="return confirm('确定删除选中项？');">删除</asp:LinkButton>
+        </p>
+        <Oran:IndexNavigator ID="pagerMain" runat="server" />
+    </form>
+</body>
+</html>

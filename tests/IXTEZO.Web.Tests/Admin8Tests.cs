@@ -1,0 +1,187 @@
+// The back end's ads, friend links, keywords, tags, videos, online service and order-ending notes,
+// through HTTP.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using IXTEZO.Entities;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    [Collection("site")]
+    public class Admin8Tests
+    {
+        private readonly SiteFixture site;
+
+        public Admin8Tests(SiteFixture site)
+        {
+            this.site = site;
+        }
+
+        #region helpers
+        private static string Get(HttpClient client, string path)
+        {
+            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer); the answer's text.</summary>
+        private string Post(HttpClient client, string path, params string[] fields)
+        {
+            string page = Get(client, path);
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.RemoveAll(f => f.Key == fields[i]);
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded") };
+            request.Headers.Referrer = new Uri(site.BaseUrl + path);
+            return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        private HttpClient Admin()
+        {
+            var client = site.Client(followRedirects: false);
+            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
+            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
+            return client;
+        }
+
+        /// <summary>Adds a category through its editor (ddlTree: under the root) and gives its ID.</summary>
+        private int AddColumn<T>(HttpClient client, string page, string title, Func<T, string> titleOf, Func<T, int> idOf) where T : BlueCrystal.Data.Entity, new()
+        {
+            Assert.Contains("成功", Post(client, "/Manager/" + page, "txtTitle", title, "ddlTree", "1", "txtShortDesc", "", "ddlRanking", "50", "chkEnable", "on", "Button1", "保存"));
+            return idOf(site.Db.From<T>().ToList().Single(c => titleOf(c) == title));
+        }
+        #endregion
+
+        [Fact]
+        public void AdsAreAddedToAnAreaEditedAndDisabled()
+        {
+            using (var client = Admin())
+            {
+                int area = AddColumn<tbAdColumn>(client, "ad_column_add.aspx", "首页横幅8", c => c.Title, c => c.ID);
+                Assert.Contains("首页横幅8", Get(client, "/Manager/ad_column.aspx"));
+                Func<string, string[]> ad8 = title => new[] { "txtTitle", title, "ddlColumns", area.ToString(), "txtKeyName", "K8", "ddlPhoto", "1",
+                    "hdBannerPath", "/upload/a.jpg", "txtWidth", "100", "txtHeight", "50", "txtURL", "http://example.com", "ddlRanking", "50", "chkEnable", "on", "Button2", "保存" };
+                Assert.Contains("成功", Post(client, "/Manager/ads_edit.aspx", ad8("广告8")));
+                var ad = site.Db.From<tbAd>().Where(tbAd._.KeyName == "K8").ToFirst();
+                Assert.Equal(area, ad.ColumnID);
+                Assert.Equal("/upload/a.jpg", ad.PhotoPath);
+                Assert.True(ad.EndDate > DateTime.Now.AddYears(9));
+                Assert.Contains("成功", Post(client, "/Manager/ads_edit.aspx?oid=" + ad.ID, ad8("广告8改")));
+                Assert.Equal("广告8改", site.Db.From<tbAd>().Where(tbAd._.ID == ad.ID).ToFirst().Title);
+                Assert.Contains("禁用广告成功", Post(client, "/Manager/ads.aspx", "chkItem", ad.ID.ToString(), "__EVENTTARGET", "lnkBtnDisable"));
+                Assert.False(site.Db.From<tbAd>().Where(tbAd._.ID == ad.ID).ToFirst().Enable);
+            }
+        }
+
+        [Fact]
+        public void FriendLinksAreAddedAndApprovingAnApplicationCreatesALink()
+        {
+            using (var client = Admin())
+            {
+                int column = AddColumn<tbFriendLinkColumn>(client, "friend_link_column_edit.aspx", "合作伙伴8", c => c.Title, c => c.ID);
+                Assert.Contains("成功", Post(client, "/Manager/friend_links_edit.aspx", "txtTitle", "示例8", "ddlColumns", column.ToString(), "txtURL", "http://a.example",
+                    "ddlRanking", "50", "chkEnable", "on", "Button1", "保存"));
+                Assert.Equal(column, site.Db.From<tbFriendLink>().Where(tbFriendLink._.Title == "示例8").ToFirst().ColumnID);
+                Assert.Contains("示例8", Get(client, "/Manager/friend_links.aspx"));
+
+                site.Db.Save(new tbApply { Name = "申请站8", Url = "http://b.example", UserName = "张三", Phone = "1", Email = "a@b.c", QQ = "1", Content = "", PhotoPath = "", InputTime = DateTime.Now });
+                int apply = site.Db.From<tbApply>().Where(tbApply._.Name == "申请站8").ToFirst().ID;
+                Assert.Contains("申请站8", Get(client, "/Manager/applys.aspx"));
+                Assert.Contains("成功", Post(client, "/Manager/applys_edit.aspx?oid=" + apply, "txtName", "申请站8", "txtURL", "http://b.example", "TxtType", "0",
+                    "TxtUserName", "张三", "chkEnable", "on", "Button1", "保存"));
+                Assert.Equal(1, site.Db.From<tbApply>().Where(tbApply._.ID == apply).ToFirst().State);
+                var link = site.Db.From<tbFriendLink>().Where(tbFriendLink._.Title == "申请站8").ToFirst();
+                Assert.Equal("http://b.example", link.URL);
+                Assert.Equal(1, link.ColumnID);
+            }
+        }
+
+        [Fact]
+        public void KeywordsAndTheirCategoriesAreListedAndPicked()
+        {
+            using (var client = Admin())
+            {
+                int column = AddColumn<tbKeywordColumn>(client, "keyword_column_edit.aspx", "产品词8", c => c.Title, c => c.ID);
+                Assert.Contains("成功", Post(client, "/Manager/keywords_edit.aspx", "txtTitle", "ERP8", "ddlColumns", column.ToString(), "txtURL", "http://erp.example",
+                    "ddlRanking", "50", "chkEnable", "on", "Button2", "保存"));
+                var keyword = site.Db.From<tbKeyword>().Where(tbKeyword._.Title == "ERP8").ToFirst();
+                Assert.Equal(4, keyword.Len);
+                Assert.Contains("ERP8", Get(client, "/Manager/keywords.aspx"));
+                Assert.Contains("产品词8", Get(client, "/Manager/keyword_column.aspx"));
+                string picker = Get(client, "/Manager/selectkeyword.aspx");
+                Assert.Contains("<li oid=\"" + column + "\" title=\"产品词8\">", picker);
+                Assert.Contains("<span oid=\"" + keyword.ID + "\" title=\"ERP8\">", picker);
+            }
+        }
+
+        [Fact]
+        public void TagsAndTheirCategoriesAreListedPickedAndQuickAdded()
+        {
+            using (var client = Admin())
+            {
+                int column = AddColumn<tbTagColumn>(client, "tag_column_edit.aspx", "热门8", c => c.Title, c => c.ID);
+                Assert.Contains("热门8", Get(client, "/Manager/tag_column.aspx"));
+                Assert.Contains("成功", Post(client, "/Manager/tags_edit.aspx", "txtTitle", "CMS8", "ddlColumns", column.ToString(), "txtURL", "", "txtLen", "3",
+                    "ddlRanking", "50", "chkEnable", "on", "Button2", "保存"));
+                Assert.Contains("CMS8", Get(client, "/Manager/tags.aspx"));
+                Assert.Contains("成功", Post(client, "/Manager/selecttag.aspx", "txtTitle", "abc8", "ddlColumnsSource", column.ToString(), "btnSave", "添加"));
+                var tag = site.Db.From<tbTag>().Where(tbTag._.Title == "abc8").ToFirst();
+                Assert.Equal(column, tag.ColumnID);
+                Assert.Equal(4, tag.Len);
+                string picker = Get(client, "/Manager/selecttag.aspx");
+                Assert.Contains("title=\"CMS8\"", picker);
+                Assert.Contains("<span oid=\"" + tag.ID + "\" title=\"abc8\">", picker);
+            }
+        }
+
+        [Fact]
+        public void VideosAreAddedToACategoryWithTheirThumbnail()
+        {
+            using (var client = Admin())
+            {
+                int column = AddColumn<tbVideoColumn>(client, "video_column_edit.aspx", "宣传片8", c => c.Title, c => c.ID);
+                Assert.Contains("宣传片8", Get(client, "/Manager/video_column.aspx"));
+                Assert.Contains("成功", Post(client, "/Manager/video_edit.aspx", "txtTitle", "公司介绍8", "txtKeyName", "v8", "ddlColumns", column.ToString(), "ddlMode", "2",
+                    "hdThumbnail", "/upload/t.jpg", "hdThumbnail01", "/upload/t1.jpg", "txtVideoURL", "/upload/v.mp4", "ddlRanking", "50", "chkEnable", "on", "Button1", "保存"));
+                var video = site.Db.From<tbVideo>().Where(tbVideo._.KeyName == "v8").ToFirst();
+                Assert.Equal("/upload/t1.jpg", video.PhotoPath);
+                Assert.Matches("公司介绍8</td><td>v8</td><td>宣传片8", Get(client, "/Manager/video.aspx"));
+            }
+        }
+
+        [Fact]
+        public void OnlineServiceGroupsAndAccountsAreAdded()
+        {
+            using (var client = Admin())
+            {
+                Assert.Contains("成功", Post(client, "/Manager/im-service-groups-edit.aspx", "txtName", "售前8", "txtSite", "www", "ddlRanking", "50", "chkEnable", "on", "Button1", "保存"));
+                int group = site.Db.From<tbIMGroup>().Where(tbIMGroup._.Name == "售前8").ToFirst().ID;
+                Assert.Contains("售前8", Get(client, "/Manager/im_service_groups.aspx"));
+                Assert.Contains("成功", Post(client, "/Manager/im_service_edit.aspx", "txtTitle", "QQ", "txtAccount", "88888", "txtName", "小王8", "ddlGroups", group.ToString(),
+                    "ddlRanking", "50", "chkEnable", "on", "btnSave", "保存"));
+                Assert.Equal(group, site.Db.From<tbIMService>().Where(tbIMService._.Account == "88888").ToFirst().Gid);
+                Assert.Contains("小王8", Get(client, "/Manager/im_service.aspx"));
+            }
+        }
+
+        [Fact]
+        public void OrderEndingNotesAreAddedAndEdited()
+        {
+            using (var client = Admin())
+            {
+                Assert.Contains("成功", Post(client, "/Manager/ending_column_add.aspx", "txtTitle", "已收货满意8", "txtShortDesc", "谢谢", "ddlRanking", "50", "chkEnable", "on", "btnSave", "保存"));
+                int id = site.Db.From<tbEndingColumn>().Where(tbEndingColumn._.Title == "已收货满意8").ToFirst().ID;
+                Assert.Contains("已收货满意8", Get(client, "/Manager/ending_column.aspx"));
+                Assert.Contains("成功", Post(client, "/Manager/ending_column_add.aspx?oid=" + id, "txtTitle", "已收货满意8", "txtShortDesc", "谢谢2", "ddlRanking", "50", "chkEnable", "on", "btnSave", "保存"));
+                Assert.Equal("谢谢2", site.Db.From<tbEndingColumn>().Where(tbEndingColumn._.ID == id).ToFirst().ShortDesc);
+            }
+        }
+    }
+}
