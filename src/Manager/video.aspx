@@ -12,7 +12,7 @@
             <tr><th></th><th>ID</th><th>Title</th><th>KeyName</th><th>ColumnName</th><th>ShowMode</th><th>Enable</th><th>操作</th></tr>
             <asp:Repeater ID="rptMain" runat="server">
                 <ItemTemplate>
-                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("Title") %></td><td><%# Eval("KeyName") %></td><td><%# Eval("ColumnName") %></td><td><%# Eval("ShowMode") %></td><td><%# Eval("Enable") %></td><td><a href="video_edit.aspx?oid=<%# Eval("ID") %>">修改</a></td></tr>
+                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("Title") %></td><td><%# Eval("KeyName") %></td><td><%# Eval("ColumnName") %></td><td><%# GetShowModeTitle(Convert.ToInt32(Eval("ShowMode"))) %></td><td><%# Eval("Enable") %></td><td><a href="video_edit.aspx?oid=<%# Eval("ID") %>">修改</a></td></tr>
                 </ItemTemplate>
             </asp:Repeater>
             <tr id="noItemYet" runat="server"><td colspan="8">暂无记录。</td></tr>

@@ -12,7 +12,7 @@
             <tr><td>标题</td><td><asp:TextBox ID="txtTitle" runat="server" /></td></tr>
             <tr><td>调用名</td><td><asp:TextBox ID="txtKeyName" runat="server" /></td></tr>
             <tr><td>分类</td><td><asp:DropDownList ID="ddlColumns" runat="server" /></td></tr>
-            <tr><td>显示方式</td><td><asp:DropDownList ID="ddlMode" runat="server"><asp:ListItem Value="1" Text="1" /><asp:ListItem Value="2" Text="2" /><asp:ListItem Value="3" Text="3" /><asp:ListItem Value="4" Text="4" /><asp:ListItem Value="5" Text="5" /></asp:DropDownList></td></tr>
+            <tr><td>显示方式</td><td><asp:DropDownList ID="ddlMode" runat="server"><asp:ListItem Value="1" Text="只显示促销图片" /><asp:ListItem Value="2" Text="显示Flv视频源" /><asp:ListItem Value="3" Text="显示自制作Flash视频" /><asp:ListItem Value="4" Text="显示第三方视频提供商视频代码" /><asp:ListItem Value="5" Text="显示标题和简短话术" /></asp:DropDownList></td></tr>
             <tr><td>图片名</td><td><asp:TextBox ID="txtPhotoName" runat="server" /></td></tr>
             <tr><td></td><td><asp:HiddenField ID="hdThumbnail" runat="server" /></td></tr>
             <tr><td></td><td><asp:HiddenField ID="hdThumbnail01" runat="server" /></td></tr>

@@ -81,6 +81,17 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void TheRootAreaIsNotOpenedForEditing()
+        {
+            using (var client = Admin())
+            {
+                var answer = client.GetAsync("/Manager/ad_column_add.aspx?oid=1").Result;
+                Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
+                Assert.Contains("error_cs.aspx", answer.Headers.Location.OriginalString);
+            }
+        }
+
+        [Fact]
         public void FriendLinksAreAddedAndApprovingAnApplicationCreatesALink()
         {
             using (var client = Admin())
