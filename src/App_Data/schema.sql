@@ -1888,6 +1888,13 @@ SELECT c.*, t.sid AS sid,
     (SELECT COUNT(*) FROM [tbDownload] i WHERE i.ColumnID = c.ID) AS PostSum
 FROM [tbDownloadColumn] c JOIN t ON t.ID = c.ID;
 
+-- Job categories are flat; the category editor's parent list (read as the categories of
+-- "tbJobColumn") starts with the root entry whose text the editor sets.
+CREATE VIEW [VW_JobColumn] AS
+SELECT 0 AS ID, 0 AS ParentID, '' AS Title, '' AS ReName, '0000' AS sid
+UNION ALL
+SELECT ID, 0, Title, Title, printf('%04d', ID) FROM [tbJobColumn];
+
 CREATE VIEW [VW_AdColumn] AS
 WITH RECURSIVE t(ID, sid, depth) AS (
     SELECT ID, printf('%04d', ID), 0 FROM [tbAdColumn]

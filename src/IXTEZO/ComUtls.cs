@@ -143,12 +143,16 @@ namespace IXTEZO
             return result.ToArray();
         }
 
-        /// <summary>The fields as a SELECT list "[A],[B]"; none gives "*".</summary>
+        /// <summary>
+        /// The fields as a SELECT list after the list's own [ID],[Enable],[InputTime],[OrderID]
+        /// ("[ID],[Enable],[InputTime],[OrderID],[A],[B]"); none gives "*".
+        /// </summary>
         public static string GetFields(params Field[] fields)
         {
             if (fields == null || fields.Length == 0) return "*";
-            List<string> names = new List<string>();
-            foreach (Field f in fields) names.Add("[" + f.Name + "]");
+            List<string> names = new List<string> { "[ID]", "[Enable]", "[InputTime]", "[OrderID]" };
+            foreach (Field f in fields)
+                if (!names.Contains("[" + f.Name + "]")) names.Add("[" + f.Name + "]");
             return string.Join(",", names);
         }
         #endregion

@@ -39,7 +39,6 @@ namespace IXTEZO
         public static object VideoColumnTree { set { SetEntry("VideoColumnTree", value); } }
         public static object VideoColumn { set { SetEntry("VideoColumn", value); } }
         public static object UserGroupPermissionTree { set { SetEntry("UserGroupPermissionTree", value); } }
-        public static object UserGroup { set { SetEntry("UserGroup", value); } }
         public static object UserEmailUnBookColumn { set { SetEntry("UserEmailUnBookColumn", value); } }
         public static object UserEmailColumn { set { SetEntry("UserEmailColumn", value); } }
         public static object TagColumn { set { SetEntry("TagColumn", value); } }

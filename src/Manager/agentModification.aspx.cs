@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Data;
 using IXTEZO.Entities;
 using IXTEZO.Web.API;
 using IXTEZO.Web.Mobile;

@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using BlueCrystal.Data;
 using IXTEZO.BLL;
-using IXTEZO.Data;
 using IXTEZO.Entities;
 using IXTEZO.Utls;
 using IXTEZO.Web.UI;

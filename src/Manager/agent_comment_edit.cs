@@ -10,7 +10,6 @@ using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
 using System.Web.SessionState;
-using IXTEZO.Admin.Tools.OConfig;
 using IXTEZO.Web.API;
 
 namespace IXTEZO.Web.Manager

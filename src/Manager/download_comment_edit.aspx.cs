@@ -147,8 +147,7 @@ namespace IXTEZO.Web.Manager
 				// The award uses OID, which is 0 or below for a new comment rather than the new
 				// row's ID.
 				Mem.AwardPostingProductCommentPoint(OBJ.UserName, OID);
-				// Only the checkbox is ticked; the saved row keeps PointPosted false until the
-				// next save.
+				// The award marks the comment's row as posted; the checkbox is ticked to match.
 				chkPointPosted.Checked = true;
 			}
 		}

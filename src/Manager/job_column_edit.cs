@@ -11,7 +11,6 @@ using IXTEZO.Web.UI;
 using BlueCrystal.Data;
 using ManagerUserControl;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Admin.Tools.OConfig;
 using System.Web.SessionState;
 using Newtonsoft.Json;
 

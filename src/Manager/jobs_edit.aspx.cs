@@ -6,7 +6,6 @@ using IXTEZO.BLL;
 using IXTEZO.Admin.Tools;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using IXTEZO.Collection;
 using IXTEZO.Web.UI;
 
 namespace IXTEZO.Web.Manager {

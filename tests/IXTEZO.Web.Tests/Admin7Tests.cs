@@ -1,0 +1,134 @@
+// The back end's franchise (agent), download and recruitment jobs through HTTP: categories,
+// items, applications and comments written by the editors and shown by the lists.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using IXTEZO.Entities;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    [Collection("site")]
+    public class Admin7Tests
+    {
+        private readonly SiteFixture site;
+
+        public Admin7Tests(SiteFixture site)
+        {
+            this.site = site;
+        }
+
+        #region helpers
+        private static string Get(HttpClient client, string path)
+        {
+            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer).</summary>
+        private string Post(HttpClient client, string path, params string[] fields)
+        {
+            string page = Get(client, path);
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.RemoveAll(f => f.Key == fields[i] && f.Key.StartsWith("__"));
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded") };
+            request.Headers.Referrer = new Uri(site.BaseUrl + path);
+            return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>A client signed in as the seeded administrator (verification code turned off).</summary>
+        private HttpClient Admin()
+        {
+            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
+            HttpClient client = site.Client(followRedirects: false);
+            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
+            return client;
+        }
+        #endregion
+
+        [Fact]
+        public void JobCategoriesAndJobsAreAddedListedAndDisabled()
+        {
+            using (var client = Admin())
+            {
+                Assert.Contains("成功", Post(client, "/Manager/job_column_edit.aspx", "txtTitle", "研发类I7", "content_txtShortDesc", "研发", "chkEnable", "on", "btnSave", "保存"));
+                var column = site.Db.From<tbJobColumn>().Where(tbJobColumn._.Title == "研发类I7").ToFirst();
+                Assert.Equal("研发", column.ShortDesc);
+                Assert.Contains("研发类I7", Get(client, "/Manager/job_column.aspx"));
+
+                Assert.Contains("成功", Post(client, "/Manager/jobs_edit.aspx", "txtTitle", "测试工程师I7", "ddlColumns", column.ID.ToString(),
+                    "radioUrlMale$hdRadioButton", "hdRadioButton", "txtArea", "上海", "chkEnable", "on", "Button1", "保存"));
+                var job = site.Db.From<tbJob>().Where(tbJob._.Title == "测试工程师I7").ToFirst();
+                Assert.Equal("男", job.Gender);
+                Assert.Equal(column.ID, job.ColumnID);
+                Assert.True(job.EndingTime > DateTime.Now.AddMonths(2));
+                Assert.Contains("测试工程师I7", Get(client, "/Manager/jobs.aspx"));
+
+                Assert.Contains("成功", Post(client, "/Manager/jobs.aspx", "__EVENTTARGET", "lnkBtnDisable", "chkItem", job.ID.ToString()));
+                Assert.False(site.Db.From<tbJob>().Where(tbJob._.ID == job.ID).ToFirst().Enable);
+            }
+        }
+
+        [Fact]
+        public void DownloadCategoryKeepsOneFriendlyNameAndLeavesItsOwnSubtreeOutOfTheParents()
+        {
+            using (var client = Admin())
+            {
+                Assert.Contains("成功", Post(client, "/Manager/download_column_edit.aspx", "ddlMenus", "1", "txtTitle", "驱动I7", "txtFileName", "qdi7",
+                    "rdoEnableYes$hdRadioButton", "hdRadioButton", "btnSave", "保存"));
+                var column = site.Db.From<tbDownloadColumn>().Where(tbDownloadColumn._.Title == "驱动I7").ToFirst();
+                Assert.Equal(1, column.ParentID);
+                Assert.Contains("驱动I7", Get(client, "/Manager/download_column.aspx"));
+                Assert.DoesNotContain("value=\"" + column.ID + "\"", Get(client, "/Manager/download_column_edit.aspx?oid=" + column.ID).Split(new[] { "name=\"txtTitle\"" }, StringSplitOptions.None)[0].Split(new[] { "name=\"ddlMenus\"" }, StringSplitOptions.None)[1]);
+
+                Assert.Contains("成功", Post(client, "/Manager/download_column_edit.aspx?oid=" + column.ID, "txtTitle", "驱动I7", "txtFileName", "qdi7b", "btnSave", "保存"));
+                var urls = site.Db.From<tbExpandURL>().Where(tbExpandURL._.ColumnID == column.ID).ToList();
+                Assert.Equal("qdi7b", Assert.Single(urls).ExpandURL);
+                Assert.Equal("download", urls[0].UrlType);
+            }
+        }
+
+        [Fact]
+        public void DownloadIsAddedWithItsFileAndPurgedFromTheList()
+        {
+            using (var client = Admin())
+            {
+                Assert.Contains("成功", Post(client, "/Manager/downloads_edit.aspx", "txtTitle", "安装包I7", "ddlColumnsSource", "1",
+                    "hdPhoto", "/Uploadfiles/i7.zip", "txtShortDesc", "说明", "chkEnable", "on", "Button1", "保存"));
+                var item = site.Db.From<tbDownload>().Where(tbDownload._.Title == "安装包I7").ToFirst();
+                Assert.Equal("/Uploadfiles/i7.zip", item.DownloadURL);
+                Assert.Equal("", item.FirstPage);
+                Assert.Contains("/Uploadfiles/i7.zip", Get(client, "/Manager/downloads.aspx"));
+
+                Assert.Contains("彻底删除成功", Post(client, "/Manager/downloads.aspx", "__EVENTTARGET", "lnkBtnPurge", "chkItem", item.ID.ToString()));
+                Assert.Null(site.Db.From<tbDownload>().Where(tbDownload._.ID == item.ID).ToFirst());
+            }
+        }
+
+        [Fact]
+        public void EnablingADownloadCommentAwardsItsPointsOnce()
+        {
+            site.Db.Save(new tbUser { UserName = "i7member", UserWealth = 10 });
+            site.Db.Save(new tbComment { ColumnID = 6, Content = "好用I7", Enable = false, Integral = 5, UserName = "i7member", SubjectID = 1, IsMobile = false });
+            int id = site.Db.From<tbComment>().Where(tbComment._.Content == "好用I7").ToFirst().ID;
+            using (var client = Admin())
+            {
+                Assert.Contains("好用I7", Get(client, "/Manager/download_comment.aspx"));
+                for (int i = 0; i < 2; i++)
+                    Assert.Contains("成功", Post(client, "/Manager/download_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", id.ToString()));
+                Assert.Equal(15, site.Db.From<tbUser>().Where(tbUser._.UserName == "i7member").ToFirst().UserWealth);
+                Assert.True(site.Db.From<tbComment>().Where(tbComment._.ID == id).ToFirst().PointPosted);
+
+                Assert.Contains("成功", Post(client, "/Manager/download_comment_edit.aspx?oid=" + id, "txtContent", "很好用I7", "txtIntegral", "5", "chkEnable", "on", "btnSave", "保存"));
+                Assert.Equal("很好用I7", site.Db.From<tbComment>().Where(tbComment._.ID == id).ToFirst().Content);
+            }
+        }
+    }
+}
