@@ -7,7 +7,7 @@ using BlueCrystal.Data;
 using NVEngine.Tools;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Entities;
-using IXTEZO.Mobile;
+using MobileConfig = IXTEZO.Mobile.MobileConfig;
 using IXTEZO.Utls;
 using IXTEZO.Web.API;
 using IXTEZO.Web.UI;

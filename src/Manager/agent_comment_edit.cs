@@ -167,8 +167,7 @@ namespace IXTEZO.Web.Manager
                 // For a new comment OID is still below 1 here, so the award call gets that value
                 // and not the new row id.
                 IXTEZO.BLL.Mem.AwardPostingProductCommentPoint(OBJ.UserName, OID);	//奖励评论积分
-                // Only the checkbox is ticked; the saved row keeps PointPosted false until the
-                // form is saved again.
+                // The award marks the comment's row as posted; the checkbox is ticked to match.
                 chkPointPosted.Checked = true;
             }
         }

@@ -7,7 +7,7 @@ using System.Data;
 using BlueCrystal.Data;
 using IXTEZO.Utls.UserControls;
 using IXTEZO.Mobile;//静态页面加入手机版代码
-using static IXTEZO.Utls.StringUtls;
+using IXTEZO.Utls; using static IXTEZO.Utls.StringUtls;
 using IXTEZO.Web.Mobile;//静态页面加入手机版代码
 using IXTEZO.Web.Tools;//静态页面加入手机版代码
 using IXTEZO.OConfig;

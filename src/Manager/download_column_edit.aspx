@@ -42,8 +42,8 @@
             <tr><td>chkIsCommend</td><td><asp:CheckBox ID="chkIsCommend" runat="server" /></td></tr>
             <tr><td>chkIsBest</td><td><asp:CheckBox ID="chkIsBest" runat="server" /></td></tr>
             <tr><td>chkIsTop</td><td><asp:CheckBox ID="chkIsTop" runat="server" /></td></tr>
-            <tr><td>rdoEnableYes</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" Text="rdoEnableYes" /></td></tr>
-            <tr><td>rdoEnableNo</td><td><uc:radio_controls ID="rdoEnableNo" runat="server" Text="rdoEnableNo" /></td></tr>
+            <tr><td>rdoEnableYes</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" Text="启用" /></td></tr>
+            <tr><td>rdoEnableNo</td><td><uc:radio_controls ID="rdoEnableNo" runat="server" Text="禁用" /></td></tr>
             <tr><td>txtInputTime</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
             <tr><td>hdhelpdiretorie</td><td><asp:HiddenField ID="hdhelpdiretorie" runat="server" /></td></tr>
             <tr><td>hdmobilehelpdiretorie</td><td><asp:HiddenField ID="hdmobilehelpdiretorie" runat="server" /></td></tr>

@@ -17,7 +17,7 @@
                         <td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td>
                         <td><%# Eval("ID") %></td>
                         <td class="username"><%# Eval("UserName") %></td>
-                        <td class="subjectid"><%# Eval("SubjectID") %></td>
+                        <td class="subjectid"><%# GetModelTitleInfo(Eval("SubjectID").ToString()) %></td>
                         <td class="content"><%# Eval("Content") %></td>
                         <td class="feedback"><%# Eval("FeedBack") %></td>
                         <td class="lastip"><%# Eval("LastIP") %></td>

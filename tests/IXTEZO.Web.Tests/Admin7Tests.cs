@@ -130,5 +130,87 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal("很好用I7", site.Db.From<tbComment>().Where(tbComment._.ID == id).ToFirst().Content);
             }
         }
+
+        [Fact]
+        public void FranchiseCategoryWritesItsFriendlyNameAndColumnExtend()
+        {
+            using (var client = Admin())
+            {
+                Assert.Contains("成功", Post(client, "/Manager/agent_column_edit.aspx", "ddlMenus", "1", "txtTitle", "餐饮I7", "txtFileName", "cyi7",
+                    "txtWidth", "200", "txtHeight", "150", "rdoEnableYes$hdRadioButton", "hdRadioButton", "btnSave", "保存"));
+                var column = site.Db.From<tbAgentColumn>().Where(tbAgentColumn._.Title == "餐饮I7").ToFirst();
+                Assert.Equal("agent", site.Db.From<tbExpandURL>().Where(tbExpandURL._.ColumnID == column.ID && tbExpandURL._.ExpandURL == "cyi7").ToFirst().UrlType);
+                Assert.Contains("<ID>" + column.ID + "</ID>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "App_Data", "ColumnExtend.xml")));
+                Assert.Contains("餐饮I7", Get(client, "/Manager/agent_columns.aspx"));
+            }
+        }
+
+        [Fact]
+        public void FranchiseArticleIsWrittenWithItsPagesCopiedQuickEditedAndDeleted()
+        {
+            using (var client = Admin())
+            {
+                Assert.Contains("成功", Post(client, "/Manager/agents_edit.aspx", "txtTitle", "加盟I7", "ddlColumnsSource", "1", "txtFileName", "jmi7",
+                    "content_txtContent", "<p>正文</p>", "rdoEnableYes$hdRadioButton", "hdRadioButton", "btnSave", "保存"));
+                var item = site.Db.From<tbAgent>().Where(tbAgent._.Title == "加盟I7").ToFirst();
+                Assert.Equal("正文", item.ShortDesc);
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, item.FirstPage.TrimStart('/'))));
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, item.MobilePage.TrimStart('/'))));
+                Assert.Contains("加盟I7", Get(client, "/Manager/agent.aspx"));
+
+                Assert.Contains("成功", Post(client, "/Manager/agents_edit.aspx?oid=" + item.ID, "txtTitle", "加盟I7", "ddlColumnsSource", "1", "txtFileName", "jmi7",
+                    "txtUrl", "http://x.com", "btnSave", "保存"));
+                Assert.StartsWith("/redirect", site.Db.From<tbAgent>().Where(tbAgent._.ID == item.ID).ToFirst().URL);
+                Assert.Contains("已有相同标题", Post(client, "/Manager/agents_edit.aspx?action=copy&oid=" + item.ID, "txtTitle", "加盟I7", "btnSave", "保存"));
+                Assert.Contains("成功", Post(client, "/Manager/agents_edit.aspx?action=copy&oid=" + item.ID, "txtTitle", "加盟I7副本", "btnSave", "保存"));
+                var copy = site.Db.From<tbAgent>().Where(tbAgent._.Title == "加盟I7副本").ToFirst();
+
+                Assert.Contains("修改成功", Post(client, "/Manager/agentModification.aspx?oid=" + copy.ID, "txtTitle", "加盟I7改", "ddlColumns", "1", "btnSave", "保存"));
+                Assert.Contains("删除成功", Post(client, "/Manager/agents_edit.aspx?oid=" + copy.ID, "__EVENTTARGET", "lnkDel"));
+                Assert.True(site.Db.From<tbAgent>().Where(tbAgent._.ID == copy.ID).ToFirst().isDelete);
+                Assert.Equal("加盟I7改", site.Db.From<tbAgent>().Where(tbAgent._.ID == copy.ID).ToFirst().Title);
+
+                Assert.Contains("彻底删除成功", Post(client, "/Manager/agent.aspx", "__EVENTTARGET", "LinkButton9", "chkItem", item.ID.ToString()));
+                Assert.Null(site.Db.From<tbAgent>().Where(tbAgent._.ID == item.ID).ToFirst());
+                Assert.False(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, item.FirstPage.TrimStart('/'))));
+            }
+        }
+
+        [Fact]
+        public void FranchiseApplicationIsEditedAndItsReasonsListed()
+        {
+            site.Db.Save(new tbAgentApply { CompName = "公司I7", ChnName = "张三", UserSex = 1, ColumnID = 1 });
+            int id = site.Db.From<tbAgentApply>().Where(tbAgentApply._.CompName == "公司I7").ToFirst().ID;
+            using (var client = Admin())
+            {
+                Assert.Contains("成功", Post(client, "/Manager/agent_apply_column_edit.aspx", "txtTitle", "资金I7", "chkEnable", "on", "btnSave", "保存"));
+                Assert.Contains("资金I7", Get(client, "/Manager/agent_apply_column.aspx"));
+                int reason = site.Db.From<tbAgentApplyColumn>().Where(tbAgentApplyColumn._.Title == "资金I7").ToFirst().ID;
+                Assert.Contains("资金I7", Get(client, "/Manager/agent_applies_edit.aspx?oid=" + id));
+
+                Assert.Contains("成功", Post(client, "/Manager/agent_applies_edit.aspx?oid=" + id, "txtCompName", "公司I7", "rdoFemale$hdRadioButton", "hdRadioButton",
+                    "ddlAgentApplyColumn", reason.ToString(), "chkEnable", "on", "Button1", "保存"));
+                var apply = site.Db.From<tbAgentApply>().Where(tbAgentApply._.ID == id).ToFirst();
+                Assert.Equal(0, apply.UserSex);
+                Assert.Equal(reason, apply.ColumnID);
+                Assert.Contains("公司I7", Get(client, "/Manager/agent_applies.aspx"));
+            }
+        }
+
+        [Fact]
+        public void FranchiseCommentIsWrittenUnderItsKindAndEnablingAwardsPoints()
+        {
+            site.Db.Save(new tbUser { UserName = "i7agentfan", UserWealth = 0 });
+            using (var client = Admin())
+            {
+                Assert.Contains("成功", Post(client, "/Manager/agent_comment_edit.aspx", "txtSubjectID", "1", "txtUserName", "i7agentfan", "txtContent", "加盟评论I7",
+                    "txtIntegral", "3", "chkEnable", "on", "btnSave", "保存"));
+                var comment = site.Db.From<tbComment>().Where(tbComment._.Content == "加盟评论I7").ToFirst();
+                Assert.Equal(4, comment.ColumnID);
+                Assert.Contains("加盟评论I7", Get(client, "/Manager/agent_comment.aspx"));
+                Assert.Contains("成功", Post(client, "/Manager/agent_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", comment.ID.ToString()));
+                Assert.Equal(3, site.Db.From<tbUser>().Where(tbUser._.UserName == "i7agentfan").ToFirst().UserWealth);
+            }
+        }
     }
 }

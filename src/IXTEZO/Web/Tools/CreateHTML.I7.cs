@@ -15,7 +15,7 @@ namespace IXTEZO.Web.Tools
         {
             DataTable dt = DbSession.Default.From<VW_Download>().Where(VW_Download._.ID == id).ToDataTable();
             if (dt.Rows.Count == 0) return;
-            string page = WriteStaticHtml(dt.Rows[0], 0, "Download01", IXTEZO.OConfig2.PrivateSet.temppath, "DownloadHtmlTargetPath", fileName);
+            string page = WriteStaticHtml(dt.Rows[0], 0, "Download01", IXTEZO.OConfig2.PrivateSet.temppath, string.Empty, "DownloadHtmlTargetPath", fileName);
             DbSession.Default.Update<tbDownload>(tbDownload._.FirstPage, page, tbDownload._.ID == id);
         }
 
@@ -24,22 +24,22 @@ namespace IXTEZO.Web.Tools
         {
             DataTable dt = DbSession.Default.From<VW_Agent>().Where(VW_Agent._.ID == id).ToDataTable();
             if (dt.Rows.Count == 0) return;
-            string page = WriteStaticHtml(dt.Rows[0], 0, "Agent01", IXTEZO.OConfig2.PrivateSet.temppath, "AgentHtmlTargetPath", fileName);
+            string page = WriteStaticHtml(dt.Rows[0], 0, "Agent01", IXTEZO.OConfig2.PrivateSet.temppath, string.Empty, "AgentHtmlTargetPath", fileName);
             DbSession.Default.Update<tbAgent>(tbAgent._.FirstPage, page, tbAgent._.ID == id);
         }
 
         /// <summary>
         /// Renders the item (thisobj) with its detail template (part <paramref name="part"/> of
         /// DetaiPageURL, desktop|mobile; defaultTemp when empty) into {Directory}{fileName}.html
-        /// (the category's folder, else the app setting dirSetting, else /html/; the item's ID when
-        /// no file name is given) and returns that page's path.
+        /// (the category's folder, else the app setting dirSetting, else /html/, after prefix; the
+        /// item's ID when no file name is given) and returns that page's path.
         /// </summary>
-        internal static string WriteStaticHtml(DataRow item, int part, string defaultTemp, string tempRoot, string dirSetting, string fileName)
+        internal static string WriteStaticHtml(DataRow item, int part, string defaultTemp, string tempRoot, string prefix, string dirSetting, string fileName)
         {
             string[] names = IXTEZO.Utls.StringUtls.Split(item["DetaiPageURL"] as string ?? string.Empty, IXTEZO.Admin.Tools.AdminTools.Separate);
             string temp = NewTools.GetNotNullOrEmpty(names.Length > part ? names[part] : string.Empty, defaultTemp);
             string folder = NewTools.GetNotNullOrEmpty(item["Directory"] as string, NewTools.GetNotNullOrEmpty(NewTools.GetAppWebConfig(dirSetting), "/html/"));
-            folder = "/" + folder.Trim('/', '\\') + "/";
+            folder = prefix + "/" + folder.Trim('/', '\\') + "/";
             string page = folder + NewTools.GetNotNullOrEmpty((fileName ?? string.Empty).Trim(), item["ID"].ToString()) + ".html";
             VelocityContext context = new VelocityContext();
             context.Put("thisobj", item);

@@ -1,0 +1,40 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.Manager.agent_applies" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>加盟申请</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        
+        <p><a href="agent_applies_edit.aspx">添加</a> <a href="agent_apply_column.aspx">申请原因</a></p>
+        <table border="1" cellspacing="0" cellpadding="4">
+            <tr><th></th><th>ID</th><th>CompName</th><th>ChnName</th><th>Phone</th><th>Email</th><th>UserSex</th><th>启用</th><th>操作</th></tr>
+            <asp:Repeater ID="rptMain" runat="server">
+                <ItemTemplate>
+                    <tr>
+                        <td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td>
+                        <td><%# Eval("ID") %></td>
+                        <td class="compname"><%# Eval("CompName") %></td>
+                        <td class="chnname"><%# Eval("ChnName") %></td>
+                        <td class="phone"><%# Eval("Phone") %></td>
+                        <td class="email"><%# Eval("Email") %></td>
+                        <td class="usersex"><%# Eval("UserSex") %></td>
+                        <td><%# Eval("Enable") %></td>
+                        <td><a href="agent_applies_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="agent_applies_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a></td>
+                    </tr>
+                </ItemTemplate>
+            </asp:Repeater>
+            <tr id="noItemYet" runat="server"><td colspan="9">暂无记录。</td></tr>
+        </table>
+        <p>
+            <asp:LinkButton ID="lnkBtnEnable" runat="server" CommandName="enable" OnClick="LinkButton_Click">启用</asp:LinkButton>
+            <asp:LinkButton ID="lnkBtnDisable" runat="server" CommandName="disable" OnClick="LinkButton_Click">禁用</asp:LinkButton>
+            <asp:LinkButton ID="lnkBtnDel" runat="server" CommandName="del" OnClick="LinkButton_Click" OnClientClick="return confirm('确定删除？');">删除</asp:LinkButton>
+            
+        </p>
+        <Oran:IndexNavigator ID="pagerMain" runat="server" />
+    </form>
+</body>
+</html>

@@ -1,0 +1,39 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.Manager.agent_columns" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>加盟栏目</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        
+        <p><a href="agent_column_edit.aspx">添加</a> </p>
+        <table border="1" cellspacing="0" cellpadding="4">
+            <tr><th></th><th>ID</th><th>ReName</th><th>Directory</th><th>ExpandURL</th><th>PostSum</th><th>启用</th><th>操作</th></tr>
+            <asp:Repeater ID="rptMain" runat="server">
+                <ItemTemplate>
+                    <tr>
+                        <td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td>
+                        <td><%# Eval("ID") %></td>
+                        <td class="rename"><%# Eval("ReName") %></td>
+                        <td class="directory"><%# Eval("Directory") %></td>
+                        <td class="expandurl"><%# Eval("ExpandURL") %></td>
+                        <td class="postsum"><%# Eval("PostSum") %></td>
+                        <td><%# Eval("Enable") %></td>
+                        <td><a href="agent_column_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="agent_column_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a></td>
+                    </tr>
+                </ItemTemplate>
+            </asp:Repeater>
+            <tr id="noItemYet" runat="server"><td colspan="8">暂无记录。</td></tr>
+        </table>
+        <p>
+            <asp:LinkButton ID="lnkBtnEnable" runat="server" CommandName="enable" OnClick="LinkButton_Click">启用</asp:LinkButton>
+            <asp:LinkButton ID="lnkBtnDisable" runat="server" CommandName="disable" OnClick="LinkButton_Click">禁用</asp:LinkButton>
+            <asp:LinkButton ID="lnkBtnDel" runat="server" CommandName="del" OnClick="LinkButton_Click" OnClientClick="return confirm('确定删除？');">删除</asp:LinkButton>
+            
+        </p>
+        <Oran:IndexNavigator ID="pagerMain" runat="server" />
+    </form>
+</body>
+</html>
