@@ -9,13 +9,13 @@
     <form id="form1" runat="server">
         
         <table>
-            <tr><td>txtTitle</td><td><asp:TextBox ID="txtTitle" runat="server" /></td></tr>
-            <tr><td>txtShortDesc</td><td><asp:TextBox ID="txtShortDesc" runat="server" /></td></tr>
-            <tr><td>ddlRanking</td><td><asp:DropDownList ID="ddlRanking" runat="server" /></td></tr>
-            <tr><td>txtInputTime</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
-            <tr><td>chkEnable</td><td><asp:CheckBox ID="chkEnable" runat="server" /></td></tr>
-            <tr><td>btnSave</td><td><asp:Button ID="btnSave" runat="server" Text="btnSave" OnClick="btnSubmit_Click" /></td></tr>
-            <tr><td>btnDel</td><td><span id="btnDel" runat="server"></span></td></tr>
+            <tr><td>标题</td><td><asp:TextBox ID="txtTitle" runat="server" /></td></tr>
+            <tr><td>简介</td><td><asp:TextBox ID="txtShortDesc" runat="server" /></td></tr>
+            <tr><td>排序</td><td><asp:DropDownList ID="ddlRanking" runat="server" /></td></tr>
+            <tr><td>录入时间</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
+            <tr><td>启用</td><td><asp:CheckBox ID="chkEnable" runat="server" /></td></tr>
+            <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnSubmit_Click" /></td></tr>
+            <tr><td></td><td><span id="btnDel" runat="server"></span></td></tr>
         </table>
     </form>
 </body>
