@@ -37,7 +37,6 @@ namespace IXTEZO
         }
 
         public static object UserGroupPermissionTree { set { SetEntry("UserGroupPermissionTree", value); } }
-        public static object UserGroup { set { SetEntry("UserGroup", value); } }
         public static object UserEmailUnBookColumn { set { SetEntry("UserEmailUnBookColumn", value); } }
         public static object UserEmailColumn { set { SetEntry("UserEmailColumn", value); } }
         public static object SitePageColumnTree { set { SetEntry("SitePageColumnTree", value); } }

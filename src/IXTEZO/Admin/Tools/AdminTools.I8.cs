@@ -15,11 +15,6 @@ namespace IXTEZO.Admin.Tools
             ComUtls.AddCache(key, value);
         }
 
-        public static void RemoveCache<T>(string key)
-        {
-            ComUtls.RemoveCache(key);
-        }
-
         /// <summary>The rows of the table that pass the row filter, in the table's order.</summary>
         public static DataView GetColumnDataView(DataTable dt, string rowFilter)
         {
