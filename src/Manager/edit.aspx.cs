@@ -4,7 +4,7 @@ using BlueCrystal.Data;
 using IXTEZO.Web.UI;
 using IXTEZO.Entities;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Web.UI.AdminPage;
+using IXTEZO.Web.UI;
 using IXTEZO.Utls;
 using IXTEZO.Web.Mobile;
 

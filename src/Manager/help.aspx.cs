@@ -16,7 +16,7 @@ using Oran.WebControl;
 
 using BlueCrystal.Data;
 using NVEngine.Tools;
-using Entity = LitJSON.JsonData;
+using Entity = LitJson.JsonData;
 using System.Data.Common;
 
 using Newtonsoft.Json;

@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using BlueCrystal.Data;
 using IXTEZO;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Collection;
 using IXTEZO.Entities;
 using IXTEZO.OConfig;
 using IXTEZO.OConfig2;

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using BlueCrystal.Data;
 using IXTEZO;
 using IXTEZO.Web.UI;
-using NVWeb = OranChinaRegion.Web;
 
 namespace IXTEZO.Web.Manager
 {

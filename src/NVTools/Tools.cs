@@ -113,7 +113,7 @@ namespace NVTools
         {
             switch (type)
             {
-                case ColumnType.news: case ColumnType.资讯: case ColumnType.Articles:
+                case ColumnType.news: case ColumnType.资讯: case ColumnType.Articles: case ColumnType.WebSite:
                     return ColumnType.News;
                 case ColumnType.product: case ColumnType.PRODUCT: case ColumnType.Products: case ColumnType.products:
                 case ColumnType.ProductColumn: case ColumnType.产品: case ColumnType.商家产品: case ColumnType.cp:

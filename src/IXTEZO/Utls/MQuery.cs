@@ -36,6 +36,9 @@ namespace IXTEZO.Utls
         {
             where = AdjustWhere(where);
             if (string.IsNullOrEmpty(order)) order = "[" + (string.IsNullOrEmpty(pk) ? "ID" : pk) + "] DESC";
+            // The list's rows are ticked by their key, so it is read with the fields.
+            string key = "[" + (string.IsNullOrEmpty(pk) ? "ID" : pk) + "]";
+            if (fields.Trim() != "*" && fields.IndexOf(key, System.StringComparison.OrdinalIgnoreCase) < 0) fields = key + "," + fields;
             if (pageSize < 1) pageSize = 20;
             if (pageIndex < 1) pageIndex = 1;
             recordCount = DbSession.Default.FromSql(string.Format("SELECT COUNT(*) FROM {0} WHERE {1}", table, where)).ToScalar<int>();

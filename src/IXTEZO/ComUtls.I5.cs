@@ -1,0 +1,14 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace IXTEZO
+{
+    public static partial class ComUtls
+    {
+        /// <summary>GetSQLWhere over the admin list's conditions (AdminPageSet.SLSQLWhere).</summary>
+        public static string GetSQLWhere(SortedList<string, object> conditions)
+        {
+            return GetSQLWhere(new SortedList(conditions));
+        }
+    }
+}

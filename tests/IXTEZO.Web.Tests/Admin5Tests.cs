@@ -1,0 +1,138 @@
+// Admin jobs of issue 5 through HTTP: guestbook, recycle bin, news comments (points) and news
+// categories (friendly-URL rows).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using IXTEZO.Entities;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    [Collection("site")]
+    public class Admin5Tests
+    {
+        private readonly SiteFixture site;
+
+        public Admin5Tests(SiteFixture site)
+        {
+            this.site = site;
+        }
+
+        #region helpers
+        private static string Get(HttpClient client, string path)
+        {
+            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer).</summary>
+        private string Post(HttpClient client, string path, params string[] fields)
+        {
+            string page = Get(client, path);
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.RemoveAll(f => f.Key == fields[i] && f.Key.StartsWith("__"));
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded") };
+            request.Headers.Referrer = new Uri(site.BaseUrl + path);
+            return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>A client signed in as the seeded administrator (verification code off).</summary>
+        private HttpClient Admin()
+        {
+            var client = site.Client(followRedirects: false);
+            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
+            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
+            return client;
+        }
+
+        private int Scalar(string sql)
+        {
+            return Convert.ToInt32(site.Db.FromSql(sql).ToDataTable().Rows[0][0]);
+        }
+        #endregion
+
+        [Fact]
+        public void GuestbookReplyAndEnableShowTheMessageOnThePublicGuestbook()
+        {
+            string u = Guid.NewGuid().ToString("N").Substring(0, 8);
+            site.Db.Excute("INSERT INTO tbLeaveword (Title, Contact, Content, Email, Enable, IP, MobileNo, TelNo, Category, OrderID) VALUES ('t" + u + "', 'Li', 'q " + u + "', 'a@b.c', 0, '1.2.3.4', '', '', '', 0)");
+            int id = Scalar("SELECT ID FROM tbLeaveword WHERE Title = 't" + u + "'");
+            using (var client = Admin())
+            {
+                Assert.Contains("t" + u, Get(client, "/Manager/leaveword.aspx"));
+                Post(client, "/Manager/leaveword_edit.aspx?oid=" + id, "txtTitle", "t" + u, "txtContact", "Li", "ddlCategories", "", "txtIP", "1.2.3.4",
+                    "txtEmail", "a@b.c", "txtTel", "", "txtMobile", "", "txtContent", "q " + u + " reply", "ddlRanking", "50", "txtInputTime", "2026-01-01 10:00:00", "btnSave", "保存");
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbLeaveword WHERE ID = " + id + " AND Content = 'q " + u + " reply' AND Enable = 0"));
+                Assert.DoesNotContain("q " + u, Get(client, "/Help/Help_Leaveword.aspx"));
+                Assert.Contains("启用留言/反馈成功", Post(client, "/Manager/leaveword.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", id.ToString()));
+                Assert.Contains("q " + u + " reply", Get(client, "/Help/Help_Leaveword.aspx"));
+            }
+        }
+
+        [Fact]
+        public void RecycleBinListsSoftDeletedNewsAndPurgeRemovesRowAndPage()
+        {
+            string u = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string page = "/Uploadfiles/rb" + u + ".html";
+            string file = Path.Combine(site.SiteDir, "Uploadfiles", "rb" + u + ".html");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "x");
+            site.Db.Excute("INSERT INTO tbNews (Title, ColumnID, isDelete, DeleteTime, FirstPage, MobilePage) VALUES ('rb" + u + "', 1, 1, datetime('now'), '" + page + "', '')");
+            site.Db.Excute("INSERT INTO tbNews (Title, ColumnID, isDelete) VALUES ('live" + u + "', 1, 0)");
+            int id = Scalar("SELECT ID FROM tbNews WHERE Title = 'rb" + u + "'");
+            using (var client = Admin())
+            {
+                string list = Get(client, "/Manager/recyclebin.aspx?columntype=News");
+                Assert.Contains("value=\"News_" + id + "\"", list);
+                Assert.DoesNotContain("live" + u, list);
+                Assert.DoesNotContain("rb" + u, Post(client, "/Manager/recyclebin.aspx", "__EVENTTARGET", "lnkBtnPurge", "chkItem", "News_" + id));
+            }
+            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM tbNews WHERE ID = " + id));
+            Assert.False(File.Exists(file));
+        }
+
+        [Fact]
+        public void EnablingANewsCommentRaisesTheMembersPointsOnce()
+        {
+            string u = "m" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            site.Db.Excute("INSERT INTO tbUser (UserName, CumulativePoint) VALUES ('" + u + "', 10)");
+            site.Db.Excute("INSERT INTO tbComment (ColumnID, IsMobile, UserName, Content, Enable, PointPosted, Integral, SubjectID) VALUES (2, 0, '" + u + "', 'c " + u + "', 0, 0, 5, 0)");
+            int id = Scalar("SELECT ID FROM tbComment WHERE UserName = '" + u + "'");
+            using (var client = Admin())
+            {
+                Assert.Contains("<td>" + u + "</td>", Get(client, "/Manager/news_comment.aspx"));
+                Post(client, "/Manager/news_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", id.ToString());
+                Post(client, "/Manager/news_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", id.ToString());
+                Assert.Equal(15, Scalar("SELECT CumulativePoint FROM tbUser WHERE UserName = '" + u + "'"));
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbComment WHERE ID = " + id + " AND Enable = 1 AND PointPosted = 1"));
+                Post(client, "/Manager/news_comment_edit.aspx?oid=" + id, "txtSubjectID", "0", "txtUserName", u, "txtUserID", "0", "txtIntegral", "5", "txtContent", "c " + u,
+                    "txtFeedBack", "thanks " + u, "txtLastIP", "1.1.1.1", "chkPointPosted", "on", "ddlRanking", "50", "txtInputTime", "2026-01-01", "chkEnable", "on", "btnSave", "保存");
+            }
+            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbComment WHERE ID = " + id + " AND FeedBack = 'thanks " + u + "' AND ColumnID = 2"));
+            Assert.Equal(15, Scalar("SELECT CumulativePoint FROM tbUser WHERE UserName = '" + u + "'"));
+        }
+
+        [Fact]
+        public void DeletingANewsCategoryRemovesItsFriendlyUrlRow()
+        {
+            string u = "c" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            site.Db.Excute("INSERT INTO tbNewsColumn (Title, ParentID, ExpandURL) VALUES ('" + u + "', 1, '" + u + "')");
+            int id = Scalar("SELECT ID FROM tbNewsColumn WHERE Title = '" + u + "'");
+            site.Db.Excute("INSERT INTO tbExpandURL (ExpandURL, ColumnID, UrlType) VALUES ('" + u + "', " + id + ", 'news')");
+            using (var client = Admin())
+            {
+                Assert.Contains("0001," + id.ToString("0000"), Get(client, "/Manager/news_columns.aspx"));
+                Assert.Contains("删除资讯分类成功", Post(client, "/Manager/news_columns.aspx", "__EVENTTARGET", "lnkBtnDel", "chkItem", id.ToString()));
+            }
+            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM tbExpandURL WHERE ColumnID = " + id));
+        }
+    }
+}
