@@ -134,5 +134,44 @@ namespace IXTEZO.Web.Tests
             }
             Assert.Equal(0, Scalar("SELECT COUNT(*) FROM tbExpandURL WHERE ColumnID = " + id));
         }
+
+        [Fact]
+        public void NewsListFiltersByFlagAndPurgeDeletesTheRowAndItsFiles()
+        {
+            string u = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string file = Path.Combine(site.SiteDir, "Uploadfiles", "np" + u + ".jpg");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "x");
+            site.Db.Excute("INSERT INTO tbNews (Title, ColumnID, isTop, isDelete, PhotoPath) VALUES ('top" + u + "', 1, 1, 0, '/Uploadfiles/np" + u + ".jpg'), ('flat" + u + "', 1, 0, 0, '')");
+            int id = Scalar("SELECT ID FROM tbNews WHERE Title = 'top" + u + "'");
+            using (var client = Admin())
+            {
+                string top = Get(client, "/Manager/news.aspx?istop=1");
+                Assert.Contains("top" + u, top);
+                Assert.DoesNotContain("flat" + u, top);
+                Assert.Contains("flat" + u, Get(client, "/Manager/news.aspx"));
+                Assert.Contains("彻底删除成功", Post(client, "/Manager/news.aspx", "__EVENTTARGET", "lnkBtnDel", "chkItem", id.ToString()));
+            }
+            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM tbNews WHERE ID = " + id));
+            Assert.False(File.Exists(file));
+        }
+
+        [Fact]
+        public void HelpListPurgesAndHelpCategoryDeleteRemovesOnlyItsHelpUrlRow()
+        {
+            string u = "h" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            site.Db.Excute("INSERT INTO tbHelp (Title, ColumnID, isDelete) VALUES ('" + u + "', 1, 0)");
+            site.Db.Excute("INSERT INTO tbHelpColumn (Title, ParentID, ExpandURL) VALUES ('" + u + "', 1, '" + u + "')");
+            int help = Scalar("SELECT ID FROM tbHelp WHERE Title = '" + u + "'"), column = Scalar("SELECT ID FROM tbHelpColumn WHERE Title = '" + u + "'");
+            site.Db.Excute("INSERT INTO tbExpandURL (ExpandURL, ColumnID, UrlType) VALUES ('" + u + "', " + column + ", 'help'), ('n" + u + "', " + column + ", 'news')");
+            using (var client = Admin())
+            {
+                Assert.Contains("彻底删除成功", Post(client, "/Manager/help.aspx", "__EVENTTARGET", "lnkBtnDel", "chkItem", help.ToString()));
+                Assert.Contains("删除帮助栏目成功", Post(client, "/Manager/help_columns.aspx", "__EVENTTARGET", "lnkBtnDel", "chkItem", column.ToString()));
+            }
+            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM tbHelp WHERE ID = " + help));
+            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM tbExpandURL WHERE ExpandURL = '" + u + "'"));
+            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbExpandURL WHERE ExpandURL = 'n" + u + "'"));
+        }
     }
 }

@@ -44,7 +44,8 @@ namespace IXTEZO.OConfig2
         {
             foreach (tbExpandURL row in DbSession.Default.From<tbExpandURL>().ToList())
             {
-                if (columnIds.Contains(row.ColumnID) && string.Equals(row.UrlType, type.ToString(), StringComparison.OrdinalIgnoreCase))
+                ColumnType rowType;
+                if (columnIds.Contains(row.ColumnID) && Enum.TryParse(row.UrlType, true, out rowType) && NVTools.Tools.GetSection(rowType) == NVTools.Tools.GetSection(type))
                 {
                     DbSession.Default.Delete(row);
                 }
