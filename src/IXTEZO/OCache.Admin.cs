@@ -39,7 +39,21 @@ namespace IXTEZO
         public static object VideoColumnTree { set { SetEntry("VideoColumnTree", value); } }
         public static object VideoColumn { set { SetEntry("VideoColumn", value); } }
         public static object UserGroupPermissionTree { set { SetEntry("UserGroupPermissionTree", value); } }
-        public static object UserGroup { set { SetEntry("UserGroup", value); } }
+        /// <summary>会员组: every member group (ID, Title, ...) in ID order; a copy, as the pages change it.</summary>
+        public static DataTable UserGroup
+        {
+            get
+            {
+                DataTable dt = GetEntry("UserGroup") as DataTable;
+                if (dt == null)
+                {
+                    dt = DbSession.Default.FromSql("SELECT * FROM tbUserGroup ORDER BY [ID] ASC").ToDataTable();
+                    SetEntry("UserGroup", dt);
+                }
+                return dt.Copy();
+            }
+            set { SetEntry("UserGroup", value); }
+        }
         public static object UserEmailUnBookColumn { set { SetEntry("UserEmailUnBookColumn", value); } }
         public static object UserEmailColumn { set { SetEntry("UserEmailColumn", value); } }
         public static object TagColumn { set { SetEntry("TagColumn", value); } }

@@ -173,5 +173,32 @@ namespace IXTEZO.Web.Tests
             Assert.Equal(0, Scalar("SELECT COUNT(*) FROM tbExpandURL WHERE ExpandURL = '" + u + "'"));
             Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbExpandURL WHERE ExpandURL = 'n" + u + "'"));
         }
+
+        private string[] ColumnForm(string title, string name, int parent, int width)
+        {
+            return new[] { "ddlMenus", parent.ToString(), "txtTitle", title, "txtFileName", name, "txtDirectory", "/a b!/x/", "txtURL", "", "txtDefaultTag", "", "txtWidth", width.ToString(),
+                "txtHeight", "100", "ShowTypes", "0", "txtPageSize", "10", "ddlRanking", "50", "rdoEnableYes$hdRadioButton", "hdRadioButton", "txtInputTime", "2026-01-01 00:00:00",
+                "content_txtShortDesc", "desc", "btnSave", "保存" };
+        }
+
+        [Fact]
+        public void NewsCategoryAddNumbersItsSidUnderItsParentAndWritesUrlRowAndExtension()
+        {
+            string u = "c" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var client = Admin())
+            {
+                Post(client, "/Manager/news_column_edit.aspx", ColumnForm(u, u, 1, 200));
+                int id = Scalar("SELECT ID FROM tbNewsColumn WHERE Title = '" + u + "'");
+                Post(client, "/Manager/news_column_edit.aspx", ColumnForm(u + "k", u + "k", id, 0));
+                int child = Scalar("SELECT ID FROM tbNewsColumn WHERE Title = '" + u + "k'");
+                Assert.Equal("0001," + id.ToString("0000") + "," + child.ToString("0000"), (string)site.Db.FromSql("SELECT sid FROM VW_NewsColumn WHERE ID = " + child).ToDataTable().Rows[0][0]);
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbNewsColumn WHERE ID = " + id + " AND Directory = '/ab/x/' AND ParentID = 1"));
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbExpandURL WHERE ColumnID = " + id + " AND UrlType = 'news' AND ExpandURL = '" + u + "'"));
+                string edit = Get(client, "/Manager/news_column_edit.aspx?oid=" + id);
+                Assert.Contains("value=\"200\" size=\"5\" name=\"txtWidth\"", edit);
+                Assert.DoesNotContain("<option value=\"" + child + "\"", Regex.Match(edit, "<select name=\"ddlMenus\".*?</select>", RegexOptions.Singleline).Value);
+                Assert.Contains("value=\"" + id + "\"", Regex.Match(Get(client, "/Manager/news_column_edit.aspx?oid=" + child), "<select name=\"ddlMenus\".*?</select>", RegexOptions.Singleline).Value);
+            }
+        }
     }
 }
