@@ -10,5 +10,11 @@ namespace IXTEZO
         {
             return GetSQLWhere(new SortedList(conditions));
         }
+
+        /// <summary>string.Format with this text as the format.</summary>
+        public static string FormatWith(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
     }
 }

@@ -44,7 +44,7 @@ namespace IXTEZO
             return bool.TryParse(s, out v) ? v : defaultValue;
         }
 
-        public static DateTime ParseDateTime(string s)
+        public static DateTime ParseDateTime(this string s)
         {
             return ParseDateTime(s, DateTime.Now);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using IXTEZO.Admin.Tools;
@@ -479,7 +480,7 @@ var columnExtends = {0};</script>";
             bool authoriti = false;
             // For protected data entry, the returned flag replaces Enable, so the article can stay
             // disabled until it is approved.
-            if (AdminTools.CheckManagerUsersDataInput(OID, OAction, ColumnType.News.ToString(), out authoriti))
+            if (AdminTools.CheckManagerUsersDataInput(OID, OAction, ColumnType.News.ToString(), ref authoriti))
             {
                 OBJ.Enable = authoriti;
             }

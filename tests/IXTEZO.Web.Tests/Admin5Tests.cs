@@ -200,5 +200,58 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("value=\"" + id + "\"", Regex.Match(Get(client, "/Manager/news_column_edit.aspx?oid=" + child), "<select name=\"ddlMenus\".*?</select>", RegexOptions.Singleline).Value);
             }
         }
+
+        private string[] NewsForm(string title, int column, string fileName)
+        {
+            return new[] { "txtTitle", title, "ddlColumnsSource", column.ToString(), "hdThumbnail", "/Uploadfiles/n.jpg", "hdnewsdiretorie", "News01", "hdmobilenewsdiretorie", "News01",
+                "content_txtContent", "<p style=\"width:900px\">Body</p>", "txtFileName", fileName, "txtMetaKeyword", "a，b", "dropKeywordRepeat", "1", "dropKeywordMax", "1", "txtHits", "0",
+                "ddlRanking", "50", "ddlStar", "0", "rdoEnableYes$hdRadioButton", "hdRadioButton", "txtShowTime", "2026-01-01 00:00:00", "txtInputTime", "2026-01-01 00:00:00", "btnSave", "保存" };
+        }
+
+        [Fact]
+        public void NewsEditorAddsCopiesRefusesADuplicateTitleQuickEditsAndSoftDeletes()
+        {
+            string u = "n" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var client = Admin())
+            {
+                Post(client, "/Manager/news_edit.aspx", NewsForm(u, 1, ""));
+                int id = Scalar("SELECT ID FROM tbNews WHERE Title = '" + u + "'");
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbNews WHERE ID = " + id + " AND DetaiPageURL = 'News01$$$News01' AND PageModel = 'model1' AND isDelete = 0 AND PhotoPath = '/Uploadfiles/n.jpg' AND MetaKeyword = 'a,b' AND ShortDesc = 'Body'"));
+                Assert.Contains("已有相同标题的资讯", Post(client, "/Manager/news_edit.aspx", NewsForm(u, 1, "")));
+                Post(client, "/Manager/news_edit.aspx?oid=" + id + "&action=copy", NewsForm(u + "c", 1, ""));
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbNews WHERE Title = '" + u + "c'"));
+                Assert.Contains("修改成功", Post(client, "/Manager/newsModification.aspx?oid=" + id, "txtTitle", u + "q", "txtShortTitle", "", "txtFileName", "", "ddlColumns", "1",
+                    "txtPageTitle", "PT", "txtMetaKeyword", "", "txtMetaDescription", "", "txtTag", "", "btnSave", "保存"));
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbNews WHERE ID = " + id + " AND Title = '" + u + "q' AND PageTitle = 'PT' AND Content LIKE '%Body%'"));
+                Assert.Contains("删除成功", Post(client, "/Manager/news_edit.aspx?oid=" + id, "__EVENTTARGET", "lnkBtnDel"));
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbNews WHERE ID = " + id + " AND isDelete = 1"));
+                Assert.Contains("value=\"News_" + id + "\"", Get(client, "/Manager/recyclebin.aspx"));
+            }
+        }
+
+        [Fact]
+        public void NewsEditWritesThePcAndMobilePagesWhileGenerationIsOn()
+        {
+            string u = "g" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string config = Path.Combine(site.SiteDir, "Web.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
+            System.Threading.Thread.Sleep(1500);
+            try
+            {
+                using (var client = Admin())
+                {
+                    Post(client, "/Manager/news_edit.aspx", NewsForm(u, 1, u));
+                }
+            }
+            finally
+            {
+                File.WriteAllText(config, File.ReadAllText(config).Replace("<add key=\"CreateNews\" value=\"true\" /></appSettings>", "</appSettings>"));
+                System.Threading.Thread.Sleep(1500);
+            }
+            var row = site.Db.FromSql("SELECT FirstPage, MobilePage FROM tbNews WHERE Title = '" + u + "'").ToDataTable().Rows[0];
+            Assert.Equal("/html/news/" + u + ".html", row["FirstPage"]);
+            Assert.Contains("<h1>" + u + "</h1>", File.ReadAllText(Path.Combine(site.SiteDir, "html", "news", u + ".html")));
+            Assert.True(File.Exists(Path.Combine(site.SiteDir, "Mobile", "html", "news", u + ".html")));
+        }
     }
 }

@@ -17,5 +17,11 @@ namespace IXTEZO.OConfig
             get { return NewTools.GetNotNullOrEmpty(NewTools.GetAppWebConfig("HelpHtmlTargetPath"), "/html/help/"); }
             set { NewTools.SetAppWebConfig("HelpHtmlTargetPath", value); }
         }
+
+        /// <summary>帮助上传目录 (app setting UploadedFolderHelp): where the help editor's uploads go.</summary>
+        public static string UploadedFolderHelp
+        {
+            get { return NewTools.GetNotNullOrEmpty(NewTools.GetAppWebConfig("UploadedFolderHelp"), "/Uploadfiles/Help/"); }
+        }
     }
 }

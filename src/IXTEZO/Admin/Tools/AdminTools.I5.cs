@@ -1,4 +1,7 @@
+using System;
 using System.Web;
+using BlueCrystal.Data;
+using IXTEZO.Web.UI;
 
 namespace IXTEZO.Admin.Tools
 {
@@ -8,6 +11,30 @@ namespace IXTEZO.Admin.Tools
         public static void RemoveCache<T>(string key)
         {
             HttpRuntime.Cache.Remove(key);
+        }
+
+        /// <summary>Whether the table already holds a row of this title.</summary>
+        public static bool CheckTitle(string table, string title)
+        {
+            object id = DbSession.Default.Max(new Field("ID", table), new Field("Title", table) == title.Trim());
+            return id != null && !(id is DBNull);
+        }
+
+        /// <summary>
+        /// 受保护的数据录入: whether the signed-in administrator's entries of this kind wait for
+        /// approval (then enable is set to false). No setting of the site puts entries under
+        /// approval, so entries keep the Enable the editor chose.
+        /// </summary>
+        public static bool CheckManagerUsersDataInput(int oid, string action, string columnType, ref bool enable)
+        {
+            return false;
+        }
+
+        /// <summary>Logs an action on a record of the item kind: "移至您的回收站“title”" (with the rows when showCount), and the record's ID.</summary>
+        public static void InsertLog(string itemName, string title, bool showCount, int rows, BasePage.RequestActions action, int oid)
+        {
+            BLL.Admin.InsertLog(itemName, OSession.Admin.Username,
+                action + "“" + title + "”" + (showCount ? "，影响" + rows + "条记录" : string.Empty) + "，ID:" + oid);
         }
     }
 }
