@@ -253,5 +253,24 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("<h1>" + u + "</h1>", File.ReadAllText(Path.Combine(site.SiteDir, "html", "news", u + ".html")));
             Assert.True(File.Exists(Path.Combine(site.SiteDir, "Mobile", "html", "news", u + ".html")));
         }
+
+        [Fact]
+        public void HelpEditorAddsAnItemAndEnablingAHelpCommentRaisesPointsOnce()
+        {
+            string u = "e" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            site.Db.Excute("INSERT INTO tbUser (UserName, CumulativePoint) VALUES ('" + u + "', 1)");
+            site.Db.Excute("INSERT INTO tbComment (ColumnID, IsMobile, UserName, Content, Enable, PointPosted, Integral, SubjectID) VALUES (" + (int)IXTEZO.Web.API.ColumnType.Help + ", 0, '" + u + "', 'x', 0, 0, 3, 0)");
+            int comment = Scalar("SELECT ID FROM tbComment WHERE UserName = '" + u + "'");
+            using (var client = Admin())
+            {
+                var form = NewsForm(u, 1, "").Select(f => f.Replace("newsdiretorie", "helpdiretorie")).ToArray();
+                Post(client, "/Manager/help_edit.aspx", form);
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbHelp WHERE Title = '" + u + "' AND ColumnID = 1 AND isDelete = 0 AND PageModel = 'model1'"));
+                Assert.Contains("<td>" + u + "</td>", Get(client, "/Manager/help_comment.aspx"));
+                Post(client, "/Manager/help_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", comment.ToString());
+                Post(client, "/Manager/help_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", comment.ToString());
+            }
+            Assert.Equal(4, Scalar("SELECT CumulativePoint FROM tbUser WHERE UserName = '" + u + "'"));
+        }
     }
 }
