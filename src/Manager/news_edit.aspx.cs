@@ -1,20 +1,19 @@
 using System;
+using System.Data;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using IXTEZO.Admin.Tools;
-using IXTEZO.ComUtls;
+using IXTEZO;
 using IXTEZO.Entities;
 using IXTEZO.Mobile;
 using IXTEZO.Utls;
 using IXTEZO.Web.UI;
-using IXTEZO.WeiXin;
 using BlueCrystal.Data;
 using IXTEZO.Web.API;
 using IXTEZO.Utls.UserControls;
 using ManagerUserControl;
 using System.Collections.Generic;
 using log4net;
-using IXTEZO.Diagnostics;
 using System.Web.UI;
 using System.Web;
 using LitJson;
@@ -481,7 +480,7 @@ var columnExtends = {0};</script>";
             bool authoriti = false;
             // For protected data entry, the returned flag replaces Enable, so the article can stay
             // disabled until it is approved.
-            if (AdminTools.CheckManagerUsersDataInput(OID, OAction, ColumnType.News.ToString(), out authoriti))
+            if (AdminTools.CheckManagerUsersDataInput(OID, OAction, ColumnType.News.ToString(), ref authoriti))
             {
                 OBJ.Enable = authoriti;
             }

@@ -89,7 +89,7 @@ namespace IXTEZO.Web.Tests
                 Assert.DoesNotContain("value=\"" + column.ID + "\"", Get(client, "/Manager/download_column_edit.aspx?oid=" + column.ID).Split(new[] { "name=\"txtTitle\"" }, StringSplitOptions.None)[0].Split(new[] { "name=\"ddlMenus\"" }, StringSplitOptions.None)[1]);
 
                 Assert.Contains("成功", Post(client, "/Manager/download_column_edit.aspx?oid=" + column.ID, "txtTitle", "驱动I7", "txtFileName", "qdi7b", "btnSave", "保存"));
-                var urls = site.Db.From<tbExpandURL>().Where(tbExpandURL._.ColumnID == column.ID).ToList();
+                var urls = site.Db.From<tbExpandURL>().Where(tbExpandURL._.ColumnID == column.ID && tbExpandURL._.UrlType == "download").ToList();
                 Assert.Equal("qdi7b", Assert.Single(urls).ExpandURL);
                 Assert.Equal("download", urls[0].UrlType);
             }

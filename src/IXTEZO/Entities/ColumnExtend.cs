@@ -1,16 +1,15 @@
-using System;
 using IXTEZO.Web.API;
 
 namespace IXTEZO.Entities
 {
-    /// <summary>栏目扩展: a category's picture size and default template, kept in the column-extend XML.</summary>
-    [Serializable]
-    public partial class ColumnExtend
+    /// <summary>栏目扩展设置: a category's list-image size and default templates, kept in the XML file of ColumnExtendXMLTools.</summary>
+    public class ColumnExtend
     {
         public int ID { get; set; }
         public ColumnType UrlType { get; set; }
         public int Width { get; set; }
         public int Height { get; set; }
         public string DefaultTemplate { get; set; }
+        public string DefaultMcTemplate { get; set; }
     }
 }
