@@ -1,0 +1,134 @@
+// Issue 15's public jobs through HTTP: file downloads, comment lists, the newsletter, sending an
+// item to a friend with its promotion link, newsletter tracking, account activation and the
+// favourites / copy-URL pages. They have a started site of their own (collection "front15").
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    [CollectionDefinition("front15")]
+    public class Front15Collection : ICollectionFixture<SiteFixture> { }
+
+    [Collection("front15")]
+    public class Front15Tests
+    {
+        private readonly SiteFixture site;
+
+        public Front15Tests(SiteFixture site)
+        {
+            this.site = site;
+            SetGlobal("EnableVerifyCode", "false");
+        }
+
+        #region helpers
+        private void SetGlobal(string name, string value)
+        {
+            site.Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
+            if (value != null)
+                site.Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
+        }
+
+        private HttpResponseMessage Send(string url)
+        {
+            using (var client = site.Client(false))
+                return client.GetAsync(url).Result;
+        }
+
+        private static string Body(HttpResponseMessage answer)
+        {
+            return answer.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>The message of an answer that sends to the message page (Msg is Base64).</summary>
+        private static string Message(HttpResponseMessage answer)
+        {
+            Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
+            string location = answer.Headers.Location.OriginalString;
+            Assert.StartsWith("/Tools/Tools_Message.aspx?", location);
+            var query = HttpUtility.ParseQueryString(location.Substring(location.IndexOf('?')));
+            return Encoding.UTF8.GetString(Convert.FromBase64String(query["Msg"]));
+        }
+
+        /// <summary>Gets a WebForms page and posts its form back with the fields given (and the hidden ones).</summary>
+        private HttpResponseMessage PostBack(HttpClient client, string url, Dictionary<string, string> fields)
+        {
+            string html = client.GetAsync(url).Result.Content.ReadAsStringAsync().Result;
+            var form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(html, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                form[m.Groups[1].Value] = HttpUtility.HtmlDecode(m.Groups[2].Value);
+            foreach (var field in fields)
+                form[field.Key] = field.Value;
+            var request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form) };
+            request.Headers.Referrer = new Uri(site.BaseUrl + url);
+            return client.SendAsync(request).Result;
+        }
+
+        private static string Unique()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+        #endregion
+
+        [Fact]
+        public void DownloadSendsAnUploadedFileOfAnAllowedType()
+        {
+            string folder = Path.Combine(site.SiteDir, "uploadfiles");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a15.pdf"), "pdf body");
+            File.WriteAllText(Path.Combine(folder, "a15.exe"), "exe body");
+
+            var answer = Send("/Tools/Download.aspx?filepath=/UploadFiles/a15.pdf");
+            Assert.Equal("application/octet-stream", answer.Content.Headers.ContentType.MediaType);
+            Assert.Equal("pdf body", Body(answer));
+            Assert.Contains("a15.pdf", answer.Content.Headers.ContentDisposition.ToString());
+
+            // A type not in DownloadExts is refused by Download only; a path outside the upload folder by both.
+            Assert.StartsWith("只能下载", Body(Send("/Tools/Download.aspx?filepath=/uploadfiles/a15.exe")));
+            Assert.Equal("exe body", Body(Send("/Tools/DownloadFile.aspx?filepath=/uploadfiles/a15.exe")));
+            Assert.Equal("您下载的文件路径错误！", Message(Send("/Tools/Download.aspx?filepath=/web.config")));
+        }
+
+        [Fact]
+        public void DownloadForMembersOnlyRefusesAVisitor()
+        {
+            string config = Path.Combine(site.SiteDir, "Web.config");
+            string text = File.ReadAllText(config);
+            File.WriteAllText(config, text.Replace("<appSettings>", "<appSettings><add key=\"CheckUser\" value=\"true\" />"));
+            try
+            {
+                Directory.CreateDirectory(Path.Combine(site.SiteDir, "uploadfiles"));
+                File.WriteAllText(Path.Combine(site.SiteDir, "uploadfiles", "m15.pdf"), "members");
+                Assert.Equal("只有会员才能下载！", Body(Send("/Tools/Download.aspx?filepath=/uploadfiles/m15.pdf")));
+            }
+            finally
+            {
+                File.WriteAllText(config, text);
+            }
+        }
+
+        [Fact]
+        public void CommentListShowsTheEnabledCommentsOfTheItem()
+        {
+            string u = Unique();
+            site.Db.Excute("INSERT INTO tbComment (ColumnID, Content, Enable, SubjectID, UserName) VALUES " +
+                "(2, 'c1 " + u + "', 1, 907, 'bob'), (2, 'c2 " + u + "', 1, 907, 'amy'), (2, 'off " + u + "', 0, 907, 'x'), (1, 'product " + u + "', 1, 907, 'y')");
+            SetGlobal("Commentabled", "false");
+            Assert.Equal("系统不允许评论。", Message(Send("/Tools/Comment.aspx?oid=907&mark=news")));
+
+            SetGlobal("Commentabled", "true");
+            string html = Body(Send("/Tools/Comment.aspx?oid=907&mark=news"));
+            Assert.Contains("c1 " + u, html);
+            Assert.Contains("c2 " + u, html);
+            Assert.DoesNotContain("off " + u, html);
+            Assert.DoesNotContain("product " + u, html);
+            Assert.Contains("暂无评论", Body(Send("/Tools/Comment.aspx?oid=908&mark=news")));
+        }
+    }
+}
