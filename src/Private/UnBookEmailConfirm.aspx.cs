@@ -54,7 +54,7 @@ namespace IXTEZO.Web.Private
         /// </summary>
         private void ConfirmCancelSubscription()
         {
-            var result = Site.ConfirmCancelMailSubscription(Email, Reason, Key, true);
+            var result = BLL.Site.ConfirmCancelMailSubscription(Email, Reason, Key, true);
             switch (result)
             {
                 case ConfirmCancelMailSubscriptionResult.未知: ShowMsgPage("对不起，退订操作失败，请稍候重试。", MessageType.错误); break;

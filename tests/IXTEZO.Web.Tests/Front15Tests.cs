@@ -74,6 +74,16 @@ namespace IXTEZO.Web.Tests
         {
             return Guid.NewGuid().ToString("N").Substring(0, 8);
         }
+
+        /// <summary>The first link of a mail's HTML body (base64 after the headers), as a path and query on the site.</summary>
+        private static string MailLink(SmtpSink.Mail mail)
+        {
+            Assert.NotNull(mail);
+            string body = Regex.Replace(Regex.Split(mail.Text, "\r?\n\r?\n", RegexOptions.None)[1], "\\s", "");
+            string html = Encoding.UTF8.GetString(Convert.FromBase64String(body));
+            string href = HttpUtility.HtmlDecode(Regex.Match(html, "href=\"([^\"]*)\"").Groups[1].Value);
+            return new Uri(href).PathAndQuery;
+        }
         #endregion
 
         [Fact]
@@ -129,6 +139,40 @@ namespace IXTEZO.Web.Tests
             Assert.DoesNotContain("off " + u, html);
             Assert.DoesNotContain("product " + u, html);
             Assert.Contains("暂无评论", Body(Send("/Tools/Comment.aspx?oid=908&mark=news")));
+        }
+            [Fact]
+        public void NewsletterSubscriptionAndCancellationAreConfirmedByTheMailedLinks()
+        {
+            string email = Unique() + "@example.com";
+            SetGlobal("EnableEmailSubscription", "true");
+            SetGlobal("SiteDomain", site.BaseUrl);
+            SetGlobal("CancelSubscriptionReason", "too many$$not needed");
+            using (var sink = new SmtpSink())
+            using (var client = site.Client(false))
+            {
+                SetGlobal("SMTP.Port", sink.Port.ToString());
+                Assert.StartsWith("恭喜您", Message(PostBack(client, "/Private/Private_BookEmail.aspx", new Dictionary<string, string> { { "txtEmail", email }, { "btnSubmit", "订阅" } })));
+                string confirm = MailLink(sink.WaitFor(email));
+                Assert.StartsWith("您好！您的电子邮件已经订阅成功", Message(Send(confirm)));
+                Assert.Equal("您的订阅已确认过。", Message(Send(confirm)));
+                Assert.Equal("您已订阅。", Message(PostBack(client, "/Private/Private_BookEmail.aspx", new Dictionary<string, string> { { "txtEmail", email }, { "btnSubmit", "订阅" } })));
+            }
+            using (var sink = new SmtpSink())
+            using (var client = site.Client(false))
+            {
+                SetGlobal("SMTP.Port", sink.Port.ToString());
+                Assert.Contains("not needed", Body(Send("/Private/Private_UnBookEmail.aspx?email=" + email)));
+                var cancel = PostBack(client, "/Private/Private_UnBookEmail.aspx?email=" + email,
+                    new Dictionary<string, string> { { "txtEmail", email }, { "txtReason", "not needed" }, { "btnSubmit", "退订" } });
+                Assert.StartsWith("退订通知已发送", Message(cancel));
+                string unbook = MailLink(sink.WaitFor(email));
+                Assert.StartsWith("您好！您的电子邮件已经退订成功", Message(Send(unbook)));
+            }
+            var row = site.Db.FromSql("SELECT isActive, isClose, DisOrderReason FROM tbUserEmail WHERE UserEmail = '" + email + "'").ToDataTable().Rows[0];
+            Assert.True((bool)row["isClose"]);
+            Assert.Equal("not needed", row["DisOrderReason"]);
+            SetGlobal("EnableEmailSubscription", "false");
+            Assert.StartsWith("对不起，系统已关闭邮件订阅", Message(Send("/Private/Private_BookEmail.aspx")));
         }
     }
 }

@@ -32,3 +32,15 @@ namespace IXTEZO.OConfig
         public static int PointDownloadPromotion { get { return ComUtls.ParseInt(NewTools.GetGlobal("PointDownloadPromotion"), 0); } }
     }
 }
+
+namespace IXTEZO.OConfig
+{
+    public static partial class GlobalConfig
+    {
+        public static partial class MailNotify
+        {
+            public static string MailSubscriptionSubject { get { return Subject("MailSubscriptionSubject", "请确认您的邮件订阅"); } }
+            public static string CancelMailSubscriptionSubject { get { return Subject("CancelMailSubscriptionSubject", "请确认退订邮件"); } }
+        }
+    }
+}
