@@ -174,5 +174,82 @@ namespace IXTEZO.Web.Tests
             SetGlobal("EnableEmailSubscription", "false");
             Assert.StartsWith("对不起，系统已关闭邮件订阅", Message(Send("/Private/Private_BookEmail.aspx")));
         }
+            [Fact]
+        public void AProductSentToAFriendCarriesAPromotionLinkThatAwardsPointsOnce()
+        {
+            string u = Unique(), email = u + "@example.com";
+            site.Db.Excute("INSERT INTO tbProduct (Title, Content, Enable, FirstPage, PhotoPath) VALUES ('p " + u + "', 'fine', 1, '/product/" + u + ".html', '')");
+            int id = site.Db.FromSql("SELECT max(ID) FROM tbProduct").ToScalar<int>();
+            SetGlobal("SiteDomain", site.BaseUrl);
+            using (var sink = new SmtpSink())
+            using (var client = site.Client(false))
+            {
+                SetGlobal("SMTP.Port", sink.Port.ToString());
+                string url = "/Private/SendProductToYourFriends.aspx?oid=" + id;
+                Assert.Contains("p " + u + "</a>", Body(Send(url)));
+                var fields = new Dictionary<string, string> { { "txtEmail", email }, { "txtSubject", "look" }, { "txtBody", "see this" }, { "btnSubmit", "发送" } };
+                Assert.Equal("恭喜您，发送成功。", Message(PostBack(client, url, fields)));
+                string link = MailLink(sink.WaitFor(email));
+                Assert.StartsWith("/private/ProductExtendConfirm.aspx?code=", link);
+                PostBack(client, url, fields);
+                Assert.Equal(1, site.Db.FromSql("SELECT count(*) FROM tbProductSpreadLog WHERE UserEmail = '" + email + "'").ToScalar<int>());
+                Assert.Equal(1, site.Db.FromSql("SELECT count(*) FROM tbUserEmail WHERE UserEmail = '" + email + "' AND ColumnID = 2").ToScalar<int>());
+                var open = Send(link);
+                Assert.Equal("/product/" + u + ".html", open.Headers.Location.OriginalString);
+                Assert.True(site.Db.FromSql("SELECT isActive FROM tbProductSpreadLog WHERE UserEmail = '" + email + "'").ToScalar<bool>());
+            }
+
+            // A member's link: the sender's points rise by PointProductPromotion, once.
+            SetGlobal("PointProductPromotion", "5");
+            site.Db.Excute("INSERT INTO tbUser (UserName, UserPassword, UserWealth) VALUES ('m" + u + "', 'x', 10)");
+            site.Db.Excute("INSERT INTO tbProductSpreadLog (Username, UserEmail, ProductID, isActive) VALUES ('m" + u + "', '" + email + "', " + id + ", 0)");
+            string key = IXTEZO.BLL.OSecurity.GetNormalKey(id + "m" + u + email);
+            string code = IXTEZO.Utls.StringUtls.Encryption.Encrypt(string.Format("username=m{0}&email={1}&productid={2}&key={3}", u, email, id, key), true);
+            Assert.Equal(HttpStatusCode.Found, Send("/Private/ProductExtendConfirm.aspx?code=" + code).StatusCode);
+            Send("/Private/ProductExtendConfirm.aspx?code=" + code);
+            Assert.Equal(15, site.Db.FromSql("SELECT UserWealth FROM tbUser WHERE UserName = 'm" + u + "'").ToScalar<int>());
+            Assert.Equal(1, site.Db.FromSql("SELECT count(*) FROM tbUserWealthLog WHERE Username = 'm" + u + "' AND Point = 5").ToScalar<int>());
+            Assert.Equal("无效的产品推广链接", Message(Send("/Private/ProductExtendConfirm.aspx?code=" + code.Substring(0, code.Length - 12) + "AAAAAAAAAAA.")));
+        }
+
+        [Fact]
+        public void NewsletterTrackingCountsClicksAndOpens()
+        {
+            site.Db.Excute("INSERT INTO tbEmailTraffic (HrefURL, Enable, Hits) VALUES ('http://example.com/t15', 1, 0)");
+            int click = site.Db.FromSql("SELECT max(ID) FROM tbEmailTraffic").ToScalar<int>();
+            site.Db.Excute("INSERT INTO tbEmailTrafficColumn (Enable, Traffic) VALUES (1, 0)");
+            int open = site.Db.FromSql("SELECT max(ID) FROM tbEmailTrafficColumn").ToScalar<int>();
+
+            Assert.Equal("http://example.com/t15", Send("/Private/EmailTraffic.aspx?oid=" + click).Headers.Location.OriginalString);
+            var gif = Send("/Private/EmailTrafficColumn.aspx?oid=" + open);
+            Assert.Equal("image/gif", gif.Content.Headers.ContentType.MediaType);
+            Assert.Equal(1, site.Db.FromSql("SELECT Hits FROM tbEmailTraffic WHERE ID = " + click).ToScalar<int>());
+            Assert.Equal(1, site.Db.FromSql("SELECT Traffic FROM tbEmailTrafficColumn WHERE ID = " + open).ToScalar<int>());
+        }
+
+        [Fact]
+        public void AMemberAccountIsActivatedByItsMailedCode()
+        {
+            string u = "a" + Unique();
+            site.Db.Excute("INSERT INTO tbUser (UserName, UserPassword, Active) VALUES ('" + u + "', 'pw15', 0)");
+            string code = IXTEZO.Utls.StringUtls.Encryption.Encrypt("username=" + u + "&key=" + IXTEZO.BLL.OSecurity.GetNormalKey(u + "pw15"), true);
+            Assert.Equal("激活失败", Message(Send("/Private/ActiveMyPassport.aspx?code=" + IXTEZO.Utls.StringUtls.Encryption.Encrypt("username=" + u + "&key=x", true))));
+            Assert.Equal("您已成功激活账号 " + u, Message(Send("/Private/ActiveMyPassport.aspx?code=" + code)));
+            Assert.True(site.Db.FromSql("SELECT Active FROM tbUser WHERE UserName = '" + u + "'").ToScalar<bool>());
+        }
+
+        [Fact]
+        public void FavouriteFoldersAndTheCopyPagesOpen()
+        {
+            string u = Unique();
+            site.Db.Excute("INSERT INTO tbMyFavoritesColumn (FolderName, isSystem, UserName) VALUES ('sys " + u + "', 1, ''), ('own " + u + "', 0, 'someone')");
+            string html = Body(Send("/Private/Favorite.aspx"));
+            Assert.Contains("sys " + u + "</option>", html);
+            Assert.DoesNotContain("own " + u, html);
+            Assert.Contains("复制资讯地址", Body(Send("/Private_CopyNewsURL.aspx")));
+            Assert.Contains("复制产品地址", Body(Send("/Private_CopyProductURL.aspx")));
+            Assert.Contains("加入收藏", Body(Send("/CopyToMyFavoury.aspx")));
+            Assert.EndsWith("/mobile/user/login.aspx", Send("/ChangePws.aspx").Headers.Location.OriginalString);
+        }
     }
 }

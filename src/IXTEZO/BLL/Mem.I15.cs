@@ -37,5 +37,21 @@ namespace IXTEZO.BLL
                 InputTime = DateTime.Now, UserWealthForm = from, UserWealthTo = from + point
             });
         }
+
+        /// <summary>
+        /// Activates the account whose code a mail carried: code = Encryption.Encrypt("username=..&amp;key=..", true),
+        /// key = OSecurity.GetNormalKey(username + the member's UserPassword).
+        /// </summary>
+        public static bool ActivePassport(string code)
+        {
+            string data = Utls.StringUtls.Encryption.Decrypt(code, true);
+            string username = ComUtls.QueryString(data, "username");
+            tbUser user = username.Length == 0 ? null : DbSession.Default.Get<tbUser>(tbUser._.UserName == username);
+            if (user == null || !ComUtls.QueryString(data, "key").Equals(OSecurity.GetNormalKey(username + user.UserPassword)))
+            {
+                return false;
+            }
+            return DbSession.Default.Update<tbUser>(new Field[] { tbUser._.Active, tbUser._.ActiveDate }, new object[] { true, DateTime.Now }, tbUser._.ID == user.ID) > 0;
+        }
     }
 }

@@ -1,0 +1,10 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.Private.EmailTrafficColumn" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+<meta charset="utf-8" />
+<title></title>
+</head>
+<body>
+</body>
+</html>
