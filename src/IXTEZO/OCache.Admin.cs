@@ -37,8 +37,6 @@ namespace IXTEZO
         }
 
         public static object UserGroupPermissionTree { set { SetEntry("UserGroupPermissionTree", value); } }
-        public static object UserGroup { set { SetEntry("UserGroup", value); } }
-        public static object UserEmailUnBookColumn { set { SetEntry("UserEmailUnBookColumn", value); } }
         public static object UserEmailColumn { set { SetEntry("UserEmailColumn", value); } }
         public static object SitePageColumnTree { set { SetEntry("SitePageColumnTree", value); } }
         public static object SitePageColumn { set { SetEntry("SitePageColumn", value); } }
@@ -51,10 +49,6 @@ namespace IXTEZO
         public static object ProductColumnOrderIDTree { set { SetEntry("ProductColumnOrderIDTree", value); } }
         public static object ProductAttributeValueTree { set { SetEntry("ProductAttributeValueTree", value); } }
         public static object ProductAttributeTree { set { SetEntry("ProductAttributeTree", value); } }
-        public static object PositionColumn { set { SetEntry("PositionColumn", value); } }
-        public static object PaymentStates { set { SetEntry("PaymentStates", value); } }
-        public static object PaymentMethods { set { SetEntry("PaymentMethods", value); } }
-        public static object OrderStates { set { SetEntry("OrderStates", value); } }
         public static object IM { set { SetEntry("IM", value); } }
         public static object HelpColumn { set { SetEntry("HelpColumn", value); } }
         public static object HeaderKeywords { set { SetEntry("HeaderKeywords", value); } }
@@ -65,8 +59,6 @@ namespace IXTEZO
         public static object DownloadColumnTree { set { SetEntry("DownloadColumnTree", value); } }
         public static object DownloadAttributeValueTree { set { SetEntry("DownloadAttributeValueTree", value); } }
         public static object DownloadAttributeTree { set { SetEntry("DownloadAttributeTree", value); } }
-        public static object DeliveryStates { set { SetEntry("DeliveryStates", value); } }
-        public static object DeliveryMethods { set { SetEntry("DeliveryMethods", value); } }
         public static object CartValue { set { SetEntry("CartValue", value); } }
         public static object CartColumn { set { SetEntry("CartColumn", value); } }
         public static object AgentColumn { set { SetEntry("AgentColumn", value); } }

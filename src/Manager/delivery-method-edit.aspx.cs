@@ -9,7 +9,6 @@ namespace IXTEZO.Web.Manager {
     using FormDB;
     using BlueCrystal.Data;
     using IXTEZO;
-    using IXTEZO.Web.Manager.ManagerUserControl;
     using IXTEZO.Web.UI;
     using IXTEZO.Entities;
 

@@ -9,8 +9,6 @@ using BlueCrystal.Data;
 using IXTEZO.Web.UI;
 using IXTEZO.Utls;
 using IXTEZO.Entities;
-using API = IXTEZO.API;
-using Tools = IXTEZO.Tools.Tools;
 using IXTEZO.Web.Components; using NVelocity.Runtime;
 namespace IXTEZO.Web.Manager
 {

@@ -5,7 +5,6 @@ namespace IXTEZO.Web.Manager
     using IXTEZO.Entities;
     using IXTEZO.Utls.UserControls;
     using IXTEZO.Web.UI;
-    using IXTEZO.Collection;
     using System;
     using System.Data;
     using System.Text;

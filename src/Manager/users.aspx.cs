@@ -11,7 +11,6 @@ using IXTEZO.Web.UI;
 using IXTEZO.Entities;
 using IXTEZO.Web.API;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Web.UI.AdminPage;
 
 #endregion
 

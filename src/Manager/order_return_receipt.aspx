@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.Manager.order_return_receipt" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>订单满意度</title>
+</head>
+<body>
+    <form id="Form2" runat="server">
+        <uc:SpanCurrentPosition ID="cur" runat="server" />
+        <table border="1" cellspacing="0" cellpadding="4">
+            <tr><th></th><th>ID</th><th>OrderNo</th><th>Ending</th><th>EndingRemark</th><th>InputTime</th></tr>
+            <asp:Repeater ID="rptMain" runat="server">
+                <ItemTemplate>
+                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("OrderNo") %></td><td><%# Eval("__ending__") %></td><td><%# Eval("EndingRemark") %></td><td><%# Eval("InputTime") %></td></tr>
+                </ItemTemplate>
+            </asp:Repeater>
+            <tr id="noItemYet" runat="server"><td colspan="6">暂无记录。</td></tr>
+        </table>
+        <p>
+            <asp:LinkButton ID="lnkBtnEnable" runat="server" CommandName="enable" OnClick="LinkButton_Click">启用</asp:LinkButton>
+            <asp:LinkButton ID="lnkBtnDisable" runat="server" CommandName="disable" OnClick="LinkButton_Click">禁用</asp:LinkButton>
+            <asp:LinkButton ID="LinkButton1" runat="server" CommandName="del" OnClick="LinkButton_Click" OnClientClick="return confirm('确定删除选中项？');">删除</asp:LinkButton>
+        </p>
+        <Oran:IndexNavigator ID="pagerMain" runat="server" />
+    </form>
+</body>
+</html>
