@@ -1,0 +1,134 @@
+// The back end's members, member groups and rights, orders, delivery and payment methods, exports
+// and mail, through HTTP.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using IXTEZO.Entities;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    [Collection("site")]
+    public class Admin9Tests
+    {
+        private readonly SiteFixture site;
+
+        public Admin9Tests(SiteFixture site)
+        {
+            this.site = site;
+        }
+
+        #region helpers
+        private static string Get(HttpClient client, string path)
+        {
+            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer).</summary>
+        private HttpResponseMessage PostFor(HttpClient client, string path, params string[] fields)
+        {
+            string page = Get(client, path);
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.RemoveAll(f => f.Key == fields[i]);
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded") };
+            request.Headers.Referrer = new Uri(site.BaseUrl + path);
+            return client.SendAsync(request).Result;
+        }
+
+        private string Post(HttpClient client, string path, params string[] fields)
+        {
+            return PostFor(client, path, fields).Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>The GB2312 text of a CSV export.</summary>
+        private string Csv(HttpClient client, string path, params string[] fields)
+        {
+            var answer = PostFor(client, path, fields);
+            Assert.Equal("application/ms-excel", answer.Content.Headers.ContentType.MediaType);
+            return Encoding.GetEncoding("gb2312").GetString(answer.Content.ReadAsByteArrayAsync().Result);
+        }
+
+        private HttpClient Admin()
+        {
+            var client = site.Client(followRedirects: false);
+            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
+            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
+            return client;
+        }
+        #endregion
+
+        [Fact]
+        public void MemberGroupIsAddedAndGivenRights()
+        {
+            var client = Admin();
+            Post(client, "/Manager/usergroup_edit.aspx", "txtTitle", "银牌会员9", "txtKeyName", "silver9", "txtDiscount", "9", "ddlRanking", "50", "chkEnable", "on", "txtInputTime", "2026-01-01", "Button1", "保存");
+            var group = site.Db.From<tbUserGroup>().Where(tbUserGroup._.KeyName == "silver9").ToFirst();
+            Assert.Equal(0.9m, group.Discount);
+            Post(client, "/Manager/usergroup_permission_edit.aspx", "txtTitle", "权限9", "ddlPerm", "0", "txtShortDesc", "", "chkEnable", "on", "txtInputTime", "2026-01-01", "Button1", "保存");
+            int perm = site.Db.From<tbUserPermission>().Where(tbUserPermission._.Title == "权限9").ToFirst().ID;
+            Assert.Contains("权限9", Get(client, "/Manager/usergroup_permission.aspx"));
+            Post(client, "/Manager/usergroup_perm.aspx?oid=" + group.ID, "chkItem", perm.ToString(), "btnSave", "保存");
+            Assert.Equal(perm.ToString(), site.Db.Get<tbUserGroup>(group.ID).Authority);
+            Assert.Contains("checked=\"checked\"", Get(client, "/Manager/usergroup_perm.aspx?oid=" + group.ID));
+        }
+
+        [Fact]
+        public void DeliveryMethodIsAdded()
+        {
+            var client = Admin();
+            Post(client, "/Manager/delivery-method-edit.aspx", "txtTitle", "顺丰9", "txtPrice", "12.5", "txtShortDesc", "", "ddlRanking", "50", "chkEnable", "on", "txtInputTime", "2026-01-01", "btnSubmit", "保存");
+            Assert.Equal(12.5m, site.Db.From<tbDeliveryMethod>().Where(tbDeliveryMethod._.Title == "顺丰9").ToFirst().Price);
+            Assert.Contains("顺丰9", Get(client, "/Manager/delivery_method.aspx"));
+        }
+
+        [Fact]
+        public void PaymentMethodStoresTheGatewayCredentials()
+        {
+            var client = Admin();
+            Post(client, "/Manager/payment_method_edit.aspx?action=weixinpay", "txtTitle", "微信支付", "txtAccount", "mch9", "txtPayKey", "key9", "txtPayKey01", "secret9", "txtPayID", "gh_9", "txtShortDesc", "", "chkEnable", "on", "btnSubmit", "保存");
+            var pay = site.Db.From<tbPayMethod>().Where(tbPayMethod._.Flag == "weixinpay").ToFirst();
+            Assert.Equal("mch9|key9$$secret9|gh_9|True", pay.Account + "|" + pay.PayKey + "|" + pay.PayID + "|" + pay.Enable);
+        }
+
+        [Fact]
+        public void OrderIsListedEditedAndExported()
+        {
+            site.Db.Save(new tbOrder { OrderNo = "N9001", UserName = "buyer9", OrderState = 1, PayState = 2, DeliveryState = 1, ActPayMethod = 1, ActDeliveryMethod = 1, Enable = true, EndingColumn = 1, EndingRemark = "fine9", Province = "", City = "", Address = "" });
+            site.Db.Save(new tbOrderDetail { OrderID = "N9001", ProductID = 1, ProductName = "Widget9", Num = 2, Enable = true });
+            int id = site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == "N9001").ToFirst().ID;
+            var client = Admin();
+            Assert.Contains("N9001", Get(client, "/Manager/orders.aspx"));
+            Assert.Contains("Widget9", Get(client, "/Manager/orders_edit.aspx?oid=" + id));
+            Post(client, "/Manager/orders_edit.aspx?oid=" + id, "ddlOrderState", "2", "ddlPaymentState", "3", "ddlDeliveryState", "3", "txtAdminRemark", "remark9", "chkEnable", "on", "Button1", "保存");
+            var order = site.Db.Get<tbOrder>(id);
+            Assert.Equal("2|3|3|remark9", order.OrderState + "|" + order.PayState + "|" + order.DeliveryState + "|" + order.AdminRemark);
+            string csv = Csv(client, "/Manager/order_export.aspx", "ddlOrderState", "2", "ddlPaymentState", "", "Button1", "导出");
+            Assert.StartsWith("用户名,", csv);
+            Assert.Contains("buyer9,", csv);
+            Assert.Contains("非常满意", Get(client, "/Manager/order_return_receipt.aspx"));
+        }
+
+        [Fact]
+        public void MembersAndSubscribersAreExportedAsCsv()
+        {
+            site.Db.Save(new tbUser { UserName = "export9", UserEmail = "export9@x.cn", UserGroupID = 3, Enable = true });
+            site.Db.Save(new tbUserEmail { UserName = "", UserEmail = "sub9@x.cn", UserIP = "10.0.0.9", Enable = true, isActive = true });
+            var client = Admin();
+            string users = Csv(client, "/Manager/user_export.aspx", "ddlUserGroup", "3", "radIsActive", "0", "ddlInductry", "0", "ddlJob", "0", "cblSelectFleids$0", "UserName", "cblSelectFleids$3", "UserEmail", "Button1", "导出");
+            Assert.Contains("用户名,邮箱", users);
+            Assert.Contains("export9,export9@x.cn", users);
+            string mails = Csv(client, "/Manager/email_export.aspx", "radUser", "0", "radUserColumn", "-1", "radIsActive", "1", "radIsClose", "-1", "cblSelectFleids$1", "UserEmail", "cblSelectFleids$3", "UserIP", "Button1", "导出");
+            Assert.Contains("sub9@x.cn,10.0.0.9", mails);
+            Assert.Contains("sub9@x.cn", Get(client, "/Manager/manager_mail8.aspx"));
+        }
+    }
+}
