@@ -64,6 +64,12 @@ namespace IXTEZO.Web.Tests
             Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
             return client;
         }
+
+        private void SetGlobal(string name, string value)
+        {
+            site.Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
+            site.Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
+        }
         #endregion
 
         [Fact]
@@ -129,6 +135,24 @@ namespace IXTEZO.Web.Tests
             string mails = Csv(client, "/Manager/email_export.aspx", "radUser", "0", "radUserColumn", "-1", "radIsActive", "1", "radIsClose", "-1", "cblSelectFleids$1", "UserEmail", "cblSelectFleids$3", "UserIP", "Button1", "导出");
             Assert.Contains("sub9@x.cn,10.0.0.9", mails);
             Assert.Contains("sub9@x.cn", Get(client, "/Manager/manager_mail8.aspx"));
+        }
+
+        [Fact]
+        public void MailSubjectIsSavedAndUsedByTheGuestbookMail()
+        {
+            var client = Admin();
+            Post(client, "/Manager/config.mail.subject.aspx", "txtLeavewordMailNotifySubject", "Note9 subject", "Button2", "保存");
+            Assert.Equal("Note9 subject", site.Db.From<tbGlobal>().Where(tbGlobal._.Name == "MailNotify.LeavewordMailNotifySubject").ToFirst().Value);
+            using (var sink = new SmtpSink())
+            {
+                SetGlobal("SMTP.Port", sink.Port.ToString());
+                SetGlobal("SendingLeavewordMailNotify", "true");
+                SetGlobal("ReceivingLeavewordMailAddress", "admin9@example.com");
+                Post(site.Client(followRedirects: false), "/Help/Help_Leaveword.aspx", "txtContact", "张三", "txtTel1", "", "txtTel2", "", "txtTel3", "", "txtMobileNo", "13800000000", "txtEmail", "", "txtContent", "subject test 9", "btnSubmit", "提交留言");
+                var mail = sink.WaitFor("admin9@example.com");
+                Assert.NotNull(mail);
+                Assert.Contains("Subject: Note9 subject", mail.Text);
+            }
         }
     }
 }

@@ -34,8 +34,8 @@ namespace IXTEZO.OConfig
         public static partial class MailNotify
         {
             public static string AgencyApplicationSubject { get { return Subject("AgencyApplicationSubject", "代理申请通知"); } }
-            public static string LeavewordMailNotifySubject { get { return Subject("LeavewordMailNotifySubject", "新留言通知"); } }
-            public static string LeavewordMailNotifyToPosterSubject { get { return Subject("LeavewordMailNotifyToPosterSubject", "我们已收到您的留言"); } }
+            public static string LeavewordMailNotifySubject { get { return Subject("LeavewordMailNotifySubject", "新留言通知"); } set { SaveGlobal("MailNotify.LeavewordMailNotifySubject", value); } }
+            public static string LeavewordMailNotifyToPosterSubject { get { return Subject("LeavewordMailNotifyToPosterSubject", "我们已收到您的留言"); } set { SaveGlobal("MailNotify.LeavewordMailNotifyToPosterSubject", value); } }
 
             private static string Subject(string name, string defaultValue)
             {
