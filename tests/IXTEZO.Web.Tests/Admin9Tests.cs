@@ -154,5 +154,22 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("Subject: Note9 subject", mail.Text);
             }
         }
+
+        [Fact]
+        public void BulkMailReachesEachSubscriber()
+        {
+            site.Db.Save(new tbUserEmail { UserName = "", UserEmail = "bulk9a@example.com", UserIP = "", Enable = true, isActive = true });
+            site.Db.Save(new tbUserEmail { UserName = "", UserEmail = "bulk9b@example.com", UserIP = "", Enable = true, isActive = true });
+            var client = Admin();
+            Assert.Contains("bulk9b@example.com", Get(client, "/Manager/EC_Email2.aspx"));
+            using (var sink = new SmtpSink())
+            {
+                SetGlobal("SMTP.Port", sink.Port.ToString());
+                string answer = Post(client, "/Manager/EC_Email2.aspx", "txttitle", "Bulk9", "content_txtEcContent", "<a href=\"/News/\">news</a>", "hidEmailList", "bulk9a@example.com$bulk9b@example.com", "btnSubmit", "发送");
+                Assert.Contains("共发送2条", answer);
+                Assert.Contains("Subject: Bulk9", sink.WaitFor("bulk9a@example.com").Text);
+                Assert.NotNull(sink.WaitFor("bulk9b@example.com"));
+            }
+        }
     }
 }
