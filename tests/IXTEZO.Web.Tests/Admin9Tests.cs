@@ -171,5 +171,21 @@ namespace IXTEZO.Web.Tests
                 Assert.NotNull(sink.WaitFor("bulk9b@example.com"));
             }
         }
+
+        [Fact]
+        public void MembersAreFilteredAndEdited()
+        {
+            site.Db.Save(new tbUser { UserName = "early9", UserEmail = "e9@x.cn", UserGroupID = 2, Enable = true, InputTime = new DateTime(2019, 3, 1), UserLogins = 2 });
+            site.Db.Save(new tbUser { UserName = "late9", UserEmail = "l9@x.cn", UserGroupID = 2, Enable = true, InputTime = new DateTime(2030, 3, 1), UserLogins = 8 });
+            var client = Admin();
+            string later = Get(client, "/Manager/users.aspx?rts=2029-01-01");
+            Assert.Contains("late9", later);
+            Assert.DoesNotContain("early9", later);
+            Assert.DoesNotContain("late9", Get(client, "/Manager/users.aspx?uls=1&ule=3"));
+            int id = site.Db.From<tbUser>().Where(tbUser._.UserName == "early9").ToFirst().ID;
+            Post(client, "/Manager/users_edit.aspx?oid=" + id, "txtUserEmail", "e9b@x.cn", "ddlGroups", "3", "txtChnName", "早九", "txtUserWealth", "88", "chkActive", "on", "chkEnable", "on", "ddlRanking", "50", "ddlSex", "1", "Button1", "保存");
+            var user = site.Db.Get<tbUser>(id);
+            Assert.Equal("e9b@x.cn|3|早九|88|True", user.UserEmail + "|" + user.UserGroupID + "|" + user.ChnName + "|" + user.UserWealth + "|" + user.Active);
+        }
     }
 }

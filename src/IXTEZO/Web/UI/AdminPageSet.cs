@@ -143,6 +143,7 @@ namespace IXTEZO.Web.UI
             {
                 object v = Convert.ChangeType(s, typeof(T), CultureInfo.InvariantCulture);
                 if (v is string) v = ((string)v).Replace("'", "''");
+                if (v is DateTime) v = ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
                 return string.Format(format, v);
             }
             catch (FormatException)
