@@ -144,13 +144,16 @@ namespace IXTEZO
         }
 
         /// <summary>
-        /// The fields as a SELECT list after the list's own [ID],[Enable],[InputTime],[OrderID]
-        /// ("[ID],[Enable],[InputTime],[OrderID],[A],[B]"); none gives "*".
+        /// The fields as a SELECT list after the list's own [ID],[Enable],[InputTime],[OrderID],
+        /// those of them the fields' table has ("[ID],[Enable],[A],[B]"); none gives "*".
         /// </summary>
         public static string GetFields(params Field[] fields)
         {
             if (fields == null || fields.Length == 0) return "*";
-            List<string> names = new List<string> { "[ID]", "[Enable]", "[InputTime]", "[OrderID]" };
+            List<string> names = new List<string>();
+            Type entity = typeof(IXTEZO.Entities.tbGlobal).Assembly.GetType("IXTEZO.Entities." + fields[0].TableName);
+            foreach (string column in new[] { "ID", "Enable", "InputTime", "OrderID" })
+                if (entity != null && entity.GetProperty(column) != null) names.Add("[" + column + "]");
             foreach (Field f in fields)
                 if (!names.Contains("[" + f.Name + "]")) names.Add("[" + f.Name + "]");
             return string.Join(",", names);

@@ -26,7 +26,7 @@ namespace BlueCrystal.Data
         /// <summary>The column's name.</summary>
         public string Name { get { return name; } }
 
-        internal string TableName { get { return tableName; } }
+        public string TableName { get { return tableName; } }
 
         /// <summary>The column as SQL: [Name], or * for Field.All.</summary>
         internal string Sql { get { return name == "*" ? "*" : "[" + name + "]"; } }
