@@ -11,7 +11,6 @@ using System.Web.UI.HtmlControls;
 using System.Linq;
 using BlueCrystal.Data;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Collection;
 using IXTEZO.Entities;
 using IXTEZO.Utls;
 using IXTEZO.Entities;

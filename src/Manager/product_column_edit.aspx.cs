@@ -12,7 +12,7 @@ namespace IXTEZO.Web.Manager {
     using IXTEZO;
     using IXTEZO.Utls;
     using IXTEZO.Web.API;
-    using IXTEZO.Web.Manager.ManagerUserControl;
+    using ManagerUserControl;
     using IXTEZO.Web.UI;
     using IXTEZO.Entities;
     using IXTEZO.Admin.Tools;

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Collection;
 using System.Data;
 using IXTEZO.Web.UI;
 

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using UI = IXTEZO.Web.UI;
-using C = OSite.Common.Collections;
 using BC = BlueCrystal.Data;
 using IXTEZO;
 namespace IXTEZO.Web.Manager

@@ -15,7 +15,6 @@ using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using IXTEZO.Utls;
 using System.Collections.Generic;
-using ThoughtWorks.QRCode.Codec;
 
 namespace IXTEZO.Web.Manager
 {

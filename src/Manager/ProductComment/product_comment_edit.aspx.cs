@@ -10,8 +10,6 @@ using System.Collections.Specialized;
 using IXTEZO;
 using IXTEZO.Admin.Tools;
 using IXTEZO.BLL;
-using IXTEZO.Collection;
-using IXTEZO.Collection.Collections;
 using IXTEZO.Entities;
 using IXTEZO.OConfig2;
 using IXTEZO.OConfig;

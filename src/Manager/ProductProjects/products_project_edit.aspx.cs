@@ -4,8 +4,6 @@ using System.Web.UI.WebControls;
 using IXTEZO;
 using IXTEZO.Admin.Tools;
 using IXTEZO.BLL;
-using IXTEZO.Collection;
-using IXTEZO.Collection.Collections;
 using IXTEZO.OConfig2;
 using IXTEZO.OConfig;
 using IXTEZO.Web.API;
