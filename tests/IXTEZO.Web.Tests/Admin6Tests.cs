@@ -1,0 +1,109 @@
+// The back end's products and projects: comments, attribute definitions, categories and items,
+// through HTTP.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using IXTEZO.Entities;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    [Collection("site")]
+    public class Admin6Tests
+    {
+        private readonly SiteFixture site;
+
+        public Admin6Tests(SiteFixture site)
+        {
+            this.site = site;
+        }
+
+        #region helpers
+        private static string Get(HttpClient client, string path)
+        {
+            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer); the answer's text.</summary>
+        private string Post(HttpClient client, string path, params string[] fields)
+        {
+            string page = Get(client, path);
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.RemoveAll(f => f.Key == fields[i]);
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded") };
+            request.Headers.Referrer = new Uri(site.BaseUrl + path);
+            return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        private HttpClient Admin()
+        {
+            var client = site.Client(followRedirects: false);
+            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
+            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
+            return client;
+        }
+
+        private int AddComment(int columnId, string user, string content, int points)
+        {
+            site.Db.Save(new tbComment { ColumnID = columnId, UserName = user, Content = content, Integral = points, Enable = false, Title = "", LastIP = "", FeedBack = "" });
+            return site.Db.From<tbComment>().Where(tbComment._.Content == content).ToFirst().ID;
+        }
+        #endregion
+
+        [Fact]
+        public void EnablingAProductCommentAwardsItsPointsOnce()
+        {
+            site.Db.Save(new tbUser { UserName = "pc6", UserWealth = 5 });
+            int id = AddComment(1, "pc6", "评论6", 7);
+            using (var client = Admin())
+            {
+                Assert.Contains("评论6", Get(client, "/Manager/product_comment.aspx"));
+                for (int i = 0; i < 2; i++)
+                    Assert.Contains("成功", Post(client, "/Manager/product_comment.aspx", "chkItem", id.ToString(), "__EVENTTARGET", "lnkBtnEnable"));
+                var comment = site.Db.From<tbComment>().Where(tbComment._.ID == id).ToFirst();
+                Assert.True(comment.Enable && comment.PointPosted);
+                Assert.Equal(12, site.Db.From<tbUser>().Where(tbUser._.UserName == "pc6").ToFirst().UserWealth);
+            }
+        }
+
+        [Fact]
+        public void ACommentGetsItsReplyInTheEditor()
+        {
+            int id = AddComment(1, "", "评论6b", 0);
+            using (var client = Admin())
+            {
+                Post(client, "/Manager/ProductComment/product_comment_edit.aspx?oid=" + id, "txtSubjectID", "0", "txtContent", "评论6b", "txtFeedBack", "谢谢", "chkEnable", "on", "btnSave", "保存");
+                Assert.Equal("谢谢", site.Db.From<tbComment>().Where(tbComment._.ID == id).ToFirst().FeedBack);
+            }
+        }
+
+        [Fact]
+        public void AttributeOptionsAreAddedRenamedAndDropped()
+        {
+            using (var client = Admin())
+            {
+                Post(client, "/Manager/product_attribute_edit.aspx", "txtTitle", "颜色6", "IsDropDownList$hdRadioButton", "hdRadioButton", "item", "红", "item", "蓝", "itemID", "", "itemID", "", "btnSave", "保存");
+                var attr = site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.Title == "颜色6").ToFirst();
+                Assert.Equal("dropdownlist", attr.ControlType);
+                string[] ids = attr.ValueList.Trim(',').Split(',');
+                Assert.Equal(2, ids.Length);
+                Assert.Contains("颜色6", Get(client, "/Manager/product_attribute.aspx"));
+                string editor = Get(client, "/Manager/product_attribute_edit.aspx?oid=" + attr.ID);
+                Assert.Contains("value=\"蓝\"", editor);
+                Post(client, "/Manager/product_attribute_edit.aspx?oid=" + attr.ID, "txtTitle", "颜色6", "IsDropDownList$hdRadioButton", "hdRadioButton", "item", "", "item", "绿", "itemID", ids[0], "itemID", ids[1], "btnSave", "保存");
+                attr = site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.ID == attr.ID).ToFirst();
+                Assert.Equal("," + ids[1] + ",", attr.ValueList);
+                Assert.Equal("绿", site.Db.From<tbProductAttributeValue>().Where(tbProductAttributeValue._.ID == int.Parse(ids[1])).ToFirst().Title);
+                Assert.Null(site.Db.From<tbProductAttributeValue>().Where(tbProductAttributeValue._.ID == int.Parse(ids[0])).ToFirst());
+            }
+        }
+    }
+}
