@@ -37,7 +37,21 @@ namespace IXTEZO
         }
 
         public static object UserGroupPermissionTree { set { SetEntry("UserGroupPermissionTree", value); } }
-        public static object UserGroup { set { SetEntry("UserGroup", value); } }
+        /// <summary>会员组: the member groups (ID, Title and the rest) in OrderID order.</summary>
+        public static DataTable UserGroup
+        {
+            get
+            {
+                DataTable dt = GetEntry("UserGroup") as DataTable;
+                if (dt == null)
+                {
+                    dt = DbSession.Default.FromSql("SELECT * FROM [tbUserGroup] ORDER BY [OrderID] ASC, [ID] ASC").ToDataTable();
+                    SetEntry("UserGroup", dt);
+                }
+                return dt;
+            }
+            set { SetEntry("UserGroup", value); }
+        }
         public static object UserEmailUnBookColumn { set { SetEntry("UserEmailUnBookColumn", value); } }
         public static object UserEmailColumn { set { SetEntry("UserEmailColumn", value); } }
         public static object SitePageColumnTree { set { SetEntry("SitePageColumnTree", value); } }

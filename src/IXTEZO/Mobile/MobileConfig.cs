@@ -5,7 +5,7 @@ namespace IXTEZO.Mobile
     /// <summary>
     /// 手机版设置: whether the mobile site is on and where it lives.
     /// </summary>
-    public static class MobileConfig
+    public static partial class MobileConfig
     {
         /// <summary>"true" when phones are sent to the mobile site.</summary>
         public static string MEnableMobile { get { return GetConfig("MEnableMobile"); } }

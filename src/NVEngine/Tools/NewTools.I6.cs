@@ -19,5 +19,11 @@ namespace NVEngine.Tools
                 HttpRuntime.Cache.Remove(key);
             }
         }
+    
+        /// <summary>A setting of the mobile site (templates and their folders), kept in tbGlobal as "Mobile.{key}".</summary>
+        public static string GetMobileGlobal(string key)
+        {
+            return GetGlobal("Mobile." + key);
+        }
     }
 }
