@@ -105,5 +105,36 @@ namespace IXTEZO.Web.Tests
                 Assert.Null(site.Db.From<tbProductAttributeValue>().Where(tbProductAttributeValue._.ID == int.Parse(ids[0])).ToFirst());
             }
         }
+            [Fact]
+        public void ACategoryKeepsItsAttributesInThePickedOrder()
+        {
+            var a = new tbProductAttributeColumn { Title = "甲6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" };
+            var b = new tbProductAttributeColumn { Title = "乙6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" };
+            int ida = site.Db.Save(a), idb = site.Db.Save(b);
+            using (var client = Admin())
+            {
+                Post(client, "/Manager/product_column_edit.aspx", "ddlMenus", "1", "txtTitle", "分类6", "txtFileName", "c6", "txtDirectory", "/Product/",
+                    "attrid", idb.ToString(), "attrid", ida.ToString(), "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存");
+                var column = site.Db.From<tbProductColumn>().Where(tbProductColumn._.Title == "分类6").ToFirst();
+                Assert.Equal(idb + "," + ida, column.Attribute);
+                Assert.Equal("c6", site.Db.From<tbExpandURL>().Where(tbExpandURL._.ColumnID == column.ID && tbExpandURL._.UrlType == "product").ToFirst().ExpandURL);
+                string editor = Get(client, "/Manager/product_column_edit.aspx?oid=" + column.ID);
+                Assert.True(editor.IndexOf("乙6") < editor.IndexOf("甲6") && editor.IndexOf("甲6") > 0);
+                Assert.Contains("分类6", Get(client, "/Manager/product_columns.aspx"));
+            }
+        }
+            [Fact]
+        public void ImportingAttributesHandsThemBackInThePickedOrder()
+        {
+            int ida = site.Db.Save(new tbProductAttributeColumn { Title = "丙6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" });
+            int idb = site.Db.Save(new tbProductAttributeColumn { Title = "丁6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" });
+            using (var client = Admin())
+            {
+                Assert.Contains("丁6", Get(client, "/Manager/ImportedProductColumnAttribute.aspx"));
+                string answer = Post(client, "/Manager/ImportedProductColumnAttribute.aspx", "ids", idb + "," + ida, "btnSave", "导入");
+                int b = answer.IndexOf("\"ID\":" + idb + ","), a = answer.IndexOf("\"ID\":" + ida + ",");
+                Assert.True(b > 0 && a > b);
+            }
+        }
     }
 }
