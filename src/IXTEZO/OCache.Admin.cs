@@ -58,13 +58,69 @@ namespace IXTEZO
         public static object SitePageColumn { set { SetEntry("SitePageColumn", value); } }
         public static object SiteMapColumnTree { set { SetEntry("SiteMapColumnTree", value); } }
         public static object SiteMapColumn { set { SetEntry("SiteMapColumn", value); } }
-        public static object ProjectAttributeValueTree { set { SetEntry("ProjectAttributeValueTree", value); } }
-        public static object ProjectAttributeTree { set { SetEntry("ProjectAttributeTree", value); } }
+        /// <summary>All rows of tbProjectAttributeValue in OrderID, InputTime order.</summary>
+        public static DataTable ProjectAttributeValueTree
+        {
+            get
+            {
+                DataTable dt = GetEntry("ProjectAttributeValueTree") as DataTable;
+                if (dt == null)
+                {
+                    dt = DbSession.Default.FromSql("SELECT * FROM [tbProjectAttributeValue] ORDER BY [OrderID] ASC, [InputTime] ASC").ToDataTable();
+                    SetEntry("ProjectAttributeValueTree", dt);
+                }
+                return dt;
+            }
+            set { SetEntry("ProjectAttributeValueTree", value); }
+        }
+        /// <summary>All rows of tbProjectAttributeColumn in OrderID, InputTime order.</summary>
+        public static DataTable ProjectAttributeTree
+        {
+            get
+            {
+                DataTable dt = GetEntry("ProjectAttributeTree") as DataTable;
+                if (dt == null)
+                {
+                    dt = DbSession.Default.FromSql("SELECT * FROM [tbProjectAttributeColumn] ORDER BY [OrderID] ASC, [InputTime] ASC").ToDataTable();
+                    SetEntry("ProjectAttributeTree", dt);
+                }
+                return dt;
+            }
+            set { SetEntry("ProjectAttributeTree", value); }
+        }
         public static object ProductCommandColumnTree { set { SetEntry("ProductCommandColumnTree", value); } }
         public static object ProductColumnTree { set { SetEntry("ProductColumnTree", value); } }
         public static object ProductColumnOrderIDTree { set { SetEntry("ProductColumnOrderIDTree", value); } }
-        public static object ProductAttributeValueTree { set { SetEntry("ProductAttributeValueTree", value); } }
-        public static object ProductAttributeTree { set { SetEntry("ProductAttributeTree", value); } }
+        /// <summary>All rows of tbProductAttributeValue in OrderID, InputTime order.</summary>
+        public static DataTable ProductAttributeValueTree
+        {
+            get
+            {
+                DataTable dt = GetEntry("ProductAttributeValueTree") as DataTable;
+                if (dt == null)
+                {
+                    dt = DbSession.Default.FromSql("SELECT * FROM [tbProductAttributeValue] ORDER BY [OrderID] ASC, [InputTime] ASC").ToDataTable();
+                    SetEntry("ProductAttributeValueTree", dt);
+                }
+                return dt;
+            }
+            set { SetEntry("ProductAttributeValueTree", value); }
+        }
+        /// <summary>All rows of tbProductAttributeColumn in OrderID, InputTime order.</summary>
+        public static DataTable ProductAttributeTree
+        {
+            get
+            {
+                DataTable dt = GetEntry("ProductAttributeTree") as DataTable;
+                if (dt == null)
+                {
+                    dt = DbSession.Default.FromSql("SELECT * FROM [tbProductAttributeColumn] ORDER BY [OrderID] ASC, [InputTime] ASC").ToDataTable();
+                    SetEntry("ProductAttributeTree", dt);
+                }
+                return dt;
+            }
+            set { SetEntry("ProductAttributeTree", value); }
+        }
         public static object PositionColumn { set { SetEntry("PositionColumn", value); } }
         public static object PaymentStates { set { SetEntry("PaymentStates", value); } }
         public static object PaymentMethods { set { SetEntry("PaymentMethods", value); } }

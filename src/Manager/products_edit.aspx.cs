@@ -692,7 +692,7 @@ namespace IXTEZO.Web.Manager
 
                 // ProductShortDescExtend is a "$$"-separated list of "title||filePath" entries.
                 // Each title is added as an extra tab after the column's own ExtendTag list.
-                string newShortDescExtend = SMTP.ProductShortDescExtend;
+                string newShortDescExtend = IXTEZO.OConfig2.SMTP.ProductShortDescExtend;
                 string ss = string.Empty;
                 if (!string.IsNullOrEmpty(newShortDescExtend))
                 {
