@@ -136,5 +136,53 @@ namespace IXTEZO.Web.Tests
                 Assert.True(b > 0 && a > b);
             }
         }
+            [Fact]
+        public void AProductIsAddedWithAttributesAndTabsCopiedDeletedAndPurged()
+        {
+            int spec = site.Db.Save(new tbProductAttributeColumn { Title = "规格6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" });
+            int column = site.Db.Save(new tbProductColumn { Title = "产品分类6", ParentID = 1, Enable = true, Attribute = spec.ToString(), Directory = "/Product6/", ExtendTag = "参数" });
+            using (var client = Admin())
+            {
+                Func<string, string, string[]> form = (title, file) => new[] { "txtTitle", title, "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(),
+                    "txt" + spec, "10cm", "OtherField_Price", "99.5", "hdAllTitle", "参数", "hdAllContent", "内容6", "txtFileName", file,
+                    "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存" };
+                Assert.Contains("name=\"txt" + spec + "\"", Post(client, "/Manager/products_edit.aspx", "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(), "btnColumn", "读取属性"));
+                Post(client, "/Manager/products_edit.aspx", form("产品6", "p6"));
+                var product = site.Db.From<tbProduct>().Where(tbProduct._.Title == "产品6").ToFirst();
+                Assert.Equal("$$" + spec + "||10cm$$", product.Attribute);
+                Assert.Equal(99.5m, product.Price);
+                Assert.Equal("10cm", site.Db.From<tbProductAttribute>().Where(tbProductAttribute._.ProductID == product.ID).ToFirst().KeyValue);
+                Assert.Equal("内容6", site.Db.From<tbProductDetailExtend>().Where(tbProductDetailExtend._.ProductID == product.ID).ToFirst().Content);
+                Assert.Equal("/Product6/p6.html", product.FirstPage);
+                Assert.Contains("产品6", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "Product6", "p6.html")));
+                Assert.Contains("value=\"10cm\"", Get(client, "/Manager/products_edit.aspx?oid=" + product.ID));
+
+                Post(client, "/Manager/products_edit.aspx?oid=" + product.ID + "&action=copy", form("产品6副本", ""));
+                var copy = site.Db.From<tbProduct>().Where(tbProduct._.Title == "产品6副本").ToFirst();
+                Assert.Equal(product.Attribute, copy.Attribute);
+                Assert.Contains("callback(", Post(client, "/Manager/productModification.aspx?oid=" + copy.ID, "txtTitle", "产品6快改", "ddlColumns", column.ToString(), "txtFileName", "", "btnSave", "保存"));
+                Assert.Contains("删除成功", Post(client, "/Manager/products_edit.aspx?oid=" + copy.ID, "Button2", "删除"));
+                Assert.True(site.Db.From<tbProduct>().Where(tbProduct._.ID == copy.ID).ToFirst().isDelete);
+                Assert.Contains("彻底删除成功", Post(client, "/Manager/products.aspx", "chkItem", copy.ID.ToString(), "__EVENTTARGET", "LinkButton9"));
+                Assert.Null(site.Db.From<tbProduct>().Where(tbProduct._.ID == copy.ID).ToFirst());
+            }
+        }
+
+        [Fact]
+        public void AProjectIsAddedWithARadioAttributeAndQuicklyEdited()
+        {
+            int size = site.Db.Save(new tbProjectAttributeColumn { Title = "尺寸6", ControlType = "radiobuttonlist", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" });
+            int column = site.Db.Save(new tbProjectColumn { Title = "方案分类6", ParentID = 1, Enable = true, Attribute = size.ToString(), Directory = "/Project6/", ExtendTag = "" });
+            using (var client = Admin())
+            {
+                Post(client, "/Manager/projects_edit.aspx", "txtTitle", "方案6", "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(), "hd" + size, "大",
+                    "hdAllTitle", "", "hdAllContent", "", "txtFileName", "", "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存");
+                var project = site.Db.From<tbProject>().Where(tbProject._.Title == "方案6").ToFirst();
+                Assert.Equal("$$" + size + "||大$$", project.Attribute);
+                Assert.Contains("方案6", Get(client, "/Manager/projects.aspx"));
+                Assert.Contains("callback(", Post(client, "/Manager/ProductProjects/products_project_edit.aspx?oid=" + project.ID, "txtTitle", "方案6改", "ddlColumns", column.ToString(), "txtFileName", "", "btnSave", "保存"));
+                Assert.Equal("方案6改", site.Db.From<tbProject>().Where(tbProject._.ID == project.ID).ToFirst().Title);
+            }
+        }
     }
 }
