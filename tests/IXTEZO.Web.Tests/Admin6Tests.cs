@@ -56,6 +56,14 @@ namespace IXTEZO.Web.Tests
             site.Db.Save(new tbComment { ColumnID = columnId, UserName = user, Content = content, Integral = points, Enable = false, Title = "", LastIP = "", FeedBack = "" });
             return site.Db.From<tbComment>().Where(tbComment._.Content == content).ToFirst().ID;
         }
+        /// <summary>Adds a product attribute through its editor (which also empties the cached attribute trees) and gives its ID.</summary>
+        private int AddAttribute(HttpClient client, string title, string control, params string[] items)
+        {
+            var fields = new List<string> { "txtTitle", title, "Is" + control + "$hdRadioButton", "hdRadioButton", "btnSave", "保存" };
+            foreach (string item in items) fields.AddRange(new[] { "item", item, "itemID", "" });
+            Post(client, "/Manager/product_attribute_edit.aspx", fields.ToArray());
+            return site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.Title == title).ToFirst().ID;
+        }
         #endregion
 
         [Fact]
@@ -139,10 +147,10 @@ namespace IXTEZO.Web.Tests
             [Fact]
         public void AProductIsAddedWithAttributesAndTabsCopiedDeletedAndPurged()
         {
-            int spec = site.Db.Save(new tbProductAttributeColumn { Title = "规格6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" });
-            int column = site.Db.Save(new tbProductColumn { Title = "产品分类6", ParentID = 1, Enable = true, Attribute = spec.ToString(), Directory = "/Product6/", ExtendTag = "参数" });
             using (var client = Admin())
             {
+                int spec = AddAttribute(client, "规格6", "TextBox");
+                int column = site.Db.Save(new tbProductColumn { Title = "产品分类6", ParentID = 1, Enable = true, Attribute = spec.ToString(), Directory = "/Product6/", ExtendTag = "参数" });
                 Func<string, string, string[]> form = (title, file) => new[] { "txtTitle", title, "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(),
                     "txt" + spec, "10cm", "OtherField_Price", "99.5", "hdAllTitle", "参数", "hdAllContent", "内容6", "txtFileName", file,
                     "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存" };
@@ -182,6 +190,27 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("方案6", Get(client, "/Manager/projects.aspx"));
                 Assert.Contains("callback(", Post(client, "/Manager/ProductProjects/products_project_edit.aspx?oid=" + project.ID, "txtTitle", "方案6改", "ddlColumns", column.ToString(), "txtFileName", "", "btnSave", "保存"));
                 Assert.Equal("方案6改", site.Db.From<tbProject>().Where(tbProject._.ID == project.ID).ToFirst().Title);
+            }
+        }
+        [Fact]
+        public void EachKindOfAttributeControlIsSavedAndShownAgain()
+        {
+            using (var client = Admin())
+            {
+                int box = AddAttribute(client, "文本6", "TextBox"), area = AddAttribute(client, "多行6", "Textarea"), list = AddAttribute(client, "下拉6", "DropDownList", "值甲6", "值乙6"),
+                    radio = AddAttribute(client, "单选6", "RadioButtonList", "值甲6", "值乙6"), checks = AddAttribute(client, "多选6", "CheckBoxList", "值甲6", "值乙6");
+                int column = site.Db.Save(new tbProductColumn { Title = "控件6", ParentID = 1, Enable = true, Attribute = string.Join(",", box, area, list, radio, checks), Directory = "/Product/", ExtendTag = "" });
+                Post(client, "/Manager/products_edit.aspx", "txtTitle", "控件产品6", "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(),
+                    "txt" + box, "一", "txt" + area, "二", "dpl" + list, "值乙6", "hd" + radio, "值甲6", "hd" + checks, "值甲6,值乙6",
+                    "hdAllTitle", "", "hdAllContent", "", "txtFileName", "", "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存");
+                var product = site.Db.From<tbProduct>().Where(tbProduct._.Title == "控件产品6").ToFirst();
+                Assert.Equal(string.Format("$${0}||一$${1}||二$${2}||值乙6$${3}||值甲6$${4}||值甲6,值乙6$$", box, area, list, radio, checks), product.Attribute);
+                string editor = Get(client, "/Manager/products_edit.aspx?oid=" + product.ID);
+                Assert.Contains("value=\"一\" name=\"txt" + box + "\"", editor);
+                Assert.Matches("name=\"txt" + area + "\"[^>]*>\\s*二</textarea>", editor);
+                Assert.Contains("<option selected=\"selected\" value=\"值乙6\">", editor);
+                Assert.Contains("name=\"rad" + radio + "\" value=\"值甲6\" checked=\"checked\"", editor);
+                Assert.Equal(2, Regex.Matches(editor, "name=\"cbl" + checks + "\\$\\d\" checked=\"checked\"").Count);
             }
         }
     }
