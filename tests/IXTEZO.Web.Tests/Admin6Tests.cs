@@ -213,5 +213,17 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal(2, Regex.Matches(editor, "name=\"cbl" + checks + "\\$\\d\" checked=\"checked\"").Count);
             }
         }
+            [Fact]
+        public void TheFirstVisitOfTheAttributePopUpSetsUpTheRootsOnce()
+        {
+            using (var client = Admin())
+            {
+                Get(client, "/Manager/productAttributeColumn.aspx");
+                string config = System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "Web.config"));
+                Assert.Contains("key=\"ProductAttriColumnInitialize\" value=\"true\"", config);
+                Assert.Equal("根", site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.ID == 1).ToFirst().Title);
+                Assert.Equal(0, site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.ID == 1).ToFirst().ParentID);
+            }
+        }
     }
 }
