@@ -3,7 +3,6 @@ namespace IXTEZO.Web.Manager
     using BlueCrystal.Data;
     using IXTEZO;
     using IXTEZO.Entities;
-    using IXTEZO.Utls.UserControls;
     using IXTEZO.Web.UI;
     using System;
     using System.Data;

@@ -8,7 +8,7 @@ using IXTEZO.Web.API;
 namespace IXTEZO.Web.Mobile
 {
     /// <summary>手机版图片: the mobile site's copy of an item's picture, sized for its category's list (ColumnExtend).</summary>
-    public static class CreateMobile
+    public static partial class CreateMobile
     {
         /// <summary>
         /// While the mobile site is on, saves the picture at path again as /Mobile{path}, scaled to

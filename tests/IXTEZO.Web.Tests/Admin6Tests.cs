@@ -1,0 +1,229 @@
+// The back end's products and projects: comments, attribute definitions, categories and items,
+// through HTTP.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using IXTEZO.Entities;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    [Collection("site")]
+    public class Admin6Tests
+    {
+        private readonly SiteFixture site;
+
+        public Admin6Tests(SiteFixture site)
+        {
+            this.site = site;
+        }
+
+        #region helpers
+        private static string Get(HttpClient client, string path)
+        {
+            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer); the answer's text.</summary>
+        private string Post(HttpClient client, string path, params string[] fields)
+        {
+            string page = Get(client, path);
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.RemoveAll(f => f.Key == fields[i]);
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded") };
+            request.Headers.Referrer = new Uri(site.BaseUrl + path);
+            return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        private HttpClient Admin()
+        {
+            var client = site.Client(followRedirects: false);
+            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
+            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
+            return client;
+        }
+
+        private int AddComment(int columnId, string user, string content, int points)
+        {
+            site.Db.Save(new tbComment { ColumnID = columnId, UserName = user, Content = content, Integral = points, Enable = false, Title = "", LastIP = "", FeedBack = "" });
+            return site.Db.From<tbComment>().Where(tbComment._.Content == content).ToFirst().ID;
+        }
+        /// <summary>Adds a product attribute through its editor (which also empties the cached attribute trees) and gives its ID.</summary>
+        private int AddAttribute(HttpClient client, string title, string control, params string[] items)
+        {
+            var fields = new List<string> { "txtTitle", title, "Is" + control + "$hdRadioButton", "hdRadioButton", "btnSave", "保存" };
+            foreach (string item in items) fields.AddRange(new[] { "item", item, "itemID", "" });
+            Post(client, "/Manager/product_attribute_edit.aspx", fields.ToArray());
+            return site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.Title == title).ToFirst().ID;
+        }
+        #endregion
+
+        [Fact]
+        public void EnablingAProductCommentAwardsItsPointsOnce()
+        {
+            site.Db.Save(new tbUser { UserName = "pc6", UserWealth = 5 });
+            int id = AddComment(1, "pc6", "评论6", 7);
+            using (var client = Admin())
+            {
+                Assert.Contains("评论6", Get(client, "/Manager/product_comment.aspx"));
+                for (int i = 0; i < 2; i++)
+                    Assert.Contains("成功", Post(client, "/Manager/product_comment.aspx", "chkItem", id.ToString(), "__EVENTTARGET", "lnkBtnEnable"));
+                var comment = site.Db.From<tbComment>().Where(tbComment._.ID == id).ToFirst();
+                Assert.True(comment.Enable && comment.PointPosted);
+                Assert.Equal(12, site.Db.From<tbUser>().Where(tbUser._.UserName == "pc6").ToFirst().UserWealth);
+            }
+        }
+
+        [Fact]
+        public void ACommentGetsItsReplyInTheEditor()
+        {
+            int id = AddComment(1, "", "评论6b", 0);
+            using (var client = Admin())
+            {
+                Post(client, "/Manager/ProductComment/product_comment_edit.aspx?oid=" + id, "txtSubjectID", "0", "txtContent", "评论6b", "txtFeedBack", "谢谢", "chkEnable", "on", "btnSave", "保存");
+                Assert.Equal("谢谢", site.Db.From<tbComment>().Where(tbComment._.ID == id).ToFirst().FeedBack);
+            }
+        }
+
+        [Fact]
+        public void AttributeOptionsAreAddedRenamedAndDropped()
+        {
+            using (var client = Admin())
+            {
+                Post(client, "/Manager/product_attribute_edit.aspx", "txtTitle", "颜色6", "IsDropDownList$hdRadioButton", "hdRadioButton", "item", "红", "item", "蓝", "itemID", "", "itemID", "", "btnSave", "保存");
+                var attr = site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.Title == "颜色6").ToFirst();
+                Assert.Equal("dropdownlist", attr.ControlType);
+                string[] ids = attr.ValueList.Trim(',').Split(',');
+                Assert.Equal(2, ids.Length);
+                Assert.Contains("颜色6", Get(client, "/Manager/product_attribute.aspx"));
+                string editor = Get(client, "/Manager/product_attribute_edit.aspx?oid=" + attr.ID);
+                Assert.Contains("value=\"蓝\"", editor);
+                Post(client, "/Manager/product_attribute_edit.aspx?oid=" + attr.ID, "txtTitle", "颜色6", "IsDropDownList$hdRadioButton", "hdRadioButton", "item", "", "item", "绿", "itemID", ids[0], "itemID", ids[1], "btnSave", "保存");
+                attr = site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.ID == attr.ID).ToFirst();
+                Assert.Equal("," + ids[1] + ",", attr.ValueList);
+                Assert.Equal("绿", site.Db.From<tbProductAttributeValue>().Where(tbProductAttributeValue._.ID == int.Parse(ids[1])).ToFirst().Title);
+                Assert.Null(site.Db.From<tbProductAttributeValue>().Where(tbProductAttributeValue._.ID == int.Parse(ids[0])).ToFirst());
+            }
+        }
+            [Fact]
+        public void ACategoryKeepsItsAttributesInThePickedOrder()
+        {
+            var a = new tbProductAttributeColumn { Title = "甲6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" };
+            var b = new tbProductAttributeColumn { Title = "乙6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" };
+            int ida = site.Db.Save(a), idb = site.Db.Save(b);
+            using (var client = Admin())
+            {
+                Post(client, "/Manager/product_column_edit.aspx", "ddlMenus", "1", "txtTitle", "分类6", "txtFileName", "c6", "txtDirectory", "/Product/",
+                    "attrid", idb.ToString(), "attrid", ida.ToString(), "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存");
+                var column = site.Db.From<tbProductColumn>().Where(tbProductColumn._.Title == "分类6").ToFirst();
+                Assert.Equal(idb + "," + ida, column.Attribute);
+                Assert.Equal("c6", site.Db.From<tbExpandURL>().Where(tbExpandURL._.ColumnID == column.ID && tbExpandURL._.UrlType == "product").ToFirst().ExpandURL);
+                string editor = Get(client, "/Manager/product_column_edit.aspx?oid=" + column.ID);
+                Assert.True(editor.IndexOf("乙6") < editor.IndexOf("甲6") && editor.IndexOf("甲6") > 0);
+                Assert.Contains("分类6", Get(client, "/Manager/product_columns.aspx"));
+            }
+        }
+            [Fact]
+        public void ImportingAttributesHandsThemBackInThePickedOrder()
+        {
+            int ida = site.Db.Save(new tbProductAttributeColumn { Title = "丙6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" });
+            int idb = site.Db.Save(new tbProductAttributeColumn { Title = "丁6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" });
+            using (var client = Admin())
+            {
+                Assert.Contains("丁6", Get(client, "/Manager/ImportedProductColumnAttribute.aspx"));
+                string answer = Post(client, "/Manager/ImportedProductColumnAttribute.aspx", "ids", idb + "," + ida, "btnSave", "导入");
+                int b = answer.IndexOf("\"ID\":" + idb + ","), a = answer.IndexOf("\"ID\":" + ida + ",");
+                Assert.True(b > 0 && a > b);
+            }
+        }
+            [Fact]
+        public void AProductIsAddedWithAttributesAndTabsCopiedDeletedAndPurged()
+        {
+            using (var client = Admin())
+            {
+                int spec = AddAttribute(client, "规格6", "TextBox");
+                int column = site.Db.Save(new tbProductColumn { Title = "产品分类6", ParentID = 1, Enable = true, Attribute = spec.ToString(), Directory = "/Product6/", ExtendTag = "参数" });
+                Func<string, string, string[]> form = (title, file) => new[] { "txtTitle", title, "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(),
+                    "txt" + spec, "10cm", "OtherField_Price", "99.5", "hdAllTitle", "参数", "hdAllContent", "内容6", "txtFileName", file,
+                    "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存" };
+                Assert.Contains("name=\"txt" + spec + "\"", Post(client, "/Manager/products_edit.aspx", "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(), "btnColumn", "读取属性"));
+                Post(client, "/Manager/products_edit.aspx", form("产品6", "p6"));
+                var product = site.Db.From<tbProduct>().Where(tbProduct._.Title == "产品6").ToFirst();
+                Assert.Equal("$$" + spec + "||10cm$$", product.Attribute);
+                Assert.Equal(99.5m, product.Price);
+                Assert.Equal("10cm", site.Db.From<tbProductAttribute>().Where(tbProductAttribute._.ProductID == product.ID).ToFirst().KeyValue);
+                Assert.Equal("内容6", site.Db.From<tbProductDetailExtend>().Where(tbProductDetailExtend._.ProductID == product.ID).ToFirst().Content);
+                Assert.Equal("/Product6/p6.html", product.FirstPage);
+                Assert.Contains("产品6", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "Product6", "p6.html")));
+                Assert.Contains("value=\"10cm\"", Get(client, "/Manager/products_edit.aspx?oid=" + product.ID));
+
+                Post(client, "/Manager/products_edit.aspx?oid=" + product.ID + "&action=copy", form("产品6副本", ""));
+                var copy = site.Db.From<tbProduct>().Where(tbProduct._.Title == "产品6副本").ToFirst();
+                Assert.Equal(product.Attribute, copy.Attribute);
+                Assert.Contains("callback(", Post(client, "/Manager/productModification.aspx?oid=" + copy.ID, "txtTitle", "产品6快改", "ddlColumns", column.ToString(), "txtFileName", "", "btnSave", "保存"));
+                Assert.Contains("删除成功", Post(client, "/Manager/products_edit.aspx?oid=" + copy.ID, "Button2", "删除"));
+                Assert.True(site.Db.From<tbProduct>().Where(tbProduct._.ID == copy.ID).ToFirst().isDelete);
+                Assert.Contains("彻底删除成功", Post(client, "/Manager/products.aspx", "chkItem", copy.ID.ToString(), "__EVENTTARGET", "LinkButton9"));
+                Assert.Null(site.Db.From<tbProduct>().Where(tbProduct._.ID == copy.ID).ToFirst());
+            }
+        }
+
+        [Fact]
+        public void AProjectIsAddedWithARadioAttributeAndQuicklyEdited()
+        {
+            int size = site.Db.Save(new tbProjectAttributeColumn { Title = "尺寸6", ControlType = "radiobuttonlist", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" });
+            int column = site.Db.Save(new tbProjectColumn { Title = "方案分类6", ParentID = 1, Enable = true, Attribute = size.ToString(), Directory = "/Project6/", ExtendTag = "" });
+            using (var client = Admin())
+            {
+                Post(client, "/Manager/projects_edit.aspx", "txtTitle", "方案6", "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(), "hd" + size, "大",
+                    "hdAllTitle", "", "hdAllContent", "", "txtFileName", "", "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存");
+                var project = site.Db.From<tbProject>().Where(tbProject._.Title == "方案6").ToFirst();
+                Assert.Equal("$$" + size + "||大$$", project.Attribute);
+                Assert.Contains("方案6", Get(client, "/Manager/projects.aspx"));
+                Assert.Contains("callback(", Post(client, "/Manager/ProductProjects/products_project_edit.aspx?oid=" + project.ID, "txtTitle", "方案6改", "ddlColumns", column.ToString(), "txtFileName", "", "btnSave", "保存"));
+                Assert.Equal("方案6改", site.Db.From<tbProject>().Where(tbProject._.ID == project.ID).ToFirst().Title);
+            }
+        }
+        [Fact]
+        public void EachKindOfAttributeControlIsSavedAndShownAgain()
+        {
+            using (var client = Admin())
+            {
+                int box = AddAttribute(client, "文本6", "TextBox"), area = AddAttribute(client, "多行6", "Textarea"), list = AddAttribute(client, "下拉6", "DropDownList", "值甲6", "值乙6"),
+                    radio = AddAttribute(client, "单选6", "RadioButtonList", "值甲6", "值乙6"), checks = AddAttribute(client, "多选6", "CheckBoxList", "值甲6", "值乙6");
+                int column = site.Db.Save(new tbProductColumn { Title = "控件6", ParentID = 1, Enable = true, Attribute = string.Join(",", box, area, list, radio, checks), Directory = "/Product/", ExtendTag = "" });
+                Post(client, "/Manager/products_edit.aspx", "txtTitle", "控件产品6", "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(),
+                    "txt" + box, "一", "txt" + area, "二", "dpl" + list, "值乙6", "hd" + radio, "值甲6", "hd" + checks, "值甲6,值乙6",
+                    "hdAllTitle", "", "hdAllContent", "", "txtFileName", "", "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存");
+                var product = site.Db.From<tbProduct>().Where(tbProduct._.Title == "控件产品6").ToFirst();
+                Assert.Equal(string.Format("$${0}||一$${1}||二$${2}||值乙6$${3}||值甲6$${4}||值甲6,值乙6$$", box, area, list, radio, checks), product.Attribute);
+                string editor = Get(client, "/Manager/products_edit.aspx?oid=" + product.ID);
+                Assert.Contains("value=\"一\" name=\"txt" + box + "\"", editor);
+                Assert.Matches("name=\"txt" + area + "\"[^>]*>\\s*二</textarea>", editor);
+                Assert.Contains("<option selected=\"selected\" value=\"值乙6\">", editor);
+                Assert.Contains("name=\"rad" + radio + "\" value=\"值甲6\" checked=\"checked\"", editor);
+                Assert.Equal(2, Regex.Matches(editor, "name=\"cbl" + checks + "\\$\\d\" checked=\"checked\"").Count);
+            }
+        }
+            [Fact]
+        public void TheFirstVisitOfTheAttributePopUpSetsUpTheRootsOnce()
+        {
+            using (var client = Admin())
+            {
+                Get(client, "/Manager/productAttributeColumn.aspx");
+                string config = System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "Web.config"));
+                Assert.Contains("key=\"ProductAttriColumnInitialize\" value=\"true\"", config);
+                Assert.Equal("根", site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.ID == 1).ToFirst().Title);
+                Assert.Equal(0, site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.ID == 1).ToFirst().ParentID);
+            }
+        }
+    }
+}
