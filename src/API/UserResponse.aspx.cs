@@ -6,7 +6,6 @@ using System.Web.SessionState;
 using IXTEZO.Web.API;
 using IXTEZO.Utls;
 using System.Xml.XPath;
-using IXTEZO.Collection;
 using IXTEZO.OEnum;
 using IXTEZO.BLL;
 using BlueCrystal.Data;

@@ -1066,6 +1066,11 @@ CREATE TABLE [tbPictureColumn] (
     [Title] nvarchar(255) DEFAULT ''
 );
 
+CREATE TABLE [tbEdu] (
+    [ID] integer PRIMARY KEY AUTOINCREMENT,
+    [Title] nvarchar(255) DEFAULT ''
+);
+
 CREATE TABLE [tbPosition] (
     [ID] integer PRIMARY KEY AUTOINCREMENT,
     [Title] nvarchar(255) DEFAULT ''
@@ -2388,3 +2393,5 @@ INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('EnableVerifyCode', 'true');
 INSERT INTO [tbIndustry] ([ID], [Title]) VALUES (1, '其他');
 INSERT INTO [tbAgentApplyColumn] ([ID], [Title], [OrderID], [Enable]) VALUES (1, '其他', 50, 1);
 INSERT INTO [tbPosition] ([ID], [Title]) VALUES (1, '其他');
+INSERT INTO [tbEdu] ([ID], [Title]) VALUES (1, '本科');
+INSERT INTO [tbEdu] ([ID], [Title]) VALUES (2, '其他');

@@ -1,5 +1,6 @@
 using System.Data;
 using System.Web;
+using IXTEZO.Entities;
 using BlueCrystal.Data;
 
 namespace IXTEZO
@@ -51,7 +52,7 @@ namespace IXTEZO
         public static object ProductColumnOrderIDTree { set { SetEntry("ProductColumnOrderIDTree", value); } }
         public static object ProductAttributeValueTree { set { SetEntry("ProductAttributeValueTree", value); } }
         public static object ProductAttributeTree { set { SetEntry("ProductAttributeTree", value); } }
-        public static object PositionColumn { set { SetEntry("PositionColumn", value); } }
+        public static DataTable PositionColumn { get { return Get("PositionColumn", () => DbSession.Default.From<tbPosition>().OrderBy(tbPosition._.ID.Asc).ToDataTable()); } set { SetEntry("PositionColumn", value); } }
         public static object PaymentStates { set { SetEntry("PaymentStates", value); } }
         public static object PaymentMethods { set { SetEntry("PaymentMethods", value); } }
         public static object OrderStates { set { SetEntry("OrderStates", value); } }
@@ -61,7 +62,7 @@ namespace IXTEZO
         public static object EndingColumns { set { SetEntry("EndingColumns", value); } }
         public static object EmailTrafficColumnTree { set { SetEntry("EmailTrafficColumnTree", value); } }
         public static object EmailTrafficColumn { set { SetEntry("EmailTrafficColumn", value); } }
-        public static object EduColumn { set { SetEntry("EduColumn", value); } }
+        public static DataTable EduColumn { get { return Get("EduColumn", () => DbSession.Default.FromSql("SELECT [ID], [Title] FROM [tbEdu] ORDER BY [ID]").ToDataTable()); } set { SetEntry("EduColumn", value); } }
         public static object DownloadColumnTree { set { SetEntry("DownloadColumnTree", value); } }
         public static object DownloadAttributeValueTree { set { SetEntry("DownloadAttributeValueTree", value); } }
         public static object DownloadAttributeTree { set { SetEntry("DownloadAttributeTree", value); } }

@@ -32,6 +32,12 @@ namespace NVEngine
             {
                 return;
             }
+            if (path.EndsWith("/") && HostingEnvironment.VirtualPathProvider.FileExists(path + "index.aspx"))
+            {
+                // A folder's default page, named in another case (/user/ for User/index.aspx).
+                context.RewritePath(path + "index.aspx", string.Empty, context.Request.Url.Query.TrimStart('?'));
+                return;
+            }
             string target = null;
             string key = path.ToLower();
             Rewrite rewrite;

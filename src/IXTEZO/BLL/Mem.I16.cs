@@ -1,0 +1,57 @@
+using System;
+using BlueCrystal.Data;
+using IXTEZO.Entities;
+using IXTEZO.OEnum;
+using IXTEZO.OEnum.Mem;
+using IXTEZO.Utls;
+
+namespace IXTEZO.BLL
+{
+    public static partial class Mem
+    {
+        /// <summary>The signed-in member's user name (empty for a visitor).</summary>
+        public static string GetUsername()
+        {
+            return OSession.Mem.Username;
+        }
+
+        /// <summary>登录: checks the name and the password (MD5), the lock and the activation, then keeps the member in the session.</summary>
+        public static LogingInResult Login(string username, string password, DateTime now, string ip)
+        {
+            tbUser user = DbSession.Default.Get<tbUser>(tbUser._.UserName == (username ?? string.Empty));
+            if (user == null) return LogingInResult.UserNotFound;
+            if (user.UserPassword != StringUtls.MD5(password ?? string.Empty)) return LogingInResult.PasswordErrorOrNo;
+            if (user.Lock || !user.Enable) return LogingInResult.Max;
+            if (!user.Active) return LogingInResult.NotActived;
+            user.Attach();
+            user.LastLogin = now;
+            user.LastIP = ip ?? string.Empty;
+            user.UserLogins = user.UserLogins + 1;
+            if (DbSession.Default.Save(user) < 0) return LogingInResult.Faild;
+            OSession.Mem.User = user;
+            return LogingInResult.OK;
+        }
+
+        /// <summary>退出登录.</summary>
+        public static void LogOut()
+        {
+            OSession.Mem.User = null;
+        }
+
+        /// <summary>注册: refuses a name or an e-mail already taken, then saves the member (and the invitation he came by).</summary>
+        public static RegisterResult Register(tbUser user, string password, string inviteCode, tbInviteLog inviteLog)
+        {
+            if (DbSession.Default.Exists<tbUser>(tbUser._.UserName == user.UserName)) return RegisterResult.IDExists;
+            if (!string.IsNullOrEmpty(user.UserEmail) && DbSession.Default.Exists<tbUser>(tbUser._.UserEmail == user.UserEmail)) return RegisterResult.EmailExists;
+            if (DbSession.Default.Save(user) <= 0) return RegisterResult.Failed;
+            // 邀请码: the ID of the inviter's tbInviteLog row, now answered by this member.
+            int inviteID;
+            if (int.TryParse(inviteCode, out inviteID))
+            {
+                DbSession.Default.Update<tbInviteLog>(new Field[] { tbInviteLog._.InvitedUsername, tbInviteLog._.isActive, tbInviteLog._.ActiveTime },
+                    new object[] { user.UserName, true, DateTime.Now }, tbInviteLog._.ID == inviteID && tbInviteLog._.isActive == false);
+            }
+            return RegisterResult.Success;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace IXTEZO.OEnum
+{
+    /// <summary>会员注册结果.</summary>
+    public enum RegisterResult
+    {
+        Success = 0, REGISTERED = 0,
+        IDExists = 1,
+        EmailExists = 2,
+        Failed = 3
+    }
+}

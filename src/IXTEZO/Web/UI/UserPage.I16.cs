@@ -1,0 +1,11 @@
+namespace IXTEZO.Web.UI
+{
+    public partial class UserPage
+    {
+        /// <summary>The action of the query (action).</summary>
+        public string OAction
+        {
+            get { return QS("action"); }
+        }
+    }
+}

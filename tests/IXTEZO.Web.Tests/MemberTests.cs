@@ -1,0 +1,133 @@
+// The member centre through HTTP: registration, sign-in and out, the member home, and the
+// user-sync API.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using IXTEZO.Entities;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    [Collection("site")]
+    public class MemberTests
+    {
+        private readonly SiteFixture site;
+
+        public MemberTests(SiteFixture site)
+        {
+            this.site = site;
+            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
+        }
+
+        #region helpers
+        private static string Get(HttpClient client, string path)
+        {
+            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        private HttpResponseMessage Send(HttpClient client, string path, List<KeyValuePair<string, string>> form)
+        {
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded") };
+            request.Headers.Referrer = new Uri(site.BaseUrl + path);
+            return client.SendAsync(request).Result;
+        }
+
+        /// <summary>Opens the page, then posts its form back with the fields.</summary>
+        private HttpResponseMessage Post(HttpClient client, string path, params string[] fields)
+        {
+            var form = Regex.Matches(Get(client, path), "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            return Send(client, path, form);
+        }
+
+        /// <summary>The text of the message page an answer redirects to.</summary>
+        private static string Msg(HttpResponseMessage answer)
+        {
+            Match m = Regex.Match(answer.Headers.Location == null ? "" : answer.Headers.Location.OriginalString, "Msg=([^&]*)");
+            return m.Success ? Encoding.UTF8.GetString(Convert.FromBase64String(WebUtility.UrlDecode(m.Groups[1].Value))) : "";
+        }
+
+        private HttpResponseMessage Register(HttpClient client, string name, string email, string password = "secret1")
+        {
+            var form = new List<KeyValuePair<string, string>>();
+            foreach (var kv in new[] { "txtUsername", name, "txtPin", password, "txtConfirmPin", password, "txtEmail", email, "stfgroup", "3", "txtChnName", "N" + name }.Select((v, i) => new { v, i }).GroupBy(x => x.i / 2))
+                form.Add(new KeyValuePair<string, string>(kv.First().v, kv.Last().v));
+            return Send(client, "/user/RegisterPost.aspx", form);
+        }
+
+        private HttpResponseMessage Login(HttpClient client, string name, string password = "secret1")
+        {
+            return Post(client, "/user/login.aspx", "txtEmail", name, "txtPin", password, "btnSubmit", "登录");
+        }
+
+        /// <summary>A client signed in as a newly registered member.</summary>
+        private HttpClient Member(string name)
+        {
+            var client = site.Client(followRedirects: false);
+            Register(client, name, name + "@example.com");
+            return client;
+        }
+        #endregion
+
+        [Fact]
+        public void RegisterRefusesATakenNameAndABadMailThenLoginLogoutAndHome()
+        {
+            using (var client = site.Client(followRedirects: false))
+            {
+                Assert.Contains("ddlIndustry", Get(client, "/user/register.aspx"));
+                Assert.Contains("注册成功", Msg(Register(client, "mem1", "mem1@example.com")));
+                Assert.Equal("Nmem1", site.Db.From<tbUser>().Where(tbUser._.UserName == "mem1").ToFirst().ChnName);
+                Assert.Contains("已被注册", Msg(Register(client, "mem1", "other@example.com")));
+                Assert.Contains("格式不正确", Msg(Register(client, "mem1b", "not-a-mail")));
+                Assert.False(site.Db.Exists<tbUser>(tbUser._.UserName == "mem1b"));
+
+                Assert.Contains("id=\"tdUsername\">mem1<", Get(client, "/user/"));
+                Assert.Contains("正在注销", Get(client, "/user/login.aspx?action=logout"));
+                Assert.Contains("/user/login.aspx", client.GetAsync("/user/").Result.Headers.Location.OriginalString);
+
+                Assert.Contains("密码错误", Msg(Login(client, "mem1", "wrong")));
+                Assert.Contains("window.location='/user/'", Login(client, "mem1").Content.ReadAsStringAsync().Result);
+                Assert.Contains("id=\"tdUsername\">mem1<", Get(client, "/user/"));
+            }
+        }
+
+        /// <summary>Posts one sync document (root, p_ + name elements) with the right syskey unless one is given.</summary>
+        private string Sync(string action, string username, params string[] items)
+        {
+            string key = string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(username + "ixtezo-sync")).Select(b => b.ToString("x2"))).Substring(8, 16);
+            var xml = new StringBuilder("<root><p_action>" + action + "</p_action><p_username>" + username + "</p_username>");
+            for (int i = 0; i < items.Length; i += 2)
+                xml.Append("<p_" + items[i] + ">" + items[i + 1] + "</p_" + items[i] + ">");
+            if (!items.Contains("syskey")) xml.Append("<p_syskey>" + key + "</p_syskey>");
+            using (var client = site.Client())
+                return client.PostAsync("/API/UserResponse.aspx", new StringContent(xml.Append("</root>").ToString(), Encoding.UTF8, "text/xml")).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        [Fact]
+        public void SyncApiRegistersUpdatesLogsInReportsAndDeletesMembers()
+        {
+            Assert.Contains("<p_status>0</p_status>", Sync("reguser", "sync1", "password", "pw123456", "email", "sync1@example.com", "truename", "S1"));
+            Assert.Equal("S1", site.Db.From<tbUser>().Where(tbUser._.UserName == "sync1").ToFirst().ChnName);
+            Assert.Contains("<p_status>1</p_status>", Sync("getinfo", "sync1", "syskey", "0123456789abcdef"));
+            Assert.Contains("<p_status>0</p_status>", Sync("checkname", "sync1", "email", "sync1@example.com"));
+            Assert.Contains("<p_status>0</p_status>", Sync("update", "sync1", "truename", "S2", "qq", "12345"));
+            Assert.Contains("<p_truename>S2</p_truename>", Sync("getinfo", "sync1"));
+            using (var client = site.Client(followRedirects: false))
+            {
+                Get(client, "/API/UserResponse.aspx?syskey=k&username=sync1&password=pw123456");
+                Assert.Contains("id=\"tdUsername\">sync1<", Get(client, "/user/"));
+            }
+            Assert.Contains("<p_status>1</p_status>", Sync("login", "sync1", "password", "wrong"));
+            Assert.Contains("<p_status>0</p_status>", Sync("logout", "sync1"));
+            Assert.Contains("<p_status>0</p_status>", Sync("delete", "sync1"));
+            Assert.False(site.Db.Exists<tbUser>(tbUser._.UserName == "sync1"));
+        }
+    }
+}
