@@ -47,6 +47,20 @@ namespace IXTEZO.Web.Tests
             return Send(client, path, form);
         }
 
+        /// <summary>Opens the page, then posts its form back as multipart with the fields and one file.</summary>
+        private HttpResponseMessage PostFile(HttpClient client, string path, string fileField, string fileName, byte[] file, params string[] fields)
+        {
+            var content = new MultipartFormDataContent();
+            foreach (Match m in Regex.Matches(Get(client, path), "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                content.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
+            for (int i = 0; i < fields.Length; i += 2)
+                content.Add(new StringContent(fields[i + 1]), fields[i]);
+            content.Add(new ByteArrayContent(file), fileField, fileName);
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = content };
+            request.Headers.Referrer = new Uri(site.BaseUrl + path);
+            return client.SendAsync(request).Result;
+        }
+
         /// <summary>The text of the message page an answer redirects to.</summary>
         private static string Msg(HttpResponseMessage answer)
         {
@@ -95,6 +109,28 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("密码错误", Msg(Login(client, "mem1", "wrong")));
                 Assert.Contains("window.location='/user/'", Login(client, "mem1").Content.ReadAsStringAsync().Result);
                 Assert.Contains("id=\"tdUsername\">mem1<", Get(client, "/user/"));
+            }
+        }
+
+        [Fact]
+        public void ProfileAvatarPasswordAndSecurityQuestionAreChanged()
+        {
+            using (var client = Member("mem2"))
+            {
+                Assert.Contains("成功", Msg(PostFile(client, "/user/user_baseinfor.aspx", "fuAvatar", "a.png", new byte[] { 137, 80, 78, 71 },
+                    "txtRealName", "Bob", "sex", "rdoMale", "txtAddr", "Road 1", "txtZipCode", "518000", "region1$parent", "GD", "region1$child", "SZ",
+                    "txtTel1", "0755", "txtTel2", "12345678", "btnSubmit", "保存")));
+                tbUser user = site.Db.From<tbUser>().Where(tbUser._.UserName == "mem2").ToFirst();
+                Assert.Equal(new object[] { "Bob", "Road 1", "GD", "SZ", "0755-12345678-", 1 }, new object[] { user.ChnName, user.Address, user.Province, user.City, user.Phone, user.UserSex });
+                Assert.StartsWith("/UploadFiles/Avatar/", user.UserFace);
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, user.UserFace.TrimStart('/'))));
+
+                Assert.Contains("成功", Msg(Post(client, "/user/PwsProtected.aspx", "txtOldPin", "secret1", "txtSecQus", "Pet", "txtSecAsr", "Cat", "txtVerCode", "1", "btnSubmit", "保存")));
+                Assert.Equal("Pet", site.Db.From<tbUser>().Where(tbUser._.UserName == "mem2").ToFirst().Question);
+                Login(client, "mem2");
+                Assert.Contains("密码错误", Msg(Post(client, "/user/User_ChangePws.aspx", "txtOldPin", "wrong1", "txtNewPin", "newpass1", "txtConfirmPin", "newpass1", "txtVerCode", "1", "btnSubmit", "修改")));
+                Assert.Contains("成功", Msg(Post(client, "/user/User_ChangePws.aspx", "txtOldPin", "secret1", "txtNewPin", "newpass1", "txtConfirmPin", "newpass1", "txtVerCode", "1", "btnSubmit", "修改")));
+                Assert.Contains("window.location", Login(client, "mem2", "newpass1").Content.ReadAsStringAsync().Result);
             }
         }
 

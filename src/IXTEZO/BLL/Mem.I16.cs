@@ -53,5 +53,20 @@ namespace IXTEZO.BLL
             }
             return RegisterResult.Success;
         }
+
+        /// <summary>
+        /// 资料完整度奖励: once per member, when the profile is complete (rate 1), adds
+        /// GlobalConfig.PointUserProfile points and logs them (tbUserProfilePointLog, tbUserWealthLog).
+        /// </summary>
+        public static void AwardProfileFullnessPoint(string username, double rate, int itemCount, int score)
+        {
+            int point = OConfig.GlobalConfig.PointUserProfile;
+            if (point <= 0 || rate < 1 || DbSession.Default.Exists<tbUserProfilePointLog>(tbUserProfilePointLog._.Username == username)) return;
+            tbUser user = DbSession.Default.Get<tbUser>(tbUser._.UserName == username);
+            if (user == null) return;
+            DbSession.Default.Update<tbUser>(tbUser._.UserWealth, user.UserWealth + point, tbUser._.ID == user.ID);
+            DbSession.Default.Save(new tbUserProfilePointLog { Username = username, InputTime = DateTime.Now });
+            DbSession.Default.Save(new tbUserWealthLog { Username = username, Point = point, UserWealthForm = user.UserWealth, UserWealthTo = user.UserWealth + point, Remark = "完善个人资料", Enable = true, OrderID = 50, InputTime = DateTime.Now });
+        }
     }
 }

@@ -6,5 +6,14 @@ namespace IXTEZO.OConfig
     {
         /// <summary>New members must activate their account (by mail) before they can sign in.</summary>
         public static bool NeedActiveMembership { get { return ComUtls.ParseBool(NewTools.GetGlobal("NeedActiveMembership"), false); } }
+
+        /// <summary>The largest avatar upload, in bytes.</summary>
+        public static int AvatarFileSize { get { return ComUtls.ParseInt(NewTools.GetGlobal("AvatarFileSize"), 102400); } }
+
+        /// <summary>The avatar file types allowed, e.g. "jpg|gif|png".</summary>
+        public static string AvatarFormattings { get { return NewTools.GetNotNullOrEmpty(NewTools.GetGlobal("AvatarFormattings"), "jpg|jpeg|gif|png"); } }
+
+        /// <summary>The points a member gets once for a complete profile (0: none).</summary>
+        public static int PointUserProfile { get { return ComUtls.ParseInt(NewTools.GetGlobal("PointUserProfile"), 0); } }
     }
 }

@@ -7,5 +7,8 @@ namespace IXTEZO.Web.UI
         {
             get { return QS("action"); }
         }
+
+        /// <summary>The values of an update, one for each field of NField.</summary>
+        public object[] NValues { get; set; }
     }
 }
