@@ -30,5 +30,11 @@ namespace IXTEZO
             }
             return html.Append("</select>").ToString();
         }
+
+        /// <summary>One value of a query string ("a=1&amp;b=2"); empty when it is missing.</summary>
+        public static string QueryString(string queryString, string name)
+        {
+            return HttpUtility.ParseQueryString(queryString ?? string.Empty)[name] ?? string.Empty;
+        }
     }
 }

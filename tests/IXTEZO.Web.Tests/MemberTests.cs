@@ -12,7 +12,12 @@ using Xunit;
 
 namespace IXTEZO.Web.Tests
 {
-    [Collection("site")]
+    [CollectionDefinition("member")]
+    public class MemberCollection : ICollectionFixture<SiteFixture> { }
+
+    // A started site of their own: the member tests keep sessions, which a restart of the shared
+    // site (by a test that edits its Web.config) would end.
+    [Collection("member")]
     public class MemberTests
     {
         private readonly SiteFixture site;
@@ -81,6 +86,32 @@ namespace IXTEZO.Web.Tests
             return Post(client, "/user/login.aspx", "txtEmail", name, "txtPin", password, "btnSubmit", "登录");
         }
 
+        private void SetGlobal(string name, string value)
+        {
+            site.Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
+            site.Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
+        }
+
+        /// <summary>The decoded body of a mail the sink got (base64 or quoted-printable).</summary>
+        private static string Body(SmtpSink.Mail mail)
+        {
+            string text = mail.Text;
+            string[] parts = Regex.Split(text, "\r?\n\r?\n");
+            string head = parts[0], body = string.Join("\n", parts.Skip(1));
+            if (head.IndexOf("base64", StringComparison.OrdinalIgnoreCase) >= 0)
+                return Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(body, "[^A-Za-z0-9+/=]", "")));
+            if (head.IndexOf("quoted-printable", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                var bytes = new List<byte>();
+                body = Regex.Replace(body, "=\r?\n", "");
+                for (int i = 0; i < body.Length; i++)
+                    if (body[i] == '=' && i + 2 < body.Length) { bytes.Add(Convert.ToByte(body.Substring(i + 1, 2), 16)); i += 2; }
+                    else bytes.Add((byte)body[i]);
+                return Encoding.UTF8.GetString(bytes.ToArray());
+            }
+            return body;
+        }
+
         /// <summary>A client signed in as a newly registered member.</summary>
         private HttpClient Member(string name)
         {
@@ -131,6 +162,39 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("密码错误", Msg(Post(client, "/user/User_ChangePws.aspx", "txtOldPin", "wrong1", "txtNewPin", "newpass1", "txtConfirmPin", "newpass1", "txtVerCode", "1", "btnSubmit", "修改")));
                 Assert.Contains("成功", Msg(Post(client, "/user/User_ChangePws.aspx", "txtOldPin", "secret1", "txtNewPin", "newpass1", "txtConfirmPin", "newpass1", "txtVerCode", "1", "btnSubmit", "修改")));
                 Assert.Contains("window.location", Login(client, "mem2", "newpass1").Content.ReadAsStringAsync().Result);
+            }
+        }
+
+
+        [Fact]
+        public void AForgottenPasswordIsResetByTheMailedLinkAndByTheSecurityQuestion()
+        {
+            using (var sink = new SmtpSink())
+            using (var client = Member("mem3"))
+            {
+                SetGlobal("SMTP.Port", sink.Port.ToString());
+                Post(client, "/user/PwsProtected.aspx", "txtOldPin", "secret1", "txtSecQus", "Pet", "txtSecAsr", "Cat", "txtVerCode", "1", "btnSubmit", "保存");
+
+                Assert.Contains("GetPassword-email.aspx", Post(client, "/user/GetPassword.aspx", "way", "rdoByMail", "btnSubmit", "下一步").Headers.Location.OriginalString);
+                var sent = Post(client, "/user/GetPassword-email.aspx", "txtEmail", "mem3@example.com", "txtVerCode", "1", "btnNext", "下一步");
+                Assert.Contains("GetPassword-email-validresult.aspx", sent.Headers.Location.OriginalString);
+                string link = Regex.Match(Body(sink.WaitFor("mem3@example.com")), "/user/GetPassword-email-changepws.aspx\\?code=[^\"<\\s]+").Value;
+                Assert.Contains("mem3", Get(client, link));
+                Assert.Contains("GetPassword-email-ok.aspx", Post(client, link, "txtNewPin", "bymail1", "txtConfirmPin", "bymail1", "btnNext", "确定").Headers.Location.OriginalString);
+                Assert.Contains("window.location", Login(client, "mem3", "bymail1").Content.ReadAsStringAsync().Result);
+                Get(client, "/user/login.aspx?action=logout");
+
+            }
+            using (var sink = new SmtpSink())
+            using (var client = site.Client(followRedirects: false))
+            {
+                SetGlobal("SMTP.Port", sink.Port.ToString());
+                Assert.Contains("GetPassword-question.aspx?username=mem3", Post(client, "/user/GetPassword-question-username.aspx", "txtUsername", "mem3", "btnNext", "下一步").Headers.Location.OriginalString);
+                Assert.Contains("Pet", Get(client, "/user/GetPassword-question.aspx?username=mem3"));
+                Assert.Contains("设置新密码失败", Msg(Post(client, "/user/GetPassword-question.aspx?username=mem3", "txtAnswer", "Dog", "txtNewPin", "byques1", "txtConfirmPin", "byques1", "txtVerCode", "1", "btnNext", "确定")));
+                Assert.Contains("GetPassword-question-ok.aspx", Post(client, "/user/GetPassword-question.aspx?username=mem3", "txtAnswer", "Cat", "txtNewPin", "byques1", "txtConfirmPin", "byques1", "txtVerCode", "1", "btnNext", "确定").Headers.Location.OriginalString);
+                Assert.Contains("byques1", Body(sink.WaitFor("mem3@example.com")));
+                Assert.Contains("window.location", Login(client, "mem3", "byques1").Content.ReadAsStringAsync().Result);
             }
         }
 

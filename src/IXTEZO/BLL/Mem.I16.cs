@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
 using IXTEZO.OEnum;
@@ -67,6 +68,17 @@ namespace IXTEZO.BLL
             DbSession.Default.Update<tbUser>(tbUser._.UserWealth, user.UserWealth + point, tbUser._.ID == user.ID);
             DbSession.Default.Save(new tbUserProfilePointLog { Username = username, InputTime = DateTime.Now });
             DbSession.Default.Save(new tbUserWealthLog { Username = username, Point = point, UserWealthForm = user.UserWealth, UserWealthTo = user.UserWealth + point, Remark = "完善个人资料", Enable = true, OrderID = 50, InputTime = DateTime.Now });
+        }
+
+        /// <summary>Mails the member the link (GetPassword-email-changepws.aspx?code=) that sets a new password.</summary>
+        public static bool SendResetPasswordMailNotify(string email, string username)
+        {
+            string key = OSecurity.GetNormalKey(email.ToLower() + username.ToLower());
+            string code = StringUtls.Encryption.Encrypt(string.Format("username={0}&email={1}&key={2}", username, email, key), true);
+            string link = string.Format("{0}/user/GetPassword-email-changepws.aspx?code={1}", OConfig.Common.SiteDomain, HttpUtility.UrlEncode(code));
+            string body = OTemplates.ResetPasswordByMailNotify.Replace("{site_domain}", OConfig.Common.SiteDomain).Replace("{site_name}", OConfig.GlobalConfig.SiteName)
+                .Replace("{time}", ComUtls.FormatDateTime(DateTime.Now)).Replace("{link}", link);
+            return ComUtls.SendMail(email, OConfig.GlobalConfig.MailNotify.ResetPasswordByMailSubject, body, true, 5);
         }
     }
 }

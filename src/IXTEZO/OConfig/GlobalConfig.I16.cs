@@ -15,5 +15,12 @@ namespace IXTEZO.OConfig
 
         /// <summary>The points a member gets once for a complete profile (0: none).</summary>
         public static int PointUserProfile { get { return ComUtls.ParseInt(NewTools.GetGlobal("PointUserProfile"), 0); } }
+
+        public static partial class MailNotify
+        {
+            public static string ResetPasswordByMailSubject { get { return Subject("ResetPasswordByMailSubject", "重设密码"); } }
+            public static string FindingPinNotifySubject { get { return Subject("FindingPinNotifySubject", "您的新密码"); } }
+            public static string InvitationRegisterSubject { get { return Subject("InvitationRegisterSubject", "邀请您注册"); } }
+        }
     }
 }
