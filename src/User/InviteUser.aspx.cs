@@ -5,7 +5,6 @@ using IXTEZO.Web.UI;
 using IXTEZO.BLL;
 using IXTEZO.OConfig;
 using IXTEZO.Web.API;
-using IXTEZO.Collection;
 using IXTEZO.OSession;
 using IXTEZO.Entities;
 using BlueCrystal.Data;

@@ -6,7 +6,6 @@ using IXTEZO.Web.UI;
 using IXTEZO.Web.API;
 using IXTEZO.OConfig;
 using Oran.WebControl;
-using IXTEZO.Collection;
 using BlueCrystal.Data;
 using IXTEZO.OSession;
 using IXTEZO.Entities;

@@ -6,7 +6,6 @@ using System.Web.SessionState;
 using System.Xml.XPath;
 using IXTEZO.Web.UI;
 using IXTEZO.OConfig;
-using IXTEZO.Collection;
 using IXTEZO.OSession;
 using IXTEZO.Entities;
 using BlueCrystal.Data;

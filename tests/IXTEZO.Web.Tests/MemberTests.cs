@@ -45,10 +45,24 @@ namespace IXTEZO.Web.Tests
         /// <summary>Opens the page, then posts its form back with the fields.</summary>
         private HttpResponseMessage Post(HttpClient client, string path, params string[] fields)
         {
-            var form = Regex.Matches(Get(client, path), "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+            return PostPage(client, path, Get(client, path), fields);
+        }
+
+        private static string Text(HttpResponseMessage answer)
+        {
+            return answer.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Posts the given page's form back with the fields.</summary>
+        private HttpResponseMessage PostPage(HttpClient client, string path, string page, params string[] fields)
+        {
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
                 .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
             for (int i = 0; i < fields.Length; i += 2)
+            {
+                form.RemoveAll(f => f.Key == fields[i] && f.Key.StartsWith("__"));
                 form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            }
             return Send(client, path, form);
         }
 
@@ -195,6 +209,73 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("GetPassword-question-ok.aspx", Post(client, "/user/GetPassword-question.aspx?username=mem3", "txtAnswer", "Cat", "txtNewPin", "byques1", "txtConfirmPin", "byques1", "txtVerCode", "1", "btnNext", "确定").Headers.Location.OriginalString);
                 Assert.Contains("byques1", Body(sink.WaitFor("mem3@example.com")));
                 Assert.Contains("window.location", Login(client, "mem3", "byques1").Content.ReadAsStringAsync().Result);
+            }
+        }
+
+        [Fact]
+        public void AddressBookAddsEditsAndDeletesWithinItsCapacity()
+        {
+            SetGlobal("MyAddressCapacity", "2");
+            using (var client = Member("mem4"))
+            {
+                string[] address = { "txtAddrName", "Ann", "regionAddr$parent", "GD", "regionAddr$child", "SZ", "txtAddrAddr", "Road 1", "txtAddrMobile", "13800000000", "txtTel1", "0755", "txtTel2", "12345678", "txtTel3", "123", "btnSubmit", "保存" };
+                Assert.Contains("新增收货地址成功", Msg(Post(client, "/user/MyAddress.aspx", address)));
+                Assert.Contains("格式错误", Msg(Post(client, "/user/MyAddress.aspx", address.Select(v => v == "12345678" ? "12" : v).ToArray())));
+                Post(client, "/user/MyAddress.aspx", address);
+                Assert.Contains("容量已满", Msg(Post(client, "/user/MyAddress.aspx", address)));
+                int userID = site.Db.From<tbUser>().Where(tbUser._.UserName == "mem4").ToFirst().ID;
+                Assert.Equal(2, site.Db.Count<tbUserAddress>(tbUserAddress._.UserID == userID));
+
+                string edit = Text(Post(client, "/user/MyAddress.aspx", "__EVENTTARGET", "rpt$ctl00$lnkUpldate"));
+                Assert.Contains("value=\"Road 1\"", edit);
+                Assert.Contains("修改收货地址成功", Msg(PostPage(client, "/user/MyAddress.aspx", edit, address.Select(v => v == "Road 1" ? "Road 2" : v).ToArray())));
+                Assert.True(site.Db.Exists<tbUserAddress>(tbUserAddress._.UserID == userID && tbUserAddress._.Address == "Road 2"));
+
+                Assert.Contains("删除收货人成功", Msg(Post(client, "/user/MyAddress.aspx", "__EVENTTARGET", "rpt$ctl00$lnkDel")));
+                Assert.Equal(1, site.Db.Count<tbUserAddress>(tbUserAddress._.UserID == userID));
+            }
+        }
+
+        [Fact]
+        public void MemberListsShowOnlyTheMembersOwnRows()
+        {
+            using (var client = Member("mem5"))
+            {
+                int id = site.Db.From<tbUser>().Where(tbUser._.UserName == "mem5").ToFirst().ID;
+                site.Db.Excute("INSERT INTO tbUserWealthLog (Username, Point, Remark) VALUES ('mem5', 7, 'log-mem5'), ('other', 7, 'log-other')");
+                site.Db.Excute("INSERT INTO tbMyWish (UserID, Title, Url, Attr) VALUES (" + id + ", 'wish-mem5', '/x', ''), (0, 'wish-other', '/x', '')");
+                site.Db.Excute("INSERT INTO tbFeedback (UserID, Enable, Title, ShortDesc, Answer) VALUES (" + id + ", 1, 'faq-mem5', '', ''), (" + id + ", 0, 'faq-hidden', '', '')");
+                site.Db.Excute("INSERT INTO tbAgentOrder (UserID, Title) VALUES (" + id + ", 'order-mem5'), (0, 'order-other')");
+                foreach (var page in new[] { "PointLog:log", "User_MyWishs:wish", "User_Faq:faq", "ListOrder:order" })
+                {
+                    string html = Get(client, "/user/" + page.Split(':')[0] + ".aspx"), item = page.Split(':')[1];
+                    Assert.Contains(item + "-mem5", html);
+                    Assert.DoesNotContain(item + "-other", html);
+                    Assert.DoesNotContain(item + "-hidden", html);
+                }
+                Assert.Contains("nodata", Get(client, "/user/MyDownloads.aspx"));
+            }
+        }
+
+        [Fact]
+        public void InvitationsAreMailedListedAndAnsweredByRegistering()
+        {
+            using (var sink = new SmtpSink())
+            using (var client = Member("mem6"))
+            {
+                SetGlobal("SMTP.Port", sink.Port.ToString());
+                Assert.Contains("1 份邀请函", Msg(Post(client, "/user/InviteUser.aspx", "txtBatchTo", "friend6@example.com", "txtBody", "come", "btnSubmit", "发送")));
+                string link = Regex.Match(Body(sink.WaitFor("friend6@example.com")), "/user/register.aspx\\?code=\\d+").Value;
+                Assert.Contains("频繁", Msg(Post(client, "/user/InviteUser.aspx", "txtBatchTo", "friend7@example.com", "txtBody", "come", "btnSubmit", "发送")));
+                Assert.Contains("friend6@example.com", Get(client, "/user/InviteUserList.aspx"));
+                using (var friend = site.Client(followRedirects: false))
+                {
+                    string code = Regex.Match(Get(friend, link), "name=\"code\" value=\"(\\d+)\"").Groups[1].Value;
+                    Assert.NotEqual("", code);
+                    var form = new[] { "txtUsername", "friend6", "txtPin", "secret1", "txtConfirmPin", "secret1", "txtEmail", "friend6@example.com", "code", code };
+                    Send(friend, "/user/RegisterPost.aspx", Enumerable.Range(0, form.Length / 2).Select(i => new KeyValuePair<string, string>(form[2 * i], form[2 * i + 1])).ToList());
+                }
+                Assert.True(site.Db.Exists<tbInviteLog>(tbInviteLog._.Username == "mem6" && tbInviteLog._.InvitedUsername == "friend6" && tbInviteLog._.isActive == true));
             }
         }
 

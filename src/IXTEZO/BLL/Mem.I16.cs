@@ -80,5 +80,26 @@ namespace IXTEZO.BLL
                 .Replace("{time}", ComUtls.FormatDateTime(DateTime.Now)).Replace("{link}", link);
             return ComUtls.SendMail(email, OConfig.GlobalConfig.MailNotify.ResetPasswordByMailSubject, body, true, 5);
         }
+
+        /// <summary>
+        /// 邀请注册: mails each address (comma, semicolon or line separated) the member's text and a
+        /// registration link carrying the invitation (its tbInviteLog ID as code); returns how many went out.
+        /// </summary>
+        public static int SendInitationRegisterMail(string to, string body)
+        {
+            int sent = 0;
+            foreach (string address in (to ?? string.Empty).Split(new[] { ',', ';', '\n', '\r', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (!System.Text.RegularExpressions.Regex.IsMatch(address, @"^\S+@\S+\.\S+$")) continue;
+                DateTime now = DateTime.Now;
+                tbInviteLog log = new tbInviteLog { Username = OSession.Mem.Username, InvitedUserEmail = address, InvitedUsername = string.Empty, isActive = false, InputTime = now, ActiveTime = now };
+                DbSession.Default.Save(log);
+                int id = ComUtls.ParseInt(DbSession.Default.Max<tbInviteLog>(tbInviteLog._.ID, tbInviteLog._.Username == log.Username), 0);
+                string link = string.Format("{0}/user/register.aspx?code={1}", OConfig.Common.SiteDomain, id);
+                string html = HttpUtility.HtmlEncode(body) + string.Format("<p><a href=\"{0}\">{0}</a></p>", link);
+                if (ComUtls.SendMail(address, OConfig.GlobalConfig.MailNotify.InvitationRegisterSubject, html, true, 5)) sent++;
+            }
+            return sent;
+        }
     }
 }

@@ -9,5 +9,11 @@ namespace IXTEZO.BLL
         {
             return StringUtls.MD5("IXTEZO#1|" + (text ?? string.Empty));
         }
+
+        /// <summary>Whether at least seconds have passed since the last time.</summary>
+        public static bool CheckInterval(System.DateTime last, int seconds)
+        {
+            return (System.DateTime.Now - last).TotalSeconds >= seconds;
+        }
     }
 }

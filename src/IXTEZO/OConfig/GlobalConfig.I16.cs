@@ -16,6 +16,9 @@ namespace IXTEZO.OConfig
         /// <summary>The points a member gets once for a complete profile (0: none).</summary>
         public static int PointUserProfile { get { return ComUtls.ParseInt(NewTools.GetGlobal("PointUserProfile"), 0); } }
 
+        /// <summary>How many addresses a member's address book holds.</summary>
+        public static int MyAddressCapacity { get { return ComUtls.ParseInt(NewTools.GetGlobal("MyAddressCapacity"), 10); } }
+
         public static partial class MailNotify
         {
             public static string ResetPasswordByMailSubject { get { return Subject("ResetPasswordByMailSubject", "重设密码"); } }
