@@ -36,5 +36,12 @@ namespace IXTEZO
         {
             return HttpUtility.ParseQueryString(queryString ?? string.Empty)[name] ?? string.Empty;
         }
+
+        /// <summary>Fills a ranking list with the numbers from min to max.</summary>
+        public static void FillRanking(System.Web.UI.WebControls.DropDownList list, int min, int max)
+        {
+            list.Items.Clear();
+            for (int i = min; i <= max; i++) list.Items.Add(i.ToString());
+        }
     }
 }

@@ -13,7 +13,6 @@ using Oran.WebControl;
 using IXTEZO.Web.API;
 using IXTEZO.OEnum;
 using IXTEZO.OSession;
-using IXTEZO.Collection;
 using IXTEZO.Entities;
 
 namespace IXTEZO.Web.User

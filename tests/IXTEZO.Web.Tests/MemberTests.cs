@@ -279,6 +279,22 @@ namespace IXTEZO.Web.Tests
             }
         }
 
+        [Fact]
+        public void FavouriteFoldersAreAddedAndRenamedButSystemFoldersAreNot()
+        {
+            using (var client = Member("mem7"))
+            {
+                Assert.Contains("成功", Msg(Post(client, "/user/User_MyFavoritesColumnEdit.aspx", "txtFolderName", "Books7", "ddlRanking", "5", "btnSubmit", "保存")));
+                int id = site.Db.From<tbMyFavoritesColumn>().Where(tbMyFavoritesColumn._.UserName == "mem7").ToFirst().ID;
+                Post(client, "/user/User_MyFavoritesColumnEdit.aspx?oid=" + id, "txtFolderName", "Novels7", "ddlRanking", "7", "btnSubmit", "保存");
+                Assert.Equal("Novels7", site.Db.From<tbMyFavoritesColumn>().Where(tbMyFavoritesColumn._.ID == id).ToFirst().FolderName);
+                Assert.Contains("Novels7", Get(client, "/user/User_MyFavoritesColumn.aspx"));
+                site.Db.Excute("INSERT INTO tbMyFavoritesColumn (FolderName, UserName, isSystem) VALUES ('System7', 'mem7', 1)");
+                int system = site.Db.From<tbMyFavoritesColumn>().Where(tbMyFavoritesColumn._.FolderName == "System7").ToFirst().ID;
+                Assert.Contains("禁止更新系统分类", Msg(client.GetAsync("/user/User_MyFavoritesColumnEdit.aspx?oid=" + system).Result));
+            }
+        }
+
         /// <summary>Posts one sync document (root, p_ + name elements) with the right syskey unless one is given.</summary>
         private string Sync(string action, string username, params string[] items)
         {

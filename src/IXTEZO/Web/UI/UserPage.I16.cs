@@ -8,6 +8,12 @@ namespace IXTEZO.Web.UI
             get { return QS("action"); }
         }
 
+        /// <summary>Ends the request with the message page showing the message (as information).</summary>
+        public void ShowMsgPage(string message)
+        {
+            ShowMsgPage(message, IXTEZO.OEnum.Common.MessageType.Info);
+        }
+
         /// <summary>The values of an update, one for each field of NField.</summary>
         public object[] NValues { get; set; }
     }
