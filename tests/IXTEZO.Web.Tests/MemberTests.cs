@@ -295,6 +295,21 @@ namespace IXTEZO.Web.Tests
             }
         }
 
+        [Fact]
+        public void CouponsShowTheirValueByPrefixAndTheirState()
+        {
+            using (var client = Member("mem8"))
+            {
+                site.Db.Excute("INSERT INTO tbCardColumn (Title, Prefix, Value) VALUES ('C8', 'C8', 25)");
+                site.Db.Excute("INSERT INTO tbCard (SN, UserName, Lock) VALUES ('C8-001', 'mem8', 0), ('C8-002', 'other', 0)");
+                site.Db.Excute("INSERT INTO tbCard (SN, UserName, Lock, ActiveTime) VALUES ('C8-003', 'mem8', 1, '2026-01-02 03:04:00')");
+                string html = Get(client, "/user/Chit.aspx");
+                Assert.Contains("C8-001</td><td>25.00", html);
+                Assert.Contains("已使用，使用时间：</p><p>26/01/02 03:04", html);
+                Assert.DoesNotContain("C8-002", html);
+            }
+        }
+
         /// <summary>Posts one sync document (root, p_ + name elements) with the right syskey unless one is given.</summary>
         private string Sync(string action, string username, params string[] items)
         {
