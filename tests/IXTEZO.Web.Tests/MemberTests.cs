@@ -310,6 +310,22 @@ namespace IXTEZO.Web.Tests
             }
         }
 
+        [Fact]
+        public void AnnouncementsShowThePublicOnesAndThoseForTheMembersGroup()
+        {
+            site.Db.Excute("INSERT INTO tbAnnouncement (Title, Authority, ShowTime) VALUES ('ann-all', '', '2020-01-01'), ('ann-g3', '3', '2020-01-01'), ('ann-g4', '4', '2020-01-01'), ('ann-later', '', '2099-01-01')");
+            using (var client = Member("mem9"))
+            {
+                string html = Get(client, "/user/User_Announcement.aspx");
+                Assert.Contains("ann-all", html);
+                Assert.Contains("ann-g3", html);
+                Assert.DoesNotContain("ann-g4", html);
+                Assert.DoesNotContain("ann-later", html);
+            }
+            using (var visitor = site.Client())
+                Assert.DoesNotContain("ann-g3", Get(visitor, "/user/User_Announcement.aspx"));
+        }
+
         /// <summary>Posts one sync document (root, p_ + name elements) with the right syskey unless one is given.</summary>
         private string Sync(string action, string username, params string[] items)
         {
