@@ -75,7 +75,7 @@ namespace IXTEZO
 
         public static partial class UserCache
         {
-            public static object FavoriteColumns { set { SetEntry("UserCache.FavoriteColumns", value); } }
+            public static DataTable FavoriteColumns { get { return DbSession.Default.From<tbMyFavoritesColumn>().Where(tbMyFavoritesColumn._.UserName == OSession.Mem.Username || tbMyFavoritesColumn._.isSystem == true).OrderBy(tbMyFavoritesColumn._.OrderID.Asc && tbMyFavoritesColumn._.ID.Asc).ToDataTable(); } set { SetEntry("UserCache.FavoriteColumns", value); } }
         }
     }
 }

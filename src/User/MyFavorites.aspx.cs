@@ -9,7 +9,7 @@ using IXTEZO.Web;
 using IXTEZO.Web.UI;
 using IXTEZO.BLL;
 using IXTEZO.Entities;
-using IXTEZO.OCache;
+using static IXTEZO.OCache;
 using IXTEZO.OSession;
 using BlueCrystal.Data; 
 using IXTEZO.Utls;
@@ -120,7 +120,7 @@ namespace IXTEZO.Web.User
             FolderColumnItemCount = DT.Rows.Count;
             if (OID > 0)
             {
-                CurrentColumnTitle = Site.GetColumnNameByID(DT, OID, tbMyFavoritesColumn._.FolderName.Name);
+                CurrentColumnTitle = BLL.Site.GetColumnNameByID(DT, OID, tbMyFavoritesColumn._.FolderName.Name);
             }
             rptClnList.DataSource = DT;
             rptClnList.DataBind();

@@ -326,6 +326,27 @@ namespace IXTEZO.Web.Tests
                 Assert.DoesNotContain("ann-g3", Get(visitor, "/user/User_Announcement.aspx"));
         }
 
+        [Fact]
+        public void FavouritesAreListedByFolderAndKeyword()
+        {
+            using (var client = Member("mem10"))
+            {
+                int id = site.Db.From<tbUser>().Where(tbUser._.UserName == "mem10").ToFirst().ID;
+                site.Db.Excute("INSERT INTO tbMyFavoritesColumn (FolderName, UserName, isSystem) VALUES ('Folder10', 'mem10', 0)");
+                int folder = site.Db.From<tbMyFavoritesColumn>().Where(tbMyFavoritesColumn._.FolderName == "Folder10").ToFirst().ID;
+                site.Db.Excute("INSERT INTO tbMyFavorites (UserID, ColumnID, Title, URL) VALUES (" + id + ", " + folder + ", 'fav-apple', '/a'), (" + id + ", 0, 'fav-pear', '/p'), (0, 0, 'fav-other', '/o')");
+                string all = Get(client, "/user/MyFavorites.aspx");
+                Assert.Contains("fav-apple", all);
+                Assert.Contains("fav-pear", all);
+                Assert.DoesNotContain("fav-other", all);
+                Assert.Contains("Folder10", all);
+                Assert.DoesNotContain("fav-pear", Get(client, "/user/MyFavorites.aspx?oid=" + folder));
+                string found = Get(client, "/user/MyFavorites.aspx?keyword=fav-pear");
+                Assert.Contains("fav-pear", found);
+                Assert.DoesNotContain("fav-apple", found);
+            }
+        }
+
         /// <summary>Posts one sync document (root, p_ + name elements) with the right syskey unless one is given.</summary>
         private string Sync(string action, string username, params string[] items)
         {

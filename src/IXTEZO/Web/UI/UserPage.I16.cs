@@ -14,6 +14,12 @@ namespace IXTEZO.Web.UI
             ShowMsgPage(message, IXTEZO.OEnum.Common.MessageType.Info);
         }
 
+        /// <summary>The search word (query string keyword).</summary>
+        protected string SqlKeyword
+        {
+            get { return QS("keyword"); }
+        }
+
         /// <summary>The values of an update, one for each field of NField.</summary>
         public object[] NValues { get; set; }
     }
