@@ -53,9 +53,9 @@ namespace IXTEZO
         public static object ProductAttributeValueTree { set { SetEntry("ProductAttributeValueTree", value); } }
         public static object ProductAttributeTree { set { SetEntry("ProductAttributeTree", value); } }
         public static DataTable PositionColumn { get { return Get("PositionColumn", () => DbSession.Default.From<tbPosition>().OrderBy(tbPosition._.ID.Asc).ToDataTable()); } set { SetEntry("PositionColumn", value); } }
-        public static object PaymentStates { set { SetEntry("PaymentStates", value); } }
+        public static DataTable PaymentStates { get { return Get("PaymentStates", () => DbSession.Default.FromSql("SELECT * FROM [tbPayState] ORDER BY [ID]").ToDataTable()); } set { SetEntry("PaymentStates", value); } }
         public static object PaymentMethods { set { SetEntry("PaymentMethods", value); } }
-        public static object OrderStates { set { SetEntry("OrderStates", value); } }
+        public static DataTable OrderStates { get { return Get("OrderStates", () => DbSession.Default.FromSql("SELECT * FROM [tbOrderState] ORDER BY [ID]").ToDataTable()); } set { SetEntry("OrderStates", value); } }
         public static object IM { set { SetEntry("IM", value); } }
         public static object HelpColumn { set { SetEntry("HelpColumn", value); } }
         public static object HeaderKeywords { set { SetEntry("HeaderKeywords", value); } }
@@ -66,8 +66,8 @@ namespace IXTEZO
         public static object DownloadColumnTree { set { SetEntry("DownloadColumnTree", value); } }
         public static object DownloadAttributeValueTree { set { SetEntry("DownloadAttributeValueTree", value); } }
         public static object DownloadAttributeTree { set { SetEntry("DownloadAttributeTree", value); } }
-        public static object DeliveryStates { set { SetEntry("DeliveryStates", value); } }
-        public static object DeliveryMethods { set { SetEntry("DeliveryMethods", value); } }
+        public static DataTable DeliveryStates { get { return Get("DeliveryStates", () => DbSession.Default.FromSql("SELECT * FROM [tbDeliveryState] ORDER BY [ID]").ToDataTable()); } set { SetEntry("DeliveryStates", value); } }
+        public static DataTable DeliveryMethods { get { return Get("DeliveryMethods", () => DbSession.Default.FromSql("SELECT * FROM [tbDeliveryMethod] ORDER BY [ID]").ToDataTable()); } set { SetEntry("DeliveryMethods", value); } }
         public static object CartValue { set { SetEntry("CartValue", value); } }
         public static object CartColumn { set { SetEntry("CartColumn", value); } }
         public static object AgentColumn { set { SetEntry("AgentColumn", value); } }

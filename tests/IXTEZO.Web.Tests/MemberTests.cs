@@ -347,6 +347,24 @@ namespace IXTEZO.Web.Tests
             }
         }
 
+        [Fact]
+        public void OrderListShowsTheMembersOrdersFilteredByNumberAndState()
+        {
+            using (var client = Member("mem11"))
+            {
+                site.Db.Excute("INSERT INTO tbOrder (OrderNo, UserName, OrderState, PayState) VALUES ('NO11A', 'mem11', 1, 0), ('NO11B', 'mem11', 2, 0), ('NO11C', 'other', 1, 0)");
+                string all = Get(client, "/user/Orderlist.aspx");
+                Assert.Contains("NO11A", all);
+                Assert.Contains("NO11B", all);
+                Assert.DoesNotContain("NO11C", all);
+                Assert.Contains("未确认", all);
+                Assert.DoesNotContain("NO11A", Get(client, "/user/Orderlist.aspx?no=NO11B"));
+                string state = Get(client, "/user/Orderlist.aspx?state=2");
+                Assert.Contains("NO11B", state);
+                Assert.DoesNotContain("NO11A", state);
+            }
+        }
+
         /// <summary>Posts one sync document (root, p_ + name elements) with the right syskey unless one is given.</summary>
         private string Sync(string action, string username, params string[] items)
         {
