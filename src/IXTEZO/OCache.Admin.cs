@@ -48,7 +48,7 @@ namespace IXTEZO
         public static object ProjectAttributeValueTree { set { SetEntry("ProjectAttributeValueTree", value); } }
         public static object ProjectAttributeTree { set { SetEntry("ProjectAttributeTree", value); } }
         public static object ProductCommandColumnTree { set { SetEntry("ProductCommandColumnTree", value); } }
-        public static object ProductColumnTree { set { SetEntry("ProductColumnTree", value); } }
+        public static DataTable ProductColumnTree { get { return Get("ProductColumnTree", () => Tree("VW_ProductColumn")); } set { SetEntry("ProductColumnTree", value); } }
         public static object ProductColumnOrderIDTree { set { SetEntry("ProductColumnOrderIDTree", value); } }
         public static object ProductAttributeValueTree { set { SetEntry("ProductAttributeValueTree", value); } }
         public static object ProductAttributeTree { set { SetEntry("ProductAttributeTree", value); } }

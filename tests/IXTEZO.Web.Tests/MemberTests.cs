@@ -365,6 +365,18 @@ namespace IXTEZO.Web.Tests
             }
         }
 
+        [Fact]
+        public void AgentOrderPageListsTheProductCategories()
+        {
+            site.Db.Excute("INSERT INTO tbProductColumn (Title, ParentID) VALUES ('Cat12', 0)");
+            using (var client = Member("mem12"))
+            {
+                string html = Get(client, "/user/UserOrder.aspx");
+                Assert.Contains("Cat12", html);
+                Assert.Contains("sendGetProductsNotify()", html);
+            }
+        }
+
         /// <summary>Posts one sync document (root, p_ + name elements) with the right syskey unless one is given.</summary>
         private string Sync(string action, string username, params string[] items)
         {
