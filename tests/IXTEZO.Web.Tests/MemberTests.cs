@@ -321,6 +321,9 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("ann-g3", html);
                 Assert.DoesNotContain("ann-g4", html);
                 Assert.DoesNotContain("ann-later", html);
+                string home = Get(client, "/user/");
+                Assert.Contains("欢迎您，mem9", home);
+                Assert.Contains("ann-g3", home);
             }
             using (var visitor = site.Client())
                 Assert.DoesNotContain("ann-g3", Get(visitor, "/user/User_Announcement.aspx"));
