@@ -1,5 +1,6 @@
 using System.Data;
 using System.Web;
+using IXTEZO.Entities;
 using BlueCrystal.Data;
 
 namespace IXTEZO
@@ -73,7 +74,7 @@ namespace IXTEZO
             set { SetEntry("ProjectAttributeTree", value); }
         }
         public static object ProductCommandColumnTree { set { SetEntry("ProductCommandColumnTree", value); } }
-        public static object ProductColumnTree { set { SetEntry("ProductColumnTree", value); } }
+        public static DataTable ProductColumnTree { get { return Get("ProductColumnTree", () => Tree("VW_ProductColumn")); } set { SetEntry("ProductColumnTree", value); } }
         public static object ProductColumnOrderIDTree { set { SetEntry("ProductColumnOrderIDTree", value); } }
         /// <summary>All rows of tbProductAttributeValue in OrderID, InputTime order.</summary>
         public static DataTable ProductAttributeValueTree
@@ -111,7 +112,7 @@ namespace IXTEZO
         public static object EndingColumns { set { SetEntry("EndingColumns", value); } }
         public static object EmailTrafficColumnTree { set { SetEntry("EmailTrafficColumnTree", value); } }
         public static object EmailTrafficColumn { set { SetEntry("EmailTrafficColumn", value); } }
-        public static object EduColumn { set { SetEntry("EduColumn", value); } }
+        public static DataTable EduColumn { get { return Get("EduColumn", () => DbSession.Default.FromSql("SELECT [ID], [Title] FROM [tbEdu] ORDER BY [ID]").ToDataTable()); } set { SetEntry("EduColumn", value); } }
         public static object DownloadColumnTree { set { SetEntry("DownloadColumnTree", value); } }
         public static object DownloadAttributeValueTree { set { SetEntry("DownloadAttributeValueTree", value); } }
         public static object DownloadAttributeTree { set { SetEntry("DownloadAttributeTree", value); } }
@@ -122,7 +123,7 @@ namespace IXTEZO
 
         public static partial class UserCache
         {
-            public static object FavoriteColumns { set { SetEntry("UserCache.FavoriteColumns", value); } }
+            public static DataTable FavoriteColumns { get { return DbSession.Default.From<tbMyFavoritesColumn>().Where(tbMyFavoritesColumn._.UserName == OSession.Mem.Username || tbMyFavoritesColumn._.isSystem == true).OrderBy(tbMyFavoritesColumn._.OrderID.Asc && tbMyFavoritesColumn._.ID.Asc).ToDataTable(); } set { SetEntry("UserCache.FavoriteColumns", value); } }
         }
     }
 }
