@@ -114,8 +114,7 @@ namespace NVEngine
                 get
                 {
                     string file = HostingEnvironment.MapPath("~/Config/Rewrites.config");
-                    FileInfo info = new FileInfo(file);
-                    string changed = info.Exists ? info.LastWriteTimeUtc.Ticks + "/" + info.Length : string.Empty;
+                    string changed = File.Exists(file) ? File.ReadAllText(file) : string.Empty;
                     lock (gate)
                     {
                         if (rewrites == null || changed != loaded)

@@ -89,7 +89,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void DownloadSendsAnUploadedFileOfAnAllowedType()
         {
-            string folder = Path.Combine(site.SiteDir, "uploadfiles");
+            string folder = Path.Combine(site.SiteDir, "UploadFiles");
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "a15.pdf"), "pdf body");
             File.WriteAllText(Path.Combine(folder, "a15.exe"), "exe body");
