@@ -189,7 +189,7 @@ namespace IXTEZO.Web.UI
         /// <summary>Reads the page of rows of the table into DT and binds it.</summary>
         protected void BindRepeatAndPager(string table, string fields, string where, string order)
         {
-            DT = MQuery.GetBatch(table, PK, WithKey(fields), order, where, PageSize, PageIndex, ref RecordCountVariable);
+            DT = MQuery.GetBatch(table, PK, fields, order, where, PageSize, PageIndex, ref RecordCountVariable);
             BindRepeatAndPager();
         }
 
