@@ -11,11 +11,6 @@ namespace IXTEZO
     /// </summary>
     public static partial class OCache
     {
-        private static object GetEntry(string name)
-        {
-            return HttpRuntime.Cache["OCache." + name];
-        }
-
         private static void SetEntry(string name, object value)
         {
             ComUtls.AddCache("OCache." + name, value, System.DateTime.Now.AddHours(1));
@@ -24,17 +19,8 @@ namespace IXTEZO
         /// <summary>All system menu entries (VW_SystemMenu: with SID and ReName), ordered by SID.</summary>
         public static DataTable SystemMenuTree
         {
-            get
-            {
-                DataTable dt = GetEntry("SystemMenuTree") as DataTable;
-                if (dt == null)
-                {
-                    dt = DbSession.Default.FromSql("SELECT * FROM VW_SystemMenu ORDER BY [SID] ASC").ToDataTable();
-                    SetEntry("SystemMenuTree", dt);
-                }
-                return dt;
-            }
-            set { SetEntry("SystemMenuTree", value); }
+            get { return Get("SystemMenuTree", () => Table("SELECT * FROM VW_SystemMenu ORDER BY [SID] ASC")); }
+            set { Set("SystemMenuTree", value); }
         }
 
         public static object UserGroupPermissionTree { set { SetEntry("UserGroupPermissionTree", value); } }
@@ -46,32 +32,14 @@ namespace IXTEZO
         /// <summary>All rows of tbProjectAttributeValue in OrderID, InputTime order.</summary>
         public static DataTable ProjectAttributeValueTree
         {
-            get
-            {
-                DataTable dt = GetEntry("ProjectAttributeValueTree") as DataTable;
-                if (dt == null)
-                {
-                    dt = DbSession.Default.FromSql("SELECT * FROM [tbProjectAttributeValue] ORDER BY [OrderID] ASC, [InputTime] ASC").ToDataTable();
-                    SetEntry("ProjectAttributeValueTree", dt);
-                }
-                return dt;
-            }
-            set { SetEntry("ProjectAttributeValueTree", value); }
+            get { return Get("ProjectAttributeValueTree", () => Table("SELECT * FROM [tbProjectAttributeValue] ORDER BY [OrderID] ASC, [InputTime] ASC")); }
+            set { Set("ProjectAttributeValueTree", value); }
         }
         /// <summary>All rows of tbProjectAttributeColumn in OrderID, InputTime order.</summary>
         public static DataTable ProjectAttributeTree
         {
-            get
-            {
-                DataTable dt = GetEntry("ProjectAttributeTree") as DataTable;
-                if (dt == null)
-                {
-                    dt = DbSession.Default.FromSql("SELECT * FROM [tbProjectAttributeColumn] ORDER BY [OrderID] ASC, [InputTime] ASC").ToDataTable();
-                    SetEntry("ProjectAttributeTree", dt);
-                }
-                return dt;
-            }
-            set { SetEntry("ProjectAttributeTree", value); }
+            get { return Get("ProjectAttributeTree", () => Table("SELECT * FROM [tbProjectAttributeColumn] ORDER BY [OrderID] ASC, [InputTime] ASC")); }
+            set { Set("ProjectAttributeTree", value); }
         }
         public static object ProductCommandColumnTree { set { SetEntry("ProductCommandColumnTree", value); } }
         public static DataTable ProductColumnTree { get { return Get("ProductColumnTree", () => Tree("VW_ProductColumn")); } set { SetEntry("ProductColumnTree", value); } }
@@ -79,32 +47,14 @@ namespace IXTEZO
         /// <summary>All rows of tbProductAttributeValue in OrderID, InputTime order.</summary>
         public static DataTable ProductAttributeValueTree
         {
-            get
-            {
-                DataTable dt = GetEntry("ProductAttributeValueTree") as DataTable;
-                if (dt == null)
-                {
-                    dt = DbSession.Default.FromSql("SELECT * FROM [tbProductAttributeValue] ORDER BY [OrderID] ASC, [InputTime] ASC").ToDataTable();
-                    SetEntry("ProductAttributeValueTree", dt);
-                }
-                return dt;
-            }
-            set { SetEntry("ProductAttributeValueTree", value); }
+            get { return Get("ProductAttributeValueTree", () => Table("SELECT * FROM [tbProductAttributeValue] ORDER BY [OrderID] ASC, [InputTime] ASC")); }
+            set { Set("ProductAttributeValueTree", value); }
         }
         /// <summary>All rows of tbProductAttributeColumn in OrderID, InputTime order.</summary>
         public static DataTable ProductAttributeTree
         {
-            get
-            {
-                DataTable dt = GetEntry("ProductAttributeTree") as DataTable;
-                if (dt == null)
-                {
-                    dt = DbSession.Default.FromSql("SELECT * FROM [tbProductAttributeColumn] ORDER BY [OrderID] ASC, [InputTime] ASC").ToDataTable();
-                    SetEntry("ProductAttributeTree", dt);
-                }
-                return dt;
-            }
-            set { SetEntry("ProductAttributeTree", value); }
+            get { return Get("ProductAttributeTree", () => Table("SELECT * FROM [tbProductAttributeColumn] ORDER BY [OrderID] ASC, [InputTime] ASC")); }
+            set { Set("ProductAttributeTree", value); }
         }
         public static object IM { set { SetEntry("IM", value); } }
         public static object HelpColumn { set { SetEntry("HelpColumn", value); } }
