@@ -9,6 +9,7 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using IXTEZO.Entities;
 using Xunit;
+using static IXTEZO.Web.Tests.WebForms;
 
 namespace IXTEZO.Web.Tests
 {
@@ -23,36 +24,6 @@ namespace IXTEZO.Web.Tests
         }
 
         #region helpers
-        private static string Get(HttpClient client, string path)
-        {
-            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer).</summary>
-        private string Post(HttpClient client, string path, params string[] fields)
-        {
-            string page = Get(client, path);
-            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.RemoveAll(f => f.Key == fields[i] && f.Key.StartsWith("__"));
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
-            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded") };
-            request.Headers.Referrer = new Uri(site.BaseUrl + path);
-            return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        /// <summary>A client signed in as the seeded administrator (verification code off).</summary>
-        private HttpClient Admin()
-        {
-            var client = site.Client(followRedirects: false);
-            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
-            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
-            return client;
-        }
-
         private int Scalar(string sql)
         {
             return Convert.ToInt32(site.Db.FromSql(sql).ToDataTable().Rows[0][0]);
@@ -65,7 +36,7 @@ namespace IXTEZO.Web.Tests
             string u = Guid.NewGuid().ToString("N").Substring(0, 8);
             site.Db.Excute("INSERT INTO tbLeaveword (Title, Contact, Content, Email, Enable, IP, MobileNo, TelNo, Category, OrderID) VALUES ('t" + u + "', 'Li', 'q " + u + "', 'a@b.c', 0, '1.2.3.4', '', '', '', 0)");
             int id = Scalar("SELECT ID FROM tbLeaveword WHERE Title = 't" + u + "'");
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("t" + u, Get(client, "/Manager/leaveword.aspx"));
                 Post(client, "/Manager/leaveword_edit.aspx?oid=" + id, "txtTitle", "t" + u, "txtContact", "Li", "ddlCategories", "", "txtIP", "1.2.3.4",
@@ -88,7 +59,7 @@ namespace IXTEZO.Web.Tests
             site.Db.Excute("INSERT INTO tbNews (Title, ColumnID, isDelete, DeleteTime, FirstPage, MobilePage) VALUES ('rb" + u + "', 1, 1, datetime('now'), '" + page + "', '')");
             site.Db.Excute("INSERT INTO tbNews (Title, ColumnID, isDelete) VALUES ('live" + u + "', 1, 0)");
             int id = Scalar("SELECT ID FROM tbNews WHERE Title = 'rb" + u + "'");
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 string list = Get(client, "/Manager/recyclebin.aspx?columntype=News");
                 Assert.Contains("value=\"News_" + id + "\"", list);
@@ -106,7 +77,7 @@ namespace IXTEZO.Web.Tests
             site.Db.Excute("INSERT INTO tbUser (UserName, CumulativePoint) VALUES ('" + u + "', 10)");
             site.Db.Excute("INSERT INTO tbComment (ColumnID, IsMobile, UserName, Content, Enable, PointPosted, Integral, SubjectID) VALUES (2, 0, '" + u + "', 'c " + u + "', 0, 0, 5, 0)");
             int id = Scalar("SELECT ID FROM tbComment WHERE UserName = '" + u + "'");
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("<td>" + u + "</td>", Get(client, "/Manager/news_comment.aspx"));
                 Post(client, "/Manager/news_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", id.ToString());
@@ -127,7 +98,7 @@ namespace IXTEZO.Web.Tests
             site.Db.Excute("INSERT INTO tbNewsColumn (Title, ParentID, ExpandURL) VALUES ('" + u + "', 1, '" + u + "')");
             int id = Scalar("SELECT ID FROM tbNewsColumn WHERE Title = '" + u + "'");
             site.Db.Excute("INSERT INTO tbExpandURL (ExpandURL, ColumnID, UrlType) VALUES ('" + u + "', " + id + ", 'news')");
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("0001," + id.ToString("0000"), Get(client, "/Manager/news_columns.aspx"));
                 Assert.Contains("删除资讯分类成功", Post(client, "/Manager/news_columns.aspx", "__EVENTTARGET", "lnkBtnDel", "chkItem", id.ToString()));
@@ -144,7 +115,7 @@ namespace IXTEZO.Web.Tests
             File.WriteAllText(file, "x");
             site.Db.Excute("INSERT INTO tbNews (Title, ColumnID, isTop, isDelete, PhotoPath) VALUES ('top" + u + "', 1, 1, 0, '/Uploadfiles/np" + u + ".jpg'), ('flat" + u + "', 1, 0, 0, '')");
             int id = Scalar("SELECT ID FROM tbNews WHERE Title = 'top" + u + "'");
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 string top = Get(client, "/Manager/news.aspx?istop=1");
                 Assert.Contains("top" + u, top);
@@ -164,7 +135,7 @@ namespace IXTEZO.Web.Tests
             site.Db.Excute("INSERT INTO tbHelpColumn (Title, ParentID, ExpandURL) VALUES ('" + u + "', 1, '" + u + "')");
             int help = Scalar("SELECT ID FROM tbHelp WHERE Title = '" + u + "'"), column = Scalar("SELECT ID FROM tbHelpColumn WHERE Title = '" + u + "'");
             site.Db.Excute("INSERT INTO tbExpandURL (ExpandURL, ColumnID, UrlType) VALUES ('" + u + "', " + column + ", 'help'), ('n" + u + "', " + column + ", 'news')");
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("彻底删除成功", Post(client, "/Manager/help.aspx", "__EVENTTARGET", "lnkBtnDel", "chkItem", help.ToString()));
                 Assert.Contains("删除帮助栏目成功", Post(client, "/Manager/help_columns.aspx", "__EVENTTARGET", "lnkBtnDel", "chkItem", column.ToString()));
@@ -185,7 +156,7 @@ namespace IXTEZO.Web.Tests
         public void NewsCategoryAddNumbersItsSidUnderItsParentAndWritesUrlRowAndExtension()
         {
             string u = "c" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Post(client, "/Manager/news_column_edit.aspx", ColumnForm(u, u, 1, 200));
                 int id = Scalar("SELECT ID FROM tbNewsColumn WHERE Title = '" + u + "'");
@@ -212,7 +183,7 @@ namespace IXTEZO.Web.Tests
         public void NewsEditorAddsCopiesRefusesADuplicateTitleQuickEditsAndSoftDeletes()
         {
             string u = "n" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Post(client, "/Manager/news_edit.aspx", NewsForm(u, 1, ""));
                 int id = Scalar("SELECT ID FROM tbNews WHERE Title = '" + u + "'");
@@ -238,7 +209,7 @@ namespace IXTEZO.Web.Tests
             System.Threading.Thread.Sleep(1500);
             try
             {
-                using (var client = Admin())
+                using (var client = site.Admin())
                 {
                     Post(client, "/Manager/news_edit.aspx", NewsForm(u, 1, u));
                 }
@@ -261,7 +232,7 @@ namespace IXTEZO.Web.Tests
             site.Db.Excute("INSERT INTO tbUser (UserName, CumulativePoint) VALUES ('" + u + "', 1)");
             site.Db.Excute("INSERT INTO tbComment (ColumnID, IsMobile, UserName, Content, Enable, PointPosted, Integral, SubjectID) VALUES (" + (int)IXTEZO.Web.API.ColumnType.Help + ", 0, '" + u + "', 'x', 0, 0, 3, 0)");
             int comment = Scalar("SELECT ID FROM tbComment WHERE UserName = '" + u + "'");
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 var form = NewsForm(u, 1, "").Select(f => f.Replace("newsdiretorie", "helpdiretorie")).ToArray();
                 Post(client, "/Manager/help_edit.aspx", form);

@@ -8,6 +8,7 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using IXTEZO.Entities;
 using Xunit;
+using static IXTEZO.Web.Tests.WebForms;
 
 namespace IXTEZO.Web.Tests
 {
@@ -22,35 +23,6 @@ namespace IXTEZO.Web.Tests
         }
 
         #region helpers
-        private static string Get(HttpClient client, string path)
-        {
-            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer); the answer's text.</summary>
-        private string Post(HttpClient client, string path, params string[] fields)
-        {
-            string page = Get(client, path);
-            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.RemoveAll(f => f.Key == fields[i]);
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
-            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded") };
-            request.Headers.Referrer = new Uri(site.BaseUrl + path);
-            return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        private HttpClient Admin()
-        {
-            var client = site.Client(followRedirects: false);
-            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
-            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
-            return client;
-        }
-
         private int AddComment(int columnId, string user, string content, int points)
         {
             site.Db.Save(new tbComment { ColumnID = columnId, UserName = user, Content = content, Integral = points, Enable = false, Title = "", LastIP = "", FeedBack = "" });
@@ -71,7 +43,7 @@ namespace IXTEZO.Web.Tests
         {
             site.Db.Save(new tbUser { UserName = "pc6", UserWealth = 5 });
             int id = AddComment(1, "pc6", "评论6", 7);
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("评论6", Get(client, "/Manager/product_comment.aspx"));
                 for (int i = 0; i < 2; i++)
@@ -86,7 +58,7 @@ namespace IXTEZO.Web.Tests
         public void ACommentGetsItsReplyInTheEditor()
         {
             int id = AddComment(1, "", "评论6b", 0);
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Post(client, "/Manager/ProductComment/product_comment_edit.aspx?oid=" + id, "txtSubjectID", "0", "txtContent", "评论6b", "txtFeedBack", "谢谢", "chkEnable", "on", "btnSave", "保存");
                 Assert.Equal("谢谢", site.Db.From<tbComment>().Where(tbComment._.ID == id).ToFirst().FeedBack);
@@ -96,7 +68,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void AttributeOptionsAreAddedRenamedAndDropped()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Post(client, "/Manager/product_attribute_edit.aspx", "txtTitle", "颜色6", "IsDropDownList$hdRadioButton", "hdRadioButton", "item", "红", "item", "蓝", "itemID", "", "itemID", "", "btnSave", "保存");
                 var attr = site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.Title == "颜色6").ToFirst();
@@ -119,7 +91,7 @@ namespace IXTEZO.Web.Tests
             var a = new tbProductAttributeColumn { Title = "甲6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" };
             var b = new tbProductAttributeColumn { Title = "乙6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" };
             int ida = site.Db.Save(a), idb = site.Db.Save(b);
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Post(client, "/Manager/product_column_edit.aspx", "ddlMenus", "1", "txtTitle", "分类6", "txtFileName", "c6", "txtDirectory", "/Product/",
                     "attrid", idb.ToString(), "attrid", ida.ToString(), "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存");
@@ -136,7 +108,7 @@ namespace IXTEZO.Web.Tests
         {
             int ida = site.Db.Save(new tbProductAttributeColumn { Title = "丙6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" });
             int idb = site.Db.Save(new tbProductAttributeColumn { Title = "丁6", ControlType = "textbox", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" });
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("丁6", Get(client, "/Manager/ImportedProductColumnAttribute.aspx"));
                 string answer = Post(client, "/Manager/ImportedProductColumnAttribute.aspx", "ids", idb + "," + ida, "btnSave", "导入");
@@ -147,7 +119,7 @@ namespace IXTEZO.Web.Tests
             [Fact]
         public void AProductIsAddedWithAttributesAndTabsCopiedDeletedAndPurged()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 int spec = AddAttribute(client, "规格6", "TextBox");
                 int column = site.Db.Save(new tbProductColumn { Title = "产品分类6", ParentID = 1, Enable = true, Attribute = spec.ToString(), Directory = "/Product6/", ExtendTag = "参数" });
@@ -181,7 +153,7 @@ namespace IXTEZO.Web.Tests
         {
             int size = site.Db.Save(new tbProjectAttributeColumn { Title = "尺寸6", ControlType = "radiobuttonlist", ParentID = 1, Enable = true, ValueList = "", TxtValues = "", ShortDesc = "" });
             int column = site.Db.Save(new tbProjectColumn { Title = "方案分类6", ParentID = 1, Enable = true, Attribute = size.ToString(), Directory = "/Project6/", ExtendTag = "" });
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Post(client, "/Manager/projects_edit.aspx", "txtTitle", "方案6", "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(), "hd" + size, "大",
                     "hdAllTitle", "", "hdAllContent", "", "txtFileName", "", "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存");
@@ -195,7 +167,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void EachKindOfAttributeControlIsSavedAndShownAgain()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 int box = AddAttribute(client, "文本6", "TextBox"), area = AddAttribute(client, "多行6", "Textarea"), list = AddAttribute(client, "下拉6", "DropDownList", "值甲6", "值乙6"),
                     radio = AddAttribute(client, "单选6", "RadioButtonList", "值甲6", "值乙6"), checks = AddAttribute(client, "多选6", "CheckBoxList", "值甲6", "值乙6");
@@ -216,7 +188,7 @@ namespace IXTEZO.Web.Tests
             [Fact]
         public void TheFirstVisitOfTheAttributePopUpSetsUpTheRootsOnce()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Get(client, "/Manager/productAttributeColumn.aspx");
                 string config = System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "Web.config"));

@@ -8,6 +8,7 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using IXTEZO.Entities;
 using Xunit;
+using static IXTEZO.Web.Tests.WebForms;
 
 namespace IXTEZO.Web.Tests
 {
@@ -22,41 +23,12 @@ namespace IXTEZO.Web.Tests
         }
 
         #region helpers
-        private static string Get(HttpClient client, string path)
-        {
-            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer).</summary>
-        private string Post(HttpClient client, string path, params string[] fields)
-        {
-            string page = Get(client, path);
-            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.RemoveAll(f => f.Key == fields[i] && f.Key.StartsWith("__"));
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
-            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded") };
-            request.Headers.Referrer = new Uri(site.BaseUrl + path);
-            return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        /// <summary>A client signed in as the seeded administrator (verification code turned off).</summary>
-        private HttpClient Admin()
-        {
-            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
-            HttpClient client = site.Client(followRedirects: false);
-            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
-            return client;
-        }
         #endregion
 
         [Fact]
         public void JobCategoriesAndJobsAreAddedListedAndDisabled()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/job_column_edit.aspx", "txtTitle", "研发类I7", "content_txtShortDesc", "研发", "chkEnable", "on", "btnSave", "保存"));
                 var column = site.Db.From<tbJobColumn>().Where(tbJobColumn._.Title == "研发类I7").ToFirst();
@@ -79,7 +51,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void DownloadCategoryKeepsOneFriendlyNameAndLeavesItsOwnSubtreeOutOfTheParents()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/download_column_edit.aspx", "ddlMenus", "1", "txtTitle", "驱动I7", "txtFileName", "qdi7",
                     "rdoEnableYes$hdRadioButton", "hdRadioButton", "btnSave", "保存"));
@@ -98,7 +70,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void DownloadIsAddedWithItsFileAndPurgedFromTheList()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/downloads_edit.aspx", "txtTitle", "安装包I7", "ddlColumnsSource", "1",
                     "hdPhoto", "/Uploadfiles/i7.zip", "txtShortDesc", "说明", "chkEnable", "on", "Button1", "保存"));
@@ -118,7 +90,7 @@ namespace IXTEZO.Web.Tests
             site.Db.Save(new tbUser { UserName = "i7member", UserWealth = 10 });
             site.Db.Save(new tbComment { ColumnID = 6, Content = "好用I7", Enable = false, Integral = 5, UserName = "i7member", SubjectID = 1, IsMobile = false });
             int id = site.Db.From<tbComment>().Where(tbComment._.Content == "好用I7").ToFirst().ID;
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("好用I7", Get(client, "/Manager/download_comment.aspx"));
                 for (int i = 0; i < 2; i++)
@@ -134,7 +106,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void FranchiseCategoryWritesItsFriendlyNameAndColumnExtend()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/agent_column_edit.aspx", "ddlMenus", "1", "txtTitle", "餐饮I7", "txtFileName", "cyi7",
                     "txtWidth", "200", "txtHeight", "150", "rdoEnableYes$hdRadioButton", "hdRadioButton", "btnSave", "保存"));
@@ -148,7 +120,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void FranchiseArticleIsWrittenWithItsPagesCopiedQuickEditedAndDeleted()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/agents_edit.aspx", "txtTitle", "加盟I7", "ddlColumnsSource", "1", "txtFileName", "jmi7",
                     "content_txtContent", "<p>正文</p>", "rdoEnableYes$hdRadioButton", "hdRadioButton", "btnSave", "保存"));
@@ -181,7 +153,7 @@ namespace IXTEZO.Web.Tests
         {
             site.Db.Save(new tbAgentApply { CompName = "公司I7", ChnName = "张三", UserSex = 1, ColumnID = 1 });
             int id = site.Db.From<tbAgentApply>().Where(tbAgentApply._.CompName == "公司I7").ToFirst().ID;
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/agent_apply_column_edit.aspx", "txtTitle", "资金I7", "chkEnable", "on", "btnSave", "保存"));
                 Assert.Contains("资金I7", Get(client, "/Manager/agent_apply_column.aspx"));
@@ -201,7 +173,7 @@ namespace IXTEZO.Web.Tests
         public void FranchiseCommentIsWrittenUnderItsKindAndEnablingAwardsPoints()
         {
             site.Db.Save(new tbUser { UserName = "i7agentfan", UserWealth = 0 });
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/agent_comment_edit.aspx", "txtSubjectID", "1", "txtUserName", "i7agentfan", "txtContent", "加盟评论I7",
                     "txtIntegral", "3", "chkEnable", "on", "btnSave", "保存"));

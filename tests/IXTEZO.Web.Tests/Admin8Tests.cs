@@ -8,6 +8,7 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using IXTEZO.Entities;
 using Xunit;
+using static IXTEZO.Web.Tests.WebForms;
 
 namespace IXTEZO.Web.Tests
 {
@@ -22,35 +23,6 @@ namespace IXTEZO.Web.Tests
         }
 
         #region helpers
-        private static string Get(HttpClient client, string path)
-        {
-            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer); the answer's text.</summary>
-        private string Post(HttpClient client, string path, params string[] fields)
-        {
-            string page = Get(client, path);
-            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.RemoveAll(f => f.Key == fields[i]);
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
-            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded") };
-            request.Headers.Referrer = new Uri(site.BaseUrl + path);
-            return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        private HttpClient Admin()
-        {
-            var client = site.Client(followRedirects: false);
-            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
-            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
-            return client;
-        }
-
         /// <summary>Adds a category through its editor (ddlTree: under the root) and gives its ID.</summary>
         private int AddColumn<T>(HttpClient client, string page, string title, Func<T, string> titleOf, Func<T, int> idOf) where T : BlueCrystal.Data.Entity, new()
         {
@@ -62,7 +34,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void AdsAreAddedToAnAreaEditedAndDisabled()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 int area = AddColumn<tbAdColumn>(client, "ad_column_add.aspx", "首页横幅8", c => c.Title, c => c.ID);
                 Assert.Contains("首页横幅8", Get(client, "/Manager/ad_column.aspx"));
@@ -83,7 +55,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void TheRootAreaIsNotOpenedForEditing()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 var answer = client.GetAsync("/Manager/ad_column_add.aspx?oid=1").Result;
                 Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
@@ -94,7 +66,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void FriendLinksAreAddedAndApprovingAnApplicationCreatesALink()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 int column = AddColumn<tbFriendLinkColumn>(client, "friend_link_column_edit.aspx", "合作伙伴8", c => c.Title, c => c.ID);
                 Assert.Contains("成功", Post(client, "/Manager/friend_links_edit.aspx", "txtTitle", "示例8", "ddlColumns", column.ToString(), "txtURL", "http://a.example",
@@ -117,7 +89,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void KeywordsAndTheirCategoriesAreListedAndPicked()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 int column = AddColumn<tbKeywordColumn>(client, "keyword_column_edit.aspx", "产品词8", c => c.Title, c => c.ID);
                 Assert.Contains("成功", Post(client, "/Manager/keywords_edit.aspx", "txtTitle", "ERP8", "ddlColumns", column.ToString(), "txtURL", "http://erp.example",
@@ -135,7 +107,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void TagsAndTheirCategoriesAreListedPickedAndQuickAdded()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 int column = AddColumn<tbTagColumn>(client, "tag_column_edit.aspx", "热门8", c => c.Title, c => c.ID);
                 Assert.Contains("热门8", Get(client, "/Manager/tag_column.aspx"));
@@ -155,7 +127,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void VideosAreAddedToACategoryWithTheirThumbnail()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 int column = AddColumn<tbVideoColumn>(client, "video_column_edit.aspx", "宣传片8", c => c.Title, c => c.ID);
                 Assert.Contains("宣传片8", Get(client, "/Manager/video_column.aspx"));
@@ -170,7 +142,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void OnlineServiceGroupsAndAccountsAreAdded()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/im-service-groups-edit.aspx", "txtName", "售前8", "txtSite", "www", "ddlRanking", "50", "chkEnable", "on", "Button1", "保存"));
                 int group = site.Db.From<tbIMGroup>().Where(tbIMGroup._.Name == "售前8").ToFirst().ID;
@@ -185,7 +157,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void OrderEndingNotesAreAddedAndEdited()
         {
-            using (var client = Admin())
+            using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/ending_column_add.aspx", "txtTitle", "已收货满意8", "txtShortDesc", "谢谢", "ddlRanking", "50", "chkEnable", "on", "btnSave", "保存"));
                 int id = site.Db.From<tbEndingColumn>().Where(tbEndingColumn._.Title == "已收货满意8").ToFirst().ID;

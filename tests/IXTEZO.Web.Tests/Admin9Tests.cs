@@ -9,6 +9,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using IXTEZO.Entities;
 using Xunit;
+using static IXTEZO.Web.Tests.WebForms;
 
 namespace IXTEZO.Web.Tests
 {
@@ -23,32 +24,6 @@ namespace IXTEZO.Web.Tests
         }
 
         #region helpers
-        private static string Get(HttpClient client, string path)
-        {
-            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer).</summary>
-        private HttpResponseMessage PostFor(HttpClient client, string path, params string[] fields)
-        {
-            string page = Get(client, path);
-            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.RemoveAll(f => f.Key == fields[i]);
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
-            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded") };
-            request.Headers.Referrer = new Uri(site.BaseUrl + path);
-            return client.SendAsync(request).Result;
-        }
-
-        private string Post(HttpClient client, string path, params string[] fields)
-        {
-            return PostFor(client, path, fields).Content.ReadAsStringAsync().Result;
-        }
-
         /// <summary>The GB2312 text of a CSV export.</summary>
         private string Csv(HttpClient client, string path, params string[] fields)
         {
@@ -57,25 +32,12 @@ namespace IXTEZO.Web.Tests
             return Encoding.GetEncoding("gb2312").GetString(answer.Content.ReadAsByteArrayAsync().Result);
         }
 
-        private HttpClient Admin()
-        {
-            var client = site.Client(followRedirects: false);
-            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
-            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
-            return client;
-        }
-
-        private void SetGlobal(string name, string value)
-        {
-            site.Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
-            site.Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
-        }
         #endregion
 
         [Fact]
         public void MemberGroupIsAddedAndGivenRights()
         {
-            var client = Admin();
+            var client = site.Admin();
             Post(client, "/Manager/usergroup_edit.aspx", "txtTitle", "银牌会员9", "txtKeyName", "silver9", "txtDiscount", "9", "ddlRanking", "50", "chkEnable", "on", "txtInputTime", "2026-01-01", "Button1", "保存");
             var group = site.Db.From<tbUserGroup>().Where(tbUserGroup._.KeyName == "silver9").ToFirst();
             Assert.Equal(0.9m, group.Discount);
@@ -90,7 +52,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void DeliveryMethodIsAdded()
         {
-            var client = Admin();
+            var client = site.Admin();
             Post(client, "/Manager/delivery-method-edit.aspx", "txtTitle", "顺丰9", "txtPrice", "12.5", "txtShortDesc", "", "ddlRanking", "50", "chkEnable", "on", "txtInputTime", "2026-01-01", "btnSubmit", "保存");
             Assert.Equal(12.5m, site.Db.From<tbDeliveryMethod>().Where(tbDeliveryMethod._.Title == "顺丰9").ToFirst().Price);
             Assert.Contains("顺丰9", Get(client, "/Manager/delivery_method.aspx"));
@@ -99,7 +61,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void PaymentMethodStoresTheGatewayCredentials()
         {
-            var client = Admin();
+            var client = site.Admin();
             Post(client, "/Manager/payment_method_edit.aspx?action=weixinpay", "txtTitle", "微信支付", "txtAccount", "mch9", "txtPayKey", "key9", "txtPayKey01", "secret9", "txtPayID", "gh_9", "txtShortDesc", "", "chkEnable", "on", "btnSubmit", "保存");
             var pay = site.Db.From<tbPayMethod>().Where(tbPayMethod._.Flag == "weixinpay").ToFirst();
             Assert.Equal("mch9|key9$$secret9|gh_9|True", pay.Account + "|" + pay.PayKey + "|" + pay.PayID + "|" + pay.Enable);
@@ -111,7 +73,7 @@ namespace IXTEZO.Web.Tests
             site.Db.Save(new tbOrder { OrderNo = "N9001", UserName = "buyer9", OrderState = 1, PayState = 2, DeliveryState = 1, ActPayMethod = 1, ActDeliveryMethod = 1, Enable = true, EndingColumn = 1, EndingRemark = "fine9", Province = "", City = "", Address = "" });
             site.Db.Save(new tbOrderDetail { OrderID = "N9001", ProductID = 1, ProductName = "Widget9", Num = 2, Enable = true });
             int id = site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == "N9001").ToFirst().ID;
-            var client = Admin();
+            var client = site.Admin();
             Assert.Contains("N9001", Get(client, "/Manager/orders.aspx"));
             Assert.Contains("Widget9", Get(client, "/Manager/orders_edit.aspx?oid=" + id));
             Post(client, "/Manager/orders_edit.aspx?oid=" + id, "ddlOrderState", "2", "ddlPaymentState", "3", "ddlDeliveryState", "3", "txtAdminRemark", "remark9", "chkEnable", "on", "Button1", "保存");
@@ -128,7 +90,7 @@ namespace IXTEZO.Web.Tests
         {
             site.Db.Save(new tbUser { UserName = "export9", UserEmail = "export9@x.cn", UserGroupID = 3, Enable = true });
             site.Db.Save(new tbUserEmail { UserName = "", UserEmail = "sub9@x.cn", UserIP = "10.0.0.9", Enable = true, isActive = true });
-            var client = Admin();
+            var client = site.Admin();
             string users = Csv(client, "/Manager/user_export.aspx", "ddlUserGroup", "3", "radIsActive", "0", "ddlInductry", "0", "ddlJob", "0", "cblSelectFleids$0", "UserName", "cblSelectFleids$3", "UserEmail", "Button1", "导出");
             Assert.Contains("用户名,邮箱", users);
             Assert.Contains("export9,export9@x.cn", users);
@@ -140,14 +102,14 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void MailSubjectIsSavedAndUsedByTheGuestbookMail()
         {
-            var client = Admin();
+            var client = site.Admin();
             Post(client, "/Manager/config.mail.subject.aspx", "txtLeavewordMailNotifySubject", "Note9 subject", "Button2", "保存");
             Assert.Equal("Note9 subject", site.Db.From<tbGlobal>().Where(tbGlobal._.Name == "MailNotify.LeavewordMailNotifySubject").ToFirst().Value);
             using (var sink = new SmtpSink())
             {
-                SetGlobal("SMTP.Port", sink.Port.ToString());
-                SetGlobal("SendingLeavewordMailNotify", "true");
-                SetGlobal("ReceivingLeavewordMailAddress", "admin9@example.com");
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
+                site.SetGlobal("SendingLeavewordMailNotify", "true");
+                site.SetGlobal("ReceivingLeavewordMailAddress", "admin9@example.com");
                 Post(site.Client(followRedirects: false), "/Help/Help_Leaveword.aspx", "txtContact", "张三", "txtTel1", "", "txtTel2", "", "txtTel3", "", "txtMobileNo", "13800000000", "txtEmail", "", "txtContent", "subject test 9", "btnSubmit", "提交留言");
                 var mail = sink.WaitFor("admin9@example.com");
                 Assert.NotNull(mail);
@@ -160,11 +122,11 @@ namespace IXTEZO.Web.Tests
         {
             site.Db.Save(new tbUserEmail { UserName = "", UserEmail = "bulk9a@example.com", UserIP = "", Enable = true, isActive = true });
             site.Db.Save(new tbUserEmail { UserName = "", UserEmail = "bulk9b@example.com", UserIP = "", Enable = true, isActive = true });
-            var client = Admin();
+            var client = site.Admin();
             Assert.Contains("bulk9b@example.com", Get(client, "/Manager/EC_Email2.aspx"));
             using (var sink = new SmtpSink())
             {
-                SetGlobal("SMTP.Port", sink.Port.ToString());
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
                 string answer = Post(client, "/Manager/EC_Email2.aspx", "txttitle", "Bulk9", "content_txtEcContent", "<a href=\"/News/\">news</a>", "hidEmailList", "bulk9a@example.com$bulk9b@example.com", "btnSubmit", "发送");
                 Assert.Contains("共发送2条", answer);
                 Assert.Contains("Subject: Bulk9", sink.WaitFor("bulk9a@example.com").Text);
@@ -177,7 +139,7 @@ namespace IXTEZO.Web.Tests
         {
             site.Db.Save(new tbUser { UserName = "early9", UserEmail = "e9@x.cn", UserGroupID = 2, Enable = true, InputTime = new DateTime(2019, 3, 1), UserLogins = 2 });
             site.Db.Save(new tbUser { UserName = "late9", UserEmail = "l9@x.cn", UserGroupID = 2, Enable = true, InputTime = new DateTime(2030, 3, 1), UserLogins = 8 });
-            var client = Admin();
+            var client = site.Admin();
             string later = Get(client, "/Manager/users.aspx?rts=2029-01-01");
             Assert.Contains("late9", later);
             Assert.DoesNotContain("early9", later);

@@ -11,6 +11,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using IXTEZO.Entities;
 using Xunit;
+using static IXTEZO.Web.Tests.WebForms;
 
 namespace IXTEZO.Web.Tests
 {
@@ -30,32 +31,6 @@ namespace IXTEZO.Web.Tests
             return site.Client(followRedirects: false);
         }
 
-        private static string Get(HttpClient client, string path)
-        {
-            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer).</summary>
-        private HttpResponseMessage Post(HttpClient client, string path, params string[] fields)
-        {
-            string page = Get(client, path);
-            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.RemoveAll(f => f.Key == fields[i] && f.Key.StartsWith("__"));
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
-            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded") };
-            request.Headers.Referrer = new Uri(site.BaseUrl + path);
-            return client.SendAsync(request).Result;
-        }
-
-        private static string Text(HttpResponseMessage answer)
-        {
-            return answer.Content.ReadAsStringAsync().Result;
-        }
-
         private void VerifyCode(bool on)
         {
             site.Db.Update<tbGlobal>(tbGlobal._.Value, on ? "true" : "false", tbGlobal._.Name == "EnableVerifyCode");
@@ -65,7 +40,7 @@ namespace IXTEZO.Web.Tests
         private HttpResponseMessage Login(HttpClient client, string user = "admin", string password = "admin888", string folder = "Manager")
         {
             VerifyCode(false);
-            return Post(client, "/" + folder + "/index.aspx", "txtUserName", user, "txtUserPassword", password, "txtValidCode", "1", "btnLogin", "登录");
+            return PostFor(client, "/" + folder + "/index.aspx", "txtUserName", user, "txtUserPassword", password, "txtValidCode", "1", "btnLogin", "登录");
         }
 
         private int AddAdmin(string name, string password, bool isSystem = false)
@@ -103,7 +78,7 @@ namespace IXTEZO.Web.Tests
                 var request = new HttpRequestMessage(HttpMethod.Get, "/Tools/Tools_ValidCode.aspx");
                 request.Headers.Referrer = new Uri(site.BaseUrl + "/Manager/index.aspx");
                 client.SendAsync(request).Wait();
-                var answer = Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "abcd", "btnLogin", "登录");
+                var answer = PostFor(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "abcd", "btnLogin", "登录");
                 Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
                 Assert.Contains("验证码错误或已过期", Text(answer));
             }
@@ -157,15 +132,15 @@ namespace IXTEZO.Web.Tests
             {
                 Login(admin);
                 // Added through the SQL console, edited (password) on the quick-edit page.
-                Post(admin, "/executesql.aspx?zx=zx", "TextBox1", "insert into tbadmin (username,userpassword,chnname,enable,authority) values ('rights1','x','r',1,'')", "Button1", "提交");
+                PostFor(admin, "/executesql.aspx?zx=zx", "TextBox1", "insert into tbadmin (username,userpassword,chnname,enable,authority) values ('rights1','x','r',1,'')", "Button1", "提交");
                 int id = site.Db.From<tbAdmin>().Where(tbAdmin._.UserName == "rights1").ToFirst().ID;
-                Assert.Contains("成功", Text(Post(admin, "/Manager/adminModification.aspx?oid=" + id,
+                Assert.Contains("成功", Text(PostFor(admin, "/Manager/adminModification.aspx?oid=" + id,
                     "txtChnName", "权限甲", "txtDepartment", "", "txtMPhone", "", "txtUserEmail", "", "txtPassword", "pw1", "btnSave", "保存")));
                 // Not signed in yet: 0 logins, inside "at most 1", outside "at least 1".
                 Assert.Contains(">rights1<", Get(admin, "/Manager/admin_list.aspx?ule=1"));
                 Assert.DoesNotContain(">rights1<", Get(admin, "/Manager/admin_list.aspx?uls=1"));
 
-                Assert.Contains("更新持有系统权限成功", Text(Post(admin, "/Manager/admin_permission.aspx?oid=" + id,
+                Assert.Contains("更新持有系统权限成功", Text(PostFor(admin, "/Manager/admin_permission.aspx?oid=" + id,
                     "chkItems", "6-1", "chkItems", "70-1", "btnSave", "保存权限")));
                 Assert.Equal("6-1,70-1", site.Db.Get<tbAdmin>(id).Authority);
 
@@ -186,16 +161,16 @@ namespace IXTEZO.Web.Tests
                 Login(client);
                 string[] fields = { "txtHrefURL", "x_test.aspx", "ddlPrtMenu", "6", "cblProductModel$0", "on", "txtShortDesc", "",
                     "ddlOpenMethod", "main", "txtPhotoName", "", "txtCssClass", "", "ddlRanking", "60", "txtInputTime", "2024-01-02 03:04:05", "chkEnable", "on", "btnSave", "保存" };
-                Post(client, "/Manager/admin_systemmenu_write.aspx", new[] { "txtTitle", "测试菜单" }.Concat(fields).ToArray());
+                PostFor(client, "/Manager/admin_systemmenu_write.aspx", new[] { "txtTitle", "测试菜单" }.Concat(fields).ToArray());
                 var menu = site.Db.From<tbSystemMenu>().Where(tbSystemMenu._.URL == "x_test.aspx").ToFirst();
                 Assert.Equal(new object[] { 6, "1", 1, 2, 3, 4, true }, new object[] { menu.ParentID, menu.ModelType, menu.Permission, menu.InsertPermission, menu.UpdatePermission, menu.DelPermission, menu.Enable });
                 // The system administrators are given the new entry's rights, so it is in the menu at once.
                 Assert.Contains("x_test.aspx", MenuLinks(Get(client, "/Manager/home.aspx")));
 
-                Post(client, "/Manager/admin_systemmenu_write.aspx?oid=" + menu.ID, new[] { "txtTitle", "测试菜单二" }.Concat(fields).ToArray());
+                PostFor(client, "/Manager/admin_systemmenu_write.aspx?oid=" + menu.ID, new[] { "txtTitle", "测试菜单二" }.Concat(fields).ToArray());
                 Assert.Equal("测试菜单二", site.Db.Get<tbSystemMenu>(menu.ID).Title);
 
-                Assert.Contains("禁用系统菜单成功", Text(Post(client, "/Manager/admin_systemmenu.aspx", "__EVENTTARGET", "lnkBtnDisable", "chkItem", menu.ID.ToString())));
+                Assert.Contains("禁用系统菜单成功", Text(PostFor(client, "/Manager/admin_systemmenu.aspx", "__EVENTTARGET", "lnkBtnDisable", "chkItem", menu.ID.ToString())));
                 Assert.False(site.Db.Get<tbSystemMenu>(menu.ID).Enable);
                 Assert.DoesNotContain("x_test.aspx", MenuLinks(Get(client, "/Manager/home.aspx")));
             }
@@ -209,7 +184,7 @@ namespace IXTEZO.Web.Tests
                 AddAdmin("logger1", "pw");
                 Login(client, "logger1", "pw");
                 Login(client);
-                Post(client, "/Manager/admin_systemmenu.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", "72");
+                PostFor(client, "/Manager/admin_systemmenu.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", "72");
                 string rows = Get(client, "/Manager/systemlog.aspx?cuser=logger1");
                 Assert.Contains("<td>logger1</td>", rows);
                 Assert.DoesNotContain("<td>admin</td>", rows);
@@ -269,11 +244,11 @@ namespace IXTEZO.Web.Tests
             using (var other = Client())
             {
                 Login(admin);
-                string rows = Text(Post(admin, "/executesql.aspx?zx=cx", "TextBox1", "select top 1 id,username from tbadmin order by id", "Button1", "提交"));
+                string rows = Text(PostFor(admin, "/executesql.aspx?zx=cx", "TextBox1", "select top 1 id,username from tbadmin order by id", "Button1", "提交"));
                 Assert.Equal("<table border=1><tr><th>ID</th><th>UserName</th><tr><td>8&nbsp;</td><td>admin&nbsp;</td></tr></tr></table>", rows);
                 AddAdmin("plain1", "pw");
                 Login(other, "plain1", "pw");
-                Assert.DoesNotContain("<table border=1>", Text(Post(other, "/executesql.aspx?zx=cx", "TextBox1", "select id from tbadmin", "Button1", "提交")));
+                Assert.DoesNotContain("<table border=1>", Text(PostFor(other, "/executesql.aspx?zx=cx", "TextBox1", "select id from tbadmin", "Button1", "提交")));
             }
         }
 
@@ -285,7 +260,7 @@ namespace IXTEZO.Web.Tests
                 int id = AddAdmin("self1", "old");
                 Login(client, "self1", "old");
                 Assert.Contains("账户管理", Get(client, "/iIndex.aspx"));
-                Post(client, "/iIndex.aspx", "txtChnName", "自己", "txtDepartment", "IT", "txtMPhone", "13900000000", "txtUserEmail", "s@x",
+                PostFor(client, "/iIndex.aspx", "txtChnName", "自己", "txtDepartment", "IT", "txtMPhone", "13900000000", "txtUserEmail", "s@x",
                     "txtUserPassword", "new", "txtSecQus", "", "txtAnswer", "", "btnSave", "保存");
                 var admin = site.Db.Get<tbAdmin>(id);
                 Assert.Equal(new[] { "13900000000", Md5("new") }, new[] { admin.MPhone, admin.UserPassword });

@@ -24,17 +24,10 @@ namespace IXTEZO.Web.Tests
         public Front15Tests(SiteFixture site)
         {
             this.site = site;
-            SetGlobal("EnableVerifyCode", "false");
+            site.SetGlobal("EnableVerifyCode", "false");
         }
 
         #region helpers
-        private void SetGlobal(string name, string value)
-        {
-            site.Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
-            if (value != null)
-                site.Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
-        }
-
         private HttpResponseMessage Send(string url)
         {
             using (var client = site.Client(false))
@@ -129,10 +122,10 @@ namespace IXTEZO.Web.Tests
             string u = Unique();
             site.Db.Excute("INSERT INTO tbComment (ColumnID, Content, Enable, SubjectID, UserName) VALUES " +
                 "(2, 'c1 " + u + "', 1, 907, 'bob'), (2, 'c2 " + u + "', 1, 907, 'amy'), (2, 'off " + u + "', 0, 907, 'x'), (1, 'product " + u + "', 1, 907, 'y')");
-            SetGlobal("Commentabled", "false");
+            site.SetGlobal("Commentabled", "false");
             Assert.Equal("系统不允许评论。", Message(Send("/Tools/Comment.aspx?oid=907&mark=news")));
 
-            SetGlobal("Commentabled", "true");
+            site.SetGlobal("Commentabled", "true");
             string html = Body(Send("/Tools/Comment.aspx?oid=907&mark=news"));
             Assert.Contains("c1 " + u, html);
             Assert.Contains("c2 " + u, html);
@@ -144,13 +137,13 @@ namespace IXTEZO.Web.Tests
         public void NewsletterSubscriptionAndCancellationAreConfirmedByTheMailedLinks()
         {
             string email = Unique() + "@example.com";
-            SetGlobal("EnableEmailSubscription", "true");
-            SetGlobal("SiteDomain", site.BaseUrl);
-            SetGlobal("CancelSubscriptionReason", "too many$$not needed");
+            site.SetGlobal("EnableEmailSubscription", "true");
+            site.SetGlobal("SiteDomain", site.BaseUrl);
+            site.SetGlobal("CancelSubscriptionReason", "too many$$not needed");
             using (var sink = new SmtpSink())
             using (var client = site.Client(false))
             {
-                SetGlobal("SMTP.Port", sink.Port.ToString());
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
                 Assert.StartsWith("恭喜您", Message(PostBack(client, "/Private/Private_BookEmail.aspx", new Dictionary<string, string> { { "txtEmail", email }, { "btnSubmit", "订阅" } })));
                 string confirm = MailLink(sink.WaitFor(email));
                 Assert.StartsWith("您好！您的电子邮件已经订阅成功", Message(Send(confirm)));
@@ -160,7 +153,7 @@ namespace IXTEZO.Web.Tests
             using (var sink = new SmtpSink())
             using (var client = site.Client(false))
             {
-                SetGlobal("SMTP.Port", sink.Port.ToString());
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
                 Assert.Contains("not needed", Body(Send("/Private/Private_UnBookEmail.aspx?email=" + email)));
                 var cancel = PostBack(client, "/Private/Private_UnBookEmail.aspx?email=" + email,
                     new Dictionary<string, string> { { "txtEmail", email }, { "txtReason", "not needed" }, { "btnSubmit", "退订" } });
@@ -171,7 +164,7 @@ namespace IXTEZO.Web.Tests
             var row = site.Db.FromSql("SELECT isActive, isClose, DisOrderReason FROM tbUserEmail WHERE UserEmail = '" + email + "'").ToDataTable().Rows[0];
             Assert.True((bool)row["isClose"]);
             Assert.Equal("not needed", row["DisOrderReason"]);
-            SetGlobal("EnableEmailSubscription", "false");
+            site.SetGlobal("EnableEmailSubscription", "false");
             Assert.StartsWith("对不起，系统已关闭邮件订阅", Message(Send("/Private/Private_BookEmail.aspx")));
         }
             [Fact]
@@ -180,11 +173,11 @@ namespace IXTEZO.Web.Tests
             string u = Unique(), email = u + "@example.com";
             site.Db.Excute("INSERT INTO tbProduct (Title, Content, Enable, FirstPage, PhotoPath) VALUES ('p " + u + "', 'fine', 1, '/product/" + u + ".html', '')");
             int id = site.Db.FromSql("SELECT max(ID) FROM tbProduct").ToScalar<int>();
-            SetGlobal("SiteDomain", site.BaseUrl);
+            site.SetGlobal("SiteDomain", site.BaseUrl);
             using (var sink = new SmtpSink())
             using (var client = site.Client(false))
             {
-                SetGlobal("SMTP.Port", sink.Port.ToString());
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
                 string url = "/Private/SendProductToYourFriends.aspx?oid=" + id;
                 Assert.Contains("p " + u + "</a>", Body(Send(url)));
                 var fields = new Dictionary<string, string> { { "txtEmail", email }, { "txtSubject", "look" }, { "txtBody", "see this" }, { "btnSubmit", "发送" } };
@@ -200,7 +193,7 @@ namespace IXTEZO.Web.Tests
             }
 
             // A member's link: the sender's points rise by PointProductPromotion, once.
-            SetGlobal("PointProductPromotion", "5");
+            site.SetGlobal("PointProductPromotion", "5");
             site.Db.Excute("INSERT INTO tbUser (UserName, UserPassword, UserWealth) VALUES ('m" + u + "', 'x', 10)");
             site.Db.Excute("INSERT INTO tbProductSpreadLog (Username, UserEmail, ProductID, isActive) VALUES ('m" + u + "', '" + email + "', " + id + ", 0)");
             string key = IXTEZO.BLL.OSecurity.GetNormalKey(id + "m" + u + email);

@@ -29,7 +29,7 @@ namespace IXTEZO.Web.Tests
         {
             this.site = site;
             // The forms are posted without a verification code unless a test turns it on.
-            SetGlobal("EnableVerifyCode", "false");
+            site.SetGlobal("EnableVerifyCode", "false");
         }
 
         #region helpers
@@ -53,13 +53,6 @@ namespace IXTEZO.Web.Tests
         private string Sid(string view, int id)
         {
             return site.Db.FromSql("SELECT sid FROM " + view + " WHERE ID = " + id).ToScalar<string>();
-        }
-
-        private void SetGlobal(string name, string value)
-        {
-            site.Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
-            if (value != null)
-                site.Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
         }
 
         /// <summary>The message of an answer that sends to the message page (Msg is Base64), and its Result.</summary>
@@ -250,9 +243,9 @@ namespace IXTEZO.Web.Tests
             using (var sink = new SmtpSink())
             using (var client = site.Client(followRedirects: false))
             {
-                SetGlobal("SMTP.Port", sink.Port.ToString());
-                SetGlobal("SendingLeavewordMailNotify", "true");
-                SetGlobal("ReceivingLeavewordMailAddress", "admin@example.com");
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
+                site.SetGlobal("SendingLeavewordMailNotify", "true");
+                site.SetGlobal("ReceivingLeavewordMailAddress", "admin@example.com");
                 string result;
                 Message(PostBack(client, "/Help/Help_Leaveword.aspx", Leaveword("hello " + u, u + "@example.com")), out result);
                 Assert.Equal("successful", result);
@@ -274,7 +267,7 @@ namespace IXTEZO.Web.Tests
             using (var client = site.Client(followRedirects: false))
             {
                 string result;
-                SetGlobal("EnableVerifyCode", "true");
+                site.SetGlobal("EnableVerifyCode", "true");
                 try
                 {
                     var fields = Leaveword("coded " + u, "");
@@ -283,7 +276,7 @@ namespace IXTEZO.Web.Tests
                 }
                 finally
                 {
-                    SetGlobal("EnableVerifyCode", "false");
+                    site.SetGlobal("EnableVerifyCode", "false");
                 }
                 Assert.StartsWith("内容太长", Message(PostBack(client, "/Help/Help_Leaveword.aspx", Leaveword(new string('x', 1001) + u, "")), out result));
                 Assert.Equal("failed", result);
@@ -323,7 +316,7 @@ namespace IXTEZO.Web.Tests
             using (var sink = new SmtpSink())
             using (var client = site.Client(followRedirects: false))
             {
-                SetGlobal("SMTP.Port", sink.Port.ToString());
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
                 string result;
                 Assert.Contains(u + "@example.com", Message(PostBack(client, "/Agent/Apply.aspx", fields), out result));
                 Assert.Equal("successful", result);

@@ -9,6 +9,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using IXTEZO.Entities;
 using Xunit;
+using static IXTEZO.Web.Tests.WebForms;
 
 namespace IXTEZO.Web.Tests
 {
@@ -29,43 +30,6 @@ namespace IXTEZO.Web.Tests
         }
 
         #region helpers
-        private static string Get(HttpClient client, string path)
-        {
-            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        private HttpResponseMessage Send(HttpClient client, string path, List<KeyValuePair<string, string>> form)
-        {
-            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
-            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded") };
-            request.Headers.Referrer = new Uri(site.BaseUrl + path);
-            return client.SendAsync(request).Result;
-        }
-
-        /// <summary>Opens the page, then posts its form back with the fields.</summary>
-        private HttpResponseMessage Post(HttpClient client, string path, params string[] fields)
-        {
-            return PostPage(client, path, Get(client, path), fields);
-        }
-
-        private static string Text(HttpResponseMessage answer)
-        {
-            return answer.Content.ReadAsStringAsync().Result;
-        }
-
-        /// <summary>Posts the given page's form back with the fields.</summary>
-        private HttpResponseMessage PostPage(HttpClient client, string path, string page, params string[] fields)
-        {
-            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
-            for (int i = 0; i < fields.Length; i += 2)
-            {
-                form.RemoveAll(f => f.Key == fields[i] && f.Key.StartsWith("__"));
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            }
-            return Send(client, path, form);
-        }
-
         /// <summary>Opens the page, then posts its form back as multipart with the fields and one file.</summary>
         private HttpResponseMessage PostFile(HttpClient client, string path, string fileField, string fileName, byte[] file, params string[] fields)
         {
@@ -97,13 +61,7 @@ namespace IXTEZO.Web.Tests
 
         private HttpResponseMessage Login(HttpClient client, string name, string password = "secret1")
         {
-            return Post(client, "/user/login.aspx", "txtEmail", name, "txtPin", password, "btnSubmit", "登录");
-        }
-
-        private void SetGlobal(string name, string value)
-        {
-            site.Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
-            site.Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
+            return PostFor(client, "/user/login.aspx", "txtEmail", name, "txtPin", password, "btnSubmit", "登录");
         }
 
         /// <summary>The decoded body of a mail the sink got (base64 or quoted-printable).</summary>
@@ -170,11 +128,11 @@ namespace IXTEZO.Web.Tests
                 Assert.StartsWith("/UploadFiles/Avatar/", user.UserFace);
                 Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, user.UserFace.TrimStart('/'))));
 
-                Assert.Contains("成功", Msg(Post(client, "/user/PwsProtected.aspx", "txtOldPin", "secret1", "txtSecQus", "Pet", "txtSecAsr", "Cat", "txtVerCode", "1", "btnSubmit", "保存")));
+                Assert.Contains("成功", Msg(PostFor(client, "/user/PwsProtected.aspx", "txtOldPin", "secret1", "txtSecQus", "Pet", "txtSecAsr", "Cat", "txtVerCode", "1", "btnSubmit", "保存")));
                 Assert.Equal("Pet", site.Db.From<tbUser>().Where(tbUser._.UserName == "mem2").ToFirst().Question);
                 Login(client, "mem2");
-                Assert.Contains("密码错误", Msg(Post(client, "/user/User_ChangePws.aspx", "txtOldPin", "wrong1", "txtNewPin", "newpass1", "txtConfirmPin", "newpass1", "txtVerCode", "1", "btnSubmit", "修改")));
-                Assert.Contains("成功", Msg(Post(client, "/user/User_ChangePws.aspx", "txtOldPin", "secret1", "txtNewPin", "newpass1", "txtConfirmPin", "newpass1", "txtVerCode", "1", "btnSubmit", "修改")));
+                Assert.Contains("密码错误", Msg(PostFor(client, "/user/User_ChangePws.aspx", "txtOldPin", "wrong1", "txtNewPin", "newpass1", "txtConfirmPin", "newpass1", "txtVerCode", "1", "btnSubmit", "修改")));
+                Assert.Contains("成功", Msg(PostFor(client, "/user/User_ChangePws.aspx", "txtOldPin", "secret1", "txtNewPin", "newpass1", "txtConfirmPin", "newpass1", "txtVerCode", "1", "btnSubmit", "修改")));
                 Assert.Contains("window.location", Login(client, "mem2", "newpass1").Content.ReadAsStringAsync().Result);
             }
         }
@@ -186,15 +144,15 @@ namespace IXTEZO.Web.Tests
             using (var sink = new SmtpSink())
             using (var client = Member("mem3"))
             {
-                SetGlobal("SMTP.Port", sink.Port.ToString());
-                Post(client, "/user/PwsProtected.aspx", "txtOldPin", "secret1", "txtSecQus", "Pet", "txtSecAsr", "Cat", "txtVerCode", "1", "btnSubmit", "保存");
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
+                PostFor(client, "/user/PwsProtected.aspx", "txtOldPin", "secret1", "txtSecQus", "Pet", "txtSecAsr", "Cat", "txtVerCode", "1", "btnSubmit", "保存");
 
-                Assert.Contains("GetPassword-email.aspx", Post(client, "/user/GetPassword.aspx", "way", "rdoByMail", "btnSubmit", "下一步").Headers.Location.OriginalString);
-                var sent = Post(client, "/user/GetPassword-email.aspx", "txtEmail", "mem3@example.com", "txtVerCode", "1", "btnNext", "下一步");
+                Assert.Contains("GetPassword-email.aspx", PostFor(client, "/user/GetPassword.aspx", "way", "rdoByMail", "btnSubmit", "下一步").Headers.Location.OriginalString);
+                var sent = PostFor(client, "/user/GetPassword-email.aspx", "txtEmail", "mem3@example.com", "txtVerCode", "1", "btnNext", "下一步");
                 Assert.Contains("GetPassword-email-validresult.aspx", sent.Headers.Location.OriginalString);
                 string link = Regex.Match(Body(sink.WaitFor("mem3@example.com")), "/user/GetPassword-email-changepws.aspx\\?code=[^\"<\\s]+").Value;
                 Assert.Contains("mem3", Get(client, link));
-                Assert.Contains("GetPassword-email-ok.aspx", Post(client, link, "txtNewPin", "bymail1", "txtConfirmPin", "bymail1", "btnNext", "确定").Headers.Location.OriginalString);
+                Assert.Contains("GetPassword-email-ok.aspx", PostFor(client, link, "txtNewPin", "bymail1", "txtConfirmPin", "bymail1", "btnNext", "确定").Headers.Location.OriginalString);
                 Assert.Contains("window.location", Login(client, "mem3", "bymail1").Content.ReadAsStringAsync().Result);
                 Get(client, "/user/login.aspx?action=logout");
 
@@ -202,11 +160,11 @@ namespace IXTEZO.Web.Tests
             using (var sink = new SmtpSink())
             using (var client = site.Client(followRedirects: false))
             {
-                SetGlobal("SMTP.Port", sink.Port.ToString());
-                Assert.Contains("GetPassword-question.aspx?username=mem3", Post(client, "/user/GetPassword-question-username.aspx", "txtUsername", "mem3", "btnNext", "下一步").Headers.Location.OriginalString);
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
+                Assert.Contains("GetPassword-question.aspx?username=mem3", PostFor(client, "/user/GetPassword-question-username.aspx", "txtUsername", "mem3", "btnNext", "下一步").Headers.Location.OriginalString);
                 Assert.Contains("Pet", Get(client, "/user/GetPassword-question.aspx?username=mem3"));
-                Assert.Contains("设置新密码失败", Msg(Post(client, "/user/GetPassword-question.aspx?username=mem3", "txtAnswer", "Dog", "txtNewPin", "byques1", "txtConfirmPin", "byques1", "txtVerCode", "1", "btnNext", "确定")));
-                Assert.Contains("GetPassword-question-ok.aspx", Post(client, "/user/GetPassword-question.aspx?username=mem3", "txtAnswer", "Cat", "txtNewPin", "byques1", "txtConfirmPin", "byques1", "txtVerCode", "1", "btnNext", "确定").Headers.Location.OriginalString);
+                Assert.Contains("设置新密码失败", Msg(PostFor(client, "/user/GetPassword-question.aspx?username=mem3", "txtAnswer", "Dog", "txtNewPin", "byques1", "txtConfirmPin", "byques1", "txtVerCode", "1", "btnNext", "确定")));
+                Assert.Contains("GetPassword-question-ok.aspx", PostFor(client, "/user/GetPassword-question.aspx?username=mem3", "txtAnswer", "Cat", "txtNewPin", "byques1", "txtConfirmPin", "byques1", "txtVerCode", "1", "btnNext", "确定").Headers.Location.OriginalString);
                 Assert.Contains("byques1", Body(sink.WaitFor("mem3@example.com")));
                 Assert.Contains("window.location", Login(client, "mem3", "byques1").Content.ReadAsStringAsync().Result);
             }
@@ -215,23 +173,23 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void AddressBookAddsEditsAndDeletesWithinItsCapacity()
         {
-            SetGlobal("MyAddressCapacity", "2");
+            site.SetGlobal("MyAddressCapacity", "2");
             using (var client = Member("mem4"))
             {
                 string[] address = { "txtAddrName", "Ann", "regionAddr$parent", "GD", "regionAddr$child", "SZ", "txtAddrAddr", "Road 1", "txtAddrMobile", "13800000000", "txtTel1", "0755", "txtTel2", "12345678", "txtTel3", "123", "btnSubmit", "保存" };
-                Assert.Contains("新增收货地址成功", Msg(Post(client, "/user/MyAddress.aspx", address)));
-                Assert.Contains("格式错误", Msg(Post(client, "/user/MyAddress.aspx", address.Select(v => v == "12345678" ? "12" : v).ToArray())));
-                Post(client, "/user/MyAddress.aspx", address);
-                Assert.Contains("容量已满", Msg(Post(client, "/user/MyAddress.aspx", address)));
+                Assert.Contains("新增收货地址成功", Msg(PostFor(client, "/user/MyAddress.aspx", address)));
+                Assert.Contains("格式错误", Msg(PostFor(client, "/user/MyAddress.aspx", address.Select(v => v == "12345678" ? "12" : v).ToArray())));
+                PostFor(client, "/user/MyAddress.aspx", address);
+                Assert.Contains("容量已满", Msg(PostFor(client, "/user/MyAddress.aspx", address)));
                 int userID = site.Db.From<tbUser>().Where(tbUser._.UserName == "mem4").ToFirst().ID;
                 Assert.Equal(2, site.Db.Count<tbUserAddress>(tbUserAddress._.UserID == userID));
 
-                string edit = Text(Post(client, "/user/MyAddress.aspx", "__EVENTTARGET", "rpt$ctl00$lnkUpldate"));
+                string edit = Text(PostFor(client, "/user/MyAddress.aspx", "__EVENTTARGET", "rpt$ctl00$lnkUpldate"));
                 Assert.Contains("value=\"Road 1\"", edit);
                 Assert.Contains("修改收货地址成功", Msg(PostPage(client, "/user/MyAddress.aspx", edit, address.Select(v => v == "Road 1" ? "Road 2" : v).ToArray())));
                 Assert.True(site.Db.Exists<tbUserAddress>(tbUserAddress._.UserID == userID && tbUserAddress._.Address == "Road 2"));
 
-                Assert.Contains("删除收货人成功", Msg(Post(client, "/user/MyAddress.aspx", "__EVENTTARGET", "rpt$ctl00$lnkDel")));
+                Assert.Contains("删除收货人成功", Msg(PostFor(client, "/user/MyAddress.aspx", "__EVENTTARGET", "rpt$ctl00$lnkDel")));
                 Assert.Equal(1, site.Db.Count<tbUserAddress>(tbUserAddress._.UserID == userID));
             }
         }
@@ -263,10 +221,10 @@ namespace IXTEZO.Web.Tests
             using (var sink = new SmtpSink())
             using (var client = Member("mem6"))
             {
-                SetGlobal("SMTP.Port", sink.Port.ToString());
-                Assert.Contains("1 份邀请函", Msg(Post(client, "/user/InviteUser.aspx", "txtBatchTo", "friend6@example.com", "txtBody", "come", "btnSubmit", "发送")));
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
+                Assert.Contains("1 份邀请函", Msg(PostFor(client, "/user/InviteUser.aspx", "txtBatchTo", "friend6@example.com", "txtBody", "come", "btnSubmit", "发送")));
                 string link = Regex.Match(Body(sink.WaitFor("friend6@example.com")), "/user/register.aspx\\?code=\\d+").Value;
-                Assert.Contains("频繁", Msg(Post(client, "/user/InviteUser.aspx", "txtBatchTo", "friend7@example.com", "txtBody", "come", "btnSubmit", "发送")));
+                Assert.Contains("频繁", Msg(PostFor(client, "/user/InviteUser.aspx", "txtBatchTo", "friend7@example.com", "txtBody", "come", "btnSubmit", "发送")));
                 Assert.Contains("friend6@example.com", Get(client, "/user/InviteUserList.aspx"));
                 using (var friend = site.Client(followRedirects: false))
                 {
@@ -284,9 +242,9 @@ namespace IXTEZO.Web.Tests
         {
             using (var client = Member("mem7"))
             {
-                Assert.Contains("成功", Msg(Post(client, "/user/User_MyFavoritesColumnEdit.aspx", "txtFolderName", "Books7", "ddlRanking", "5", "btnSubmit", "保存")));
+                Assert.Contains("成功", Msg(PostFor(client, "/user/User_MyFavoritesColumnEdit.aspx", "txtFolderName", "Books7", "ddlRanking", "5", "btnSubmit", "保存")));
                 int id = site.Db.From<tbMyFavoritesColumn>().Where(tbMyFavoritesColumn._.UserName == "mem7").ToFirst().ID;
-                Post(client, "/user/User_MyFavoritesColumnEdit.aspx?oid=" + id, "txtFolderName", "Novels7", "ddlRanking", "7", "btnSubmit", "保存");
+                PostFor(client, "/user/User_MyFavoritesColumnEdit.aspx?oid=" + id, "txtFolderName", "Novels7", "ddlRanking", "7", "btnSubmit", "保存");
                 Assert.Equal("Novels7", site.Db.From<tbMyFavoritesColumn>().Where(tbMyFavoritesColumn._.ID == id).ToFirst().FolderName);
                 Assert.Contains("Novels7", Get(client, "/user/User_MyFavoritesColumn.aspx"));
                 site.Db.Excute("INSERT INTO tbMyFavoritesColumn (FolderName, UserName, isSystem) VALUES ('System7', 'mem7', 1)");

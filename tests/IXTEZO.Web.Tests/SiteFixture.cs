@@ -58,6 +58,23 @@ namespace IXTEZO.Web.Tests
             return new HttpClient(handler) { BaseAddress = new Uri(BaseUrl), Timeout = TimeSpan.FromMinutes(3) };
         }
 
+        /// <summary>A client signed in to the back end as the seeded administrator (verification code off).</summary>
+        public HttpClient Admin()
+        {
+            var client = Client(followRedirects: false);
+            SetGlobal("EnableVerifyCode", "false");
+            WebForms.Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
+            return client;
+        }
+
+        /// <summary>Sets (or, with null, removes) a global setting in tbGlobal.</summary>
+        public void SetGlobal(string name, string value)
+        {
+            Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
+            if (value != null)
+                Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
+        }
+
         private void WaitUntilServing()
         {
             DateTime until = DateTime.Now.AddMinutes(4);
