@@ -708,7 +708,7 @@ select 277 as ID,'加盟管理' as Title,'Agent' as Type,count(*) as Count,Max(I
     /// </summary>
     /// <param name="admin"></param>
     /// <returns></returns>
-    public static string GetPermissionID(tbAdmin admin)
+    public static string GetPermissionID(IXTEZO.OSession.ENTAdmin admin)
     {
         string key = "SessionData";
         HttpApplicationState Application = System.Web.HttpContext.Current.Application;

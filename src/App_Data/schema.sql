@@ -2402,3 +2402,37 @@ INSERT INTO [tbAgentApplyColumn] ([ID], [Title], [OrderID], [Enable]) VALUES (1,
 INSERT INTO [tbPosition] ([ID], [Title]) VALUES (1, '其他');
 INSERT INTO [tbEdu] ([ID], [Title]) VALUES (1, '本科');
 INSERT INTO [tbEdu] ([ID], [Title]) VALUES (2, '其他');
+
+-- issue 11
+-- The attachment and picture folders with their directory: the Path of each folder below the
+-- root joined by '/' ("ZL/NB"), where the upload handler saves their files.
+DROP VIEW [VW_FilesColumn];
+DROP VIEW [VW_PictureColumn];
+
+CREATE VIEW [VW_FilesColumn] AS
+WITH RECURSIVE t(ID, sid, depth, directory) AS (
+    SELECT ID, printf('%04d', ID), 0, '' FROM [tbFilesColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbFilesColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1,
+        CASE WHEN t.directory = '' THEN IFNULL(c.Path, '') ELSE t.directory || '/' || IFNULL(c.Path, '') END
+        FROM [tbFilesColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid, t.directory AS directory,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbFiles] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbFilesColumn] c JOIN t ON t.ID = c.ID;
+
+CREATE VIEW [VW_PictureColumn] AS
+WITH RECURSIVE t(ID, sid, depth, directory) AS (
+    SELECT ID, printf('%04d', ID), 0, '' FROM [tbPictureColumn]
+        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbPictureColumn])
+    UNION ALL
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1,
+        CASE WHEN t.directory = '' THEN IFNULL(c.Path, '') ELSE t.directory || '/' || IFNULL(c.Path, '') END
+        FROM [tbPictureColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
+)
+SELECT c.*, t.sid AS sid, t.directory AS directory,
+    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
+    (SELECT COUNT(*) FROM [tbPicture] i WHERE i.ColumnID = c.ID) AS PostSum
+FROM [tbPictureColumn] c JOIN t ON t.ID = c.ID;

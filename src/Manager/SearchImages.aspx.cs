@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using IXTEZO.Entities;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Collection;
 using IXTEZO.Utls;
 using IXTEZO.Web.UI;
 

@@ -9,8 +9,8 @@ using System.Web.UI.HtmlControls;
 using BlueCrystal.Data;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Entities;
-using IXTEZO.Collection;
 using IXTEZO.Web.API;
+using IXTEZO.Web.UI;
 
 namespace IXTEZO.Web.Manager
 {

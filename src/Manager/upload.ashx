@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="IXTEZO.Web.Manager.UploadHandler" %>
