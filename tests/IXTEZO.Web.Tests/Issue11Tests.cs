@@ -11,6 +11,7 @@ using System.Text.RegularExpressions;
 using IXTEZO.Entities;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static IXTEZO.Web.Tests.WebForms;
 
 namespace IXTEZO.Web.Tests
 {
@@ -25,18 +26,13 @@ namespace IXTEZO.Web.Tests
         }
 
         #region helpers
-        private static string Get(HttpClient client, string path)
-        {
-            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
-        }
-
         private static List<KeyValuePair<string, string>> Hidden(string page)
         {
             return Regex.Matches(page, "<input type=\"hidden\" name=\"(__[^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
                 .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
         }
 
-        /// <summary>Opens the page, then posts its form (to its action) with the fields (and the page as referrer).</summary>
+        /// <summary>Opens the page, then posts its form to its action (where a dialog was transferred to another page) with the fields (and the page as referrer).</summary>
         private string Post(HttpClient client, string path, params string[] fields)
         {
             string page = Get(client, path);
@@ -51,14 +47,6 @@ namespace IXTEZO.Web.Tests
             var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new FormUrlEncodedContent(form) };
             request.Headers.Referrer = new Uri(site.BaseUrl + path);
             return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        private HttpClient Admin()
-        {
-            var client = site.Client(followRedirects: false);
-            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
-            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
-            return client;
         }
 
         /// <summary>The upload token the dialog hands to its uploader.</summary>
@@ -101,7 +89,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void DialogsCreateFoldersNamedByPinyin()
         {
-            var client = Admin();
+            var client = site.Admin();
             Assert.Contains("保存成功", Post(client, "/Manager/filesWindow.aspx", "ddlColumns01", "1", "txtTitle", "资料", "btnCreate", "新建目录"));
             Assert.Contains("保存成功", Post(client, "/Manager/GalleryWindow.aspx", "ddlColumns01", "1", "txtTitle", "测试", "btnCreate", "新建目录"));
             var files = site.Db.From<tbFilesColumn>().Where(tbFilesColumn._.Title == "资料").ToFirst();
@@ -115,7 +103,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void UploadedFilesLandInTheirFolderAreListedAndDeleted()
         {
-            var client = Admin();
+            var client = site.Admin();
             Post(client, "/Manager/filesWindow.aspx", "ddlColumns01", "1", "txtTitle", "合同", "btnCreate", "新建目录");
             Post(client, "/Manager/GalleryWindow.aspx", "ddlColumns01", "1", "txtTitle", "产品图", "btnCreate", "新建目录");
             int fileColumn = site.Db.From<tbFilesColumn>().Where(tbFilesColumn._.Title == "合同").ToFirst().ID;
@@ -145,7 +133,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void AttachmentEditorSavesAnUploadedFile()
         {
-            var client = Admin();
+            var client = site.Admin();
             string page = Get(client, "/Manager/files_edit.aspx");
             var content = new MultipartFormDataContent();
             foreach (var f in Hidden(page)) content.Add(new StringContent(f.Value), f.Key);
@@ -164,7 +152,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void PictureLibraryResizesAndDeletesPictures()
         {
-            var client = Admin();
+            var client = site.Admin();
             var answer = JObject.Parse(Upload("picture", Token(client, "/Manager/GalleryWindow.aspx"), 1, "wide11.bmp", Bmp(1200, 60)).Content.ReadAsStringAsync().Result);
             int id = (int)answer["id"];
             string url = (string)answer["url"];
@@ -183,7 +171,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void UploadWithoutAValidTokenOrAllowedTypeIsRefused()
         {
-            var client = Admin();
+            var client = site.Admin();
             string token = Token(client, "/Manager/filesWindow.aspx");
             int before = site.Db.Count<tbFiles>(null);
             Assert.Equal(HttpStatusCode.Forbidden, Upload(null, null, 1, "a.pdf", new byte[] { 1 }).StatusCode);
