@@ -19,7 +19,7 @@ namespace IXTEZO
     public static partial class ComUtls
     {
         #region 类型转换
-        public static int ParseInt(string s)
+        public static int ParseInt(this string s)
         {
             return ParseInt(s, 0);
         }

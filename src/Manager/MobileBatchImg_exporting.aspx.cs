@@ -166,15 +166,15 @@ namespace IXTEZO.Web.Manager
 
         protected void CreateMobileHtml(ColumnType type,int oid,string targetFileName,string modelName)
         {
-            // The method is looked up by name on CreateHTML: for product this is
-            // "CreateproductHtml". It is invoked with a null target, so it must be static.
+            // The method is looked up by name on CreateHTML, whatever its case: for product
+            // "CreateproductHtml" finds CreateProductHtml. It is invoked with a null target, so it must be static.
             string mehName = "Create" + type.ToString() + "Html";
             string mehKey = MobileCreateType.ToString() + mehName;
             // MehHT is an instance field, so this lookup cache lasts only for the current request.
             MethodInfo funObj = MehHT[mehKey] as MethodInfo;
             if (funObj == null)
             {
-                funObj = MobileCreateType.GetMethod(mehName);
+                funObj = MobileCreateType.GetMethod(mehName, BindingFlags.Public | BindingFlags.Static | BindingFlags.IgnoreCase);
                 if(!MehHT.ContainsKey(mehKey))
                 {
                    MehHT.Add(mehKey, funObj);
@@ -310,7 +310,7 @@ namespace IXTEZO.Web.Manager
                     count = (int)row["Count"];
                     if (count>0)
                     {
-                        type = NVTools.Tools.GetColumnType(row["Type"].ToString());
+                        type = (ColumnType)Enum.Parse(typeof(ColumnType), row["Type"].ToString().ToLower());
                         System.Collections.Hashtable itemHt = new System.Collections.Hashtable();
                         itemHt.Add("State", "generation");
                         itemHt.Add("Title", row["Title"].ToString());
@@ -413,7 +413,7 @@ namespace IXTEZO.Web.Manager
                         
                         // A row that already has a MobilePath gets no main thumbnail. Its other
                         // photos and page are still processed.
-                        if (String.IsNullOrEmpty(mobilePath))
+                        if (string.IsNullOrEmpty(mobilePath))
                         {
 
                             var oldPhotoPath = Server.MapPath(photoPath);

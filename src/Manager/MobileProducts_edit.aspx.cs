@@ -40,7 +40,7 @@ namespace IXTEZO.Web.Manager
         /// The extended detail table is used only when it exists and the web.config switch is
         /// exactly "true".
         /// </summary>
-        protected bool mobileProductDetailExtendExist = AdminTools.CheckTableExist("tbMobileProductDetailExtend") && NVEngine.Tools.NewTools.GetAppWebConfig("OpenMobileProductDetailExtend").Equals("true");
+        protected bool mobileProductDetailExtendExist = ColumnTools.CheckTableExist("tbMobileProductDetailExtend") && NVEngine.Tools.NewTools.GetAppWebConfig("OpenMobileProductDetailExtend").Equals("true");
         protected override string PermissionId { get { return "ixtezo"; } }
         protected override string DelPermissionId { get { return "ixtezo"; } }
         protected override string UpdatePermissionId { get { return "ixtezo"; } }

@@ -2,7 +2,7 @@ using System;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using IXTEZO.Admin.Tools;
-using IXTEZO.ComUtls;
+using static IXTEZO.ComUtls;
 using IXTEZO.Entities;
 using IXTEZO.Mobile;
 using IXTEZO.Utls;

@@ -1,0 +1,7 @@
+namespace IXTEZO.Web.Manager
+{
+    public partial class WeiPage
+    {
+        protected global::ManagerUserControl.SpanCurrentPosition cur;
+    }
+}
