@@ -1,0 +1,22 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.Manager.MobileProjects_edit" %>
+<%@ Register TagPrefix="ix" TagName="Editor" Src="~/IXTEZOEditor.ascx" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>手机版方案</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <uc:CurrentPosition ID="currentPosition" runat="server" />
+        <table>
+            <tr><td>手机版标题</td><td><asp:TextBox ID="txtMobileTitle" runat="server" /></td></tr>
+            <tr><td>手机版图片</td><td><asp:HiddenField ID="imgPhotoPath" runat="server" /></td></tr>
+            <tr><td>详细页模型</td><td><asp:TextBox ID="drpMAgent" runat="server" /></td></tr>
+            <tr><td>手机版内容</td><td><ix:Editor ID="txtContent" runat="server" /></td></tr>
+            <tr><td>模板目录</td><td><asp:HiddenField ID="hdPcDiretorie" runat="server" /><asp:HiddenField ID="hdDiretorie" runat="server" /></td></tr>
+            <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnSubmit_Click" /> <asp:Button ID="Button2" runat="server" Text="返回" /><span id="btnDel" runat="server"></span></td></tr>
+        </table>
+    </form>
+</body>
+</html>
