@@ -197,9 +197,8 @@ namespace IXTEZO.Web.Manager
             ReadObject();
             if (OID > 0 && OAction != "copy")
             {
-                // URL is only set by SetupObject on the first load, so after a postback the page
-                // HTML is regenerated with an empty URL.
-                IXTEZO.Web.Mobile.CreateHTML.CreateProjectHtml(OID, URL);
+                // The page is regenerated under the name of the saved row's FirstPage.
+                IXTEZO.Web.Mobile.CreateHTML.CreateProjectHtml(OID, OBJ.FirstPage);
                 ReadObject();
             }
             else

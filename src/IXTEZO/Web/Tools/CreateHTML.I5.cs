@@ -41,6 +41,7 @@ namespace IXTEZO.Web.Tools
         /// </summary>
         internal static string SaveHtml(Entity model, string title, string detailNames, int index, string tempRoot, string directory, string fileName, int id)
         {
+            fileName = PageName(fileName);
             string[] names = IXTEZO.Utls.StringUtls.Split(detailNames ?? string.Empty, IXTEZO.Admin.Tools.AdminTools.Separate);
             string name = names.Length > index ? names[index].Trim() : string.Empty;
             if (name.Length == 0) return null;

@@ -34,6 +34,7 @@ namespace IXTEZO.Web.Tools
         /// <summary>Renders the item (thisobj) with the detail template named first in detailName and saves it as {folder}/{fileName}.html; gives the page's address (null when there is no such template: nothing is written).</summary>
         internal static string WriteStaticHtml(Entity model, string title, string detailName, string tempRoot, string folder, string fileName, string defaultName)
         {
+            fileName = PageName(fileName);
             string[] names = IXTEZO.Utls.StringUtls.Split(detailName ?? string.Empty, IXTEZO.Admin.Tools.AdminTools.Separate);
             string template = tempRoot + "/DetailedTemp/" + (names.Length > 0 && names[0].Length > 0 ? names[0] : defaultName) + "/index.html";
             if (!File.Exists(HostingEnvironment.MapPath(template))) return null;

@@ -36,6 +36,7 @@ namespace IXTEZO.Web.Tools
         /// </summary>
         internal static string WriteStaticHtml(DataRow item, int part, string defaultTemp, string tempRoot, string prefix, string dirSetting, string fileName)
         {
+            fileName = PageName(fileName);
             string[] names = IXTEZO.Utls.StringUtls.Split(item["DetaiPageURL"] as string ?? string.Empty, IXTEZO.Admin.Tools.AdminTools.Separate);
             string temp = NewTools.GetNotNullOrEmpty(names.Length > part ? names[part] : string.Empty, defaultTemp);
             string folder = NewTools.GetNotNullOrEmpty(item["Directory"] as string, NewTools.GetNotNullOrEmpty(NewTools.GetAppWebConfig(dirSetting), "/html/"));
