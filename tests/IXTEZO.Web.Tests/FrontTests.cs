@@ -341,8 +341,8 @@ namespace IXTEZO.Web.Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "index.html"), "<title>$!pagetitle</title><p>custom page $!othertemp</p>");
             File.WriteAllText(Path.Combine(site.SiteDir, "Config", "Rewrites.config"),
-                "<rewrites><rewrite url=\"/about-" + u + ".html\" title=\"title " + u + "\"><pc url=\"/News/Page01.aspx\" othertemp=\"About" + u + "\" tempindex=\"1\" /></rewrite></rewrites>");
-            string html = Get("/about-" + u + ".html");
+                "<rewrites><rewrite url=\"/about-p" + u + ".html\" title=\"title " + u + "\"><pc url=\"/News/Page01.aspx\" othertemp=\"About" + u + "\" tempindex=\"1\" /></rewrite></rewrites>");
+            string html = Get("/about-p" + u + ".html"); // "-<digits>.html" would be read as a page number
             Assert.Contains("<title>title " + u + "</title>", html);
             Assert.Contains("custom page About" + u, html);
         }

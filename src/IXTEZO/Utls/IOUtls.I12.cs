@@ -4,10 +4,10 @@ namespace IXTEZO.Utls
 {
     public static partial class IOUtls
     {
-        /// <summary>Deletes the file at the physical path; whether there was one to delete.</summary>
+        /// <summary>Deletes the file at the physical path; false when there was none.</summary>
         public static bool DeleteFile(string path)
         {
-            if (!File.Exists(path)) return false;
+            if (string.IsNullOrEmpty(path) || !File.Exists(path)) return false;
             File.Delete(path);
             return true;
         }
