@@ -158,7 +158,7 @@ namespace IXTEZO.Web.Manager
                         string mobilecontent = row["MContent"].ToString();
                         if (string.IsNullOrEmpty(mobilecontent))
                         {
-                            mobilecontent = Mobile.String.StringRegex(row["Content"].ToString());
+                            mobilecontent = IXTEZO.Mobile.String.StringRegex(row["Content"].ToString());
                         }
                         // The mobile page URL is preferred, with PageUrl as the fallback.
                         string baseurl = row["MobilePage"].ToString();

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 using System.Web.UI;
-using IXTEZO.Collection;
 using IXTEZO.Admin.Tools;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;

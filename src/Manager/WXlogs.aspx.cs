@@ -8,7 +8,7 @@ using BlueCrystal.Data;
 using IXTEZO.Web.UI;
 using IXTEZO.Entities;
 using IXTEZO.Admin.Tools;
-using IXTEZO.Web.UI.AdminPage;
+using static IXTEZO.Web.UI.AdminPage;
 using System.Text;
 using IXTEZO.Utls;
 #endregion

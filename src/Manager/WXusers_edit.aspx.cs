@@ -25,7 +25,7 @@ namespace IXTEZO.Web.Manager
         protected TextBox txtAppSecret;
         protected DropDownList ddlMode;
         protected TextBox txtContent;
-        protected TemplateResource.XuanZe XZ;
+        protected UserControls.TemplateResource.XuanZe XZ;
         protected CheckBox chkEnable;
         protected TextBox txtInputTime;
         protected Button Button1;

@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Web;
 using System.Reflection;
-using IXTEZO;
+using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
 using ManagerUserControl;

@@ -1,0 +1,11 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.UserControls.TemplateResource.XuanZe" %>
+<div class="xuanze">
+    <asp:DropDownList ID="ddlcolumntype" runat="server" />
+    <a href="WXNews_lite.aspx" target="_blank">选择图文</a>
+    <asp:ListBox ID="ddlvalue" runat="server" SelectionMode="Multiple" Rows="5" />
+    <asp:HiddenField ID="hdnnewsColumns" runat="server" />
+    <asp:HiddenField ID="hdnproductColumns" runat="server" />
+    <asp:HiddenField ID="hdnagentColumns" runat="server" />
+    <asp:HiddenField ID="hdnprojectColumns" runat="server" />
+    <asp:HiddenField ID="hdnhelpColumns" runat="server" />
+</div>

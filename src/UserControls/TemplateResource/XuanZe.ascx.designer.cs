@@ -1,0 +1,8 @@
+namespace IXTEZO.Web.UserControls.TemplateResource
+{
+    public partial class XuanZe
+    {
+        protected global::System.Web.UI.WebControls.DropDownList ddlcolumntype;
+        protected global::System.Web.UI.WebControls.ListBox ddlvalue;
+    }
+}
