@@ -15,9 +15,8 @@
         <table border="1" cellspacing="0" cellpadding="4">
             <tr><th></th><th>ID</th><th>名称</th><th>上级</th><th>类型</th><th>KEY / URL</th><th>点击【占比】</th><th>启用</th><th>操作</th></tr>
             <asp:Repeater ID="rptMain" runat="server" OnItemDataBound="rptContent_ItemDataBound">
-                <ItemTemplate>
-                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("Title") %></td><td><%# GetColumnTilte((string)Eval("PID")) %></td><td><%# GetMenuType((string)Eval("Type")) %></td><td><%# Eval("Key") %><%# Eval("URL") %></td><td><%# GetCount(Eval("Count").ToString()) %></td><td><%# Eval("Enable") %></td><td><a href="WXMenu_config_edit.aspx?oid=<%# Eval("ID") %>">修改</a></td></tr>
-                    <asp:Repeater ID="rptContentSon" runat="server">
+                <ItemTemplate><asp:PlaceHolder ID="phItem" runat="server"><tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("Title") %></td><td><%# GetColumnTilte((string)Eval("PID")) %></td><td><%# GetMenuType((string)Eval("Type")) %></td><td><%# Eval("Key") %><%# Eval("URL") %></td><td><%# GetCount(Eval("Count").ToString()) %></td><td><%# Eval("Enable") %></td><td><a href="WXMenu_config_edit.aspx?oid=<%# Eval("ID") %>">修改</a></td></tr>
+                    </asp:PlaceHolder><asp:Repeater ID="rptContentSon" runat="server">
                         <ItemTemplate>
                             <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td>└ <%# Eval("Title") %></td><td><%# GetColumnTilte((string)Eval("PID")) %></td><td><%# GetMenuType((string)Eval("Type")) %></td><td><%# Eval("Key") %><%# Eval("URL") %></td><td><%# GetCount(Eval("Count").ToString()) %></td><td><%# Eval("Enable") %></td><td><a href="WXMenu_config_edit.aspx?oid=<%# Eval("ID") %>">修改</a></td></tr>
                         </ItemTemplate>

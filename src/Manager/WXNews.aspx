@@ -11,7 +11,7 @@
         <table>
             <tr><td>公众帐号</td><td><asp:DropDownList ID="ddlColumnID" runat="server" AutoPostBack="true" OnSelectedIndexChanged="initchange" /></td></tr>
             <tr><td>标题</td><td><asp:TextBox ID="txtTitle" runat="server" /></td></tr>
-            <tr><td>分组</td><td><asp:CheckBoxList ID="cblGroups" runat="server" RepeatDirection="Horizontal" /> <asp:CheckBox ID="checkall" runat="server" Text="发送给全部关注者" /></td></tr>
+            <tr><td>分组</td><td><asp:ListBox ID="listgroup" runat="server" SelectionMode="Multiple" Rows="5" /> <asp:CheckBox ID="checkall" runat="server" Text="发送给全部关注者" /></td></tr>
             <tr><td>图文</td><td><asp:HiddenField ID="hdContent" runat="server" />
                 <textarea name="hdnAllContent" rows="6" cols="80"><%= HttpUtility.HtmlEncode(hdContent.Value) %></textarea>
                 <br />（每篇：标题$#$作者$#$图片$#$封面(true/false)$#$摘要$#$内容$#$链接；多篇之间用 $##||$ 分隔，多篇时不含摘要）</td></tr>
