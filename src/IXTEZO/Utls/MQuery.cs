@@ -35,9 +35,10 @@ namespace IXTEZO.Utls
         public static DataTable GetBatch(string table, string pk, string fields, string order, string where, int pageSize, int pageIndex, ref int recordCount)
         {
             where = AdjustWhere(where);
-            if (string.IsNullOrEmpty(order)) order = "[" + (string.IsNullOrEmpty(pk) ? "ID" : pk) + "] DESC";
+            // The key comes as "ID" or "[id]".
+            string key = "[" + (string.IsNullOrEmpty(pk) ? "ID" : pk.Trim('[', ']')) + "]";
+            if (string.IsNullOrEmpty(order)) order = key + " DESC";
             // The list's rows are ticked by their key, so it is read with the fields.
-            string key = "[" + (string.IsNullOrEmpty(pk) ? "ID" : pk) + "]";
             if (fields.Trim() != "*" && fields.IndexOf(key, System.StringComparison.OrdinalIgnoreCase) < 0) fields = key + "," + fields;
             if (pageSize < 1) pageSize = 20;
             if (pageIndex < 1) pageIndex = 1;
