@@ -2,7 +2,7 @@
 <div class="xuanze">
     <asp:DropDownList ID="ddlcolumntype" runat="server" />
     <a href="WXNews_lite.aspx" target="_blank">选择图文</a>
-    <asp:ListBox ID="ddlvalue" runat="server" SelectionMode="Multiple" Rows="5" />
+    <select id="ddlvalue" runat="server" multiple="true" size="5"></select>
     <asp:HiddenField ID="hdnnewsColumns" runat="server" />
     <asp:HiddenField ID="hdnproductColumns" runat="server" />
     <asp:HiddenField ID="hdnagentColumns" runat="server" />
