@@ -2402,3 +2402,16 @@ INSERT INTO [tbAgentApplyColumn] ([ID], [Title], [OrderID], [Enable]) VALUES (1,
 INSERT INTO [tbPosition] ([ID], [Title]) VALUES (1, '其他');
 INSERT INTO [tbEdu] ([ID], [Title]) VALUES (1, '本科');
 INSERT INTO [tbEdu] ([ID], [Title]) VALUES (2, '其他');
+
+-- issue 17
+-- Order states as the checkout pages show them: 1 待审核, 2 正在配货, 3 已发货, 4 订单结束, 5 废弃订单, 6 已取消.
+UPDATE [tbOrderState] SET [Title] = '待审核' WHERE [ID] = 1;
+UPDATE [tbOrderState] SET [Title] = '正在配货' WHERE [ID] = 2;
+UPDATE [tbOrderState] SET [Title] = '已发货' WHERE [ID] = 3;
+UPDATE [tbOrderState] SET [Title] = '订单结束' WHERE [ID] = 4;
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (5, '废弃订单');
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (6, '已取消');
+-- Ratings a member gives when confirming receipt.
+INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (1, '满意', 10);
+INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (2, '一般', 20);
+INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (3, '不满意', 30);

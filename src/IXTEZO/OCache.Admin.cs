@@ -59,7 +59,7 @@ namespace IXTEZO
         public static object IM { set { SetEntry("IM", value); } }
         public static object HelpColumn { set { SetEntry("HelpColumn", value); } }
         public static object HeaderKeywords { set { SetEntry("HeaderKeywords", value); } }
-        public static object EndingColumns { set { SetEntry("EndingColumns", value); } }
+        public static DataTable EndingColumns { get { return Get("EndingColumns", () => Table("SELECT * FROM [tbEndingColumn] WHERE [Enable] = 1 ORDER BY [OrderID] ASC, [ID] ASC")); } set { Set("EndingColumns", value); } }
         public static object EmailTrafficColumnTree { set { SetEntry("EmailTrafficColumnTree", value); } }
         public static object EmailTrafficColumn { set { SetEntry("EmailTrafficColumn", value); } }
         public static DataTable EduColumn { get { return Get("EduColumn", () => DbSession.Default.FromSql("SELECT [ID], [Title] FROM [tbEdu] ORDER BY [ID]").ToDataTable()); } set { SetEntry("EduColumn", value); } }

@@ -11,6 +11,7 @@ using BlueCrystal.Data;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using IXTEZO.OEnum;
+using IXTEZO.OEnum.Common;
 using IXTEZO.OConfig;
 using IXTEZO.Web.UserControls.Cart;
 

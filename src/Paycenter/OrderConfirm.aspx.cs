@@ -12,6 +12,7 @@ using BlueCrystal.Data;
 using IXTEZO.Entities;
 using IXTEZO.Web.UI;
 using IXTEZO.OEnum;
+using IXTEZO.OEnum.Common;
 using IXTEZO.Web.UserControls.Cart;
 using IXTEZO.OConfig;
 

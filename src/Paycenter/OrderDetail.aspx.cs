@@ -15,7 +15,6 @@ using IXTEZO.Entities;
 using IXTEZO.OEnum;
 using IXTEZO.OEnum.Common;
 using IXTEZO.OSession;
-using IXTEZO.OCookie;
 using BlueCrystal.Data;
 
 namespace IXTEZO.Web.Paycenter

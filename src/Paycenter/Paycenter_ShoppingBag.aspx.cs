@@ -281,7 +281,7 @@ namespace IXTEZO.Web.Paycenter {
 				}
 
 				if (OSession.Mem.Wealth < NCartProdDetail.ConsumePoint) {
-					ShowMsgPage(String.Format("您的积分不够本次订单所需的 {0} 点积分，购物中止。", NCartProdDetail.ConsumePoint), MessageType.Error);
+					ShowMsgPage(string.Format("您的积分不够本次订单所需的 {0} 点积分，购物中止。", NCartProdDetail.ConsumePoint), MessageType.Error);
 					return;
 				}
 			}

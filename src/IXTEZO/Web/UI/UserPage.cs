@@ -170,6 +170,8 @@ namespace IXTEZO.Web.UI
 
         private void ShowMessage(string message, MessageType type, string title, string url)
         {
+            // A redirect already under way stands (ASP.NET has sent it by then; Mono sends it at the end).
+            if (Response.IsRequestBeingRedirected) return;
             StringBuilder query = new StringBuilder(MessagePage);
             query.Append("?Msg=").Append(Base64(message)).Append("&Result=").Append(ResultOf(type));
             if (!string.IsNullOrEmpty(title))
