@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using IXTEZO;
 using IXTEZO.OEnum;
-using IXTEZO.Web.Mobile.Paycente;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
 using WxPayAPI;
@@ -60,7 +59,7 @@ public class Mobile_Paycenter_postjsapi : System.Web.UI.Page
             else {
                 if (!string.IsNullOrEmpty(openid)) {
                     if (string.IsNullOrEmpty(orderno)) {
-                        orderno = this.Session["orderno_"] as string;
+                        orderno = this.Session["orderno"] as string;
                     }
                     tbOrder order = null;
                     if ("test000001".Equals(orderno)) {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using IXTEZO.Entities;
-using IXTEZO.Collection;
 using System.Web.UI;
 using BlueCrystal.Data;
 using System.Text;

@@ -38,6 +38,7 @@ namespace IXTEZO.Web.API
                         orders.isLock = true;
                         orders.ActPayMethod = PayObj.ID;
                         orders.PayState = v_paystate;
+                        orders.Attach();
                         if (DbSession.Default.Save(orders) > 0)
                         {
                             IXTEZO.ComUtls.RemoveCache("GetPayUrl_" + orders.OrderNo + orders.ActOrderAccount);

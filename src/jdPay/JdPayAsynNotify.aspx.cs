@@ -9,6 +9,7 @@ using JdPay.PropertyUtil;
 using System.Text;
 using IXTEZO.Entities;
 using IXTEZO.BLL;
+using BlueCrystal.Data;
 
 namespace jdPay
 {
@@ -51,6 +52,7 @@ namespace jdPay
                         __order.isLock = true;
                         __order.ActPayMethod = __payMethod.ID;
                         __order.PayState = 3;
+                        __order.Attach();
                         
                         
                         if (DbSession.Default.Save(__order) > 0)

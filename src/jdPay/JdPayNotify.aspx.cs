@@ -10,6 +10,7 @@ using JdPay.signature;
 using JdPay;
 using IXTEZO.Entities;
 using IXTEZO.BLL;
+using BlueCrystal.Data;
 
 namespace jdPay
 {

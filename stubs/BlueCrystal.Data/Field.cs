@@ -14,6 +14,9 @@ namespace BlueCrystal.Data
         /// <summary>Every column: select *.</summary>
         public static readonly Field All = new Field("*", null);
 
+        /// <summary>A field stands for the field list of itself alone (Field[] fs = Field.All).</summary>
+        public static implicit operator Field[](Field field) { return new[] { field }; }
+
         private readonly string name;
         private readonly string tableName;
 

@@ -6,5 +6,11 @@ namespace IXTEZO.Web.UI
         protected virtual void FillAddress()
         {
         }
+
+        /// <summary>All rows of T matching NWhere, in NOrder, the fields NField.</summary>
+        public System.Data.DataTable GetDataTableByFull<T>() where T : BlueCrystal.Data.Entity, new()
+        {
+            return GetDataTableByFull<T>(0);
+        }
     }
 }
