@@ -1,0 +1,476 @@
+// Cart, checkout and payments through HTTP: the cart, address, methods and order pages, the
+// payment page of each gateway, the gateways' signed callbacks, order detail and receipt.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Numerics;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using IXTEZO.Entities;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    [CollectionDefinition("checkout")]
+    public class CheckoutCollection : ICollectionFixture<SiteFixture> { }
+
+    // A started site of their own: these tests point the gateway settings of Web.config at a
+    // gateway of their own and keep sessions.
+    [Collection("checkout")]
+    public class Issue17Tests
+    {
+        private readonly SiteFixture site;
+        private const string Key = "key-17";
+
+        public Issue17Tests(SiteFixture site)
+        {
+            this.site = site;
+            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
+            site.Db.Excute("UPDATE tbPayMethod SET Enable = 1, PayKey = '" + Key + "', PayID = 'P17', Account = 'M17'");
+            site.Db.Excute("INSERT OR IGNORE INTO tbProduct (ID, Title, Price, UserPrice, ColumnID, Point, ReturnPoint, URL) VALUES "
+                + "(1701, 'Lamp', 100, 90, 1, 0, 5, '/p/1701.html'), (1702, 'Desk', 50, 45, 1, 0, 2, '/p/1702.html'), (1703, 'Gift', 10, 10, 2, 30, 0, '/p/1703.html')");
+        }
+
+        #region helpers
+        private static string Get(HttpClient client, string path)
+        {
+            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        private HttpResponseMessage Send(HttpClient client, string path, IEnumerable<KeyValuePair<string, string>> form)
+        {
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded") };
+            request.Headers.Referrer = new Uri(site.BaseUrl + path);
+            return client.SendAsync(request).Result;
+        }
+
+        private HttpResponseMessage Send(HttpClient client, string path, params string[] fields)
+        {
+            return Send(client, path, Enumerable.Range(0, fields.Length / 2).Select(i => new KeyValuePair<string, string>(fields[2 * i], fields[2 * i + 1])));
+        }
+
+        /// <summary>Opens the page, then posts its form back with the fields.</summary>
+        private HttpResponseMessage Post(HttpClient client, string path, params string[] fields)
+        {
+            var form = Regex.Matches(Get(client, path), "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                form.RemoveAll(f => f.Key == fields[i]);
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            }
+            return Send(client, path, form);
+        }
+
+        private static string Text(HttpResponseMessage answer) { return answer.Content.ReadAsStringAsync().Result; }
+
+        private static string Location(HttpResponseMessage answer) { return answer.Headers.Location == null ? "" : answer.Headers.Location.OriginalString; }
+
+        /// <summary>The text of the message page an answer redirects to.</summary>
+        private static string Msg(HttpResponseMessage answer)
+        {
+            Match m = Regex.Match(Location(answer), "Msg=([^&]*)");
+            return m.Success ? Encoding.UTF8.GetString(Convert.FromBase64String(WebUtility.UrlDecode(m.Groups[1].Value))) : "";
+        }
+
+        /// <summary>The decoded body of a mail the sink got (base64 or quoted-printable).</summary>
+        private static string Body(SmtpSink.Mail mail)
+        {
+            string[] parts = Regex.Split(mail.Text, "\r?\n\r?\n");
+            string head = parts[0], body = string.Join("\n", parts.Skip(1));
+            if (head.IndexOf("base64", StringComparison.OrdinalIgnoreCase) >= 0)
+                return Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(body, "[^A-Za-z0-9+/=]", "")));
+            if (head.IndexOf("quoted-printable", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                var bytes = new List<byte>();
+                body = Regex.Replace(body, "=\r?\n", "");
+                for (int i = 0; i < body.Length; i++)
+                    if (body[i] == '=' && i + 2 < body.Length) { bytes.Add(Convert.ToByte(body.Substring(i + 1, 2), 16)); i += 2; }
+                    else bytes.Add((byte)body[i]);
+                return Encoding.UTF8.GetString(bytes.ToArray());
+            }
+            return body;
+        }
+
+        private void SetGlobal(string name, string value)
+        {
+            site.Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
+            site.Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
+        }
+
+        private void SetAppSetting(string key, string value)
+        {
+            string path = Path.Combine(site.SiteDir, "Web.config");
+            File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), "(<add key=\"" + Regex.Escape(key) + "\" value=\")[^\"]*\"", m => m.Groups[1].Value + System.Security.SecurityElement.Escape(value) + "\""));
+        }
+
+        /// <summary>A client signed in as a newly registered member.</summary>
+        private HttpClient Member(string name)
+        {
+            var client = NewClient();
+            Send(client, "/user/RegisterPost.aspx", "txtUsername", name, "txtPin", "secret1", "txtConfirmPin", "secret1",
+                "txtEmail", name + "@example.com", "stfgroup", "3", "txtChnName", "N" + name);
+            return client;
+        }
+
+        private readonly Dictionary<HttpClient, CookieContainer> jars = new Dictionary<HttpClient, CookieContainer>();
+
+        /// <summary>A client that follows no redirect, whose cookies the test can add to.</summary>
+        private HttpClient NewClient()
+        {
+            var jar = new CookieContainer();
+            var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = jar }) { BaseAddress = new Uri(site.BaseUrl), Timeout = TimeSpan.FromMinutes(3) };
+            jars[client] = jar;
+            return client;
+        }
+
+        /// <summary>Sets the cart cookie ("id:quantity:attrs:packages" items joined by "|").</summary>
+        private void PutInCart(HttpClient client, string items)
+        {
+            jars[client].Add(client.BaseAddress, new Cookie("Cart", items, "/"));
+        }
+
+        /// <summary>An unpaid order of the member (one row of product 1701).</summary>
+        private string Order(string username, string no, decimal amount = 120m, int returnPoint = 5)
+        {
+            site.Db.Save(new tbOrder
+            {
+                OrderNo = no, UserName = username, PayState = 2, OrderState = 1, DeliveryState = 1, isLock = false, ActPayMethod = 1,
+                ActOrderAccount = amount, OrderAccount = amount, ReturnPoint = returnPoint, ActReturnPoint = returnPoint, ActDeliveryMethod = 1,
+                ChnName = "Zhang", MPhone = "13900000017", Email = username + "@example.com", Province = "P", City = "C", Address = "Road 1",
+                Phone = "", ZipCode = "", InputTime = DateTime.Now, Enable = true, UserRemark = "", AdminRemark = ""
+            });
+            site.Db.Save(new tbOrderDetail { OrderID = no, ProductID = 1701, ProductName = "Lamp", Num = 2, ProductPrice = 100, UserPrice = 90, PriceSum = 180, ShortDesc = "", PackageIDs = "", Enable = true, InputTime = DateTime.Now });
+            return no;
+        }
+
+        private tbOrder Read(string no) { return site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst(); }
+
+        private int Wealth(string username) { return site.Db.From<tbUser>().Where(tbUser._.UserName == username).ToFirst().UserWealth; }
+
+        private static string Md5(string text, string format = "x2")
+        {
+            using (var md5 = MD5.Create()) return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString(format)));
+        }
+
+        /// <summary>A payment gateway of the test's own: "paid" to every question (Alipay notify_verify, WeChat orderquery).</summary>
+        private sealed class Gateway : IDisposable
+        {
+            private readonly HttpListener listener = new HttpListener();
+            public readonly string Url;
+
+            public Gateway()
+            {
+                var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                Url = "http://127.0.0.1:" + port;
+                listener.Prefixes.Add(Url + "/");
+                listener.Start();
+                new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            HttpListenerContext c = listener.GetContext();
+                            string answer = c.Request.Url.AbsolutePath.EndsWith("orderquery")
+                                ? "<xml><return_code>SUCCESS</return_code><result_code>SUCCESS</result_code><trade_state>SUCCESS</trade_state></xml>" : "true";
+                            byte[] bytes = Encoding.UTF8.GetBytes(answer);
+                            c.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                            c.Response.Close();
+                        }
+                    }
+                    catch (Exception) { }
+                }) { IsBackground = true }.Start();
+            }
+
+            public void Dispose() { listener.Close(); }
+        }
+        #endregion
+
+        [Fact]
+        public void TheCartShowsItsRowsAndTotalAndAVisitorIsAskedToLogIn()
+        {
+            using (var client = NewClient())
+            {
+                PutInCart(client, "1701:2::|1702:1::");
+                string page = Get(client, "/Paycenter/cart.aspx");
+                Assert.Equal(2, Regex.Matches(page, "class=\"item\"").Count);
+                Assert.Contains("id=\"spOrderAmount\">250.00<", page);
+                Assert.Contains("购买本单可获积分 12 点", page);
+
+                PutInCart(client, "1701:1::|1702:1::");
+                Assert.Contains("id=\"spOrderAmount\">150.00<", Get(client, "/Paycenter/cart.aspx"));
+
+                Assert.Contains("/user/login.aspx?refurl=", Msg(Post(client, "/Paycenter/cart.aspx", "btnNext", "去结算")));
+                PutInCart(client, "");
+                Assert.Contains("没有任何商品", Msg(client.GetAsync("/Paycenter/cart.aspx").Result));
+            }
+        }
+
+        [Fact]
+        public void AMemberGoesThroughAddressAndMethodsAndPlacesTheOrder()
+        {
+            using (var sink = new SmtpSink())
+            using (var client = Member("buyer17"))
+            {
+                SetGlobal("SMTP.Port", sink.Port.ToString());
+                PutInCart(client, "1701:2::|1702:1::");
+                Assert.EndsWith("/Paycenter/address.aspx", Location(Post(client, "/Paycenter/cart.aspx", "btnNext", "去结算")));
+
+                var addr = Post(client, "/Paycenter/Address.aspx", "txtAddrName", "Zhang", "txtAddrAddr", "Road 1", "txtAddrMobile", "13900000017",
+                    "txtEmail", "buyer17@example.com", "chkAddNewAddr", "on", "btnNext", "下一步");
+                Assert.EndsWith("/Paycenter/Paymethod.aspx", Location(addr));
+                Assert.Equal("Road 1", site.Db.From<tbUserAddress>().Where(tbUserAddress._.MPhone == "13900000017").ToFirst().Address);
+                Assert.Equal("false", Get(client, "/Paycenter/Address.aspx?t=check&mobile=13900000017"));
+                site.Db.Excute("UPDATE tbUser SET MPhone = '13900000088' WHERE UserName = 'buyer17'");
+                Assert.Equal("true", Get(client, "/Paycenter/Address.aspx?t=check&mobile=13900000088"));
+
+                Assert.Contains("配送方式无效。", Msg(Post(client, "/Paycenter/Paymethod.aspx", "hdnDeliveryID", "-1", "hdnPaymentID", "1", "btnNext", "下一步")));
+                Assert.EndsWith("/Paycenter/OrderConfirm.aspx", Location(Post(client, "/Paycenter/Paymethod.aspx", "hdnDeliveryID", "1", "hdnPaymentID", "1", "btnNext", "下一步")));
+
+                Assert.Contains("<b>235.00</b>", Get(client, "/Paycenter/OrderConfirm.aspx"));
+                string to = Location(Post(client, "/Paycenter/OrderConfirm.aspx", "btnNext", "提交订单"));
+                string no = Regex.Match(to, "PaymentNotify.aspx\\?no=(P\\d+)$").Groups[1].Value;
+                tbOrder order = Read(no);
+                Assert.Equal(235m, order.ActOrderAccount);
+                Assert.Equal(2, order.PayState);
+                Assert.Equal("buyer17", order.UserName);
+                Assert.Equal(new[] { "Desk", "Lamp" }, site.Db.From<tbOrderDetail>().Where(tbOrderDetail._.OrderID == no).ToList().Select(d => d.ProductName).OrderBy(n => n));
+                Assert.Contains(no, Body(sink.WaitFor("buyer17@example.com")));
+                Assert.Contains("没有任何商品", Msg(client.GetAsync("/Paycenter/cart.aspx").Result));
+            }
+        }
+
+        [Fact]
+        public void AnOrderSpendsItsPointsAndCoupon()
+        {
+            using (var client = Member("buyer17p"))
+            {
+                site.Db.Excute("UPDATE tbUser SET UserWealth = 100 WHERE UserName = 'buyer17p'");
+                site.Db.Excute("INSERT INTO tbCardColumn (Title, Prefix, Value, FromDate, ToDate, Enable) VALUES ('Ten', 'T17', 10, '2000-01-01', '2100-01-01', 1)");
+                site.Db.Excute("INSERT INTO tbCard (SN, Password, Enable, Lock) VALUES ('T17001', 'pw17', 1, 0)");
+                client.GetAsync("/user/login.aspx?action=logout").Wait();
+                Post(client, "/user/login.aspx", "txtEmail", "buyer17p", "txtPin", "secret1", "btnSubmit", "登录");
+                PutInCart(client, "1703:1::|1701:1::");
+                Post(client, "/Paycenter/cart.aspx", "btnNext", "去结算");
+                Post(client, "/Paycenter/Address.aspx", "txtAddrName", "Li", "txtAddrAddr", "Road 2", "txtAddrMobile", "13900000018", "txtCardPassword", "pw17", "btnNext", "下一步");
+                Post(client, "/Paycenter/Paymethod.aspx", "hdnDeliveryID", "1", "hdnPaymentID", "2", "btnNext", "下一步");
+                string no = Regex.Match(Location(Post(client, "/Paycenter/OrderConfirm.aspx", "btnNext", "提交订单")), "no=(P\\d+)").Groups[1].Value;
+
+                Assert.Equal(90m + 10m + 10m - 10m, Read(no).ActOrderAccount);
+                Assert.Equal(70, Wealth("buyer17p"));
+                Assert.Equal(-30, site.Db.From<tbUserWealthLog>().Where(tbUserWealthLog._.Username == "buyer17p").ToFirst().Point);
+                tbCard card = site.Db.From<tbCard>().Where(tbCard._.SN == "T17001").ToFirst();
+                Assert.True(card.Lock);
+                Assert.Equal(no, card.OrderNo);
+                Assert.Equal(1, site.Db.Count<tbCardLog>(tbCardLog._.OrderNo == no));
+            }
+        }
+
+        [Fact]
+        public void ThePaymentPageShowsEachGatewayAndTheCheckAnswersByTheOrdersState()
+        {
+            using (var client = Member("payer17"))
+            using (var visitor = NewClient())
+            {
+                string no = Order("payer17", "P170000000001");
+                string page = Get(client, "/Paycenter/PaymentNotify.aspx?no=" + no);
+                Assert.Contains("class=\"amount\">120.00<", page);
+                Assert.Contains("class=\"amount\">1*****<", Get(visitor, "/Paycenter/PaymentNotify.aspx?no=" + no));
+                string sign = Md5("_input_charset=utf-8&notify_url=" + site.BaseUrl + "/API/AliNotity.aspx&out_trade_no=" + no + "&partner=P17&payment_type=1&return_url="
+                    + site.BaseUrl + "/API/AliNotity.aspx&seller_email=M17&service=create_direct_pay_by_user&subject=" + no + "&total_fee=120.00" + Key);
+                Assert.Contains("&sign=" + sign + "&sign_type=MD5", page);
+
+                Assert.Matches("<img src='/paycenter/makeqrcode.aspx\\?data=weixin://wxpay/bizpayurl\\?pr=\\w+&scale=8'", Get(client, "/Paycenter/PaymentNotify.aspx?no=" + no + "&ptype=weixinpay"));
+                byte[] jpeg = client.GetAsync("/paycenter/makeqrcode.aspx?data=weixin://x&scale=4").Result.Content.ReadAsByteArrayAsync().Result;
+                Assert.True(jpeg[0] == 0xff && jpeg[1] == 0xd8);
+                Assert.Contains("name='v_md5info' value='" + Md5("120.00CNY" + no + "P17" + site.BaseUrl + "/API/Receive.aspx" + Key, "X2") + "'", Get(client, "/Paycenter/PaymentNotify.aspx?no=" + no + "&ptype=onlinebank"));
+                Assert.Contains("<form name='kqPay'", Get(client, "/Paycenter/PaymentNotify.aspx?no=" + no + "&ptype=99bill"));
+
+                Assert.Equal("", Get(client, "/Paycenter/PaymentNotify.aspx?t=check&no=" + no));
+                Assert.Equal("false", Get(client, "/Paycenter/PaymentNotify.aspx?t=check&no=P179"));
+                site.Db.Excute("UPDATE tbOrder SET PayState = 3 WHERE OrderNo = '" + no + "'");
+                Assert.Equal("true", Get(client, "/Paycenter/PaymentNotify.aspx?t=check&no=" + no));
+            }
+        }
+
+        [Fact]
+        public void AnAlipayNotificationPaysTheOrderOnlyWhenSignedAndConfirmedByTheGateway()
+        {
+            using (var sink = new SmtpSink())
+            using (var gateway = new Gateway())
+            using (Member("ali17"))
+            {
+                int wealth = Wealth("ali17");
+                SetGlobal("SMTP.Port", sink.Port.ToString());
+                SetGlobal("EC.EcEnabled", "true");
+                SetGlobal("EC.PayOrder", "order {$OrderID$} paid");
+                string no = Order("ali17", "P170000000002");
+                var fields = new SortedDictionary<string, string>(StringComparer.Ordinal) { { "notify_id", "n1" }, { "subject", no }, { "trade_status", "TRADE_SUCCESS" }, { "out_trade_no", no } };
+                string pre = string.Join("&", fields.Select(f => f.Key + "=" + f.Value));
+                var signed = fields.SelectMany(f => new[] { f.Key, f.Value }).Concat(new[] { "sign_type", "MD5", "sign" }).ToList();
+
+                Assert.Equal("fail", Text(Send(site.Client(), "/API/AliNotity.aspx", signed.Concat(new[] { Md5(pre + "wrong") }).ToArray())));
+                Assert.Equal(2, Read(no).PayState);
+                Assert.Equal("fail", Text(Send(site.Client(), "/API/AliNotity.aspx", signed.Concat(new[] { Md5(pre + Key) }).ToArray())));
+                Assert.Equal(2, Read(no).PayState);
+
+                SetAppSetting("AlipayGateway", gateway.Url + "/gateway.do");
+                Assert.Equal("success", Text(Send(site.Client(), "/API/AliNotity.aspx", signed.Concat(new[] { Md5(pre + Key) }).ToArray())));
+                tbOrder order = Read(no);
+                Assert.Equal(3, order.PayState);
+                Assert.True(order.isLock);
+                Assert.Equal(wealth + 5, Wealth("ali17"));
+                Assert.Contains(no, Body(sink.WaitFor("ali17@example.com")));
+                Assert.Contains("13900000017\torder " + no + " paid", File.ReadAllText(Path.Combine(site.SiteDir, "App_Data", "logs", "sms.log")));
+            }
+        }
+
+        [Fact]
+        public void ChinaBankAnd99BillNotificationsPayTheOrderWhenSignedWithTheKey()
+        {
+            using (Member("bank17"))
+            {
+                int wealth = Wealth("bank17");
+                string no = Order("bank17", "P170000000003");
+                Func<string, string[]> bank = key => new[] { "v_oid", no, "v_pstatus", "20", "v_amount", "120.00", "v_moneytype", "CNY", "v_md5str", Md5(no + "20120.00CNY" + key, "X2") };
+                Assert.Equal("error", Text(Send(site.Client(), "/API/AutoReceive.aspx", bank("wrong"))).Trim());
+                Assert.Equal(2, Read(no).PayState);
+                Assert.Equal("success", Text(Send(site.Client(), "/API/AutoReceive.aspx", bank(Key))).Trim());
+                Assert.Equal(3, Read(no).PayState);
+                Assert.Equal(3, Read(no).ActPayMethod);
+                Assert.Equal(wealth + 5, Wealth("bank17"));
+
+                no = Order("bank17", "P170000000004");
+                var kq = new List<string> { "merchantAcctId", "M17", "version", "v2.0", "language", "1", "signType", "1", "payType", "00", "bankId", "",
+                    "orderId", no, "orderTime", "20261214120000", "orderAmount", "12000", "dealId", "d1", "bankDealId", "", "dealTime", "20261214120100",
+                    "payAmount", "12000", "fee", "0", "ext1", "", "ext2", "", "payResult", "10", "errCode", "" };
+                string text = string.Join("&", Enumerable.Range(0, kq.Count / 2).Where(i => kq[2 * i + 1].Length > 0).Select(i => kq[2 * i] + "=" + kq[2 * i + 1])) + "&key=";
+                Send(site.Client(), "/API/99Bill_Receive.aspx", kq.Concat(new[] { "signMsg", Md5(text + "wrong", "X2") }).ToArray());
+                Assert.Equal(2, Read(no).PayState);
+                Assert.Contains("<result>1</result>", Text(Send(site.Client(), "/API/99Bill_Receive.aspx", kq.Concat(new[] { "signMsg", Md5(text + Key, "X2") }).ToArray())));
+                Assert.Equal(3, Read(no).PayState);
+                Assert.Equal(wealth + 10, Wealth("bank17"));
+            }
+        }
+
+        [Fact]
+        public void AWeChatPayNotificationPaysTheOrderWhenSignedAndTheGatewayReportsItPaid()
+        {
+            using (var gateway = new Gateway())
+            using (var client = Member("wx17"))
+            {
+                string no = Order("wx17", "P170000000005");
+                Func<string, string> xml = key =>
+                {
+                    var f = new SortedDictionary<string, string>(StringComparer.Ordinal) { { "appid", "P17" }, { "mch_id", "M17" }, { "nonce_str", "abc" },
+                        { "out_trade_no", no + "_1" }, { "result_code", "SUCCESS" }, { "return_code", "SUCCESS" }, { "transaction_id", "42" } };
+                    string sign = Md5(string.Join("&", f.Select(kv => kv.Key + "=" + kv.Value)) + "&key=" + key, "X2");
+                    return "<xml>" + string.Concat(f.Select(kv => "<" + kv.Key + ">" + kv.Value + "</" + kv.Key + ">")) + "<sign>" + sign + "</sign></xml>";
+                };
+                Func<string, string> notify = body => client.PostAsync("/WxPayAPI/ResultNotifyPage.aspx", new StringContent(body, Encoding.UTF8, "text/xml")).Result.Content.ReadAsStringAsync().Result;
+
+                Assert.Contains("FAIL", notify(xml("wrong")));
+                Assert.Contains("订单查询失败", notify(xml(Key)));
+                Assert.Equal("", Get(client, "/Paycenter/PaymentNotify.aspx?t=check&no=" + no));
+                SetAppSetting("WxPayGateway", gateway.Url);
+                Assert.Equal("<xml><return_code><![CDATA[SUCCESS]]></return_code><return_msg><![CDATA[OK]]></return_msg></xml>", notify(xml(Key)));
+                Assert.Equal(6, Read(no).ActPayMethod);
+                Assert.Equal("true", Get(client, "/Paycenter/PaymentNotify.aspx?t=check&no=" + no));
+            }
+        }
+
+        [Fact]
+        public void AJdPayNotificationPaysTheOrderWhenItsSignatureIsJds()
+        {
+            using (var jd = new RSACryptoServiceProvider(1024))
+            using (var other = new RSACryptoServiceProvider(1024))
+            {
+                byte[] des = Enumerable.Range(1, 24).Select(i => (byte)(i * 7)).ToArray();
+                SetAppSetting("wepay.merchant.desKey", Convert.ToBase64String(des));
+                SetAppSetting("wepay.jd.rsaPublicKey", jd.ToXmlString(false));
+                SetAppSetting("wepay.merchant.rsaPrivateKey", other.ToXmlString(true));
+                string no = Order("", "P170000000006");
+                Assert.Contains("name='tradeNum'", Get(site.Client(), "/Paycenter/PaymentNotify.aspx?no=" + no + "&ptype=jdpay"));
+
+                Func<RSAParameters, string> notify = key =>
+                {
+                    string inner = "<jdpay><version>V2.0</version><merchant>P17</merchant><tradeNum>" + no + "_1</tradeNum><amount>12000</amount><status>2</status></jdpay>";
+                    string digest;
+                    using (var sha = SHA256.Create()) digest = string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(inner)).Select(b => b.ToString("x2")));
+                    byte[] data = Encoding.UTF8.GetBytes(digest), block = new byte[key.Modulus.Length];
+                    block[1] = 1;
+                    for (int i = 2; i < block.Length - data.Length - 1; i++) block[i] = 0xff;
+                    Buffer.BlockCopy(data, 0, block, block.Length - data.Length, data.Length);
+                    Func<byte[], BigInteger> num = b => new BigInteger(b.Reverse().Concat(new byte[] { 0 }).ToArray());
+                    byte[] s = BigInteger.ModPow(num(block), num(key.D), num(key.Modulus)).ToByteArray().Reverse().SkipWhile(b => b == 0).ToArray();
+                    string signed = inner.Replace("</jdpay>", "<sign>" + Convert.ToBase64String(new byte[block.Length - s.Length].Concat(s).ToArray()) + "</sign></jdpay>");
+                    using (var tdes = TripleDES.Create())
+                    {
+                        tdes.Key = des; tdes.Mode = CipherMode.ECB; tdes.Padding = PaddingMode.PKCS7;
+                        byte[] plain = Encoding.UTF8.GetBytes(signed);
+                        string hex = string.Concat(tdes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length).Select(b => b.ToString("x2")));
+                        string body = "<jdpay><version>V2.0</version><merchant>P17</merchant><encrypt>" + Convert.ToBase64String(Encoding.UTF8.GetBytes(hex)) + "</encrypt></jdpay>";
+                        return site.Client().PostAsync("/jdPay/JdPayAsynNotify.aspx", new StringContent(body, Encoding.UTF8, "text/xml")).Result.Content.ReadAsStringAsync().Result;
+                    }
+                };
+                Assert.Equal("fail", notify(other.ExportParameters(true)));
+                Assert.Equal(2, Read(no).PayState);
+                Assert.Equal("success", notify(jd.ExportParameters(true)));
+                Assert.Equal(3, Read(no).PayState);
+                Assert.Equal(7, Read(no).ActPayMethod);
+            }
+        }
+
+        [Fact]
+        public void AMemberCancelsAnOrderPutsItsProductsInTheCartAgainAndConfirmsReceipt()
+        {
+            using (var client = Member("recv17"))
+            using (var stranger = Member("other17"))
+            {
+                string no = Order("recv17", "P170000000007");
+                Assert.Contains("订单不存在。", Msg(stranger.GetAsync("/Paycenter/OrderDetail.aspx?no=" + no).Result));
+                string page = Get(client, "/Paycenter/OrderDetail.aspx?no=" + no);
+                Assert.Contains("Lamp", page);
+                Assert.Contains("btnCancelOrder", page);
+
+                Post(client, "/Paycenter/OrderDetail.aspx?no=" + no, "btnCancelOrder", "取消订单");
+                Assert.Equal(6, Read(no).OrderState);
+                Assert.EndsWith("/paycenter/cart.aspx", Location(Post(client, "/Paycenter/OrderDetail.aspx?no=" + no, "btnAddToCart", "再次购买")));
+                Assert.Matches("class=\"qty\">2<", Get(client, "/Paycenter/cart.aspx"));
+
+                SetGlobal("EC.EcEnabled", "true");
+                SetGlobal("EC.EndConfirm", "{$UserName$} received");
+                var end = Post(client, "/Paycenter/EndingConfirm.aspx?no=" + no, "endingcolumn", "1", "txtEndingRemark", "fine", "btnEnd", "确认收货");
+                Assert.EndsWith("/Paycenter/EndingConfirm-ok.aspx?no=" + no, Location(end));
+                tbOrder order = Read(no);
+                Assert.Equal(5, order.DeliveryState);
+                Assert.Equal(1, order.EndingColumn);
+                Assert.Equal("fine", order.EndingRemark);
+                Assert.Contains(no, Get(client, "/Paycenter/EndingConfirm-ok.aspx?no=" + no));
+                Assert.Contains("Zhang received", File.ReadAllText(Path.Combine(site.SiteDir, "App_Data", "logs", "sms.log")));
+            }
+        }
+
+        [Fact]
+        public void DirectPaymentKeepsItsDetailsInTheCookieAndPaymentMethodGoesHome()
+        {
+            using (var client = Member("direct17"))
+            {
+                var answer = Post(client, "/User/User_PayDirect.aspx", "txtChnName", "Wang", "txtMoney", "12.5", "paymentmethod", "99bill", "btnSubmit", "下一步");
+                Assert.EndsWith("/Paycenter/PayDirectConfirm.aspx", Location(answer));
+                Assert.Contains("12.50", Get(client, "/User/User_PayDirect.aspx"));
+                Assert.EndsWith("/iindex.aspx", Location(client.GetAsync("/payment_method.aspx").Result));
+            }
+        }
+    }
+}
