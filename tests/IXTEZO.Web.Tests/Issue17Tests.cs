@@ -33,7 +33,8 @@ namespace IXTEZO.Web.Tests
             site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
             site.Db.Excute("UPDATE tbPayMethod SET Enable = 1, PayKey = '" + Key + "', PayID = 'P17', Account = 'M17'");
             site.Db.Excute("INSERT OR IGNORE INTO tbProduct (ID, Title, Price, UserPrice, ColumnID, Point, ReturnPoint, URL) VALUES "
-                + "(1701, 'Lamp', 100, 90, 1, 0, 5, '/p/1701.html'), (1702, 'Desk', 50, 45, 1, 0, 2, '/p/1702.html'), (1703, 'Gift', 10, 10, 2, 30, 0, '/p/1703.html')");
+                + "(1701, 'Lamp', 100, 90, 1, 0, 5, '/p/1701.html'), (1702, 'Desk', 50, 45, 1, 0, 2, '/p/1702.html'), (1703, 'Gift', 10, 10, 2, 30, 0, '/p/1703.html'), "
+                + "(1704, 'Promo A', 5, 5, 3, 0, 0, '/p/1704.html'), (1705, 'Promo B', 6, 6, 3, 0, 0, '/p/1705.html')");
         }
 
         #region helpers
@@ -213,6 +214,33 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("/user/login.aspx?refurl=", Msg(Post(client, "/Paycenter/cart.aspx", "btnNext", "去结算")));
                 PutInCart(client, "");
                 Assert.Contains("没有任何商品", Msg(client.GetAsync("/Paycenter/cart.aspx").Result));
+            }
+        }
+
+        [Fact]
+        public void ThePromotionKeepsOneProductOfItsColumnOnlyOnceTheAmountIsReached()
+        {
+            using (var client = NewClient())
+            {
+                SetGlobal("Product.SalesPromotionProductColumnID", "3");
+                try
+                {
+                    SetGlobal("Product.SalesPromotionLowerAmount", "1000");
+                    PutInCart(client, "1701:1::|1704:2::|1705:1::");
+                    Assert.DoesNotContain("Promo A</a></td>", Get(client, "/Paycenter/cart.aspx"));
+                    Assert.DoesNotContain("Promo A</a></td>", Get(client, "/Paycenter/cart.aspx"));
+
+                    SetGlobal("Product.SalesPromotionLowerAmount", "50");
+                    PutInCart(client, "1701:1::|1704:2::|1705:1::");
+                    Get(client, "/Paycenter/cart.aspx");
+                    string page = Get(client, "/Paycenter/cart.aspx");
+                    Assert.Matches("Promo A</a></td><td></td><td class=\"price\">5.00</td><td class=\"qty\">1<", page);
+                    Assert.DoesNotContain("Promo B</a></td>", page);
+                }
+                finally
+                {
+                    SetGlobal("Product.SalesPromotionProductColumnID", "0");
+                }
             }
         }
 
