@@ -2404,11 +2404,7 @@ INSERT INTO [tbEdu] ([ID], [Title]) VALUES (1, '本科');
 INSERT INTO [tbEdu] ([ID], [Title]) VALUES (2, '其他');
 
 -- issue 17
--- Order states as the checkout pages show them: 1 待审核, 2 正在配货, 3 已发货, 4 订单结束, 5 废弃订单, 6 已取消.
-UPDATE [tbOrderState] SET [Title] = '待审核' WHERE [ID] = 1;
-UPDATE [tbOrderState] SET [Title] = '正在配货' WHERE [ID] = 2;
-UPDATE [tbOrderState] SET [Title] = '已发货' WHERE [ID] = 3;
-UPDATE [tbOrderState] SET [Title] = '订单结束' WHERE [ID] = 4;
+-- Order states 5 and 6 of the checkout pages (OEnum.OrderState: 5 废弃订单, 6 已取消).
 INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (5, '废弃订单');
 INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (6, '已取消');
 -- Ratings a member gives when confirming receipt.
