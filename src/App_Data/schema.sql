@@ -2436,3 +2436,12 @@ SELECT c.*, t.sid AS sid, t.directory AS directory,
     substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
     (SELECT COUNT(*) FROM [tbPicture] i WHERE i.ColumnID = c.ID) AS PostSum
 FROM [tbPictureColumn] c JOIN t ON t.ID = c.ID;
+
+-- issue 17
+-- Order states 5 and 6 of the checkout pages (OEnum.OrderState: 5 废弃订单, 6 已取消).
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (5, '废弃订单');
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (6, '已取消');
+-- Ratings a member gives when confirming receipt.
+INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (1, '满意', 10);
+INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (2, '一般', 20);
+INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (3, '不满意', 30);

@@ -44,13 +44,6 @@ namespace IXTEZO.Web.Tests
             return client.SendAsync(request).Result;
         }
 
-        /// <summary>The text of the message page an answer redirects to.</summary>
-        private static string Msg(HttpResponseMessage answer)
-        {
-            Match m = Regex.Match(answer.Headers.Location == null ? "" : answer.Headers.Location.OriginalString, "Msg=([^&]*)");
-            return m.Success ? Encoding.UTF8.GetString(Convert.FromBase64String(WebUtility.UrlDecode(m.Groups[1].Value))) : "";
-        }
-
         private HttpResponseMessage Register(HttpClient client, string name, string email, string password = "secret1")
         {
             var form = new List<KeyValuePair<string, string>>();
@@ -62,26 +55,6 @@ namespace IXTEZO.Web.Tests
         private HttpResponseMessage Login(HttpClient client, string name, string password = "secret1")
         {
             return PostFor(client, "/user/login.aspx", "txtEmail", name, "txtPin", password, "btnSubmit", "登录");
-        }
-
-        /// <summary>The decoded body of a mail the sink got (base64 or quoted-printable).</summary>
-        private static string Body(SmtpSink.Mail mail)
-        {
-            string text = mail.Text;
-            string[] parts = Regex.Split(text, "\r?\n\r?\n");
-            string head = parts[0], body = string.Join("\n", parts.Skip(1));
-            if (head.IndexOf("base64", StringComparison.OrdinalIgnoreCase) >= 0)
-                return Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(body, "[^A-Za-z0-9+/=]", "")));
-            if (head.IndexOf("quoted-printable", StringComparison.OrdinalIgnoreCase) >= 0)
-            {
-                var bytes = new List<byte>();
-                body = Regex.Replace(body, "=\r?\n", "");
-                for (int i = 0; i < body.Length; i++)
-                    if (body[i] == '=' && i + 2 < body.Length) { bytes.Add(Convert.ToByte(body.Substring(i + 1, 2), 16)); i += 2; }
-                    else bytes.Add((byte)body[i]);
-                return Encoding.UTF8.GetString(bytes.ToArray());
-            }
-            return body;
         }
 
         /// <summary>A client signed in as a newly registered member.</summary>
@@ -150,7 +123,7 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("GetPassword-email.aspx", PostFor(client, "/user/GetPassword.aspx", "way", "rdoByMail", "btnSubmit", "下一步").Headers.Location.OriginalString);
                 var sent = PostFor(client, "/user/GetPassword-email.aspx", "txtEmail", "mem3@example.com", "txtVerCode", "1", "btnNext", "下一步");
                 Assert.Contains("GetPassword-email-validresult.aspx", sent.Headers.Location.OriginalString);
-                string link = Regex.Match(Body(sink.WaitFor("mem3@example.com")), "/user/GetPassword-email-changepws.aspx\\?code=[^\"<\\s]+").Value;
+                string link = Regex.Match(sink.WaitFor("mem3@example.com").Body, "/user/GetPassword-email-changepws.aspx\\?code=[^\"<\\s]+").Value;
                 Assert.Contains("mem3", Get(client, link));
                 Assert.Contains("GetPassword-email-ok.aspx", PostFor(client, link, "txtNewPin", "bymail1", "txtConfirmPin", "bymail1", "btnNext", "确定").Headers.Location.OriginalString);
                 Assert.Contains("window.location", Login(client, "mem3", "bymail1").Content.ReadAsStringAsync().Result);
@@ -165,7 +138,7 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("Pet", Get(client, "/user/GetPassword-question.aspx?username=mem3"));
                 Assert.Contains("设置新密码失败", Msg(PostFor(client, "/user/GetPassword-question.aspx?username=mem3", "txtAnswer", "Dog", "txtNewPin", "byques1", "txtConfirmPin", "byques1", "txtVerCode", "1", "btnNext", "确定")));
                 Assert.Contains("GetPassword-question-ok.aspx", PostFor(client, "/user/GetPassword-question.aspx?username=mem3", "txtAnswer", "Cat", "txtNewPin", "byques1", "txtConfirmPin", "byques1", "txtVerCode", "1", "btnNext", "确定").Headers.Location.OriginalString);
-                Assert.Contains("byques1", Body(sink.WaitFor("mem3@example.com")));
+                Assert.Contains("byques1", sink.WaitFor("mem3@example.com").Body);
                 Assert.Contains("window.location", Login(client, "mem3", "byques1").Content.ReadAsStringAsync().Result);
             }
         }
@@ -223,7 +196,7 @@ namespace IXTEZO.Web.Tests
             {
                 site.SetGlobal("SMTP.Port", sink.Port.ToString());
                 Assert.Contains("1 份邀请函", Msg(PostFor(client, "/user/InviteUser.aspx", "txtBatchTo", "friend6@example.com", "txtBody", "come", "btnSubmit", "发送")));
-                string link = Regex.Match(Body(sink.WaitFor("friend6@example.com")), "/user/register.aspx\\?code=\\d+").Value;
+                string link = Regex.Match(sink.WaitFor("friend6@example.com").Body, "/user/register.aspx\\?code=\\d+").Value;
                 Assert.Contains("频繁", Msg(PostFor(client, "/user/InviteUser.aspx", "txtBatchTo", "friend7@example.com", "txtBody", "come", "btnSubmit", "发送")));
                 Assert.Contains("friend6@example.com", Get(client, "/user/InviteUserList.aspx"));
                 using (var friend = site.Client(followRedirects: false))

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace IXTEZO.Web.Tests
@@ -17,6 +18,28 @@ namespace IXTEZO.Web.Tests
         {
             public List<string> To = new List<string>();
             public string Text;
+
+            /// <summary>The decoded body (base64 or quoted-printable).</summary>
+            public string Body
+            {
+                get
+                {
+                    string[] parts = Regex.Split(Text, "\r?\n\r?\n");
+                    string head = parts[0], body = string.Join("\n", parts.Skip(1));
+                    if (head.IndexOf("base64", StringComparison.OrdinalIgnoreCase) >= 0)
+                        return Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(body, "[^A-Za-z0-9+/=]", "")));
+                    if (head.IndexOf("quoted-printable", StringComparison.OrdinalIgnoreCase) >= 0)
+                    {
+                        var bytes = new List<byte>();
+                        body = Regex.Replace(body, "=\r?\n", "");
+                        for (int i = 0; i < body.Length; i++)
+                            if (body[i] == '=' && i + 2 < body.Length) { bytes.Add(Convert.ToByte(body.Substring(i + 1, 2), 16)); i += 2; }
+                            else bytes.Add((byte)body[i]);
+                        return Encoding.UTF8.GetString(bytes.ToArray());
+                    }
+                    return body;
+                }
+            }
         }
 
         private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);

@@ -21,6 +21,13 @@ namespace IXTEZO.Web.Tests
             return answer.Content.ReadAsStringAsync().Result;
         }
 
+        /// <summary>The text of the message page an answer redirects to (its Msg parameter, base64).</summary>
+        public static string Msg(HttpResponseMessage answer)
+        {
+            Match m = Regex.Match(answer.Headers.Location == null ? "" : answer.Headers.Location.OriginalString, "Msg=([^&]*)");
+            return m.Success ? Encoding.UTF8.GetString(Convert.FromBase64String(WebUtility.UrlDecode(m.Groups[1].Value))) : "";
+        }
+
         /// <summary>Posts the form fields to the path, with the page itself as referrer (the back end refuses other sources).</summary>
         public static HttpResponseMessage Send(HttpClient client, string path, IEnumerable<KeyValuePair<string, string>> form)
         {
