@@ -86,6 +86,10 @@ namespace NVTools
                     PutDefault(context, "meta_keywords", row["MetaKeyword"] as string);
                     PutDefault(context, "metaDesc", row["MetaDescription"] as string);
                 }
+                else if (isMobile)
+                {
+                    context.Put("error", "分类不存在");
+                }
             }
             else if (type == null && HttpContext.Current != null)
             {

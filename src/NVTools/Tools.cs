@@ -46,8 +46,8 @@ namespace NVTools
         {
             List<Resource> list = Resources(kind);
             StringBuilder html = new StringBuilder();
-            // Resources placed at the head come first, those for the footer or bottom after them.
-            foreach (Position position in new[] { Position.Header, Position.Footer, Position.Bottom })
+            // Resources placed at the top, then the head come first, those for the footer or bottom after them.
+            foreach (Position position in new[] { Position.Top, Position.Header, Position.Footer, Position.Bottom })
             {
                 foreach (Resource r in list)
                 {
@@ -123,7 +123,7 @@ namespace NVTools
                     return ColumnType.Project;
                 case ColumnType.help: case ColumnType.HelpColumn: case ColumnType.Helps: case ColumnType.helpsys:
                     return ColumnType.Help;
-                case ColumnType.agent: case ColumnType.AgentComment: case ColumnType.代理商: case ColumnType.招商加盟: case ColumnType.server_s:
+                case ColumnType.agent: case ColumnType.AgentComment: case ColumnType.代理商: case ColumnType.招商加盟: case ColumnType.server_s: case ColumnType.手机版:
                     return ColumnType.Agent;
                 case ColumnType.download: case ColumnType.Mdownload:
                     return ColumnType.Download;

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 namespace IXTEZO.Mobile
 {
     /// <summary>手机版内容: desktop content made fit for a phone's width.</summary>
-    public static class String
+    public static partial class String
     {
         /// <summary>The content without the fixed widths, heights and inline styles of its tags.</summary>
         public static string StringRegex(string content)

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using BlueCrystal.Data;
 using System.Data.SqlClient;
 using IXTEZO;
-using IXTEZO.Collection;
 using NVelocity;
 using NVEngine;
 using NVEngine.Tools;

@@ -10,7 +10,6 @@ using System.Web.UI.WebControls.WebParts;
 using IXTEZO.Mobile;
 using IXTEZO.Web.UI;
 using IXTEZO.BLL;
-using IXTEZO.Collection;
 using System.Web.Script.Serialization;
 using IXTEZO.OEnum;
 using IXTEZO.Web.API;

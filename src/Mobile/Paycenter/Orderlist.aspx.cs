@@ -12,7 +12,6 @@ using BlueCrystal.Data;
 using IXTEZO.Entities;
 using IXTEZO.BLL;
 using IXTEZO.OSite;
-using IXTEZO.Collection;
 using System.Text.RegularExpressions;
 using System.Data.SqlClient;
 using IXTEZO.OEnum;

@@ -11,7 +11,6 @@ using IXTEZO.OEnum.Common;
 using IXTEZO;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
-using IXTEZO.Collection;
 using FormDB;
 using System.Text.RegularExpressions;
 

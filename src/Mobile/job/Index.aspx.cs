@@ -62,7 +62,7 @@ namespace IXTEZO.Web.Mobile.job
             int j = ComUtls.ParseInt(QS("oid"), -1);
             if (j > 0)
             {
-                DataRow drObj = Site.GetColumnByID(OCache.JobColumn, j);
+                DataRow drObj = BLL.Site.GetColumnByID(OCache.JobColumn, j);
                 if (drObj == null)
                 {
                     context.Put("error", "分类不存在");
@@ -89,7 +89,7 @@ namespace IXTEZO.Web.Mobile.job
                     int colid = (int)dt.Rows[0][VW_Job._.ColumnID.Name];
                     if (colid > 1)
                     {
-                        DataRow drObj = Site.GetColumnByID(OCache.JobColumn, colid);
+                        DataRow drObj = BLL.Site.GetColumnByID(OCache.JobColumn, colid);
                         context.Put("curcolumn", drObj);
                     }
                     context.Put("curthisrow", dt.Rows[0]);

@@ -7,7 +7,7 @@ namespace IXTEZO.Web.UI
     /// 手机版页面基类: a page of the mobile site. It adds the styles the page names and, when the
     /// page asks for them, the mobile site's common scripts.
     /// </summary>
-    public partial class MUserPage : UserPages
+    public partial class MUserPage : UserPage
     {
         /// <summary>Whether the page wants the mobile site's common scripts.</summary>
         public virtual bool AddScripts

@@ -9,7 +9,8 @@ namespace IXTEZO.Web.UI
     {
         Header,
         Footer,
-        Bottom
+        Bottom,
+        Top
     }
 
     /// <summary>

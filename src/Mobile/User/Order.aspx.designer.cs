@@ -1,0 +1,7 @@
+namespace IXTEZO.Web.Mobile.User
+{
+    public partial class Order
+    {
+        protected global::System.Web.UI.WebControls.Repeater rptList;
+    }
+}

@@ -1,0 +1,223 @@
+// The mobile site through HTTP with a phone's User-Agent: channel homes and lists, column
+// navigation, recommendations, search, product detail, comments, jobs, custom pages, and the
+// member pages (register, log in and out, profile, applications, orders, password reset by mail).
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using IXTEZO.Entities;
+using Xunit;
+using static IXTEZO.Web.Tests.WebForms;
+
+namespace IXTEZO.Web.Tests
+{
+    [Collection("site")]
+    public class Issue18Tests
+    {
+        private const string Phone = "Mozilla/5.0 (iPhone; CPU iPhone OS 16_0 like Mac OS X) AppleWebKit/605.1.15 Mobile/15E148";
+        private readonly SiteFixture site;
+
+        public Issue18Tests(SiteFixture site)
+        {
+            this.site = site;
+            site.SetGlobal("EnableVerifyCode", "false");
+        }
+
+        private HttpClient Client()
+        {
+            HttpClient client = site.Client(followRedirects: false);
+            client.DefaultRequestHeaders.UserAgent.ParseAdd(Phone);
+            return client;
+        }
+
+        private string Get(string url)
+        {
+            using (HttpClient client = Client()) return WebForms.Get(client, url);
+        }
+
+        private int Insert(string table, string sql)
+        {
+            site.Db.Excute(sql);
+            return site.Db.FromSql("SELECT max(ID) FROM " + table).ToScalar<int>();
+        }
+
+        private static string Unique()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        private static string Error(string html)
+        {
+            return Regex.Match(html, "class=\"error\">([^<]*)").Groups[1].Value;
+        }
+
+        /// <summary>Registers a member by phone and mail on the mobile site; the client stays signed in.</summary>
+        private HttpResponseMessage Register(HttpClient client, string phone, string email)
+        {
+            return PostFor(client, "/Mobile/User/Register.aspx", "txtPhone", phone, "txtEmail", email, "txtPwd", "secret1", "txtVai", "1", "Button1", "注册");
+        }
+
+        private static string Phone11()
+        {
+            return "139" + new Random().Next(10000000, 99999999);
+        }
+
+        [Fact]
+        public void ChannelHomesAndColumnListsRenderAndAnUnknownSidShowsTheErrorPage()
+        {
+            string[] homes = { "/Mobile/MNews/Index.aspx", "/Mobile/MProduct/Index.aspx", "/Mobile/MHelp/Index.aspx", "/Mobile/MDownload/Index.aspx", "/Mobile/MProject/Index.aspx", "/Mobile/MAgent/djindex.aspx" };
+            string[] titles = { "资讯中心", "产品中心", "帮助中心", "下载中心", "方案中心", "招商加盟" };
+            for (int i = 0; i < homes.Length; i++)
+                Assert.Contains("<h1>" + titles[i] + "</h1>", Get(homes[i]));
+
+            string u = Unique();
+            string[][] lists = { new[] { "News", "/Mobile/MArticle/list.aspx" }, new[] { "Product", "/Mobile/MProduct/List.aspx" }, new[] { "Help", "/Mobile/MHelp/list.aspx" },
+                new[] { "Download", "/Mobile/MDownload/List.aspx" }, new[] { "Project", "/Mobile/MProject/List.aspx" }, new[] { "Agent", "/Mobile/MAgent/djlist.aspx" } };
+            foreach (string[] list in lists)
+            {
+                int id = Insert("tb" + list[0] + "Column", "INSERT INTO tb" + list[0] + "Column (ParentID, Title, Enable) VALUES (1, 'm" + list[0] + u + "', 1)");
+                string sid = site.Db.FromSql("SELECT sid FROM VW_" + list[0] + "Column WHERE ID = " + id).ToScalar<string>();
+                Assert.Contains("<h1>m" + list[0] + u + "</h1>", Get(list[1] + "?sid=" + sid));
+                Assert.Equal("分类不存在", Error(Get(list[1] + "?sid=999999")));
+            }
+        }
+
+        [Fact]
+        public void ColumnNavigationIsTitledAfterItsSectionAndRecommendationsRender()
+        {
+            Assert.Contains("<h1>产品中心导航</h1>", Get("/Mobile/ListNav.aspx?type=product"));
+            Assert.Contains("<h1>帮助中心导航</h1>", Get("/Mobile/ListNav.aspx"));
+            Assert.Contains("<h1>推荐产品</h1>", Get("/Mobile/MProduct/Commend.aspx"));
+        }
+
+        [Fact]
+        public void SearchFindsEnabledItemsOfAllKindsAndPages()
+        {
+            string u = Unique();
+            site.Db.Excute("INSERT INTO tbProduct (ColumnID, Title, Enable, ShowTime) VALUES (1, '测试" + u + "', 1, datetime('now','localtime','-1 day')), (1, 'off" + u + "', 0, datetime('now','localtime','-1 day'))");
+            string html = Get("/Mobile/MProduct/ProSearch.aspx?kwd=" + u);
+            Assert.Contains("<title>" + u + "搜索</title>", html);
+            Assert.Contains("测试" + u, html);
+            Assert.DoesNotContain("off" + u, html);
+
+            site.SetGlobal("SearchingPageSizeDefault", "5");
+            for (int i = 0; i < 6; i++)
+                site.Db.Excute("INSERT INTO tbNews (ColumnID, Title, Enable, ShowTime) VALUES (1, 'pg" + u + "-" + i + "', 1, datetime('now','localtime','-1 day'))");
+            Assert.Contains("href=\"/mobile/mproduct/ProSearch.aspx?kwd=pg" + u + "&amp;page=2\"", Get("/Mobile/MProduct/ProSearch.aspx?kwd=pg" + u));
+            Assert.Single(Regex.Matches(Get("/Mobile/MProduct/ProSearch.aspx?kwd=pg" + u + "&page=2"), ">pg" + u + "-").Cast<Match>());
+            site.SetGlobal("SearchingPageSizeDefault", null);
+        }
+
+        [Fact]
+        public void ProductDetailShowsTheFirstParagraphOfItsMobileContent()
+        {
+            int id = Insert("tbProduct", "INSERT INTO tbProduct (ColumnID, Title, Enable, MContent) VALUES (1, 'detail', 1, '<p>first part</p><p>second part</p>')");
+            string html = Get("/Mobile/MProduct/ProDetail.aspx?Id=" + id);
+            Assert.Contains("<p>first part</p>", html);
+            Assert.DoesNotContain("second part", html);
+            Assert.Contains("第 1 / 2 页", html);
+        }
+
+        [Fact]
+        public void CommentsOfAnItemListOnlyEnabledOnes()
+        {
+            string u = Unique();
+            int id = Insert("tbProduct", "INSERT INTO tbProduct (ColumnID, Title, Enable) VALUES (1, 'commented " + u + "', 1)");
+            site.Db.Excute(string.Format("INSERT INTO tbComment (ColumnID, SubjectID, Content, Enable, UserName) VALUES (1, {0}, 'good {1}', 1, 'bob'), (1, {0}, 'hidden {1}', 0, 'eve'), (2, {0}, 'news {1}', 1, 'ann')", id, u));
+            string html = Get("/Mobile/MArticles/Comment.aspx?OID=" + id + "&type=1");
+            Assert.Contains("关于“commented " + u + "”的评论", html);
+            Assert.Contains("good " + u, html);
+            Assert.DoesNotContain("hidden " + u, html);
+            Assert.DoesNotContain("news " + u, html);
+            Assert.Contains("关于“commented " + u + "”的评论", Get("/Mobile/MArticles/Comment1.aspx?OID=" + id + "&type=1"));
+        }
+
+        [Fact]
+        public void AJobAndItsCategoryShowAndAMissingJobShowsTheErrorPage()
+        {
+            string u = Unique();
+            int column = Insert("tbJobColumn", "INSERT INTO tbJobColumn (Title, Enable) VALUES ('jobs " + u + "', 1)");
+            int job = Insert("tbJob", "INSERT INTO tbJob (ColumnID, Title, Salary) VALUES (" + column + ", 'engineer " + u + "', '10k')");
+            string html = Get("/Mobile/job/Index.aspx?d=" + job);
+            Assert.Contains("<h2>engineer " + u + "</h2>", html);
+            Assert.Equal("文章不存在", Error(Get("/Mobile/job/Index.aspx?d=999999")));
+            Assert.Equal("分类不存在", Error(Get("/Mobile/job/Index.aspx?oid=999999")));
+        }
+
+        [Fact]
+        public void ACustomMobilePageIsServedThroughItsRewriteEntry()
+        {
+            string u = Unique();
+            string folder = Path.Combine(site.SiteDir, "Template", "Mobile", "Other", "MAbout" + u + "01");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "index.html"), "<title>$!pagetitle</title><p>mobile page $!othertemp</p>");
+            File.WriteAllText(Path.Combine(site.SiteDir, "Config", "Rewrites.config"),
+                "<rewrites><rewrite url=\"/mabout-" + u + ".html\" title=\"title " + u + "\"><mc url=\"/Mobile/OtherPage/Page01.aspx\" othertemp=\"MAbout" + u + "\" tempindex=\"1\" /></rewrite></rewrites>");
+            string html = Get("/mabout-" + u + ".html");
+            Assert.Contains("<title>title " + u + "</title>", html);
+            Assert.Contains("mobile page MAbout" + u, html);
+        }
+
+        [Fact]
+        public void RegisterNeedsPhoneAndMailThenLogsInAndLogsOut()
+        {
+            string phone = Phone11(), mail = "m" + phone + "@example.com";
+            using (HttpClient client = Client())
+            {
+                Assert.Equal("邮箱格式不正确，请重新填写", Error(Text(Register(client, phone, ""))));
+                Assert.Equal("/Mobile/User/Index.aspx", Register(client, phone, mail).Headers.Location.OriginalString);
+                tbUser user = site.Db.From<tbUser>().Where(tbUser._.UserName == phone).ToFirst();
+                Assert.Equal(new object[] { mail, 3 }, new object[] { user.UserEmail, user.UserGroupID });
+                Assert.Contains("会员中心", WebForms.Get(client, "/Mobile/User/Index.aspx"));
+                Assert.Equal("此手机号码或者邮箱已经注册过了", Error(Text(Register(client, phone, mail))));
+
+                Assert.Contains("正在注销中", WebForms.Get(client, "/Mobile/User/Index.aspx?action=logout"));
+                Assert.Equal("/mobile/user/login.aspx", client.GetAsync("/Mobile/User/Index.aspx").Result.Headers.Location.OriginalString);
+                Assert.Equal("用户名或密码错误，请核对后重试。", Error(Post(client, "/Mobile/User/Login.aspx", "txtUserName", phone, "txtPassword", "wrong", "btnLogin", "登录")));
+                var login = PostFor(client, "/Mobile/User/Login.aspx?refurl=/Mobile/User/UserInfo.aspx", "txtUserName", phone, "txtPassword", "secret1", "btnLogin", "登录");
+                Assert.Equal("/mobile/user/userinfo.aspx", login.Headers.Location.OriginalString);
+            }
+        }
+
+        [Fact]
+        public void MemberPagesShowProfileApplicationAndOrdersOfTheSignedInMember()
+        {
+            string phone = Phone11(), mail = "m" + phone + "@example.com";
+            using (HttpClient client = Client())
+            {
+                Assert.Equal("/mobile/user/login.aspx", client.GetAsync("/Mobile/User/MyFaq.aspx").Result.Headers.Location.OriginalString);
+                Register(client, phone, mail);
+                Assert.Contains(mail, WebForms.Get(client, "/Mobile/User/UserInfo.aspx"));
+                Assert.Contains("您还没有提交加盟申请", WebForms.Get(client, "/Mobile/User/MyFaq.aspx"));
+                site.Db.Excute("INSERT INTO tbAgentApply (Email, Enable, ShortDesc, InputTime) VALUES ('" + mail + "', 1, 'join " + phone + "', datetime('now','localtime'))");
+                Assert.Contains("join " + phone, WebForms.Get(client, "/Mobile/User/MyFaq.aspx"));
+                site.Db.Excute("INSERT INTO tbOrder (OrderNo, Enable, MPhone, UserRemark, AdminRemark) VALUES ('I" + phone + "', 1, '" + phone + "', 'note " + phone + "', 'reply " + phone + "'), ('J" + phone + "', 0, '" + phone + "', 'off " + phone + "', '')");
+                string orders = WebForms.Get(client, "/Mobile/User/Order.aspx");
+                Assert.Contains("reply " + phone, orders);
+                Assert.DoesNotContain("off " + phone, orders);
+            }
+        }
+
+        [Fact]
+        public void PasswordResetMailsALinkThatShowsTheUserName()
+        {
+            string phone = Phone11(), mail = "m" + phone + "@example.com";
+            using (var sink = new SmtpSink())
+            using (HttpClient client = Client())
+            {
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
+                Register(client, phone, mail);
+                WebForms.Get(client, "/Mobile/User/Index.aspx?action=logout");
+                Assert.StartsWith("抱歉，您的邮箱尚未在我们网站注册过", Error(Post(client, "/Mobile/User/GetPassword.aspx", "txtEmail", "x" + mail, "txtCode", "1", "btnPost", "提交")));
+                Assert.Equal("系统已经发送一封密码修改确认函到您的电子邮箱！", Error(Post(client, "/Mobile/User/GetPassword.aspx", "txtEmail", mail, "txtCode", "1", "btnPost", "提交")));
+                string text = sink.WaitFor(mail).Text;
+                string body = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(string.Join("", Regex.Split(text, "\r?\n\r?\n").Skip(1)), "[^A-Za-z0-9+/=]", "")));
+                string link = Regex.Match(body, "/Mobile/User/GetPassword-email-changepws.aspx\\?code=[^\"<\\s]+").Value;
+                Assert.Contains("value=\"" + phone + "\"", WebForms.Get(client, link));
+            }
+        }
+    }
+}
