@@ -219,5 +219,61 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("value=\"" + phone + "\"", WebForms.Get(client, link));
             }
         }
+        private static string[] PostBackTargets(string html)
+        {
+            return Regex.Matches(html, "__doPostBack\\(&#39;([^&]*)&#39;").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+        }
+
+        [Fact]
+        public void TheAddressBookAddsEditsAndDeletesTheMembersOwnAddresses()
+        {
+            string phone = Phone11();
+            using (HttpClient client = Client())
+            {
+                Assert.Contains("您尚未登录", Get("/Mobile/Paycenter/MyAddress.aspx"));
+                Register(client, phone, "m" + phone + "@example.com");
+                int userId = site.Db.From<tbUser>().Where(tbUser._.UserName == phone).ToFirst().ID;
+                string[] form = { "txtAddrName", "张三", "regionAddr$parent", "广东", "regionAddr$child", "深圳", "txtAddrAddr", "路1号", "txtAddrMobile", phone, "btnSubmit", "保存" };
+                Assert.Contains("新增收货地址成功", Post(client, "/Mobile/Paycenter/MyAddress.aspx", form));
+                tbUserAddress added = site.Db.From<tbUserAddress>().Where(tbUserAddress._.UserID == userId).ToFirst();
+                Assert.Equal(new object[] { "张三", "广东", "深圳" }, new object[] { added.ChnName, added.Province, added.City });
+                Assert.Contains("张三", WebForms.Get(client, "/Mobile/Paycenter/Layer/User_MyAddress.aspx"));
+
+                string list = WebForms.Get(client, "/Mobile/Paycenter/MyAddress.aspx");
+                string edit = Text(PostPage(client, "/Mobile/Paycenter/MyAddress.aspx", list, "__EVENTTARGET", PostBackTargets(list)[0]));
+                Assert.Contains("修改收货人地址", edit);
+                Assert.Contains("修改收货地址成功", Text(PostPage(client, "/Mobile/Paycenter/MyAddress.aspx", edit, "txtAddrName", "李四", "regionAddr$parent", "广东", "regionAddr$child", "深圳", "txtAddrAddr", "路2号", "txtAddrMobile", phone, "btnSubmit", "修改")));
+                tbUserAddress edited = site.Db.From<tbUserAddress>().Where(tbUserAddress._.UserID == userId).ToFirst();
+                Assert.Equal(new object[] { added.ID, "李四", 50 }, new object[] { edited.ID, edited.ChnName, edited.OrderID });
+
+                list = WebForms.Get(client, "/Mobile/Paycenter/MyAddress.aspx");
+                Assert.Contains("删除收货人成功", Text(PostPage(client, "/Mobile/Paycenter/MyAddress.aspx", list, "__EVENTTARGET", PostBackTargets(list)[1])));
+                Assert.False(site.Db.Exists<tbUserAddress>(tbUserAddress._.UserID == userId));
+
+                site.SetGlobal("MyAddressCapacity", "1");
+                Post(client, "/Mobile/Paycenter/MyAddress.aspx", form);
+                Assert.Contains("收货人地址容量已满", Post(client, "/Mobile/Paycenter/MyAddress.aspx", form));
+                site.SetGlobal("MyAddressCapacity", null);
+                Assert.Equal(1, site.Db.Count<tbUserAddress>(tbUserAddress._.UserID == userId));
+            }
+        }
+
+        [Fact]
+        public void TheOrderListShowsTheMembersOwnOrdersByNumber()
+        {
+            string phone = Phone11();
+            using (HttpClient client = Client())
+            {
+                Register(client, phone, "m" + phone + "@example.com");
+                Assert.Contains("暂无订单", WebForms.Get(client, "/Mobile/Paycenter/Orderlist.aspx"));
+                site.Db.Excute("INSERT INTO tbOrder (OrderNo, UserName, Enable, InputTime, OrderAccount, ActOrderAccount) VALUES ('P" + phone + "', '" + phone + "', 1, datetime('now','localtime'), 12.5, 12.5), ('Q" + phone + "', 'someone', 1, datetime('now','localtime'), 1, 1)");
+                string html = WebForms.Get(client, "/Mobile/Paycenter/Orderlist.aspx");
+                Assert.Contains("P" + phone, html);
+                Assert.DoesNotContain("Q" + phone, html);
+                Assert.Contains("暂无订单", WebForms.Get(client, "/Mobile/Paycenter/Orderlist.aspx?no=P1"));
+                Assert.Contains("订单号错误", WebForms.Get(client, "/Mobile/Paycenter/Orderlist.aspx?no=bad-no"));
+                Assert.Contains("订单 P" + phone, WebForms.Get(client, "/Mobile/Paycenter/EndingConfirm-ok.aspx?no=P" + phone));
+            }
+        }
     }
 }

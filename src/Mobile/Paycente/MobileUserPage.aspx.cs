@@ -18,7 +18,7 @@ namespace IXTEZO.Web.Mobile.Paycente
     /// Base page for the pay center. It adds the mobile stylesheets and, when IsLogin is true,
     /// checks the passport during OnInit.
     /// </summary>
-    public abstract class MobileUserPage : MUserPage
+    public abstract partial class MobileUserPage : MUserPage
     {
         /// <summary>
         /// 当前会员实体
