@@ -28,7 +28,14 @@ namespace IXTEZO.Web.Tests
 
         private HttpClient Client()
         {
-            HttpClient client = site.Client(followRedirects: false);
+            CookieContainer cookies;
+            return Client(out cookies);
+        }
+
+        private HttpClient Client(out CookieContainer cookies)
+        {
+            cookies = new CookieContainer();
+            HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = cookies }) { BaseAddress = new Uri(site.BaseUrl), Timeout = TimeSpan.FromMinutes(3) };
             client.DefaultRequestHeaders.UserAgent.ParseAdd(Phone);
             return client;
         }
@@ -273,6 +280,67 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("暂无订单", WebForms.Get(client, "/Mobile/Paycenter/Orderlist.aspx?no=P1"));
                 Assert.Contains("订单号错误", WebForms.Get(client, "/Mobile/Paycenter/Orderlist.aspx?no=bad-no"));
                 Assert.Contains("订单 P" + phone, WebForms.Get(client, "/Mobile/Paycenter/EndingConfirm-ok.aspx?no=P" + phone));
+            }
+        }
+        private static string Location(HttpResponseMessage answer)
+        {
+            return answer.Headers.Location == null ? null : answer.Headers.Location.OriginalString;
+        }
+
+        [Fact]
+        public void CheckoutWalksCartAddressMethodsAndConfirmThenTheOrderIsShownCancelledReAddedAndConfirmedReceived()
+        {
+            string phone = Phone11(), u = Unique();
+            int product = Insert("tbProduct", "INSERT INTO tbProduct (ColumnID, Title, Enable, Price, UserPrice) VALUES (1, 'buy " + u + "', 1, 25, 20)");
+            site.Db.Excute("UPDATE tbPayMethod SET Enable = 1 WHERE Flag = 'cod'");
+            try
+            {
+                CookieContainer cookies;
+                using (HttpClient client = Client(out cookies))
+                {
+                    Assert.Contains("您的购物车里没有任何商品", WebForms.Get(client, "/Mobile/Paycenter/cart.aspx"));
+                    Register(client, phone, "m" + phone + "@example.com");
+                    cookies.Add(new Uri(site.BaseUrl), new Cookie("Cart", product + "%3a2%3a%3a", "/"));
+                    Assert.Contains("buy " + u, WebForms.Get(client, "/Mobile/Paycenter/cart.aspx"));
+                    Assert.Equal("/Mobile/Paycenter/address.aspx", Location(PostFor(client, "/Mobile/Paycenter/cart.aspx", "btnNext", "去结算")));
+                    Assert.Equal("/Mobile/Paycenter/OrderConfirm.aspx", Location(PostFor(client, "/Mobile/Paycenter/Address.aspx", "txtAddrName", "王五", "regionAddr$parent", "广东", "regionAddr$child", "深圳",
+                        "txtAddrAddr", "路3号", "txtAddrMobile", phone, "txtEmail", "m" + phone + "@example.com", "txtRef", "ref", "chkAddNewAddr", "on", "btnNext", "下一步")));
+                    Assert.Equal("/mobile/paycenter/Paymethod.aspx", Location(client.GetAsync("/Mobile/Paycenter/OrderConfirm.aspx").Result));
+                    Assert.Contains("收货人：王五", WebForms.Get(client, "/Mobile/Paycenter/Paymethod.aspx"));
+                    Assert.Equal("/Mobile/Paycenter/OrderConfirm.aspx", Location(PostFor(client, "/Mobile/Paycenter/Paymethod.aspx", "hdnDeliveryID", "1", "hdnPaymentID", "4", "btnNext", "下一步")));
+                    Assert.Contains("应付总额：<b>50.00</b>", WebForms.Get(client, "/Mobile/Paycenter/OrderConfirm.aspx"));
+                    string pay = Location(PostFor(client, "/Mobile/Paycenter/OrderConfirm.aspx", "btnNext", "提交订单"));
+                    string no = Regex.Match(pay, "^/Mobile/Paycenter/PaymentNotify.aspx\\?no=(P\\d+)$").Groups[1].Value;
+                    Assert.NotEqual("", no);
+
+                    tbOrder order = site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst();
+                    Assert.Equal(new object[] { phone, 50m, 40m, "王五", 4, 1, 2, 1 }, new object[] { order.UserName, order.OrderAccount, order.GoodsAccount, order.ChnName, order.PayMethod, order.OrderState, order.PayState, order.DeliveryState });
+                    tbOrderDetail detail = site.Db.From<tbOrderDetail>().Where(tbOrderDetail._.OrderID == no).ToFirst();
+                    Assert.Equal(new object[] { product, 2, 40m }, new object[] { detail.ProductID, detail.Num, detail.PriceSum });
+                    Assert.True(site.Db.Exists<tbUserAddress>(tbUserAddress._.ChnName == "王五" & tbUserAddress._.MPhone == phone));
+
+                    Assert.Contains(no, WebForms.Get(client, "/Mobile/Paycenter/Orderlist.aspx"));
+                    string page = WebForms.Get(client, "/Mobile/Paycenter/OrderDetail.aspx?no=" + no);
+                    Assert.Contains("收货人：王五 广东 深圳 路3号", page);
+                    Assert.Contains("spOrderAmount\">50.00", page);
+                    Assert.Contains("PaymentNotify.aspx?no=" + no + "&amp;pay=1", page);
+                    cookies.Add(new Uri(site.BaseUrl), new Cookie("Cart", "", "/"));
+                    Assert.Equal("/mobile/paycenter/cart.aspx", Location(PostPage(client, "/Mobile/Paycenter/OrderDetail.aspx?no=" + no, page, "btnAddToCart", "再次购买")));
+                    Assert.Contains("buy " + u, WebForms.Get(client, "/Mobile/Paycenter/cart.aspx"));
+                    PostPage(client, "/Mobile/Paycenter/OrderDetail.aspx?no=" + no, page, "btnCancelOrder", "取消订单");
+                    Assert.Equal(6, site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst().OrderState);
+
+                    Assert.Contains("value='1'", WebForms.Get(client, "/Mobile/Paycenter/EndingConfirm.aspx?no=" + no));
+                    Assert.Equal("/Mobile/Paycenter/EndingConfirm-ok.aspx?no=" + no, Location(PostFor(client, "/Mobile/Paycenter/EndingConfirm.aspx?no=" + no, "endingcolumn", "1", "txtEndingRemark", "fine", "btnEnd", "确认收货")));
+                    order = site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst();
+                    Assert.Equal(new object[] { 5, 1, "fine" }, new object[] { order.DeliveryState, order.EndingColumn, order.EndingRemark });
+                    Assert.Equal("该订单已确认过收货。", Error(WebForms.Get(client, "/Mobile/Paycenter/EndingConfirm.aspx?no=" + no)));
+                    Assert.Equal("订单不存在。", Error(WebForms.Get(client, "/Mobile/Paycenter/OrderDetail.aspx?no=P1")));
+                }
+            }
+            finally
+            {
+                site.Db.Excute("UPDATE tbPayMethod SET Enable = 0 WHERE Flag = 'cod'");
             }
         }
     }
