@@ -13,7 +13,6 @@ using IXTEZO.Mobile;
 using BlueCrystal.Data;
 using Alibaba;
 using WxPayAPI;
-using IXTEZO.WeiXin;
 using ThoughtWorks.QRCode;
 using System.Data.SqlClient;
 

@@ -1,0 +1,148 @@
+// The mobile payment page and the mobile Alipay callback through HTTP with a phone's User-Agent.
+// A started site of their own: these tests point Web.config's gateway settings elsewhere.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using IXTEZO.Entities;
+using Xunit;
+using static IXTEZO.Web.Tests.WebForms;
+
+namespace IXTEZO.Web.Tests
+{
+    [CollectionDefinition("mobilepay")]
+    public class MobilePayCollection : ICollectionFixture<SiteFixture> { }
+
+    [Collection("mobilepay")]
+    public class Issue18PayTests
+    {
+        private const string Phone = "Mozilla/5.0 (iPhone; CPU iPhone OS 16_0 like Mac OS X) AppleWebKit/605.1.15 Mobile/15E148";
+        private const string Key = "key-18";
+        private readonly SiteFixture site;
+
+        public Issue18PayTests(SiteFixture site)
+        {
+            this.site = site;
+            site.SetGlobal("EnableVerifyCode", "false");
+            site.Db.Excute("UPDATE tbPayMethod SET Enable = 1, PayKey = '" + Key + "', PayID = 'P18', Account = 'M18'");
+        }
+
+        private HttpClient Client(string agent = Phone)
+        {
+            HttpClient client = site.Client(followRedirects: false);
+            client.DefaultRequestHeaders.UserAgent.ParseAdd(agent);
+            return client;
+        }
+
+        private string Order(int payMethod)
+        {
+            string no = "P18" + DateTime.Now.Ticks.ToString().Substring(8);
+            site.Db.Excute(string.Format("INSERT INTO tbOrder (OrderNo, UserName, Enable, InputTime, OrderAccount, ActOrderAccount, ActPayMethod, PayMethod, PayState, OrderState, ReturnPoint, ChnName, MPhone, Email, Province, City, Address) "
+                + "VALUES ('{0}', 'nobody', 1, datetime('now','localtime'), 120, 120, {1}, {1}, 2, 1, 0, '王五', '13800138000', 'w@example.com', '广东', '深圳', '路1号')", no, payMethod));
+            return no;
+        }
+
+        private void SetAppSetting(string key, string value)
+        {
+            string path = Path.Combine(site.SiteDir, "Web.config");
+            File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), "(<add key=\"" + Regex.Escape(key) + "\" value=\")[^\"]*\"", m => m.Groups[1].Value + value + "\""));
+        }
+
+        private static string Md5(string text)
+        {
+            using (var md5 = MD5.Create()) return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+        }
+
+        [Fact]
+        public void ThePaymentPageShowsTheOrderAndTheButtonOfEachGateway()
+        {
+            string no = Order(1), phone = "137" + new Random().Next(10000000, 99999999);
+            using (HttpClient visitor = Client())
+            using (HttpClient member = Client())
+            using (HttpClient wechat = Client(Phone + " MicroMessenger/8.0"))
+            {
+                string page = Get(visitor, "/Mobile/Paycenter/PaymentNotify.aspx?no=" + no);
+                Assert.Contains("class=\"orderno\">" + no + "<", page);
+                Assert.Contains("class=\"amount\">1*****<", page);
+                string sign = Md5("_input_charset=utf-8&notify_url=" + site.BaseUrl + "/API/AliNotity.aspx&out_trade_no=" + no + "&partner=P18&payment_type=1&return_url="
+                    + site.BaseUrl + "/API/AliNotity.aspx&seller_email=M18&service=create_direct_pay_by_user&subject=" + no + "&total_fee=120.00" + Key);
+                Assert.Contains("&sign=" + sign + "&sign_type=MD5'", page);
+                Assert.Equal("订单不存在，请联系网站管理员。", Regex.Match(Get(visitor, "/Mobile/Paycenter/PaymentNotify.aspx?no=P1"), "class=\"error\">([^<]*)").Groups[1].Value);
+
+                Post(member, "/Mobile/User/Register.aspx", "txtPhone", phone, "txtEmail", "m" + phone + "@example.com", "txtPwd", "secret1", "txtVai", "1", "Button1", "注册");
+                Assert.Contains("class=\"amount\">120.00<", Get(member, "/Mobile/Paycenter/PaymentNotify.aspx?no=" + no + "&pay=1"));
+
+                Assert.Contains("location.href='/Mobile/Paycenter/PaymentNotify.aspx?no=" + no + "&pay=1&wxpay=1'", Get(wechat, "/Mobile/Paycenter/PaymentNotify.aspx?no=" + no + "&pay=1"));
+                Assert.Contains("&sign=" + sign + "&sign_type=MD5\"", Get(wechat, "/Mobile/Paycenter/PaymentNotify.aspx?no=" + no + "&pay=1&wxpay=1"));
+
+                Assert.Matches("<img src='/paycenter/makeqrcode.aspx\\?data=weixin://wxpay/bizpayurl\\?pr=\\w+&scale=8'", Get(visitor, "/Mobile/Paycenter/PaymentNotify.aspx?no=" + no + "&ptype=weixinpay"));
+                Assert.Contains("<form name='kqPay'", Get(visitor, "/Mobile/Paycenter/PaymentNotify.aspx?no=" + no + "&ptype=99bill"));
+                try
+                {
+                    SetAppSetting("trade_type", "MWEB");
+                    string mweb = Order(6);
+                    Assert.Matches("location.href='http://127.0.0.1:9/pay/mweb\\?out_trade_no=" + mweb + "&sign=[0-9A-F]{32}'", Get(visitor, "/Mobile/Paycenter/PaymentNotify.aspx?no=" + mweb));
+                }
+                finally
+                {
+                    SetAppSetting("trade_type", "");
+                }
+            }
+        }
+
+        [Fact]
+        public void AnAlipayNotificationToTheMobileCallbackPaysTheOrderWhenSignedAndConfirmed()
+        {
+            string no = Order(1);
+            var fields = new SortedDictionary<string, string>(StringComparer.Ordinal) { { "notify_id", "n18" }, { "out_trade_no", no }, { "subject", no }, { "trade_status", "TRADE_SUCCESS" } };
+            string pre = string.Join("&", fields.Select(f => f.Key + "=" + f.Value));
+            Func<string, string[]> signed = key => fields.SelectMany(f => new[] { f.Key, f.Value }).Concat(new[] { "sign_type", "MD5", "sign", Md5(pre + key) }).ToArray();
+            var gateway = new HttpListener();
+            int port = new Random().Next(20000, 60000);
+            gateway.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            gateway.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext c = gateway.GetContext();
+                        c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("true"), 0, 4);
+                        c.Response.Close();
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                using (HttpClient client = site.Client())
+                {
+                    Assert.Equal("fail", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed(Key)))));
+                    SetAppSetting("AlipayGateway", "http://127.0.0.1:" + port + "/gateway.do");
+                    Assert.Equal("fail", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed("wrong")))));
+                    Assert.Equal(2, site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst().PayState);
+                    Assert.Equal("success", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed(Key)))));
+                    tbOrder order = site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst();
+                    Assert.Equal(new object[] { 3, true, 1 }, new object[] { order.PayState, order.isLock, order.ActPayMethod });
+                }
+            }
+            finally
+            {
+                SetAppSetting("AlipayGateway", "http://127.0.0.1:9/gateway.do");
+                gateway.Close();
+            }
+        }
+
+        private static IEnumerable<KeyValuePair<string, string>> Pairs(string[] fields)
+        {
+            return Enumerable.Range(0, fields.Length / 2).Select(i => new KeyValuePair<string, string>(fields[2 * i], fields[2 * i + 1]));
+        }
+    }
+}
