@@ -301,7 +301,9 @@ namespace IXTEZO.Web.Tests
         {
             string phone = Phone11(), u = Unique();
             int product = Insert("tbProduct", "INSERT INTO tbProduct (ColumnID, Title, Enable, Price, UserPrice) VALUES (1, 'buy " + u + "', 1, 25, 20)");
-            site.Db.Excute("UPDATE tbPayMethod SET Enable = 1 WHERE Flag = 'cod'");
+            // Only cash on delivery: with Alipay, WeChat Pay or JD Pay on, the address step goes elsewhere.
+            System.Data.DataTable methods = site.Db.FromSql("SELECT ID, Enable FROM tbPayMethod").ToDataTable();
+            site.Db.Excute("UPDATE tbPayMethod SET Enable = CASE WHEN Flag = 'cod' THEN 1 ELSE 0 END");
             try
             {
                 CookieContainer cookies;
@@ -349,7 +351,8 @@ namespace IXTEZO.Web.Tests
             }
             finally
             {
-                site.Db.Excute("UPDATE tbPayMethod SET Enable = 0 WHERE Flag = 'cod'");
+                foreach (System.Data.DataRow method in methods.Rows)
+                    site.Db.Excute("UPDATE tbPayMethod SET Enable = " + (true.Equals(method["Enable"]) ? 1 : 0) + " WHERE ID = " + method["ID"]);
             }
         }
     }
