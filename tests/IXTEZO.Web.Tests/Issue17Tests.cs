@@ -46,12 +46,6 @@ namespace IXTEZO.Web.Tests
 
         private static string Location(HttpResponseMessage answer) { return answer.Headers.Location == null ? "" : answer.Headers.Location.OriginalString; }
 
-        private void SetAppSetting(string key, string value)
-        {
-            string path = Path.Combine(site.SiteDir, "Web.config");
-            File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), "(<add key=\"" + Regex.Escape(key) + "\" value=\")[^\"]*\"", m => m.Groups[1].Value + System.Security.SecurityElement.Escape(value) + "\""));
-        }
-
         /// <summary>A client signed in as a newly registered member.</summary>
         private HttpClient Member(string name)
         {
@@ -101,41 +95,6 @@ namespace IXTEZO.Web.Tests
             using (var md5 = MD5.Create()) return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString(format)));
         }
 
-        /// <summary>A payment gateway of the test's own: "paid" to every question (Alipay notify_verify, WeChat orderquery).</summary>
-        private sealed class Gateway : IDisposable
-        {
-            private readonly HttpListener listener = new HttpListener();
-            public readonly string Url;
-
-            public Gateway()
-            {
-                var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                Url = "http://127.0.0.1:" + port;
-                listener.Prefixes.Add(Url + "/");
-                listener.Start();
-                new Thread(() =>
-                {
-                    try
-                    {
-                        while (true)
-                        {
-                            HttpListenerContext c = listener.GetContext();
-                            string answer = c.Request.Url.AbsolutePath.EndsWith("orderquery")
-                                ? "<xml><return_code>SUCCESS</return_code><result_code>SUCCESS</result_code><trade_state>SUCCESS</trade_state></xml>" : "true";
-                            byte[] bytes = Encoding.UTF8.GetBytes(answer);
-                            c.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                            c.Response.Close();
-                        }
-                    }
-                    catch (Exception) { }
-                }) { IsBackground = true }.Start();
-            }
-
-            public void Dispose() { listener.Close(); }
-        }
         #endregion
 
         [Fact]
@@ -293,7 +252,7 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal("fail", Text(Send(site.Client(), "/API/AliNotity.aspx", signed.Concat(new[] { Md5(pre + Key) }).ToArray())));
                 Assert.Equal(2, Read(no).PayState);
 
-                SetAppSetting("AlipayGateway", gateway.Url + "/gateway.do");
+                site.SetAppSetting("AlipayGateway", gateway.Url + "/gateway.do");
                 Assert.Equal("success", Text(Send(site.Client(), "/API/AliNotity.aspx", signed.Concat(new[] { Md5(pre + Key) }).ToArray())));
                 tbOrder order = Read(no);
                 Assert.Equal(3, order.PayState);
@@ -351,7 +310,7 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("FAIL", notify(xml("wrong")));
                 Assert.Contains("订单查询失败", notify(xml(Key)));
                 Assert.Equal("", Get(client, "/Paycenter/PaymentNotify.aspx?t=check&no=" + no));
-                SetAppSetting("WxPayGateway", gateway.Url);
+                site.SetAppSetting("WxPayGateway", gateway.Url);
                 Assert.Equal("<xml><return_code><![CDATA[SUCCESS]]></return_code><return_msg><![CDATA[OK]]></return_msg></xml>", notify(xml(Key)));
                 Assert.Equal(6, Read(no).ActPayMethod);
                 Assert.Equal("true", Get(client, "/Paycenter/PaymentNotify.aspx?t=check&no=" + no));
@@ -365,9 +324,9 @@ namespace IXTEZO.Web.Tests
             using (var other = new RSACryptoServiceProvider(1024))
             {
                 byte[] des = Enumerable.Range(1, 24).Select(i => (byte)(i * 7)).ToArray();
-                SetAppSetting("wepay.merchant.desKey", Convert.ToBase64String(des));
-                SetAppSetting("wepay.jd.rsaPublicKey", jd.ToXmlString(false));
-                SetAppSetting("wepay.merchant.rsaPrivateKey", other.ToXmlString(true));
+                site.SetAppSetting("wepay.merchant.desKey", Convert.ToBase64String(des));
+                site.SetAppSetting("wepay.jd.rsaPublicKey", jd.ToXmlString(false));
+                site.SetAppSetting("wepay.merchant.rsaPrivateKey", other.ToXmlString(true));
                 string no = Order("", "P170000000006");
                 Assert.Contains("name='tradeNum'", Get(site.Client(), "/Paycenter/PaymentNotify.aspx?no=" + no + "&ptype=jdpay"));
 

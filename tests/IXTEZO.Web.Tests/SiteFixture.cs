@@ -7,6 +7,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -73,6 +74,13 @@ namespace IXTEZO.Web.Tests
             Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
             if (value != null)
                 Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
+        }
+
+        /// <summary>Sets an app setting in the started site's Web.config (the site restarts on it).</summary>
+        public void SetAppSetting(string key, string value)
+        {
+            string path = Path.Combine(SiteDir, "Web.config");
+            File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), "(<add key=\"" + Regex.Escape(key) + "\" value=\")[^\"]*\"", m => m.Groups[1].Value + System.Security.SecurityElement.Escape(value) + "\""));
         }
 
         private void WaitUntilServing()

@@ -11,6 +11,7 @@ using System.Text;
 using IXTEZO;
 using IXTEZO.BLL;
 using IXTEZO.Entities;
+using IXTEZO.OEnum;
 using IXTEZO.OEnum.Common;
 using System.Collections.Generic;
 using BlueCrystal.Data;
