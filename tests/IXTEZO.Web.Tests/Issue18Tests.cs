@@ -171,8 +171,8 @@ namespace IXTEZO.Web.Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "index.html"), "<title>$!pagetitle</title><p>mobile page $!othertemp</p>");
             File.WriteAllText(Path.Combine(site.SiteDir, "Config", "Rewrites.config"),
-                "<rewrites><rewrite url=\"/mabout-" + u + ".html\" title=\"title " + u + "\"><mc url=\"/Mobile/OtherPage/Page01.aspx\" othertemp=\"MAbout" + u + "\" tempindex=\"1\" /></rewrite></rewrites>");
-            string html = Get("/mabout-" + u + ".html");
+                "<rewrites><rewrite url=\"/mabout-p" + u + ".html\" title=\"title " + u + "\"><mc url=\"/Mobile/OtherPage/Page01.aspx\" othertemp=\"MAbout" + u + "\" tempindex=\"1\" /></rewrite></rewrites>");
+            string html = Get("/mabout-p" + u + ".html"); // "-<digits>.html" would be read as a page number
             Assert.Contains("<title>title " + u + "</title>", html);
             Assert.Contains("mobile page MAbout" + u, html);
         }
