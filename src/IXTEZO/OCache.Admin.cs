@@ -57,7 +57,7 @@ namespace IXTEZO
             set { Set("ProductAttributeTree", value); }
         }
         public static object IM { set { SetEntry("IM", value); } }
-        public static object HelpColumn { set { SetEntry("HelpColumn", value); } }
+        public static DataTable HelpColumn { get { return Get("HelpColumn", () => Tree("VW_HelpColumn")); } set { Set("HelpColumn", value); } }
         public static object HeaderKeywords { set { SetEntry("HeaderKeywords", value); } }
         public static object EndingColumns { set { SetEntry("EndingColumns", value); } }
         public static object EmailTrafficColumnTree { set { SetEntry("EmailTrafficColumnTree", value); } }
@@ -68,7 +68,7 @@ namespace IXTEZO
         public static object DownloadAttributeTree { set { SetEntry("DownloadAttributeTree", value); } }
         public static object CartValue { set { SetEntry("CartValue", value); } }
         public static object CartColumn { set { SetEntry("CartColumn", value); } }
-        public static object AgentColumn { set { SetEntry("AgentColumn", value); } }
+        public static DataTable AgentColumn { get { return Get("AgentColumn", () => Tree("VW_AgentColumn")); } set { Set("AgentColumn", value); } }
         public static object AdColumnTree { set { SetEntry("AdColumnTree", value); } }
 
         public static partial class UserCache

@@ -25,22 +25,22 @@ namespace IXTEZO.Web.Manager
         /// <summary>
         /// Gets Profile of current session.
         /// </summary>
-        protected new IXTEZO.Web.Profile.DefaultProfile Profile
+        protected new System.Web.Profile.DefaultProfile Profile
         {
             get
             {
-                return (IXTEZO.Web.Profile.DefaultProfile)base.Context.Profile;
+                return (System.Web.Profile.DefaultProfile)base.Context.Profile;
             }
         }
 
         /// <summary>
         /// Gets singleton instance helper of current application.
         /// </summary>
-        protected new IXTEZO.global_asax ApplicationInstance
+        protected new ASP.global_asax ApplicationInstance
         {
             get
             {
-                return (IXTEZO.global_asax)base.Context.ApplicationInstance;
+                return (ASP.global_asax)base.Context.ApplicationInstance;
             }
         }
     }

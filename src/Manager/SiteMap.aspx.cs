@@ -6,7 +6,6 @@ using IXTEZO.BLL;
 using IXTEZO.Entities;
 using IXTEZO.Mobile;
 using IXTEZO.Web.UI;
-using Entities;
 using IXTEZO.Web.Tools;
 
 namespace IXTEZO.Web.Manager

@@ -1,14 +1,11 @@
 using System;
 using System.Data;
-using Entities;
 using IXTEZO;
-using Entities;
 using BlueCrystal.Data;
 using IXTEZO.BLL;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
 using Newtonsoft.Json.Linq;
-using ObjectActivator=BlueCrystal.ObjectActivator;
 using IXTEZO.Web.UI;
 
 namespace IXTEZO.Web.Manager

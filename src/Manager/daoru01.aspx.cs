@@ -6,7 +6,6 @@ using IXTEZO.BLL;
 using IXTEZO.Entities;
 using IXTEZO.Mobile;
 using IXTEZO.Web.UI;
-using Entities;
 
 namespace IXTEZO.Web.Manager
 {

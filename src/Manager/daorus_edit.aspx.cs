@@ -17,7 +17,6 @@ using NPOI.XSSF.UserModel;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using System.Collections.Generic;
-using NVData = OranChinaRegion.Data;
 using IXTEZO.Web.UI;
 namespace IXTEZO.Web.Manager
 {

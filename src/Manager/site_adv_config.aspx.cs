@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using UI = IXTEZO.Web.UI;
-using C = OSite.Common.Collections;
 using BC = BlueCrystal.Data;
 using IXTEZO;
 using System.Text.RegularExpressions;

@@ -3,7 +3,7 @@ namespace IXTEZO.Web.Manager
     using BlueCrystal.Data;
     using IXTEZO;
     using IXTEZO.OConfig;
-    using IXTEZO.OConfig2;
+    using SMTP = IXTEZO.OConfig2.SMTP;
     using IXTEZO.Web.UI;
     using System;
     using System.IO;

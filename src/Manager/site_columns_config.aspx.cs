@@ -6,12 +6,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using IXTEZO;
-using IXTEZO.Collection;
-using IXTEZO.Collection.Collections;
 using IXTEZO.OConfig2;
-using IXTEZO.OConfig;
+using GlobalConfig = IXTEZO.OConfig.GlobalConfig;
 using IXTEZO.Web.UI;
-using IXTEZO.Web.Manager.ManagerUserControl;
+using ManagerUserControl;
 using System.Text.RegularExpressions;
 
 namespace IXTEZO.Web.Manager

@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using IXTEZO;
 using IXTEZO.Data;
-using DB;
 using System.Data.OleDb;
 
 namespace IXTEZO.Web.Manager

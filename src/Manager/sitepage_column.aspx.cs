@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using IXTEZO.Web.UI;
-using IXTEZO.Collection;
 using IXTEZO.Entities;
 using BlueCrystal.Data;
 using IXTEZO.OEnum.Common;

@@ -12,7 +12,6 @@ using IXTEZO.Mobile;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
 using ManagerUserControl;
-using IXTEZO.Admin.Tools.OConfig;
 using System.Web.SessionState;
 using System.Web.Configuration;
 using System.IO;

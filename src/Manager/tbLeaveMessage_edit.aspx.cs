@@ -13,7 +13,6 @@ using BlueCrystal.Data;
 using FormDB.Entity;
 using FormDB;
 using System.Data;
-using NVTools = IXTEZO.Web.API.NVTools;
 using ColumnType = IXTEZO.Web.API.ColumnType;
 using IXTEZO.Web.API;
 using System.Collections.Generic;

@@ -5,6 +5,6 @@ namespace IXTEZO.OConfig
     public static partial class Common
     {
         /// <summary>The folder of the franchise articles' static pages (app setting AgentHtmlTargetPath).</summary>
-        public static string AgentHtmlTargetPath { get { return NewTools.GetAppWebConfig("AgentHtmlTargetPath"); } }
+        public static string AgentHtmlTargetPath { get { return NewTools.GetAppWebConfig("AgentHtmlTargetPath"); } set { NewTools.SetAppWebConfig("AgentHtmlTargetPath", value); } }
     }
 }

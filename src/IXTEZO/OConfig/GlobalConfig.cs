@@ -7,6 +7,6 @@ namespace IXTEZO.OConfig
     /// </summary>
     public static partial class GlobalConfig
     {
-        public static string SiteName { get { return NewTools.GetGlobal("SiteName"); } }
+        public static string SiteName { get { return NewTools.GetGlobal("SiteName"); } set { SaveGlobal("SiteName", value); } }
     }
 }

@@ -6,6 +6,6 @@ namespace IXTEZO.OConfig2
     public static partial class SMTP
     {
         /// <summary>The short name of the company put before section names (e.g. "XX帮助中心").</summary>
-        public static string ReName { get { return NewTools.GetGlobal("ReName"); } }
+        public static string ReName { get { return NewTools.GetGlobal("ReName"); } set { NewTools.SaveGlobal("ReName", value); } }
     }
 }

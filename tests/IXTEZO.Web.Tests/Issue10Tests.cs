@@ -1,0 +1,142 @@
+// The back end's site settings, navigation, templates, site maps, custom pages, custom forms,
+// Excel import and one-click static pages (issue 10), through HTTP.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using IXTEZO.Entities;
+using Xunit;
+
+namespace IXTEZO.Web.Tests
+{
+    [Collection("site")]
+    public class Issue10Tests
+    {
+        private readonly SiteFixture site;
+
+        public Issue10Tests(SiteFixture site)
+        {
+            this.site = site;
+        }
+
+        #region helpers
+        private static string Get(HttpClient client, string path)
+        {
+            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer).</summary>
+        private HttpResponseMessage PostFor(HttpClient client, string path, params string[] fields)
+        {
+            string page = Get(client, path);
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.RemoveAll(f => f.Key == fields[i]);
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded") };
+            request.Headers.Referrer = new Uri(site.BaseUrl + path);
+            return client.SendAsync(request).Result;
+        }
+
+        private string Post(HttpClient client, string path, params string[] fields)
+        {
+            return PostFor(client, path, fields).Content.ReadAsStringAsync().Result;
+        }
+
+        private HttpClient Admin()
+        {
+            var client = site.Client(followRedirects: false);
+            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
+            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
+            return client;
+        }
+
+        private string Global(string name)
+        {
+            var row = site.Db.From<tbGlobal>().Where(tbGlobal._.Name == name).ToFirst();
+            return row == null ? null : row.Value;
+        }
+
+        private void SetGlobal(string name, string value)
+        {
+            site.Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
+            if (value != null) site.Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
+        }
+        #endregion
+
+        [Fact]
+        public void SiteNameIsSavedShownAgainAndUsedInTheHomePageTitle()
+        {
+            var client = Admin();
+            string old = Global("SiteName");
+            try
+            {
+                Assert.Contains("保存成功", Post(client, "/Manager/site_basics_config.aspx", "ttSiteName", "第十号站", "btnSave", "保存"));
+                Assert.Contains("value=\"第十号站\"", Get(client, "/Manager/site_basics_config.aspx"));
+                Assert.Contains("<title>第十号站</title>", Get(client, "/"));
+            }
+            finally
+            {
+                SetGlobal("SiteName", old);
+            }
+        }
+
+        [Fact]
+        public void EachSettingsPageSavesItsValueAndShowsItAgain()
+        {
+            var client = Admin();
+            var cases = new[]
+            {
+                new[] { "/Manager/site_columns_config.aspx", "txtNewsPageSizeDefault", "13", "Button2", "NewsPageSizeDefault" },
+                new[] { "/Manager/site_other_config.aspx", "txtSearchingPageSizeDefault", "17", "Button2", "SearchingPageSizeDefault" },
+                new[] { "/Manager/site_detail_config.aspx", "txtQQ1", "10101", "Button2", "ServiceQQ1" },
+                new[] { "/Manager/site_adv_config.aspx", "txtSignalCode", "SIG10", "Button2", "SignalCode" },
+                new[] { "/Manager/talk99_config.aspx", "txtTalk99ID", "T99", "btnSave", "Talk99.Talk99ID" },
+            };
+            foreach (var c in cases)
+            {
+                string old = Global(c[4]);
+                try
+                {
+                    string answer = Post(client, c[0], c[1], c[2], c[3], c[3]);
+                    Assert.True(answer.Contains("保存成功"), c[0] + ": " + Regex.Match(answer, "Exception[^<]*<[^<]*").Value);
+                    Assert.Equal(c[2], Global(c[4]));
+                    Assert.Contains("value=\"" + c[2] + "\" name=\"" + c[1] + "\"", Get(client, c[0]));
+                }
+                finally
+                {
+                    SetGlobal(c[4], old);
+                }
+            }
+        }
+
+        [Fact]
+        public void SmtpSettingsAreSavedAndTheTestMailReachesTheSink()
+        {
+            var client = Admin();
+            string[] keys = { "SMTP.Server", "SMTP.Port", "SMTP.Username", "SMTP.Sender", "SMTP.Password", "SMTP.DisplayName" };
+            var old = keys.ToDictionary(k => k, Global);
+            try
+            {
+                using (var sink = new SmtpSink())
+                {
+                    string answer = Post(client, "/Manager/site_email_config.aspx", "txtSmtpServer", "127.0.0.1", "txtSmptPort", sink.Port.ToString(),
+                        "txtSmtpUsername", "", "txtSmtpPin", "", "txtDisplayName", "站点10", "txtEmail", "to10@example.com；x@example.com", "btnTest", "测试");
+                    Assert.Contains("已经发送邮件至您邮箱", answer);
+                    Assert.NotNull(sink.WaitFor("to10@example.com"));
+                    Assert.Equal(sink.Port.ToString(), Global("SMTP.Port"));
+                }
+            }
+            finally
+            {
+                foreach (var k in keys) SetGlobal(k, old[k]);
+            }
+        }
+    }
+}
