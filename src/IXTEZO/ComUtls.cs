@@ -49,7 +49,7 @@ namespace IXTEZO
             return ParseDateTime(s, DateTime.Now);
         }
 
-        public static DateTime ParseDateTime(string s, DateTime defaultValue)
+        public static DateTime ParseDateTime(this string s, DateTime defaultValue)
         {
             DateTime v;
             return DateTime.TryParse((s ?? string.Empty).Trim(), out v) ? v : defaultValue;

@@ -25,9 +25,9 @@ namespace IXTEZO
 
         public static object UserGroupPermissionTree { set { SetEntry("UserGroupPermissionTree", value); } }
         public static object UserEmailColumn { set { SetEntry("UserEmailColumn", value); } }
-        public static object SitePageColumnTree { set { SetEntry("SitePageColumnTree", value); } }
+        public static DataTable SitePageColumnTree { get { return Get("SitePageColumnTree", () => Tree("VW_SitePageColumn")); } set { Set("SitePageColumnTree", value); } }
         public static object SitePageColumn { set { SetEntry("SitePageColumn", value); } }
-        public static object SiteMapColumnTree { set { SetEntry("SiteMapColumnTree", value); } }
+        public static DataTable SiteMapColumnTree { get { return Get("SiteMapColumnTree", () => Tree("VW_SiteMapColumn")); } set { Set("SiteMapColumnTree", value); } }
         public static object SiteMapColumn { set { SetEntry("SiteMapColumn", value); } }
         /// <summary>All rows of tbProjectAttributeValue in OrderID, InputTime order.</summary>
         public static DataTable ProjectAttributeValueTree

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.XPath;
 using System.Text;
 using IXTEZO.Entities;
-using IXTEZO.Mobile;
 using IXTEZO.Web.UI;
 using BlueCrystal.Data;
 using ManagerUserControl;

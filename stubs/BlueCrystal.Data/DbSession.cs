@@ -289,7 +289,7 @@ namespace BlueCrystal.Data
             {
                 using (var cmd = c.CreateCommand())
                 {
-                    cmd.CommandText = sql;
+                    cmd.CommandText = IdentityInsert(c, sql);
                     if (tran != null) cmd.Transaction = tran;
                     for (int i = 0; ps != null && i < ps.Count; i++)
                         cmd.Parameters.Add(new SqliteParameter("@p" + i, DbValue.ToParam(ps[i])));
@@ -300,6 +300,28 @@ namespace BlueCrystal.Data
             {
                 if (held == null) c.Dispose();
             }
+        }
+
+        private static readonly System.Text.RegularExpressions.Regex InsertWithoutColumns = new System.Text.RegularExpressions.Regex(
+            @"^(\s*insert\s+into\s+\[?(\w+)\]?)\s+values\s*\(", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// T-SQL's INSERT INTO t VALUES (...) without a column list leaves out t's identity column:
+        /// the same insert gets t's other columns named here (the ID column is the identity).
+        /// </summary>
+        private static string IdentityInsert(SqliteConnection c, string sql)
+        {
+            var m = InsertWithoutColumns.Match(sql);
+            if (!m.Success) return sql;
+            var columns = new List<string>();
+            using (var cmd = c.CreateCommand())
+            {
+                cmd.CommandText = "PRAGMA table_info([" + m.Groups[2].Value + "])";
+                using (var r = cmd.ExecuteReader())
+                    while (r.Read()) columns.Add(r.GetString(1));
+            }
+            if (!columns.Remove("ID")) return sql;
+            return m.Groups[1].Value + " (" + string.Join(", ", columns.Select(n => "[" + n + "]")) + ") VALUES (" + sql.Substring(m.Index + m.Length);
         }
 
         public DataTable Query(string sql, List<object> ps)

@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace BlueCrystal.Data
 {
@@ -39,6 +40,7 @@ namespace BlueCrystal.Data
         public static string Rewrite(string sql)
         {
             if (string.IsNullOrEmpty(sql)) return sql;
+            sql = RewriteCreateTable(sql);
             var t = Tokenize(sql);
             for (int i = 0; i < t.Count; i++)
             {
@@ -74,6 +76,23 @@ namespace BlueCrystal.Data
             var sb = new StringBuilder();
             foreach (var tok in t) sb.Append(tok.Text);
             return sb.ToString();
+        }
+
+        private static readonly Regex CreateTable = new Regex(@"\bCREATE\s+TABLE\b", RegexOptions.IgnoreCase);
+        private static readonly Regex OnPrimary = new Regex(@"\s+ON\s+\[?PRIMARY\]?", RegexOptions.IgnoreCase);
+        private static readonly Regex Identity = new Regex(@"(\[int\]|\bint\b)\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex KeyConstraint = new Regex(@",\s*CONSTRAINT\s+\[?\w+\]?\s+PRIMARY\s+KEY\s+(NON)?CLUSTERED\s*\([^)]*\)", RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// CREATE TABLE: drops ON [PRIMARY]; an int IDENTITY(1,1) column becomes SQLite's
+        /// INTEGER PRIMARY KEY AUTOINCREMENT, and then the table's own PRIMARY KEY CLUSTERED constraint goes.
+        /// </summary>
+        private static string RewriteCreateTable(string sql)
+        {
+            if (!CreateTable.IsMatch(sql)) return sql;
+            sql = OnPrimary.Replace(sql, string.Empty);
+            if (Identity.IsMatch(sql)) sql = KeyConstraint.Replace(Identity.Replace(sql, "INTEGER PRIMARY KEY AUTOINCREMENT"), string.Empty);
+            return sql;
         }
 
         private static void Replace(List<Tok> t, int from, int to, string raw)

@@ -138,5 +138,20 @@ namespace IXTEZO.Web.Tests
                 foreach (var k in keys) SetGlobal(k, old[k]);
             }
         }
+    
+        [Fact]
+        public void NavigationMenuEntryIsAddedDisabledAndDeleted()
+        {
+            var client = Admin();
+            string file = System.IO.Path.Combine(site.SiteDir, "Config", "Mune.xml");
+            Assert.Contains("添加导航设置“导航十”成功", Post(client, "/Manager/Mune_config_edit.aspx", "txtTitle", "导航十", "txtURL", "/n10.html", "ddltype", "1", "ddlColumns", "0", "chkEnable", "on", "ddlRanking", "50", "btnSave", "保存"));
+            string oid = Regex.Match(System.IO.File.ReadAllText(file), "<OID>(\\d+)</OID>\\s*<Title>导航十</Title>").Groups[1].Value;
+            Assert.StartsWith(DateTime.Now.Year.ToString(), oid);
+            Assert.Contains("value=\"" + oid + "\"", Get(client, "/Manager/Mune_config.aspx"));
+            Post(client, "/Manager/Mune_config.aspx", "chkItem", oid, "__EVENTTARGET", "lnkBtnDisable");
+            Assert.Matches("<OID>" + oid + "</OID>(.|\\s)*?<Enable>0</Enable>", System.IO.File.ReadAllText(file));
+            Assert.Contains("1 条记录已被删除", Post(client, "/Manager/Mune_config.aspx", "chkItem", oid, "__EVENTTARGET", "LinkButton1"));
+            Assert.DoesNotContain(oid, System.IO.File.ReadAllText(file));
+        }
     }
 }

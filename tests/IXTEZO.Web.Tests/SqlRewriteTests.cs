@@ -159,6 +159,25 @@ INSERT INTO tbSystemMenu (ID, Title, Enable) VALUES (4, 'news', 1), (5, 'product
             Assert.Equal(new[] { "sid[varchar]" }, dt.Rows.Cast<DataRow>().Select(r => (string)r[0]));
         }
 
+        [Fact]
+        public void CreateTableOnPrimaryWithIdentityAndInsertWithoutColumnList()
+        {
+            // Manager/daorus_edit.aspx.cs: the imported sheet's table
+            db.Excute(@"
+CREATE TABLE [tbGeneration_t]
+(
+	[ID] [int] IDENTITY(1,1) NOT NULL,
+	[field0] [nvarchar](100) ,
+	[field1] [float] null,
+	CONSTRAINT [PK_tbGeneration_t] PRIMARY KEY CLUSTERED
+	([ID] ASC) ON [PRIMARY]) ON [PRIMARY]");
+            // Manager/SiteMap.aspx.cs: no column list, so the identity column is left out
+            db.Excute("INSERT INTO [tbGeneration_t] ([field0],[field1]) VALUES ('a','1.5');");
+            db.Excute("insert into tbGeneration_t values('b', 2)");
+            var dt = db.FromSql("select * from tbGeneration_t order by ID").ToDataTable();
+            Assert.Equal(new[] { "1:a", "2:b" }, dt.Rows.Cast<DataRow>().Select(r => r["ID"] + ":" + r["field0"]));
+        }
+
         public class tbProductAttributeColumn : Entity
         {
             public int ID { get { return Get<int>("ID"); } set { Set("ID", value); } }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Web.Hosting;
 using NVEngine.Tools;
 
 namespace IXTEZO.OConfig2
@@ -45,6 +47,15 @@ namespace IXTEZO.OConfig2
             public static string GroupID { get { return NewTools.GetGlobal("Talk99.GroupID"); } set { NewTools.SaveGlobal("Talk99.GroupID", value); } }
             public static string KefuID { get { return NewTools.GetGlobal("Talk99.KefuID"); } set { NewTools.SaveGlobal("Talk99.KefuID", value); } }
             public static string ImagePath { get { return NewTools.GetGlobal("Talk99.ImagePath"); } set { NewTools.SaveGlobal("Talk99.ImagePath", value); } }
+        }
+    
+        /// <summary>站点地图栏目: "prodCol|newsCol|helpCol[,true]|projectCol[,true]|agentCol[,true]" (global setting SiteMapColumn).</summary>
+        public static string SiteMapColumn { get { return NewTools.GetGlobal("SiteMapColumn"); } }
+
+        /// <summary>The header and footer menu entries of /Config/Mune.xml.</summary>
+        public static List<MuneXML> GetMunelist()
+        {
+            return XMLTool.ReadMune(HostingEnvironment.MapPath("/") + "/Config/Mune.xml");
         }
     }
 }

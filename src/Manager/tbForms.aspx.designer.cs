@@ -1,0 +1,7 @@
+namespace IXTEZO.Web.manager
+{
+    public partial class tbForms
+    {
+        protected global::System.Web.UI.WebControls.Repeater rptMain;
+    }
+}

@@ -1,0 +1,30 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.Manager.template" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>模版</title>
+</head>
+<body>
+    <form id="Form2" runat="server">
+        <uc:SpanCurrentPosition ID="cur" runat="server" />
+        <uc:RightColumn ID="RightColumn1" runat="server" />
+        <table border="1" cellspacing="0" cellpadding="4">
+            <tr><th></th><th>ID</th><th>Title</th><th>PageURL</th><th>ColumnName</th><th></th></tr>
+            <asp:Repeater ID="rptMain" runat="server">
+                <ItemTemplate>
+                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("Title") %></td><td><%# Eval("PageURL") %></td><td><%# Eval("ColumnName") %></td><td><a href="template_edit.aspx?oid=<%# Eval("ID") %>">修改</a></td></tr>
+                </ItemTemplate>
+            </asp:Repeater>
+            <tr id="noItemYet" runat="server"><td colspan="6">暂无记录。</td></tr>
+        </table>
+        <p>
+            <asp:LinkButton ID="lnkBtnEnable" runat="server" CommandName="enable" OnClick="LinkButton_Click">启用</asp:LinkButton>
+            <asp:LinkButton ID="lnkBtnDisable" runat="server" CommandName="disable" OnClick="LinkButton_Click">禁用</asp:LinkButton>
+            <asp:LinkButton ID="lnkBtnDel" runat="server" CommandName="del" OnClick="LinkButton_Click">删除</asp:LinkButton>
+            <asp:LinkButton ID="LinkButton1" runat="server" CommandName="scan" OnClick="LinkButton1_Click">扫描模版</asp:LinkButton>
+        </p>
+        <Oran:IndexNavigator ID="pagerMain" runat="server" />
+    </form>
+</body>
+</html>
