@@ -2402,3 +2402,6 @@ INSERT INTO [tbAgentApplyColumn] ([ID], [Title], [OrderID], [Enable]) VALUES (1,
 INSERT INTO [tbPosition] ([ID], [Title]) VALUES (1, '其他');
 INSERT INTO [tbEdu] ([ID], [Title]) VALUES (1, '本科');
 INSERT INTO [tbEdu] ([ID], [Title]) VALUES (2, '其他');
+
+-- issue 10
+INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('SiteMapColumn', '0|0|0|0|0');

@@ -9,10 +9,10 @@
     <form id="form1" runat="server">
         <p><asp:DropDownList ID="ddlColumnID" runat="server" /> <asp:Button ID="btnInitHtml" runat="server" Text="初始化网站地图" OnClick="btnInitHtml_Click" /> <a href="SiteMaps_edit.aspx">添加</a></p>
         <table border="1" cellspacing="0" cellpadding="4">
-            <tr><th></th><th>ID</th><th>Title</th><th>URL</th><th>MURL</th><th>ColumnName</th><th>Priority</th><th></th></tr>
+            <tr><th></th><th>ID</th><th>Title</th><th>URL</th><th>ColumnName</th><th>Priority</th><th></th></tr>
             <asp:Repeater ID="rptMain" runat="server">
                 <ItemTemplate>
-                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("Title") %></td><td><%# Eval("URL") %></td><td><%# Eval("MURL") %></td><td><%# Eval("ColumnName") %></td><td><%# Eval("Priority") %></td><td><a href="SiteMaps_edit.aspx?oid=<%# Eval("ID") %>">修改</a></td></tr>
+                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("Title") %></td><td><%# Eval("URL") %></td><td><%# Eval("ColumnName") %></td><td><%# Eval("Priority") %></td><td><a href="SiteMaps_edit.aspx?oid=<%# Eval("ID") %>">修改</a></td></tr>
                 </ItemTemplate>
             </asp:Repeater>
             <tr id="noItemYet" runat="server"><td colspan="8">暂无记录。</td></tr>

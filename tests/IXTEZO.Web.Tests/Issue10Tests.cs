@@ -153,5 +153,53 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("1 条记录已被删除", Post(client, "/Manager/Mune_config.aspx", "chkItem", oid, "__EVENTTARGET", "LinkButton1"));
             Assert.DoesNotContain(oid, System.IO.File.ReadAllText(file));
         }
+    
+        [Fact]
+        public void SiteMapCategoryAndEntryAreWrittenToTheHtmlAndXmlSiteMaps()
+        {
+            var client = Admin();
+            Assert.Contains("成功", Post(client, "/Manager/sitemap_column_edit.aspx", "txtTitle", "地图分类十", "txtURL", "/c10.html", "ddlRanking", "50", "chkEnable", "on", "Button1", "Button1"));
+            int column = site.Db.From<tbSiteMapColumn>().Where(tbSiteMapColumn._.Title == "地图分类十").ToFirst().ID;
+            Assert.Contains("地图分类十", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "sitemap.html")));
+            Assert.Contains("成功", Post(client, "/Manager/SiteMaps_edit.aspx", "txtTitle", "条目十", "ddlColumns", column.ToString(), "txtURL", "/e10.html", "txtMURL", "/m/e10.html",
+                "ddlPriority", "0.8", "ddlChangeFreq", "daily", "ddlRanking", "50", "chkEnable", "on", "Button1", "Button1"));
+            Assert.Contains("<loc>/e10.html</loc><changefreq>daily</changefreq>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "sitemap.xml")));
+            Assert.Contains("<loc>/m/e10.html</loc>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "Mobile", "sitemap.xml")));
+        }
+
+        [Fact]
+        public void RebuildingTheSiteMapPutsTheTopHeaderMenuEntriesIntoIt()
+        {
+            var client = Admin();
+            PostFor(client, "/Manager/SiteMap.aspx", "btnInitHtml", "x");
+            var rows = site.Db.From<tbSiteMap>().ToList();
+            Assert.Contains(rows, r => r.Title == "首页" && r.URL == "/" && r.ColumnID == 2 && r.Priority == "1.0");
+            Assert.Contains("<loc>/</loc>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "sitemap.xml")));
+        }
+
+        [Fact]
+        public void CustomPageSeoRewritesThePageFilesTitleAndMeta()
+        {
+            var client = Admin();
+            string file = System.IO.Path.Combine(site.SiteDir, "about10.html");
+            System.IO.File.WriteAllText(file, "<html><head><title>旧</title><meta name=\"keywords\" content=\"old\" /></head><body></body></html>");
+            Assert.Contains("成功", Post(client, "/Manager/sitepage_edit.aspx", "txtTitle", "关于十", "txtURL", "/about10.html", "txtMetaTitle", "新标题<十>", "txtMetaKeywords", "k10", "Button1", "Button1"));
+            string html = System.IO.File.ReadAllText(file);
+            Assert.Contains("<title>新标题&lt;十&gt;</title>", html);
+            Assert.Contains("<meta name=\"keywords\" content=\"k10\" />", html);
+            Assert.NotNull(site.Db.From<tbSitePage>().Where(tbSitePage._.PageURL == "/about10.html").ToFirst());
+            Assert.Contains("不存在", Post(client, "/Manager/sitepage_edit.aspx", "txtTitle", "无", "txtURL", "/none10.html", "Button1", "Button1"));
+        }
+
+        [Fact]
+        public void SubSiteRecordIsAddedAndListed()
+        {
+            var client = Admin();
+            Assert.Contains("成功", Post(client, "/Manager/subsite_info_edit.aspx", "txtTitle", "分站十", "txtDomain", "s10.example.com", "txtChnName", "张十", "subtitle", "t", "subkeyword", "k", "subDescription", "d", "btnSave", "btnSave"));
+            var row = site.Db.From<tbSubsiteInfo>().Where(tbSubsiteInfo._.Domain == "s10.example.com").ToFirst();
+            Assert.Equal("t$$k$$d", row.ContactInfo);
+            Assert.Equal(30, (row.ToTime - row.FormTime).Days);
+            Assert.Contains("s10.example.com", Get(client, "/Manager/subsite_info.aspx"));
+        }
     }
 }

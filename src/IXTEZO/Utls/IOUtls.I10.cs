@@ -11,10 +11,11 @@ namespace IXTEZO.Utls
             return method == FsoMethod.File ? File.Exists(path) : Directory.Exists(path);
         }
 
-        /// <summary>Writes the text (UTF-8) to the file at the virtual path, making its folder when missing.</summary>
-        public static void WriteFile(string virtualPath, string contents)
+        /// <summary>Writes the text (UTF-8) to the file at the path (the site's physical path, or a virtual one), making its folder when missing.</summary>
+        public static void WriteFile(string path, string contents)
         {
-            string path = GetMapPath(virtualPath);
+            string root = System.Web.Hosting.HostingEnvironment.ApplicationPhysicalPath;
+            if (root == null || !path.StartsWith(root)) path = GetMapPath(path);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, contents, Encoding.UTF8);
         }
