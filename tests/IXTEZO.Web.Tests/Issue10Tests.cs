@@ -201,5 +201,30 @@ namespace IXTEZO.Web.Tests
             Assert.Equal(30, (row.ToTime - row.FormTime).Days);
             Assert.Contains("s10.example.com", Get(client, "/Manager/subsite_info.aspx"));
         }
+    
+        [Fact]
+        public void CustomFormGetsFieldsAndItsSubmissionsAreListedAndAnswered()
+        {
+            var client = Admin();
+            Assert.Contains("保存成功", Post(client, "/Manager/tbForms_edit.aspx", "txtTitle", "表单十", "txtTimes", "0", "chkEnable", "on", "btnSave", "保存"));
+            var form = site.Db.FromSql("select ID, Temp from tbForms where Title = '表单十'").ToDataTable().Rows[0];
+            string oid = form["ID"].ToString();
+            Assert.Contains("customform", (string)form["Temp"]);
+            Post(client, "/Manager/tbFields_edit.aspx?oid=" + oid, "txtTitle", "姓名十", "RadiotType", "text", "txtLength", "30", "chkEnable", "on", "rdoListShowYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "Button1", "Button1");
+            Post(client, "/Manager/tbFields_edit.aspx?oid=" + oid, "txtTitle", "性别十", "RadiotType", "radio", "hdValue", "男||1||0$$女||2||0", "chkEnable", "on", "rdoListShowYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "Button1", "Button1");
+            var fields = site.Db.FromSql("select ID, Type, Other from tbFields where OID = " + oid + " order by ID").ToDataTable().Rows;
+            Assert.Equal("radio", fields[1]["Type"]);
+            Assert.Equal("男||1||0$$女||2||0", fields[1]["Other"]);
+            Assert.Contains("性别十", Get(client, "/Manager/tbFields.aspx?oid=" + oid));
+            // what the public form posted
+            site.Db.Excute(string.Format("insert into tbLeaveMessage (OID, Title, Other) values ({0}, '留言十', '$${1}||张三$${2}||1$$')", oid, fields[0]["ID"], fields[1]["ID"]));
+            int id = Convert.ToInt32(site.Db.FromSql("select max(ID) from tbLeaveMessage").ToScalar());
+            Assert.Contains("<td>张三</td><td>1</td>", Get(client, "/Manager/tbLeaveMessage_page.aspx?oid=" + oid));
+            Assert.Contains("成功", Post(client, "/Manager/tbLeaveMessage_edit.aspx?oid=" + id, "text_" + fields[0]["ID"], "李四", "radio_" + fields[1]["ID"], "2",
+                "txtManagerReply", "已回复十", "txtTitle", "留言十", "chkEnable", "on", "ddlRanking", "50", "btnSave", "btnSave"));
+            var row = site.Db.FromSql("select Other, ManagerReply from tbLeaveMessage where ID = " + id).ToDataTable().Rows[0];
+            Assert.Equal(string.Format("$${0}||李四$${1}||2$$", fields[0]["ID"], fields[1]["ID"]), row["Other"]);
+            Assert.Equal("已回复十", row["ManagerReply"]);
+        }
     }
 }

@@ -34,6 +34,7 @@ namespace FormDB.Entity
         /// <summary>Saves the field (a new one is added).</summary>
         public int Save()
         {
+            if (ID > 0) Attach();
             return DbSession.Default.Save(this);
         }
     }

@@ -25,9 +25,10 @@ namespace FormDB.Entity
         public string SmsSurgeryToMe { get { return Get<string>("SmsSurgeryToMe"); } set { Set("SmsSurgeryToMe", value); } }
         public DateTime InputTime { get { return Get<DateTime>("InputTime"); } set { Set("InputTime", value); } }
 
-        /// <summary>Saves the form (a new one is added); the rows written, or the new form's ID.</summary>
+        /// <summary>Saves the form (a new one, ID 0, is added); the rows written, or the new form's ID.</summary>
         public int Save()
         {
+            if (ID > 0) Attach();
             return DbSession.Default.Save(this);
         }
     }

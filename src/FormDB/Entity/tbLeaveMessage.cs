@@ -25,6 +25,7 @@ namespace FormDB.Entity
         /// <summary>Writes the submission's changes back.</summary>
         public int Updata()
         {
+            if (ID > 0) Attach();
             return DbSession.Default.Save(this);
         }
     }
