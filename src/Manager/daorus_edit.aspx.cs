@@ -168,7 +168,7 @@ namespace IXTEZO.Web.Manager
                 OBJ.ContentSize = ComUtls.ParseInt((fi.Length / 1024), 1024);
             }
             OBJ.TbName = hdTbName.Value.Trim();
-            if (OID < 0 || OAction.Equals("copy"))
+            if (OID < 1 || OAction.Equals("copy"))
             {
                 if (OBJ.FileName == null)
                 {

@@ -226,5 +226,49 @@ namespace IXTEZO.Web.Tests
             Assert.Equal(string.Format("$${0}||李四$${1}||2$$", fields[0]["ID"], fields[1]["ID"]), row["Other"]);
             Assert.Equal("已回复十", row["ManagerReply"]);
         }
+    
+        /// <summary>An Excel book (xlsx or xls) of a title row and two rows, built with NPOI.</summary>
+        private static byte[] Book(bool xlsx)
+        {
+            NPOI.SS.UserModel.IWorkbook book = xlsx ? (NPOI.SS.UserModel.IWorkbook)new NPOI.XSSF.UserModel.XSSFWorkbook() : new NPOI.HSSF.UserModel.HSSFWorkbook();
+            var sheet = book.CreateSheet("s");
+            string[][] rows = { new[] { "名称", "价格" }, new[] { "苹果", "3" }, new[] { "香蕉", "5" } };
+            for (int r = 0; r < rows.Length; r++)
+            {
+                var row = sheet.CreateRow(r);
+                row.CreateCell(0).SetCellValue(rows[r][0]);
+                if (r == 0) row.CreateCell(1).SetCellValue(rows[r][1]); else row.CreateCell(1).SetCellValue(double.Parse(rows[r][1]));
+            }
+            using (var ms = new System.IO.MemoryStream()) { book.Write(ms); return ms.ToArray(); }
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ExcelImportMakesATableTheViewerShowsAndDeletingDropsIt(bool xlsx)
+        {
+            var client = Admin();
+            string page = Get(client, "/Manager/daorus_edit.aspx");
+            var content = new MultipartFormDataContent();
+            foreach (Match m in Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                content.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
+            string title = "导入十" + (xlsx ? "x" : "s");
+            content.Add(new StringContent(title), "txtTitle");
+            content.Add(new StringContent("50"), "ddlRanking");
+            content.Add(new StringContent("Button1"), "Button1");
+            content.Add(new ByteArrayContent(Book(xlsx)), "fu1", xlsx ? "book.xlsx" : "book.xls");
+            var request = new HttpRequestMessage(HttpMethod.Post, "/Manager/daorus_edit.aspx") { Content = content };
+            request.Headers.Referrer = new Uri(site.BaseUrl + "/Manager/daorus_edit.aspx");
+            Assert.Contains("成功", client.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
+            var import = site.Db.From<tbImports>().Where(tbImports._.Title == title).ToFirst();
+            Assert.StartsWith("tbGeneration_", import.TbName);
+            Assert.Contains("\"名称\"", import.Josn);
+            Assert.Equal(2, Convert.ToInt32(site.Db.FromSql("select count(*) from [" + import.TbName + "]").ToScalar()));
+            string viewer = Get(client, "/Manager/showtables.aspx?tb=" + import.TbName);
+            Assert.Contains("<th>名称</th>", viewer);
+            Assert.Contains("<td>香蕉</td>", viewer);
+            Post(client, "/Manager/daoru01.aspx", "chkItem", import.ID.ToString(), "__EVENTTARGET", "LinkDel");
+            Assert.Equal(0L, Convert.ToInt64(site.Db.FromSql("select count(*) from sqlite_master where name = '" + import.TbName + "'").ToScalar()));
+        }
     }
 }
