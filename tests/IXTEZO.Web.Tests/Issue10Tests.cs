@@ -270,5 +270,41 @@ namespace IXTEZO.Web.Tests
             Post(client, "/Manager/daoru01.aspx", "chkItem", import.ID.ToString(), "__EVENTTARGET", "LinkDel");
             Assert.Equal(0L, Convert.ToInt64(site.Db.FromSql("select count(*) from sqlite_master where name = '" + import.TbName + "'").ToScalar()));
         }
+    
+        [Fact]
+        public void TemplateCategoryFolderIsScannedIntoATemplateRecord()
+        {
+            var client = Admin();
+            string folder = System.IO.Path.Combine(site.SiteDir, "templates", "t10");
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "index.html"), "<html>t10</html>");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "蓝色.txt"), "");
+            Assert.Contains("成功", Post(client, "/Manager/template_column_edit.aspx", "txtTitle", "模版分类十", "txtType", "/templates/t10", "ddlMenus", "0", "ddlRanking", "50", "chkEnable", "on", "btnSave", "保存"));
+            Assert.Contains("/templates/t10/index.html", Post(client, "/Manager/template.aspx", "__EVENTTARGET", "LinkButton1"));
+            var row = site.Db.From<tbTemplate>().Where(tbTemplate._.PageURL == "/templates/t10/index.html").ToFirst();
+            Assert.Equal("模版分类十——蓝色", row.Title);
+        }
+
+        [Fact]
+        public void TemplateMarketStandInIsSearchedAndATemplateIsHandedToTheParent()
+        {
+            var client = Admin();
+            string list = Get(client, "/Manager/SearchTemplates.aspx?types=news&keyword=" + WebUtility.UrlEncode("图文") + "&field=Title");
+            Assert.Contains("图文新闻", list);
+            Assert.DoesNotContain("简洁新闻", list);
+            string answer = Post(client, "/Manager/SearchTemplates.aspx?types=news", "hdSelectTemp", "101", "btnSave", "下载");
+            Assert.Contains("callback('正在下载模版中", answer);
+            Assert.Contains("\"content\":\"<div class=\\\"news\\\">", answer);
+            Assert.Contains("该单篇模版不存在", Post(client, "/Manager/SearchTemplates.aspx?types=news", "hdSelectTemp", "999", "btnSave", "下载"));
+        }
+
+        [Fact]
+        public void NvControlSnippetIsAdded()
+        {
+            var client = Admin();
+            Assert.Contains("成功", Post(client, "/Manager/nvcontrols_edit.aspx", "txtTitle", "片段十", "txtMark", "demo10", "ddlTemplateType", "0", "txtContent", "<b>hi</b>", "ddlRanking", "50", "Button1", "Button1"));
+            Assert.Equal("<b>hi</b>", site.Db.FromSql("select Content from tbNVControls where Mark = 'demo10'").ToScalar());
+            Assert.Contains("demo10", Get(client, "/Manager/nvcontrols.aspx"));
+        }
     }
 }
