@@ -2445,3 +2445,6 @@ INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (6, '已取消');
 INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (1, '满意', 10);
 INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (2, '一般', 20);
 INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (3, '不满意', 30);
+
+-- issue 10
+INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('SiteMapColumn', '0|0|0|0|0');

@@ -25,9 +25,9 @@ namespace IXTEZO
 
         public static object UserGroupPermissionTree { set { SetEntry("UserGroupPermissionTree", value); } }
         public static object UserEmailColumn { set { SetEntry("UserEmailColumn", value); } }
-        public static object SitePageColumnTree { set { SetEntry("SitePageColumnTree", value); } }
+        public static DataTable SitePageColumnTree { get { return Get("SitePageColumnTree", () => Tree("VW_SitePageColumn")); } set { Set("SitePageColumnTree", value); } }
         public static object SitePageColumn { set { SetEntry("SitePageColumn", value); } }
-        public static object SiteMapColumnTree { set { SetEntry("SiteMapColumnTree", value); } }
+        public static DataTable SiteMapColumnTree { get { return Get("SiteMapColumnTree", () => Tree("VW_SiteMapColumn")); } set { Set("SiteMapColumnTree", value); } }
         public static object SiteMapColumn { set { SetEntry("SiteMapColumn", value); } }
         /// <summary>All rows of tbProjectAttributeValue in OrderID, InputTime order.</summary>
         public static DataTable ProjectAttributeValueTree
@@ -57,7 +57,7 @@ namespace IXTEZO
             set { Set("ProductAttributeTree", value); }
         }
         public static object IM { set { SetEntry("IM", value); } }
-        public static object HelpColumn { set { SetEntry("HelpColumn", value); } }
+        public static DataTable HelpColumn { get { return Get("HelpColumn", () => Tree("VW_HelpColumn")); } set { Set("HelpColumn", value); } }
         public static object HeaderKeywords { set { SetEntry("HeaderKeywords", value); } }
         public static DataTable EndingColumns { get { return Get("EndingColumns", () => Table("SELECT * FROM [tbEndingColumn] WHERE [Enable] = 1 ORDER BY [OrderID] ASC, [ID] ASC")); } set { Set("EndingColumns", value); } }
         public static object EmailTrafficColumnTree { set { SetEntry("EmailTrafficColumnTree", value); } }
@@ -68,7 +68,7 @@ namespace IXTEZO
         public static object DownloadAttributeTree { set { SetEntry("DownloadAttributeTree", value); } }
         public static object CartValue { set { SetEntry("CartValue", value); } }
         public static object CartColumn { set { SetEntry("CartColumn", value); } }
-        public static object AgentColumn { set { SetEntry("AgentColumn", value); } }
+        public static DataTable AgentColumn { get { return Get("AgentColumn", () => Tree("VW_AgentColumn")); } set { Set("AgentColumn", value); } }
         public static object AdColumnTree { set { SetEntry("AdColumnTree", value); } }
 
         public static partial class UserCache

@@ -17,7 +17,6 @@ using NPOI.XSSF.UserModel;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using System.Collections.Generic;
-using NVData = OranChinaRegion.Data;
 using IXTEZO.Web.UI;
 namespace IXTEZO.Web.Manager
 {
@@ -169,7 +168,7 @@ namespace IXTEZO.Web.Manager
                 OBJ.ContentSize = ComUtls.ParseInt((fi.Length / 1024), 1024);
             }
             OBJ.TbName = hdTbName.Value.Trim();
-            if (OID < 0 || OAction.Equals("copy"))
+            if (OID < 1 || OAction.Equals("copy"))
             {
                 if (OBJ.FileName == null)
                 {

@@ -4,27 +4,6 @@ namespace IXTEZO.OConfig
 {
     public static partial class GlobalConfig
     {
-        /// <summary>订单提交后是否给管理员发邮件.</summary>
-        public static bool SendingOrderBuiltMailNotifyToAdmin
-        {
-            get { return ComUtls.ParseBool(NewTools.GetGlobal("SendingOrderBuiltMailNotifyToAdmin"), false); }
-            set { SaveGlobal("SendingOrderBuiltMailNotifyToAdmin", value ? "true" : "false"); }
-        }
-
-        /// <summary>接收新订单通知的邮箱.</summary>
-        public static string ReceivingOrderBuiltMailAddress
-        {
-            get { return NewTools.GetGlobal("ReceivingOrderBuiltMailAddress"); }
-            set { SaveGlobal("ReceivingOrderBuiltMailAddress", value); }
-        }
-
-        /// <summary>客服电话.</summary>
-        public static string FindPinServiceTel
-        {
-            get { return NewTools.GetGlobal("FindPinServiceTel"); }
-            set { SaveGlobal("FindPinServiceTel", value); }
-        }
-
         /// <summary>产品: the sale promotion (one product of the column, for orders of at least the lower amount).</summary>
         public static partial class Product
         {
