@@ -306,5 +306,23 @@ namespace IXTEZO.Web.Tests
             Assert.Equal("<b>hi</b>", site.Db.FromSql("select Content from tbNVControls where Mark = 'demo10'").ToScalar());
             Assert.Contains("demo10", Get(client, "/Manager/nvcontrols.aspx"));
         }
+    
+        [Fact]
+        public void TemplateFileIsEditedKeepingABackupAndTheChooserListsTemplateFolders()
+        {
+            var client = Admin();
+            string folder = System.IO.Path.Combine(site.SiteDir, "templates", "e10");
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "index.html"), "<html>old</html>");
+            site.Db.Excute("insert into tbTemplate (ColumnID, Title, PageURL, Enable) values (1, '模版十', '/templates/e10/index.html', 1)");
+            int id = Convert.ToInt32(site.Db.FromSql("select max(ID) from tbTemplate").ToScalar());
+            Assert.Contains("成功", Post(client, "/Manager/template_edit.aspx?oid=" + id, "txtContent", "<html>new10</html>", "IsEditorNo$hdRadioButton", "hdRadioButton", "Button1", "Button1"));
+            Assert.Contains("new10", System.IO.File.ReadAllText(System.IO.Path.Combine(folder, "index.html")));
+            Assert.Contains("<html>old</html>", System.IO.File.ReadAllText(System.IO.Directory.GetFiles(folder, "index.html*.bak").Single()));
+            string news = System.IO.Path.Combine(site.SiteDir, "Template", "news", "List10");
+            System.IO.Directory.CreateDirectory(news);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(news, "index.html"), "<p></p>");
+            Assert.Contains("data-name=\"List10\"", Get(client, "/Manager/nvtemps.aspx?type=news&page=nvtemps"));
+        }
     }
 }
