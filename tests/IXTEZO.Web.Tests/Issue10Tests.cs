@@ -324,5 +324,31 @@ namespace IXTEZO.Web.Tests
             System.IO.File.WriteAllText(System.IO.Path.Combine(news, "index.html"), "<p></p>");
             Assert.Contains("data-name=\"List10\"", Get(client, "/Manager/nvtemps.aspx?type=news&page=nvtemps"));
         }
+    
+        [Fact]
+        public void OneClickRegenerationWritesTheNewsPagesAndReportsProgressAsJson()
+        {
+            var client = Admin();
+            site.Db.Excute("insert into tbNews (ColumnID, Title, Enable, ShowTime, Content, DetaiPageURL, FirstPage) values (1, '新闻十', 1, '2020-01-01 00:00:00', '正文十', 'News01', '/html/news/k10')");
+            Assert.Contains("name=\"ids\" value=\"4\"", Get(client, "/User/OneKeyHTML.aspx"));
+            string config = System.IO.Path.Combine(site.SiteDir, "Web.config");
+            System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
+            System.Threading.Thread.Sleep(1500);
+            try
+            {
+                string answer = Get(client, "/Manager/OneKeyLing.aspx?checkOneLoad=true&ids=4");
+                Assert.Contains("\"State\":\"generation\"", answer);
+                Assert.Contains("\"Title\":\"资讯管理\"", answer);
+                for (int i = 0; i < 50 && !answer.Contains("\"complete\""); i++) answer = Get(client, "/Manager/OneKeyLing.aspx");
+                Assert.Contains("\"State\":\"complete\"", answer);
+            }
+            finally
+            {
+                System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("<add key=\"CreateNews\" value=\"true\" /></appSettings>", "</appSettings>"));
+                System.Threading.Thread.Sleep(1500);
+            }
+            Assert.Contains("<h1>新闻十</h1>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "html", "news", "k10.html")));
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, "sitemap.xml")));
+        }
     }
 }
