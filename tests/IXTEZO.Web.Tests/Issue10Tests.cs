@@ -350,5 +350,32 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("<h1>新闻十</h1>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "html", "news", "k10.html")));
             Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, "sitemap.xml")));
         }
+    
+        [Fact]
+        public void WatermarkSettingsAreSavedWhileWatermarkingIsOn()
+        {
+            var client = Admin();
+            SetGlobal("Watermark.ToggleWatermark", "false");
+            Assert.Contains("error_cs.aspx", client.GetAsync("/Manager/Watermark_gb2312.aspx").Result.Headers.Location.ToString());
+            SetGlobal("Watermark.ToggleWatermark", "true");
+            try
+            {
+                Assert.Contains("保存成功", Post(client, "/Manager/Watermark_gb2312.aspx", "cbxWatermarkType", "on", "txtTextWatermarkText", "水印十", "ddlFontSize", "12", "txtFontColor", "ff0000", "rbsDisplayPosition", "3", "hdalpha", "60", "Button2", "保存"));
+                Assert.Equal("水印十", Global("Watermark.TextWatermarkText"));
+                Assert.Equal("#ff0000", Global("Watermark.FontColor"));
+                Assert.Contains("value=\"3\" checked=\"checked\"", Get(client, "/Manager/Watermark_gb2312.aspx"));
+            }
+            finally
+            {
+                SetGlobal("Watermark.ToggleWatermark", null);
+            }
+        }
+
+        [Fact]
+        public void BatchOperationPageOpensForAdministratorEight()
+        {
+            Assert.Equal(8, site.Db.From<tbAdmin>().Where(tbAdmin._.UserName == "admin").ToFirst().ID);
+            Assert.Contains("name=\"TextBox1\"", Get(Admin(), "/Manager/BatchOperation.aspx"));
+        }
     }
 }

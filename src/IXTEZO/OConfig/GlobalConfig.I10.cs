@@ -44,5 +44,24 @@ namespace IXTEZO.OConfig
         {
             public static string SalesHotLine { get { return NewTools.GetGlobal("Product.SalesHotLine"); } set { SaveGlobal("Product.SalesHotLine", value); } }
         }
-    }
+    
+        /// <summary>水印设置 (global settings "Watermark.{name}").</summary>
+        public static partial class Watermark
+        {
+            public static bool ToggleWatermark { get { return ComUtls.ParseBool(NewTools.GetGlobal("Watermark.ToggleWatermark"), false); } set { SaveGlobal("Watermark.ToggleWatermark", value ? "true" : "false"); } }
+            /// <summary>1: text, 0: image.</summary>
+            public static int WatermarkType { get { return ComUtls.ParseInt(NewTools.GetGlobal("Watermark.WatermarkType"), 1); } set { SaveGlobal("Watermark.WatermarkType", value.ToString()); } }
+            /// <summary>The corner or edge of the picture the watermark goes to, 1-9 (default 6).</summary>
+            public static int WatermarkPosition { get { return ComUtls.ParseInt(NewTools.GetGlobal("Watermark.WatermarkPosition"), 6); } set { SaveGlobal("Watermark.WatermarkPosition", value.ToString()); } }
+            public static string TextWatermarkText { get { return NewTools.GetGlobal("Watermark.TextWatermarkText"); } set { SaveGlobal("Watermark.TextWatermarkText", value); } }
+            public static string TextWatermarkFontFamily { get { return NewTools.GetGlobal("Watermark.TextWatermarkFontFamily"); } set { SaveGlobal("Watermark.TextWatermarkFontFamily", value); } }
+            public static string ImageWatermarkFilepath { get { return NewTools.GetGlobal("Watermark.ImageWatermarkFilepath"); } set { SaveGlobal("Watermark.ImageWatermarkFilepath", value); } }
+            public static string FontColor { get { return NewTools.GetNotNullOrEmpty(NewTools.GetGlobal("Watermark.FontColor"), "#FFFFFF"); } set { SaveGlobal("Watermark.FontColor", value); } }
+            public static string FontShadowColor { get { return NewTools.GetNotNullOrEmpty(NewTools.GetGlobal("Watermark.FontShadowColor"), "#000000"); } set { SaveGlobal("Watermark.FontShadowColor", value); } }
+            public static bool DrawFontShadow { get { return ComUtls.ParseBool(NewTools.GetGlobal("Watermark.DrawFontShadow"), false); } set { SaveGlobal("Watermark.DrawFontShadow", value ? "true" : "false"); } }
+            public static float FontSize { get { return ComUtls.ParseFloat(NewTools.GetGlobal("Watermark.FontSize"), 9f); } set { SaveGlobal("Watermark.FontSize", value.ToString(System.Globalization.CultureInfo.InvariantCulture)); } }
+            public static int FontOpacity { get { return ComUtls.ParseInt(NewTools.GetGlobal("Watermark.FontOpacity"), 50); } set { SaveGlobal("Watermark.FontOpacity", value.ToString()); } }
+            public static float ImageWatermarkOpacity { get { return ComUtls.ParseFloat(NewTools.GetGlobal("Watermark.ImageWatermarkOpacity"), 80f); } set { SaveGlobal("Watermark.ImageWatermarkOpacity", value.ToString(System.Globalization.CultureInfo.InvariantCulture)); } }
+        }
+}
 }
