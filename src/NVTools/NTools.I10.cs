@@ -39,5 +39,18 @@ namespace NVTools
             IXTEZO.ComUtls.AddCache(key, list, System.DateTime.Now.AddMinutes(1));
             return list;
         }
-    }
+    
+        /// <summary>
+        /// The template market's type for a template page of a column type: the type's name (news, product, ...),
+        /// with "mobile" before it for the mobile pages and "index" or "detail" after it for centre and detail pages.
+        /// </summary>
+        public static void GetTemplateByPage(string page, IXTEZO.Web.API.ColumnType type, int level, ref string types)
+        {
+            page = (page ?? string.Empty).ToLower();
+            string name = type.ToString().ToLower();
+            if (page.EndsWith("indextemps")) name += "index";
+            else if (page.EndsWith("detailedpagetemps")) name += "detail";
+            types = (page.StartsWith("mobile") ? "mobile" : string.Empty) + name;
+        }
+}
 }

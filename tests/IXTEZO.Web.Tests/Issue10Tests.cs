@@ -296,6 +296,7 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("callback('正在下载模版中", answer);
             Assert.Contains("\"content\":\"<div class=\\\"news\\\">", answer);
             Assert.Contains("该单篇模版不存在", Post(client, "/Manager/SearchTemplates.aspx?types=news", "hdSelectTemp", "999", "btnSave", "下载"));
+            Assert.Contains("产品列表", Get(client, "/Manager/SearchColumnTemplates.aspx?type=product&page=nvtemps&keyword=" + WebUtility.UrlEncode("产品") + "&field=Title"));
         }
 
         [Fact]
