@@ -9,6 +9,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using IXTEZO.Entities;
 using Xunit;
+using static IXTEZO.Web.Tests.WebForms;
 
 namespace IXTEZO.Web.Tests
 {
@@ -23,57 +24,18 @@ namespace IXTEZO.Web.Tests
         }
 
         #region helpers
-        private static string Get(HttpClient client, string path)
-        {
-            return client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        /// <summary>Opens the page, then posts its form back with the fields (and the page as referrer).</summary>
-        private HttpResponseMessage PostFor(HttpClient client, string path, params string[] fields)
-        {
-            string page = Get(client, path);
-            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.RemoveAll(f => f.Key == fields[i]);
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            string body = string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
-            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded") };
-            request.Headers.Referrer = new Uri(site.BaseUrl + path);
-            return client.SendAsync(request).Result;
-        }
-
-        private string Post(HttpClient client, string path, params string[] fields)
-        {
-            return PostFor(client, path, fields).Content.ReadAsStringAsync().Result;
-        }
-
-        private HttpClient Admin()
-        {
-            var client = site.Client(followRedirects: false);
-            site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");
-            Post(client, "/Manager/index.aspx", "txtUserName", "admin", "txtUserPassword", "admin888", "txtValidCode", "1", "btnLogin", "登录");
-            return client;
-        }
-
         private string Global(string name)
         {
             var row = site.Db.From<tbGlobal>().Where(tbGlobal._.Name == name).ToFirst();
             return row == null ? null : row.Value;
         }
 
-        private void SetGlobal(string name, string value)
-        {
-            site.Db.Excute("DELETE FROM tbGlobal WHERE Name = '" + name + "'");
-            if (value != null) site.Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
-        }
         #endregion
 
         [Fact]
         public void SiteNameIsSavedShownAgainAndUsedInTheHomePageTitle()
         {
-            var client = Admin();
+            var client = site.Admin();
             string old = Global("SiteName");
             try
             {
@@ -83,14 +45,14 @@ namespace IXTEZO.Web.Tests
             }
             finally
             {
-                SetGlobal("SiteName", old);
+                site.SetGlobal("SiteName", old);
             }
         }
 
         [Fact]
         public void EachSettingsPageSavesItsValueAndShowsItAgain()
         {
-            var client = Admin();
+            var client = site.Admin();
             var cases = new[]
             {
                 new[] { "/Manager/site_columns_config.aspx", "txtNewsPageSizeDefault", "13", "Button2", "NewsPageSizeDefault" },
@@ -111,7 +73,7 @@ namespace IXTEZO.Web.Tests
                 }
                 finally
                 {
-                    SetGlobal(c[4], old);
+                    site.SetGlobal(c[4], old);
                 }
             }
         }
@@ -119,7 +81,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void SmtpSettingsAreSavedAndTheTestMailReachesTheSink()
         {
-            var client = Admin();
+            var client = site.Admin();
             string[] keys = { "SMTP.Server", "SMTP.Port", "SMTP.Username", "SMTP.Sender", "SMTP.Password", "SMTP.DisplayName" };
             var old = keys.ToDictionary(k => k, Global);
             try
@@ -135,14 +97,14 @@ namespace IXTEZO.Web.Tests
             }
             finally
             {
-                foreach (var k in keys) SetGlobal(k, old[k]);
+                foreach (var k in keys) site.SetGlobal(k, old[k]);
             }
         }
     
         [Fact]
         public void NavigationMenuEntryIsAddedDisabledAndDeleted()
         {
-            var client = Admin();
+            var client = site.Admin();
             string file = System.IO.Path.Combine(site.SiteDir, "Config", "Mune.xml");
             Assert.Contains("添加导航设置“导航十”成功", Post(client, "/Manager/Mune_config_edit.aspx", "txtTitle", "导航十", "txtURL", "/n10.html", "ddltype", "1", "ddlColumns", "0", "chkEnable", "on", "ddlRanking", "50", "btnSave", "保存"));
             string oid = Regex.Match(System.IO.File.ReadAllText(file), "<OID>(\\d+)</OID>\\s*<Title>导航十</Title>").Groups[1].Value;
@@ -157,7 +119,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void SiteMapCategoryAndEntryAreWrittenToTheHtmlAndXmlSiteMaps()
         {
-            var client = Admin();
+            var client = site.Admin();
             Assert.Contains("成功", Post(client, "/Manager/sitemap_column_edit.aspx", "txtTitle", "地图分类十", "txtURL", "/c10.html", "ddlRanking", "50", "chkEnable", "on", "Button1", "Button1"));
             int column = site.Db.From<tbSiteMapColumn>().Where(tbSiteMapColumn._.Title == "地图分类十").ToFirst().ID;
             Assert.Contains("地图分类十", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "sitemap.html")));
@@ -170,7 +132,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void RebuildingTheSiteMapPutsTheTopHeaderMenuEntriesIntoIt()
         {
-            var client = Admin();
+            var client = site.Admin();
             PostFor(client, "/Manager/SiteMap.aspx", "btnInitHtml", "x");
             var rows = site.Db.From<tbSiteMap>().ToList();
             Assert.Contains(rows, r => r.Title == "首页" && r.URL == "/" && r.ColumnID == 2 && r.Priority == "1.0");
@@ -180,7 +142,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void CustomPageSeoRewritesThePageFilesTitleAndMeta()
         {
-            var client = Admin();
+            var client = site.Admin();
             string file = System.IO.Path.Combine(site.SiteDir, "about10.html");
             System.IO.File.WriteAllText(file, "<html><head><title>旧</title><meta name=\"keywords\" content=\"old\" /></head><body></body></html>");
             Assert.Contains("成功", Post(client, "/Manager/sitepage_edit.aspx", "txtTitle", "关于十", "txtURL", "/about10.html", "txtMetaTitle", "新标题<十>", "txtMetaKeywords", "k10", "Button1", "Button1"));
@@ -194,7 +156,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void SubSiteRecordIsAddedAndListed()
         {
-            var client = Admin();
+            var client = site.Admin();
             Assert.Contains("成功", Post(client, "/Manager/subsite_info_edit.aspx", "txtTitle", "分站十", "txtDomain", "s10.example.com", "txtChnName", "张十", "subtitle", "t", "subkeyword", "k", "subDescription", "d", "btnSave", "btnSave"));
             var row = site.Db.From<tbSubsiteInfo>().Where(tbSubsiteInfo._.Domain == "s10.example.com").ToFirst();
             Assert.Equal("t$$k$$d", row.ContactInfo);
@@ -205,7 +167,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void CustomFormGetsFieldsAndItsSubmissionsAreListedAndAnswered()
         {
-            var client = Admin();
+            var client = site.Admin();
             Assert.Contains("保存成功", Post(client, "/Manager/tbForms_edit.aspx", "txtTitle", "表单十", "txtTimes", "0", "chkEnable", "on", "btnSave", "保存"));
             var form = site.Db.FromSql("select ID, Temp from tbForms where Title = '表单十'").ToDataTable().Rows[0];
             string oid = form["ID"].ToString();
@@ -247,7 +209,7 @@ namespace IXTEZO.Web.Tests
         [InlineData(false)]
         public void ExcelImportMakesATableTheViewerShowsAndDeletingDropsIt(bool xlsx)
         {
-            var client = Admin();
+            var client = site.Admin();
             string page = Get(client, "/Manager/daorus_edit.aspx");
             var content = new MultipartFormDataContent();
             foreach (Match m in Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
@@ -274,7 +236,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void TemplateCategoryFolderIsScannedIntoATemplateRecord()
         {
-            var client = Admin();
+            var client = site.Admin();
             string folder = System.IO.Path.Combine(site.SiteDir, "templates", "t10");
             System.IO.Directory.CreateDirectory(folder);
             System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "index.html"), "<html>t10</html>");
@@ -288,7 +250,7 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void TemplateMarketStandInIsSearchedAndATemplateIsHandedToTheParent()
         {
-            var client = Admin();
+            var client = site.Admin();
             string list = Get(client, "/Manager/SearchTemplates.aspx?types=news&keyword=" + WebUtility.UrlEncode("图文") + "&field=Title");
             Assert.Contains("图文新闻", list);
             Assert.DoesNotContain("简洁新闻", list);
@@ -296,15 +258,87 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("callback('正在下载模版中", answer);
             Assert.Contains("\"content\":\"<div class=\\\"news\\\">", answer);
             Assert.Contains("该单篇模版不存在", Post(client, "/Manager/SearchTemplates.aspx?types=news", "hdSelectTemp", "999", "btnSave", "下载"));
+            Assert.Contains("产品列表", Get(client, "/Manager/SearchColumnTemplates.aspx?type=product&page=nvtemps&keyword=" + WebUtility.UrlEncode("产品") + "&field=Title"));
         }
 
         [Fact]
         public void NvControlSnippetIsAdded()
         {
-            var client = Admin();
+            var client = site.Admin();
             Assert.Contains("成功", Post(client, "/Manager/nvcontrols_edit.aspx", "txtTitle", "片段十", "txtMark", "demo10", "ddlTemplateType", "0", "txtContent", "<b>hi</b>", "ddlRanking", "50", "Button1", "Button1"));
             Assert.Equal("<b>hi</b>", site.Db.FromSql("select Content from tbNVControls where Mark = 'demo10'").ToScalar());
             Assert.Contains("demo10", Get(client, "/Manager/nvcontrols.aspx"));
+        }
+    
+        [Fact]
+        public void TemplateFileIsEditedKeepingABackupAndTheChooserListsTemplateFolders()
+        {
+            var client = site.Admin();
+            string folder = System.IO.Path.Combine(site.SiteDir, "templates", "e10");
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "index.html"), "<html>old</html>");
+            site.Db.Excute("insert into tbTemplate (ColumnID, Title, PageURL, Enable) values (1, '模版十', '/templates/e10/index.html', 1)");
+            int id = Convert.ToInt32(site.Db.FromSql("select max(ID) from tbTemplate").ToScalar());
+            Assert.Contains("成功", Post(client, "/Manager/template_edit.aspx?oid=" + id, "txtContent", "<html>new10</html>", "IsEditorNo$hdRadioButton", "hdRadioButton", "Button1", "Button1"));
+            Assert.Contains("new10", System.IO.File.ReadAllText(System.IO.Path.Combine(folder, "index.html")));
+            Assert.Contains("<html>old</html>", System.IO.File.ReadAllText(System.IO.Directory.GetFiles(folder, "index.html*.bak").Single()));
+            string news = System.IO.Path.Combine(site.SiteDir, "Template", "news", "List10");
+            System.IO.Directory.CreateDirectory(news);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(news, "index.html"), "<p></p>");
+            Assert.Contains("data-name=\"List10\"", Get(client, "/Manager/nvtemps.aspx?type=news&page=nvtemps"));
+        }
+    
+        [Fact]
+        public void OneClickRegenerationWritesTheNewsPagesAndReportsProgressAsJson()
+        {
+            var client = site.Admin();
+            site.Db.Excute("insert into tbNews (ColumnID, Title, Enable, ShowTime, Content, DetaiPageURL, FirstPage) values (1, '新闻十', 1, '2020-01-01 00:00:00', '正文十', 'News01', '/html/news/k10')");
+            Assert.Contains("name=\"ids\" value=\"4\"", Get(client, "/User/OneKeyHTML.aspx"));
+            string config = System.IO.Path.Combine(site.SiteDir, "Web.config");
+            System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
+            System.Threading.Thread.Sleep(1500);
+            try
+            {
+                string answer = Get(client, "/Manager/OneKeyLing.aspx?checkOneLoad=true&ids=4");
+                Assert.Contains("\"State\":\"generation\"", answer);
+                Assert.Contains("\"Title\":\"资讯管理\"", answer);
+                for (int i = 0; i < 50 && !answer.Contains("\"complete\""); i++) answer = Get(client, "/Manager/OneKeyLing.aspx");
+                Assert.Contains("\"State\":\"complete\"", answer);
+            }
+            finally
+            {
+                System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("<add key=\"CreateNews\" value=\"true\" /></appSettings>", "</appSettings>"));
+                System.Threading.Thread.Sleep(1500);
+            }
+            Assert.Contains("<h1>新闻十</h1>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "html", "news", "k10.html")));
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, "sitemap.xml")));
+        }
+    
+        [Fact]
+        public void WatermarkSettingsAreSavedWhileWatermarkingIsOn()
+        {
+            var client = site.Admin();
+            site.SetGlobal("Watermark.ToggleWatermark", "false");
+            Assert.Contains("error_cs.aspx", client.GetAsync("/Manager/Watermark_gb2312.aspx").Result.Headers.Location.ToString());
+            site.SetGlobal("Watermark.ToggleWatermark", "true");
+            try
+            {
+                Assert.Contains("保存成功", Post(client, "/Manager/Watermark_gb2312.aspx", "cbxWatermarkType", "on", "txtTextWatermarkText", "水印十", "ddlFontSize", "12", "txtFontColor", "ff0000", "rbsDisplayPosition", "3", "hdalpha", "60", "Button2", "保存"));
+                Assert.Equal("水印十", Global("Watermark.TextWatermarkText"));
+                Assert.Equal("#ff0000", Global("Watermark.FontColor"));
+                Assert.Contains("value=\"3\" checked=\"checked\"", Get(client, "/Manager/Watermark_gb2312.aspx"));
+            }
+            finally
+            {
+                site.SetGlobal("Watermark.ToggleWatermark", null);
+            }
+        }
+
+        [Fact]
+        public void BatchOperationPageOpensForAdministratorEight()
+        {
+            Assert.Equal(8, site.Db.From<tbAdmin>().Where(tbAdmin._.UserName == "admin").ToFirst().ID);
+            Assert.Contains("name=\"TextBox1\"", Get(site.Admin(), "/Manager/BatchOperation.aspx"));
         }
     }
 }
