@@ -71,4 +71,16 @@ public static partial class MyTool
         }
         return string.IsNullOrEmpty(sqlwhere) ? where.ToString().Substring(5) : sqlwhere + where;
     }
+
+    /// <summary>Drops the cached category and attribute tables (OCache.*) the trees and filters are built from.</summary>
+    public static void Clear()
+    {
+        NVEngine.Tools.NewTools.ClearCache("OCache.");
+    }
+
+    /// <summary>The site's address as this request reached it (scheme, host and port).</summary>
+    public static string GetCurSiteDomain()
+    {
+        return IXTEZO.BLL.Mem.GetCurSiteDomain();
+    }
 }

@@ -10,6 +10,12 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using BlueCrystal.Data;
 
+using System.Collections;
+using System.Linq;
+using System.Net;
+using System.Net.Mail;
+using System.Text;
+using System.Reflection;
 namespace IXTEZO
 {
     /// <summary>
@@ -201,6 +207,252 @@ namespace IXTEZO
             else
                 page.ClientScript.RegisterStartupScript(page.GetType(), "refresh",
                     string.Format("setTimeout(function(){{location.href='{0}';}},{1});", HttpUtility.JavaScriptStringEncode(url), delay * 1000), true);
+        }
+
+        public static string FormatDateTime(DateTime value)
+        {
+            return value.ToString("yyyy-MM-dd HH:mm:ss");
+        }
+
+        /// <summary>
+        /// The SQL condition of a page's list: each entry's key is "Field,type,skipvalue,operator"
+        /// (type int, char or fixed), its value the operand. An entry whose value equals its skip
+        /// value adds nothing; char values are quoted, fixed ones (e.g. GETDATE()) written as given.
+        /// The conditions are joined with AND.
+        /// </summary>
+        public static string GetSQLWhere(SortedList conditions)
+        {
+            List<string> parts = new List<string>();
+            foreach (DictionaryEntry entry in conditions)
+            {
+                string[] key = entry.Key.ToString().Split(',');
+                string value = entry.Value == null ? string.Empty : entry.Value.ToString();
+                if (key.Length < 4 || value == key[2])
+                {
+                    continue;
+                }
+                string operand;
+                switch (key[1].ToLower())
+                {
+                    case "int":
+                        operand = ParseInt(value, 0).ToString();
+                        break;
+                    case "fixed":
+                        operand = value;
+                        break;
+                    default:
+                        operand = "'" + value.Replace("'", "''") + "'";
+                        break;
+                }
+                parts.Add(string.Format("[{0}] {1} {2}", key[0], key[3], operand));
+            }
+            return string.Join(" AND ", parts);
+        }
+
+        public static void BindDataToDropDownList(DropDownList list, DataView source, string textField, string valueField)
+        {
+            list.DataSource = source;
+            list.DataTextField = textField;
+            list.DataValueField = valueField;
+            list.DataBind();
+        }
+
+        /// <summary>
+        /// Sends a mail through the SMTP server of the site's settings (OConfig.SMTP), trying up to
+        /// times times. On failure the errors are kept in HttpContext.Items["error"] (Exception[]).
+        /// </summary>
+        public static bool SendMail(string to, string subject, string body, bool isHtml, int times)
+        {
+            List<Exception> errors = new List<Exception>();
+            for (int i = 0; i < Math.Max(1, times); i++)
+            {
+                try
+                {
+                    using (MailMessage mail = new MailMessage())
+                    {
+                        string sender = OConfig.SMTP.Sender;
+                        mail.From = new MailAddress(sender, OConfig.SMTP.DisplayName, Encoding.UTF8);
+                        mail.To.Add(to);
+                        mail.Subject = subject;
+                        mail.SubjectEncoding = Encoding.UTF8;
+                        mail.Body = body;
+                        mail.BodyEncoding = Encoding.UTF8;
+                        mail.IsBodyHtml = isHtml;
+                        using (SmtpClient client = new SmtpClient(OConfig.SMTP.Server, OConfig.SMTP.Port))
+                        {
+                            if (OConfig.SMTP.Username.Length > 0)
+                            {
+                                client.Credentials = new NetworkCredential(OConfig.SMTP.Username, OConfig.SMTP.Password);
+                            }
+                            client.Send(mail);
+                        }
+                    }
+                    return true;
+                }
+                catch (Exception ex)
+                {
+                    errors.Add(ex);
+                }
+            }
+            if (HttpContext.Current != null)
+            {
+                HttpContext.Current.Items["error"] = errors.ToArray();
+            }
+            return false;
+        }
+
+        /// <summary>GetSQLWhere over the admin list's conditions (AdminPageSet.SLSQLWhere).</summary>
+        public static string GetSQLWhere(SortedList<string, object> conditions)
+        {
+            return GetSQLWhere(new SortedList(conditions));
+        }
+
+        /// <summary>string.Format with this text as the format.</summary>
+        public static string FormatWith(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
+
+        /// <summary>The lines of a text (one photo path a line), empty lines left out.</summary>
+        public static string[] SplitByEnter(string text)
+        {
+            return (text ?? string.Empty).Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        /// <summary>The bracketed names of the fields joined by commas, with DISTINCT in front when distinct is true.</summary>
+        public static string GetFields(bool distinct, params Field[] fields)
+        {
+            return (distinct ? "DISTINCT " : string.Empty) + GetFields(fields);
+        }
+
+        /// <summary>
+        /// Calls the public static method of the type named typeName (its name or full name, in any
+        /// loaded assembly) with the arguments; null when no such type or method is there.
+        /// </summary>
+        public static object InvokeMethod(string typeName, string methodName, params object[] args)
+        {
+            Type type = AppDomain.CurrentDomain.GetAssemblies()
+                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .FirstOrDefault(t => t.Name == typeName || t.FullName == typeName);
+            MethodInfo method = type == null ? null : type.GetMethod(methodName, BindingFlags.Public | BindingFlags.Static, null, args.Select(a => a.GetType()).ToArray(), null);
+            return method == null ? null : method.Invoke(null, args);
+        }
+
+        /// <summary>Sends a mail through the site's SMTP account, trying once.</summary>
+        public static bool SendMail(string to, string subject, string body, bool isHtml)
+        {
+            return SendMail(to, subject, body, isHtml, 1);
+        }
+
+        /// <summary>The names of the fonts installed on this machine.</summary>
+        public static System.Collections.Generic.List<string> GetInstalledFonts()
+        {
+            using (System.Drawing.Text.InstalledFontCollection fonts = new System.Drawing.Text.InstalledFontCollection())
+            {
+                return System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(fonts.Families, f => f.Name));
+            }
+        }
+
+        public static int ParseInt(object o)
+        {
+            return ParseInt(o, 0);
+        }
+
+        /// <summary>The value of name in a query-shaped string "a=1&amp;b=2", empty when it is missing.</summary>
+        public static string QueryString(string data, string name)
+        {
+            foreach (string pair in (data ?? string.Empty).Split('&'))
+            {
+                int i = pair.IndexOf('=');
+                if (i > 0 && pair.Substring(0, i).Equals(name, System.StringComparison.OrdinalIgnoreCase))
+                {
+                    return pair.Substring(i + 1);
+                }
+            }
+            return string.Empty;
+        }
+
+        /// <summary>Line breaks as &lt;br /&gt;.</summary>
+        public static string ShiftEnterToBr(string text)
+        {
+            return (text ?? string.Empty).Replace("\r\n", "<br />").Replace("\n", "<br />");
+        }
+
+        /// <summary>Whether the text is an e-mail address.</summary>
+        public static bool CheckEmail(string email)
+        {
+            return !string.IsNullOrEmpty(email) && Regex.IsMatch(email, @"^[\w\-\.\+]+@[\w\-]+(\.[\w\-]+)+$");
+        }
+
+        /// <summary>The rows as &lt;option&gt;s (text column sText, value column sValue), the first item and the selected value optional.</summary>
+        public static string GetSelectHtml(DataTable dt, string sText, string sValue, string selectedvalue, string OptionFirstItem, string cssClass)
+        {
+            StringBuilder html = new StringBuilder();
+            if (!string.IsNullOrEmpty(OptionFirstItem))
+            {
+                html.AppendFormat("<option value=\"\">{0}</option>", OptionFirstItem);
+            }
+            foreach (DataRow row in dt.Rows)
+            {
+                string value = row[sValue].ToString();
+                html.AppendFormat("<option value=\"{0}\"{1}>{2}</option>", HttpUtility.HtmlAttributeEncode(value),
+                    value == selectedvalue ? " selected=\"selected\"" : string.Empty, HttpUtility.HtmlEncode(row[sText].ToString()));
+            }
+            return html.ToString();
+        }
+
+        /// <summary>The visitor's address.</summary>
+        public static string HostAddress
+        {
+            get { return HttpContext.Current.Request.UserHostAddress ?? string.Empty; }
+        }
+
+        /// <summary>A &lt;select&gt; named name of the table's rows (text column sText, value column sValue), an optional first item with value "".</summary>
+        public static string GetSelectHtml(DataTable dt, string name, string sText, string sValue, string selectedvalue, string OptionFirstItem, string cssClass = null)
+        {
+            StringBuilder html = new StringBuilder();
+            html.AppendFormat("<select name=\"{0}\" id=\"{0}\"", HttpUtility.HtmlAttributeEncode(name));
+            if (!string.IsNullOrEmpty(cssClass)) html.AppendFormat(" class=\"{0}\"", HttpUtility.HtmlAttributeEncode(cssClass));
+            html.Append(">");
+            if (!string.IsNullOrEmpty(OptionFirstItem)) html.AppendFormat("<option value=\"\">{0}</option>", HttpUtility.HtmlEncode(OptionFirstItem));
+            if (dt != null)
+            {
+                foreach (DataRow row in dt.Rows)
+                {
+                    string value = row[sValue].ToString();
+                    html.AppendFormat("<option value=\"{0}\"{1}>{2}</option>", HttpUtility.HtmlAttributeEncode(value), value == selectedvalue ? " selected=\"selected\"" : "", HttpUtility.HtmlEncode(row[sText].ToString()));
+                }
+            }
+            return html.Append("</select>").ToString();
+        }
+
+        /// <summary>Fills a ranking list with the numbers from min to max.</summary>
+        public static void FillRanking(System.Web.UI.WebControls.DropDownList list, int min, int max)
+        {
+            list.Items.Clear();
+            for (int i = min; i <= max; i++) list.Items.Add(i.ToString());
+        }
+
+        /// <summary>True when the text is one or more e-mail addresses (separated by , or ;).</summary>
+        public static bool CheckBatchEmail(string emails)
+        {
+            string[] list = (emails ?? string.Empty).Split(new[] { ',', ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+            foreach (string e in list)
+            {
+                if (!Regex.IsMatch(e.Trim(), @"^[\w.+-]+@[\w-]+(\.[\w-]+)+$")) return false;
+            }
+            return list.Length > 0;
+        }
+
+        /// <summary>The template with each {key} tag replaced by its value.</summary>
+        public static string ReplaceTag(string template, Dictionary<string, string> tags)
+        {
+            string text = template ?? string.Empty;
+            foreach (KeyValuePair<string, string> tag in tags)
+            {
+                text = text.Replace("{" + tag.Key + "}", tag.Value);
+            }
+            return text;
         }
     }
 }

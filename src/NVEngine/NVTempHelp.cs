@@ -74,5 +74,26 @@ namespace NVEngine
             watcher.Renamed += (s, e) => ClearCache();
             watcher.EnableRaisingEvents = true;
         }
+
+        /// <summary>Empties the templates kept between requests, so each is read again.</summary>
+        public static void ClearVelocityContextSet()
+        {
+            ClearCache();
+        }
+
+        /// <summary>
+        /// Whether the vendor offers the site a template/module update. Stands in for the vendor's
+        /// update service, which cannot be reached here: it offers none.
+        /// </summary>
+        public static bool IsIxtezoUpdate()
+        {
+            return false;
+        }
+
+        /// <summary>The virtual folder of the mobile site's detail-page templates.</summary>
+        public static string MobileDetailedTempPath
+        {
+            get { return MobileTempPath + "/DetailedTemp"; }
+        }
     }
 }

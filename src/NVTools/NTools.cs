@@ -11,6 +11,9 @@ using IXTEZO.Web.API;
 using NVelocity;
 using NVEngine.Tools;
 
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 namespace NVTools
 {
     /// <summary>
@@ -238,6 +241,85 @@ namespace NVTools
             {
                 context.Put(key, value);
             }
+        }
+
+        /// <summary>The field lists the list templates show, by column type (null: read again).</summary>
+        public static Hashtable ShowedFields;
+
+        /// <summary>The detail-page template in use.</summary>
+        public static string DetailedPageTemp = string.Empty;
+
+        /// <summary>Empties what NTools keeps between requests.</summary>
+        public static void Clear()
+        {
+            ShowedFields = null;
+        }
+
+        /// <summary>
+        /// The templates of a folder (each subfolder holding an index page), for the template chooser:
+        /// its name with a table of Name, Path (its index page) and Src (a picture in it whose name holds "small").
+        /// The list is cached for a minute under the key.
+        /// </summary>
+        public static List<KeyValuePair<string, Hashtable>> GetTemps(string key, string folder, string type)
+        {
+            List<KeyValuePair<string, Hashtable>> list = IXTEZO.ComUtls.GetCache(key) as List<KeyValuePair<string, Hashtable>>;
+            if (list != null) return list;
+            list = new List<KeyValuePair<string, Hashtable>>();
+            VirtualPathProvider files = HostingEnvironment.VirtualPathProvider;
+            if (files.DirectoryExists(folder)) folder = files.GetDirectory(folder).VirtualPath.TrimEnd('/');
+            string path = HostingEnvironment.MapPath(folder);
+            if (Directory.Exists(path))
+            {
+                foreach (string dir in Directory.GetDirectories(path).OrderBy(d => d))
+                {
+                    string name = Path.GetFileName(dir);
+                    string index = Directory.GetFiles(dir, "index.*").FirstOrDefault();
+                    if (index == null) continue;
+                    string small = Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileName(f).ToLower().Contains("small"));
+                    list.Add(new KeyValuePair<string, Hashtable>(name, new Hashtable
+                    {
+                        { "Name", name }, { "Type", type }, { "Path", folder + "/" + name + "/" + Path.GetFileName(index) },
+                        { "Src", small == null ? string.Empty : folder + "/" + name + "/" + Path.GetFileName(small) }
+                    }));
+                }
+            }
+            IXTEZO.ComUtls.AddCache(key, list, System.DateTime.Now.AddMinutes(1));
+            return list;
+        }
+
+        /// <summary>
+        /// The template market's type for a template page of a column type: the type's name (news, product, ...),
+        /// with "mobile" before it for the mobile pages and "index" or "detail" after it for centre and detail pages.
+        /// </summary>
+        public static void GetTemplateByPage(string page, IXTEZO.Web.API.ColumnType type, int level, ref string types)
+        {
+            page = (page ?? string.Empty).ToLower();
+            string name = type.ToString().ToLower();
+            if (page.EndsWith("indextemps")) name += "index";
+            else if (page.EndsWith("detailedpagetemps")) name += "detail";
+            types = (page.StartsWith("mobile") ? "mobile" : string.Empty) + name;
+        }
+
+        /// <summary>
+        /// 手机版中心页模板: {temppath}/Mobile/Index/{Section}{NN}/index.html, NN the preview number
+        /// when that template exists, else 01.
+        /// </summary>
+        public static string GetMobileIndexTempPath(ColumnType type, string preview)
+        {
+            string section = Tools.GetSection(type).ToString();
+            string path = TempFile("Mobile/Index", TempName(section, preview));
+            return Exists(path) ? path : TempFile("Mobile/Index", section + "01");
+        }
+
+        /// <summary>
+        /// 手机版列表页模板: {temppath}/Mobile/List/{Section}{NN}/index.html, NN the preview number
+        /// when that template exists, else 01.
+        /// </summary>
+        public static string GetMobileColumnTempPath(string sid, ColumnType type, string preview)
+        {
+            string section = Tools.GetSection(type).ToString();
+            string path = TempFile("Mobile/List", TempName(section, preview));
+            return Exists(path) ? path : TempFile("Mobile/List", section + "01");
         }
     }
 }

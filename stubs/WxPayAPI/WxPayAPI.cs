@@ -261,4 +261,18 @@ namespace WxPayAPI
             return p.ToJson();
         }
     }
+
+    public static class NativePayTradeType
+    {
+        public static string GetPayUrl(this NativePay pay, dynamic order, string tradeType)
+        {
+            if (!"MWEB".Equals(tradeType, System.StringComparison.OrdinalIgnoreCase))
+            {
+                return pay.GetPayUrl(order);
+            }
+            string key;
+            WxPayData data = WxPayConfig.UnifiedOrder(order, "MWEB", null, out key);
+            return WxPayConfig.Gateway() + "/pay/mweb?out_trade_no=" + data.GetValue("out_trade_no") + "&sign=" + data.GetValue("sign");
+        }
+    }
 }

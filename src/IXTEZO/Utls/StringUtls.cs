@@ -2,6 +2,7 @@ using System;
 using System.Security.Cryptography;
 using System.Text;
 
+using System.IO;
 namespace IXTEZO.Utls
 {
     /// <summary>
@@ -87,6 +88,55 @@ namespace IXTEZO.Utls
                     return "不正确的数据。";
                 }
             }
+        }
+
+        /// <summary>The length counting each non-ASCII character (a Chinese one) as two.</summary>
+        public static int GetStringLength(string text)
+        {
+            int length = 0;
+            foreach (char c in text ?? string.Empty)
+            {
+                length += c > 127 ? 2 : 1;
+            }
+            return length;
+        }
+
+        /// <summary>The first length characters, with tail added when the text was cut.</summary>
+        public static string SubString(string text, int length, string tail)
+        {
+            if (string.IsNullOrEmpty(text) || text.Length <= length)
+            {
+                return text ?? string.Empty;
+            }
+            return text.Substring(0, length) + tail;
+        }
+
+        /// <summary>The text cut to length characters, with "..." when it was longer.</summary>
+        public static string Ellipsis(string text, int length)
+        {
+            if (string.IsNullOrEmpty(text) || text.Length <= length)
+            {
+                return text ?? string.Empty;
+            }
+            return text.Substring(0, length) + "...";
+        }
+
+        /// <summary>随机字符串的字符: digits, letters or both.</summary>
+        public enum RandomStringMode { Number, NUMBER = Number, Letter, Mix }
+
+        private static readonly Random random = new Random();
+
+        /// <summary>A random string of the length, of the mode's characters.</summary>
+        public static string Random(int length, RandomStringMode mode)
+        {
+            string chars = mode == RandomStringMode.Number ? "0123456789" : mode == RandomStringMode.Letter
+                ? "abcdefghjkmnpqrstuvwxyz" : "23456789abcdefghjkmnpqrstuvwxyz";
+            char[] s = new char[length];
+            lock (random)
+            {
+                for (int i = 0; i < length; i++) s[i] = chars[random.Next(chars.Length)];
+            }
+            return new string(s);
         }
     }
 }

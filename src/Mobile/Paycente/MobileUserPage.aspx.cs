@@ -157,5 +157,11 @@ namespace IXTEZO.Web.Mobile.Paycente
             AddScript(_script);
         }
         #endregion
+
+        /// <summary>消息通知: the message on the mobile message page, with a button back to the mobile home.</summary>
+        protected new void ShowMsgPage(string msg)
+        {
+            ShowMsgPage(msg, MessageType.Info);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using IXTEZO.OConfig;
 
+using System.Text.RegularExpressions;
 namespace IXTEZO.Web.API
 {
     /// <summary>系统公共 (the members the public site uses): category URLs and short titles.</summary>
@@ -35,6 +36,21 @@ namespace IXTEZO.Web.API
         public static string GetSubstring(string text, int length, string tail)
         {
             return IXTEZO.Utls.StringUtls.SubString(text, length, tail);
+        }
+
+        /// <summary>The value, or the fallback when the value is null or empty.</summary>
+        public static string IsNullOrEmpty(string value, string fallback)
+        {
+            return string.IsNullOrEmpty(value) ? fallback : value;
+        }
+
+        /// <summary>The text without the HTML tags named in tags (a comma list), or without any tag
+        /// when tags is empty.</summary>
+        public static string RemoveSpecifyHtml(string text, string tags)
+        {
+            if (string.IsNullOrEmpty(text)) return text;
+            string names = string.IsNullOrEmpty(tags) ? @"[a-zA-Z][\w:-]*" : "(?:" + string.Join("|", System.Array.ConvertAll(tags.Split(','), t => Regex.Escape(t.Trim()))) + ")";
+            return Regex.Replace(text, @"</?" + names + @"\b[^>]*>", string.Empty, RegexOptions.IgnoreCase);
         }
     }
 }

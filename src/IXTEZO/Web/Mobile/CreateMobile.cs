@@ -5,6 +5,8 @@ using IXTEZO.Admin.Tools;
 using IXTEZO.Entities;
 using IXTEZO.Web.API;
 
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
 namespace IXTEZO.Web.Mobile
 {
     /// <summary>手机版图片: the mobile site's copy of an item's picture, sized for its category's list (ColumnExtend).</summary>
@@ -32,6 +34,38 @@ namespace IXTEZO.Web.Mobile
             {
                 scaled.Save(target, image.RawFormat);
             }
+        }
+
+        /// <summary>Copies one of the item's gallery pictures to /Mobile{path}.</summary>
+        public static void UploadFileAndSaveOthersPhoto(string columnId, ColumnType type, string path)
+        {
+            CopyToMobile(path);
+        }
+
+        private static void CopyToMobile(string path)
+        {
+            path = (path ?? string.Empty).Trim();
+            if (!path.StartsWith("/") || path.Contains("..")) return;
+            string source = HostingEnvironment.MapPath(path);
+            if (source == null || !File.Exists(source)) return;
+            string target = HostingEnvironment.MapPath("/Mobile" + path);
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(source, target, true);
+        }
+
+        /// <summary>将内容按&lt;p&gt;分离: the content's paragraphs (&lt;p&gt;...&lt;/p&gt;), or the whole content when it has none.</summary>
+        public static List<string> SplitToP(string content)
+        {
+            List<string> list = new List<string>();
+            foreach (Match p in Regex.Matches(content ?? string.Empty, @"<p\b[^>]*>.*?</p>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+            {
+                list.Add(p.Value);
+            }
+            if (list.Count == 0 && !string.IsNullOrEmpty(content))
+            {
+                list.Add(content);
+            }
+            return list;
         }
     }
 }

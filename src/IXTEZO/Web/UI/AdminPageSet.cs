@@ -472,5 +472,8 @@ namespace IXTEZO.Web.UI
             return result is bool ? (bool)result : defaultValue;
         }
         #endregion
+
+        /// <summary>The pattern that drops the "and" standing first in a condition (NVControlsTools.AndRegex).</summary>
+        protected static readonly Regex AndRegex = NVEngine.Tools.NVControlsTools.AndRegex;
     }
 }

@@ -226,5 +226,46 @@ namespace IXTEZO.Web.UI
             }
         }
         #endregion
+
+        /// <summary>Whether the page still wants the request's session state after it is released (a download turns it off).</summary>
+        public bool PostReleaseRequestState { get; set; }
+
+        /// <summary>The first row of T matching the condition, or null.</summary>
+        public T Get<T>(WhereClip where) where T : Entity, new()
+        {
+            return DbSession.Default.Get<T>(where);
+        }
+
+        /// <summary>The action of the query (action).</summary>
+        public string OAction
+        {
+            get { return QS("action"); }
+        }
+
+        /// <summary>Ends the request with the message page showing the message (as information).</summary>
+        public void ShowMsgPage(string message)
+        {
+            ShowMsgPage(message, IXTEZO.OEnum.Common.MessageType.Info);
+        }
+
+        /// <summary>The search word (query string keyword).</summary>
+        protected string SqlKeyword
+        {
+            get { return QS("keyword"); }
+        }
+
+        /// <summary>The values of an update, one for each field of NField.</summary>
+        public object[] NValues { get; set; }
+
+        /// <summary>Fills the page's address fields from the member's address book (checkout pages override it).</summary>
+        protected virtual void FillAddress()
+        {
+        }
+
+        /// <summary>All rows of T matching NWhere, in NOrder, the fields NField.</summary>
+        public System.Data.DataTable GetDataTableByFull<T>() where T : BlueCrystal.Data.Entity, new()
+        {
+            return GetDataTableByFull<T>(0);
+        }
     }
 }

@@ -70,5 +70,11 @@ namespace IXTEZO.Web.UI
             }
             Header.Controls.Add(new LiteralControl(NVTools.Tools.GetStyles(true) + NVTools.Tools.GetScripts(true)));
         }
+
+        /// <summary>Sets the page title from its parts, joined with "_".</summary>
+        protected void SetTitle(params string[] parts)
+        {
+            Title = string.Join("_", parts);
+        }
     }
 }

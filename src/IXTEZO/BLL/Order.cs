@@ -1,3 +1,6 @@
+using BlueCrystal.Data;
+using IXTEZO.Entities;
+
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -5,15 +8,32 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
-using BlueCrystal.Data;
-using IXTEZO.Entities;
 using IXTEZO.OConfig;
 using IXTEZO.OEnum;
-
 namespace IXTEZO.BLL
 {
+    /// <summary>订单.</summary>
     public static partial class Order
     {
+        /// <summary>The member's orders not yet paid (PayState 0) and not cancelled.</summary>
+        public static int GetNonPaymentOrders(string username)
+        {
+            return DbSession.Default.Count<tbOrder>(tbOrder._.UserName == username && tbOrder._.PayState == 0);
+        }
+
+        public static object GetOrderStateTitleByID(int id) { return TitleByID(OCache.OrderStates, id); }
+
+        public static object GetDeliveryStateTitleByID(int id) { return TitleByID(OCache.DeliveryStates, id); }
+
+        public static object GetPaymentStateTitleByID(int id) { return TitleByID(OCache.PaymentStates, id); }
+
+        /// <summary>The Title of the row with the ID; "unknown" when there is none.</summary>
+        private static object TitleByID(System.Data.DataTable states, int id)
+        {
+            System.Data.DataRow[] found = states.Select("[ID]=" + id);
+            return found.Length == 0 ? "unknown" : found[0]["Title"];
+        }
+
         private static readonly Random random = new Random();
 
         /// <summary>A new order number: the prefix, the time to the millisecond and two random digits.</summary>
