@@ -205,7 +205,7 @@ namespace IXTEZO.Web.Tests
         {
             string u = "g" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string config = Path.Combine(site.SiteDir, "Web.config");
-            File.WriteAllText(config, File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
+            site.WriteWebConfig(File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
             System.Threading.Thread.Sleep(1500);
             try
             {
@@ -216,7 +216,7 @@ namespace IXTEZO.Web.Tests
             }
             finally
             {
-                File.WriteAllText(config, File.ReadAllText(config).Replace("<add key=\"CreateNews\" value=\"true\" /></appSettings>", "</appSettings>"));
+                site.WriteWebConfig(File.ReadAllText(config).Replace("<add key=\"CreateNews\" value=\"true\" /></appSettings>", "</appSettings>"));
                 System.Threading.Thread.Sleep(1500);
             }
             var row = site.Db.FromSql("SELECT FirstPage, MobilePage FROM tbNews WHERE Title = '" + u + "'").ToDataTable().Rows[0];

@@ -64,7 +64,7 @@ namespace IXTEZO.Web.Tests
         private void EditWebConfig(Func<string, string> edit)
         {
             string path = Path.Combine(site.SiteDir, "Web.config");
-            File.WriteAllText(path, edit(File.ReadAllText(path)));
+            site.WriteWebConfig(edit(File.ReadAllText(path)));
             Thread.Sleep(1500);
         }
         #endregion
@@ -340,7 +340,7 @@ namespace IXTEZO.Web.Tests
                 File.Delete(helper);
                 if (!Directory.Exists(Path.Combine(site.SiteDir, "Manager")))
                     Directory.Move(Path.Combine(site.SiteDir, "admin2024"), Path.Combine(site.SiteDir, "Manager"));
-                File.WriteAllText(config, original);
+                site.WriteWebConfig(original);
                 Thread.Sleep(1500);
             }
         }

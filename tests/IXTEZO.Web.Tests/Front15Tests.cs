@@ -103,7 +103,7 @@ namespace IXTEZO.Web.Tests
         {
             string config = Path.Combine(site.SiteDir, "Web.config");
             string text = File.ReadAllText(config);
-            File.WriteAllText(config, text.Replace("<appSettings>", "<appSettings><add key=\"CheckUser\" value=\"true\" />"));
+            site.WriteWebConfig(text.Replace("<appSettings>", "<appSettings><add key=\"CheckUser\" value=\"true\" />"));
             try
             {
                 Directory.CreateDirectory(Path.Combine(site.SiteDir, "uploadfiles"));
@@ -112,7 +112,7 @@ namespace IXTEZO.Web.Tests
             }
             finally
             {
-                File.WriteAllText(config, text);
+                site.WriteWebConfig(text);
             }
         }
 

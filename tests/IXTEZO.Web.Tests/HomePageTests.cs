@@ -37,7 +37,7 @@ namespace IXTEZO.Web.Tests
             string original = System.IO.File.ReadAllText(config);
             try
             {
-                System.IO.File.WriteAllText(config, original
+                site.WriteWebConfig(original
                     .Replace("key=\"MEnableMobile\" value=\"false\"", "key=\"MEnableMobile\" value=\"true\"")
                     .Replace("key=\"MSiteDomain\" value=\"\"", "key=\"MSiteDomain\" value=\"http://m.localhost/\""));
                 using (var client = site.Client(followRedirects: false))
@@ -50,7 +50,7 @@ namespace IXTEZO.Web.Tests
             }
             finally
             {
-                System.IO.File.WriteAllText(config, original);
+                site.WriteWebConfig(original);
             }
         }
 

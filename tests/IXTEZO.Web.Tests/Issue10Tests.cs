@@ -79,6 +79,28 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void TheNewsPageSizeSettingPagesTheListOfACategoryWithoutASizeOfItsOwn()
+        {
+            string old = Global("NewsPageSizeDefault");
+            try
+            {
+                Post(site.Admin(), "/Manager/site_columns_config.aspx", "txtNewsPageSizeDefault", "3", "Button2", "Button2");
+                site.Db.Excute("INSERT INTO tbNewsColumn (ParentID, Title, Enable) VALUES (1, 'pages10', 1)");
+                int id = Convert.ToInt32(site.Db.FromSql("select max(ID) from tbNewsColumn").ToScalar());
+                for (int i = 1; i <= 4; i++)
+                    site.Db.Excute("INSERT INTO tbNews (ColumnID, Title, Enable, ShowTime) VALUES (" + id + ", 'p10-" + i + "', 1, datetime('now','localtime','-" + i + " day'))");
+                string sid = site.Db.FromSql("select sid from VW_NewsColumn where ID = " + id).ToScalar().ToString();
+                string html = Get(site.Client(), "/News/News_List.aspx?sid=" + sid);
+                Assert.Equal(3, Regex.Matches(html, "p10-\\d").Count);
+                Assert.Contains("1/2页", html);
+            }
+            finally
+            {
+                site.SetGlobal("NewsPageSizeDefault", old);
+            }
+        }
+
+        [Fact]
         public void SmtpSettingsAreSavedAndTheTestMailReachesTheSink()
         {
             var client = site.Admin();
@@ -295,7 +317,7 @@ namespace IXTEZO.Web.Tests
             site.Db.Excute("insert into tbNews (ColumnID, Title, Enable, ShowTime, Content, DetaiPageURL, FirstPage) values (1, '新闻十', 1, '2020-01-01 00:00:00', '正文十', 'News01', '/html/news/k10')");
             Assert.Contains("name=\"ids\" value=\"4\"", Get(client, "/User/OneKeyHTML.aspx"));
             string config = System.IO.Path.Combine(site.SiteDir, "Web.config");
-            System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
+            site.WriteWebConfig(System.IO.File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
             System.Threading.Thread.Sleep(1500);
             try
             {
@@ -307,7 +329,7 @@ namespace IXTEZO.Web.Tests
             }
             finally
             {
-                System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("<add key=\"CreateNews\" value=\"true\" /></appSettings>", "</appSettings>"));
+                site.WriteWebConfig(System.IO.File.ReadAllText(config).Replace("<add key=\"CreateNews\" value=\"true\" /></appSettings>", "</appSettings>"));
                 System.Threading.Thread.Sleep(1500);
             }
             Assert.Contains("<h1>新闻十</h1>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "html", "news", "k10.html")));

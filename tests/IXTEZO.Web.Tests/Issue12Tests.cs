@@ -54,7 +54,7 @@ namespace IXTEZO.Web.Tests
             string config = SiteFile("Web.config");
             if (!File.ReadAllText(config).Contains("\"CreateNews\""))
             {
-                File.WriteAllText(config, File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
+                site.WriteWebConfig(File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
                 System.Threading.Thread.Sleep(1500);
             }
             using (var client = site.Admin())

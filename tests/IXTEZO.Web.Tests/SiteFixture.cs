@@ -76,11 +76,23 @@ namespace IXTEZO.Web.Tests
                 Db.Excute("INSERT INTO tbGlobal (Name, Value) VALUES ('" + name + "', '" + value + "')");
         }
 
-        /// <summary>Sets an app setting in the started site's Web.config (the site restarts on it).</summary>
+        /// <summary>
+        /// Writes the started site's Web.config. The site reads its app settings at the next request
+        /// without a restart, unless the file changes while a request runs (then it restarts after
+        /// that request, and a request meeting the restart is lost): so the write waits until the
+        /// previous answer's request has surely ended.
+        /// </summary>
+        public void WriteWebConfig(string text)
+        {
+            Thread.Sleep(500);
+            File.WriteAllText(Path.Combine(SiteDir, "Web.config"), text);
+        }
+
+        /// <summary>Sets an app setting in the started site's Web.config.</summary>
         public void SetAppSetting(string key, string value)
         {
             string path = Path.Combine(SiteDir, "Web.config");
-            File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), "(<add key=\"" + Regex.Escape(key) + "\" value=\")[^\"]*\"", m => m.Groups[1].Value + System.Security.SecurityElement.Escape(value) + "\""));
+            WriteWebConfig(Regex.Replace(File.ReadAllText(path), "(<add key=\"" + Regex.Escape(key) + "\" value=\")[^\"]*\"", m => m.Groups[1].Value + System.Security.SecurityElement.Escape(value) + "\""));
         }
 
         private void WaitUntilServing()
