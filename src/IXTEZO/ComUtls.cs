@@ -9,13 +9,13 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using BlueCrystal.Data;
-
 using System.Collections;
 using System.Linq;
 using System.Net;
 using System.Net.Mail;
 using System.Text;
 using System.Reflection;
+
 namespace IXTEZO
 {
     /// <summary>

@@ -4,9 +4,9 @@ using NPOI.XSSF.UserModel;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.HSSF.Util;
-
 using System.Collections.Generic;
 using System.Web.Hosting;
+
 namespace IXTEZO.Web.Manager
 {
     /// <summary>
@@ -45,7 +45,6 @@ namespace IXTEZO.Web.Manager
         public int ColumnIndex { get; set; }
         public ICell Cell { get; set; }
     }
-
 
     /// <summary>Excel 图片: the pictures anchored in a sheet (.xls and .xlsx), found through NPOI.</summary>
     public static class NpoiExtend

@@ -10,10 +10,10 @@ using IXTEZO.OConfig2;
 using IXTEZO.Web.API;
 using NVelocity;
 using NVEngine.Tools;
-
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+
 namespace NVTools
 {
     /// <summary>

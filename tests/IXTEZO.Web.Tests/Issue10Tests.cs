@@ -122,7 +122,7 @@ namespace IXTEZO.Web.Tests
                 foreach (var k in keys) site.SetGlobal(k, old[k]);
             }
         }
-    
+
         [Fact]
         public void NavigationMenuEntryIsAddedDisabledAndDeleted()
         {
@@ -137,7 +137,7 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("1 条记录已被删除", Post(client, "/Manager/Mune_config.aspx", "chkItem", oid, "__EVENTTARGET", "LinkButton1"));
             Assert.DoesNotContain(oid, System.IO.File.ReadAllText(file));
         }
-    
+
         [Fact]
         public void SiteMapCategoryAndEntryAreWrittenToTheHtmlAndXmlSiteMaps()
         {
@@ -185,7 +185,7 @@ namespace IXTEZO.Web.Tests
             Assert.Equal(30, (row.ToTime - row.FormTime).Days);
             Assert.Contains("s10.example.com", Get(client, "/Manager/subsite_info.aspx"));
         }
-    
+
         [Fact]
         public void CustomFormGetsFieldsAndItsSubmissionsAreListedAndAnswered()
         {
@@ -210,7 +210,7 @@ namespace IXTEZO.Web.Tests
             Assert.Equal(string.Format("$${0}||李四$${1}||2$$", fields[0]["ID"], fields[1]["ID"]), row["Other"]);
             Assert.Equal("已回复十", row["ManagerReply"]);
         }
-    
+
         /// <summary>An Excel book (xlsx or xls) of a title row and two rows, built with NPOI.</summary>
         private static byte[] Book(bool xlsx)
         {
@@ -254,7 +254,7 @@ namespace IXTEZO.Web.Tests
             Post(client, "/Manager/daoru01.aspx", "chkItem", import.ID.ToString(), "__EVENTTARGET", "LinkDel");
             Assert.Equal(0L, Convert.ToInt64(site.Db.FromSql("select count(*) from sqlite_master where name = '" + import.TbName + "'").ToScalar()));
         }
-    
+
         [Fact]
         public void TemplateCategoryFolderIsScannedIntoATemplateRecord()
         {
@@ -291,7 +291,7 @@ namespace IXTEZO.Web.Tests
             Assert.Equal("<b>hi</b>", site.Db.FromSql("select Content from tbNVControls where Mark = 'demo10'").ToScalar());
             Assert.Contains("demo10", Get(client, "/Manager/nvcontrols.aspx"));
         }
-    
+
         [Fact]
         public void TemplateFileIsEditedKeepingABackupAndTheChooserListsTemplateFolders()
         {
@@ -309,7 +309,7 @@ namespace IXTEZO.Web.Tests
             System.IO.File.WriteAllText(System.IO.Path.Combine(news, "index.html"), "<p></p>");
             Assert.Contains("data-name=\"List10\"", Get(client, "/Manager/nvtemps.aspx?type=news&page=nvtemps"));
         }
-    
+
         [Fact]
         public void OneClickRegenerationWritesTheNewsPagesAndReportsProgressAsJson()
         {
@@ -335,7 +335,7 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("<h1>新闻十</h1>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "html", "news", "k10.html")));
             Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, "sitemap.xml")));
         }
-    
+
         [Fact]
         public void WatermarkSettingsAreSavedWhileWatermarkingIsOn()
         {

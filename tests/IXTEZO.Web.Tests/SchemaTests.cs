@@ -102,7 +102,7 @@ namespace IXTEZO.Web.Tests
                     File.Delete(db);
             }
         }
-    
+
         [Fact]
         public void AnEntityRoundTripsThroughTheOrmWithItsClrTypes()
         {

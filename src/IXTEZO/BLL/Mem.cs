@@ -1,12 +1,12 @@
 using System.Linq;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
-
 using System.Web;
 using System;
 using IXTEZO.OEnum;
 using IXTEZO.OEnum.Mem;
 using IXTEZO.Utls;
+
 namespace IXTEZO.BLL
 {
     /// <summary>会员 (the members the public site uses).</summary>

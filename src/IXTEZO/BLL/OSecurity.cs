@@ -2,11 +2,11 @@ using System;
 using System.Web;
 using IXTEZO.OConfig;
 using IXTEZO.Utls.Image;
-
 using System.Linq;
 using System.Text.RegularExpressions;
 using IXTEZO.OEnum.Common;
 using IXTEZO.Utls;
+
 namespace IXTEZO.BLL
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using BlueCrystal.Data;
 using IXTEZO.Entities;
-
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -10,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Web;
 using IXTEZO.OConfig;
 using IXTEZO.OEnum;
+
 namespace IXTEZO.BLL
 {
     /// <summary>订单.</summary>

@@ -1,5 +1,4 @@
 using System.Data;
-
 using System;
 using System.Web;
 using BlueCrystal.Data;
@@ -7,6 +6,7 @@ using IXTEZO.Data;
 using IXTEZO.Entities;
 using IXTEZO.OConfig;
 using IXTEZO.OEnum.Common;
+
 namespace IXTEZO.BLL
 {
     /// <summary>站点 (the members the public site uses): looking up rows of category tables.</summary>

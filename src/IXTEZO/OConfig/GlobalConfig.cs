@@ -1,7 +1,7 @@
 using NVEngine.Tools;
-
 using BlueCrystal.Data;
 using IXTEZO.Entities;
+
 namespace IXTEZO.OConfig
 {
     /// <summary>

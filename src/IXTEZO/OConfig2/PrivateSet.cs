@@ -1,11 +1,11 @@
 using NVEngine.Tools;
-
 using System;
 using System.Linq;
 using System.Web.UI.WebControls;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
 using IXTEZO.Web.API;
+
 namespace IXTEZO.OConfig2
 {
     /// <summary>

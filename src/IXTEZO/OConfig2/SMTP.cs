@@ -1,9 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Web;
-
 using NVEngine.Tools;
 using System.Web.Hosting;
+
 namespace IXTEZO.OConfig2
 {
     /// <summary>

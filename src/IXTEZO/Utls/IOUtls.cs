@@ -1,10 +1,10 @@
 using System.IO;
 using System.Web;
 using System.Web.Hosting;
-
 using System.Text;
 using System;
 using System.Linq;
+
 namespace IXTEZO.Utls
 {
     /// <summary>

@@ -1,8 +1,8 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
-
 using System.IO;
+
 namespace IXTEZO.Utls
 {
     /// <summary>

@@ -1,10 +1,10 @@
 using System.Configuration;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
-
 using System.Collections;
 using System.Collections.Generic;
 using System.Web;
+
 namespace NVEngine.Tools
 {
     /// <summary>

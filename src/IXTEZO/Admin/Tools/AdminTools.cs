@@ -2,13 +2,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Web;
 using BlueCrystal.Data;
-
 using System;
 using System.Linq;
 using IXTEZO.Entities;
 using NVEngine.Tools;
 using IXTEZO.Web.UI;
 using System.Reflection;
+
 namespace IXTEZO.Admin.Tools
 {
     /// <summary>

@@ -1,6 +1,6 @@
 using IXTEZO.OConfig;
-
 using System.Text.RegularExpressions;
+
 namespace IXTEZO.Web.API
 {
     /// <summary>系统公共 (the members the public site uses): category URLs and short titles.</summary>

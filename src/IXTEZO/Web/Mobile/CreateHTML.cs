@@ -1,5 +1,4 @@
 using IXTEZO.Entities;
-
 using BlueCrystal.Data;
 using NVEngine.Tools;
 using System.Data;
@@ -7,6 +6,7 @@ using System.IO;
 using System.Web;
 using System.Web.Hosting;
 using NVelocity;
+
 namespace IXTEZO.Web.Mobile
 {
     /// <summary>

@@ -4,9 +4,9 @@ using System.Web.Hosting;
 using IXTEZO.Admin.Tools;
 using IXTEZO.Entities;
 using IXTEZO.Web.API;
-
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+
 namespace IXTEZO.Web.Mobile
 {
     /// <summary>手机版图片: the mobile site's copy of an item's picture, sized for its category's list (ColumnExtend).</summary>

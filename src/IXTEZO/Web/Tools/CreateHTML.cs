@@ -4,12 +4,12 @@ using System.Web.Hosting;
 using BlueCrystal.Data;
 using IXTEZO.Entities;
 using NVelocity;
-
 using NVEngine.Tools;
 using System.Data;
 using System.Text;
 using IXTEZO.Utls;
 using System.Reflection;
+
 namespace IXTEZO.Web.Tools
 {
     /// <summary>
