@@ -311,20 +311,18 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void RenamingTheBackEndFolderMovesItAndTheSettings()
         {
-            // Stands for site_adv_config.aspx, which keeps the new name in the session before it sends
-            // the browser on to processed.aspx.
-            string helper = Path.Combine(site.SiteDir, "set_folder_name.aspx");
             string config = Path.Combine(site.SiteDir, "Web.config");
             string original = File.ReadAllText(config);
-            File.WriteAllText(helper, "<%@ Page Language=\"C#\" %><% Session[\"OverrideManagerPath\"] = Request.QueryString[\"v\"]; %>");
             try
             {
                 using (var client = Client())
                 {
                     Login(client);
-                    Assert.Contains("参数错误", Text(Referred(client, "/Manager/processed.aspx?action=modify", "/Manager/site_adv_config.aspx")));
-                    Get(client, "/set_folder_name.aspx?v=admin2024");
-                    Assert.Contains("/admin2024/del_html.aspx", Text(Referred(client, "/Manager/processed.aspx?action=modify", "/Manager/site_adv_config.aspx")));
+                    Assert.Contains("参数错误", Text(Referred(client, "/tools/processed.aspx?action=modify", "/Manager/site_adv_config.aspx")));
+                    // The advanced settings keep the new name in the session and send the browser on.
+                    Assert.Contains("window.top.location='/tools/processed.aspx?action=modify'",
+                        Text(PostFor(client, "/Manager/site_adv_config.aspx", "txtOverrideManagerPath", "admin2024", "Button4", "Button4")));
+                    Assert.Contains("/admin2024/del_html.aspx", Text(Referred(client, "/tools/processed.aspx?action=modify", "/Manager/site_adv_config.aspx")));
                     Thread.Sleep(2000);
                     Assert.True(Directory.Exists(Path.Combine(site.SiteDir, "admin2024")));
                     Assert.False(Directory.Exists(Path.Combine(site.SiteDir, "Manager")));
@@ -337,7 +335,6 @@ namespace IXTEZO.Web.Tests
             }
             finally
             {
-                File.Delete(helper);
                 if (!Directory.Exists(Path.Combine(site.SiteDir, "Manager")))
                     Directory.Move(Path.Combine(site.SiteDir, "admin2024"), Path.Combine(site.SiteDir, "Manager"));
                 site.WriteWebConfig(original);
