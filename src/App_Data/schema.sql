@@ -2005,27 +2005,29 @@ SELECT c.*, t.sid AS sid,
 FROM [tbTemplateColumn] c JOIN t ON t.ID = c.ID;
 
 CREATE VIEW [VW_FilesColumn] AS
-WITH RECURSIVE t(ID, sid, depth) AS (
-    SELECT ID, printf('%04d', ID), 0 FROM [tbFilesColumn]
+WITH RECURSIVE t(ID, sid, depth, directory) AS (
+    SELECT ID, printf('%04d', ID), 0, '' FROM [tbFilesColumn]
         WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbFilesColumn])
     UNION ALL
-    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1,
+        CASE WHEN t.directory = '' THEN IFNULL(c.Path, '') ELSE t.directory || '/' || IFNULL(c.Path, '') END
         FROM [tbFilesColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
 )
-SELECT c.*, t.sid AS sid,
+SELECT c.*, t.sid AS sid, t.directory AS directory,
     substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
     (SELECT COUNT(*) FROM [tbFiles] i WHERE i.ColumnID = c.ID) AS PostSum
 FROM [tbFilesColumn] c JOIN t ON t.ID = c.ID;
 
 CREATE VIEW [VW_PictureColumn] AS
-WITH RECURSIVE t(ID, sid, depth) AS (
-    SELECT ID, printf('%04d', ID), 0 FROM [tbPictureColumn]
+WITH RECURSIVE t(ID, sid, depth, directory) AS (
+    SELECT ID, printf('%04d', ID), 0, '' FROM [tbPictureColumn]
         WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbPictureColumn])
     UNION ALL
-    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1
+    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1,
+        CASE WHEN t.directory = '' THEN IFNULL(c.Path, '') ELSE t.directory || '/' || IFNULL(c.Path, '') END
         FROM [tbPictureColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
 )
-SELECT c.*, t.sid AS sid,
+SELECT c.*, t.sid AS sid, t.directory AS directory,
     substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
     (SELECT COUNT(*) FROM [tbPicture] i WHERE i.ColumnID = c.ID) AS PostSum
 FROM [tbPictureColumn] c JOIN t ON t.ID = c.ID;
@@ -2369,12 +2371,15 @@ INSERT INTO [tbPayMethod] ([ID], [Flag], [Title], [ShortDesc], [OrderID], [Enabl
 -- Delivery methods.
 INSERT INTO [tbDeliveryMethod] ([ID], [Title], [Price], [ShortDesc], [OrderID], [Enable]) VALUES (1, '快递', 10.00, '', 10, 1);
 
--- Order, payment and delivery states (order: 1 new; payment: 2 unpaid, 3 paid; delivery: 1 not
--- shipped, 5 receipt confirmed).
+-- Order, payment and delivery states (order: 1 new, 5 abandoned, 6 cancelled; payment: 2 unpaid,
+-- 3 paid; delivery: 1 not shipped, 5 receipt confirmed), and the ratings a member gives when
+-- confirming receipt (tbEndingColumn).
 INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (1, '未确认');
 INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (2, '已确认');
 INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (3, '已完成');
 INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (4, '已取消');
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (5, '废弃订单');
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (6, '已取消');
 INSERT INTO [tbPayState] ([ID], [Title]) VALUES (1, '待确认');
 INSERT INTO [tbPayState] ([ID], [Title]) VALUES (2, '未付款');
 INSERT INTO [tbPayState] ([ID], [Title]) VALUES (3, '已付款');
@@ -2383,6 +2388,9 @@ INSERT INTO [tbDeliveryState] ([ID], [Title]) VALUES (2, '配货中');
 INSERT INTO [tbDeliveryState] ([ID], [Title]) VALUES (3, '已发货');
 INSERT INTO [tbDeliveryState] ([ID], [Title]) VALUES (4, '已签收');
 INSERT INTO [tbDeliveryState] ([ID], [Title]) VALUES (5, '已确认收货');
+INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (1, '满意', 10);
+INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (2, '一般', 20);
+INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (3, '不满意', 30);
 
 -- Member groups: new registrations join group 3, synchronised users group 2.
 INSERT INTO [tbUserGroup] ([ID], [Title], [KeyName], [ShortDesc], [Discount], [Authority], [OrderID], [Enable]) VALUES (1, '游客', 'guest', '', 1.00, '', 10, 1);
@@ -2395,6 +2403,7 @@ INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('SiteName', '企业网站');
 INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('MetaKeyword', '企业网站,网站建设');
 INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('MetaDescription', '企业网站的首页');
 INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('EnableVerifyCode', 'true');
+INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('SiteMapColumn', '0|0|0|0|0');
 
 -- Choices of the member and application forms.
 INSERT INTO [tbIndustry] ([ID], [Title]) VALUES (1, '其他');
@@ -2402,49 +2411,3 @@ INSERT INTO [tbAgentApplyColumn] ([ID], [Title], [OrderID], [Enable]) VALUES (1,
 INSERT INTO [tbPosition] ([ID], [Title]) VALUES (1, '其他');
 INSERT INTO [tbEdu] ([ID], [Title]) VALUES (1, '本科');
 INSERT INTO [tbEdu] ([ID], [Title]) VALUES (2, '其他');
-
--- issue 11
--- The attachment and picture folders with their directory: the Path of each folder below the
--- root joined by '/' ("ZL/NB"), where the upload handler saves their files.
-DROP VIEW [VW_FilesColumn];
-DROP VIEW [VW_PictureColumn];
-
-CREATE VIEW [VW_FilesColumn] AS
-WITH RECURSIVE t(ID, sid, depth, directory) AS (
-    SELECT ID, printf('%04d', ID), 0, '' FROM [tbFilesColumn]
-        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbFilesColumn])
-    UNION ALL
-    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1,
-        CASE WHEN t.directory = '' THEN IFNULL(c.Path, '') ELSE t.directory || '/' || IFNULL(c.Path, '') END
-        FROM [tbFilesColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
-)
-SELECT c.*, t.sid AS sid, t.directory AS directory,
-    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
-    (SELECT COUNT(*) FROM [tbFiles] i WHERE i.ColumnID = c.ID) AS PostSum
-FROM [tbFilesColumn] c JOIN t ON t.ID = c.ID;
-
-CREATE VIEW [VW_PictureColumn] AS
-WITH RECURSIVE t(ID, sid, depth, directory) AS (
-    SELECT ID, printf('%04d', ID), 0, '' FROM [tbPictureColumn]
-        WHERE ParentID = 0 OR ParentID NOT IN (SELECT ID FROM [tbPictureColumn])
-    UNION ALL
-    SELECT c.ID, t.sid || ',' || printf('%04d', c.ID), t.depth + 1,
-        CASE WHEN t.directory = '' THEN IFNULL(c.Path, '') ELSE t.directory || '/' || IFNULL(c.Path, '') END
-        FROM [tbPictureColumn] c JOIN t ON c.ParentID = t.ID WHERE t.depth < 16
-)
-SELECT c.*, t.sid AS sid, t.directory AS directory,
-    substr('　　　　　　　　　　　　　　　　', 1, t.depth) || CASE WHEN t.depth > 0 THEN '├ ' ELSE '' END || c.Title AS ReName,
-    (SELECT COUNT(*) FROM [tbPicture] i WHERE i.ColumnID = c.ID) AS PostSum
-FROM [tbPictureColumn] c JOIN t ON t.ID = c.ID;
-
--- issue 17
--- Order states 5 and 6 of the checkout pages (OEnum.OrderState: 5 废弃订单, 6 已取消).
-INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (5, '废弃订单');
-INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (6, '已取消');
--- Ratings a member gives when confirming receipt.
-INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (1, '满意', 10);
-INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (2, '一般', 20);
-INSERT INTO [tbEndingColumn] ([ID], [Title], [OrderID]) VALUES (3, '不满意', 30);
-
--- issue 10
-INSERT INTO [tbGlobal] ([Name], [Value]) VALUES ('SiteMapColumn', '0|0|0|0|0');
