@@ -98,22 +98,24 @@ namespace IXTEZO.Web.Tests
             string pre = string.Join("&", fields.Select(f => f.Key + "=" + f.Value));
             Func<string, string[]> signed = key => fields.SelectMany(f => new[] { f.Key, f.Value }).Concat(new[] { "sign_type", "MD5", "sign", Md5(pre + key) }).ToArray();
             using (var gateway = new Gateway())
-            try
             {
-                using (HttpClient client = site.Client())
+                try
                 {
-                    Assert.Equal("fail", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed(Key)))));
-                    site.SetAppSetting("AlipayGateway", gateway.Url + "/gateway.do");
-                    Assert.Equal("fail", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed("wrong")))));
-                    Assert.Equal(2, site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst().PayState);
-                    Assert.Equal("success", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed(Key)))));
-                    tbOrder order = site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst();
-                    Assert.Equal(new object[] { 3, true, 1 }, new object[] { order.PayState, order.isLock, order.ActPayMethod });
+                    using (HttpClient client = site.Client())
+                    {
+                        Assert.Equal("fail", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed(Key)))));
+                        site.SetAppSetting("AlipayGateway", gateway.Url + "/gateway.do");
+                        Assert.Equal("fail", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed("wrong")))));
+                        Assert.Equal(2, site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst().PayState);
+                        Assert.Equal("success", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed(Key)))));
+                        tbOrder order = site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst();
+                        Assert.Equal(new object[] { 3, true, 1 }, new object[] { order.PayState, order.isLock, order.ActPayMethod });
+                    }
                 }
-            }
-            finally
-            {
-                site.SetAppSetting("AlipayGateway", "http://127.0.0.1:9/gateway.do");
+                finally
+                {
+                    site.SetAppSetting("AlipayGateway", "http://127.0.0.1:9/gateway.do");
+                }
             }
         }
 
