@@ -23,12 +23,12 @@ namespace IXTEZO.Web.Tests
     // A started site of their own: these tests point the gateway settings of Web.config at a
     // gateway of their own and keep sessions.
     [Collection("checkout")]
-    public class Issue17Tests
+    public class CheckoutTests
     {
         private readonly SiteFixture site;
         private const string Key = "key-17";
 
-        public Issue17Tests(SiteFixture site)
+        public CheckoutTests(SiteFixture site)
         {
             this.site = site;
             site.Db.Update<tbGlobal>(tbGlobal._.Value, "false", tbGlobal._.Name == "EnableVerifyCode");

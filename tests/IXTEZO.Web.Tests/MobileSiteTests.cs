@@ -15,12 +15,12 @@ using static IXTEZO.Web.Tests.WebForms;
 namespace IXTEZO.Web.Tests
 {
     [Collection("site")]
-    public class Issue18Tests
+    public class MobileSiteTests
     {
         private const string Phone = "Mozilla/5.0 (iPhone; CPU iPhone OS 16_0 like Mac OS X) AppleWebKit/605.1.15 Mobile/15E148";
         private readonly SiteFixture site;
 
-        public Issue18Tests(SiteFixture site)
+        public MobileSiteTests(SiteFixture site)
         {
             this.site = site;
             site.SetGlobal("EnableVerifyCode", "false");

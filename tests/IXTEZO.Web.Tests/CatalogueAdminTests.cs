@@ -13,11 +13,11 @@ using static IXTEZO.Web.Tests.WebForms;
 namespace IXTEZO.Web.Tests
 {
     [Collection("site")]
-    public class Admin6Tests
+    public class CatalogueAdminTests
     {
         private readonly SiteFixture site;
 
-        public Admin6Tests(SiteFixture site)
+        public CatalogueAdminTests(SiteFixture site)
         {
             this.site = site;
         }

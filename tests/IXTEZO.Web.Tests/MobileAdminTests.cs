@@ -14,18 +14,18 @@ using static IXTEZO.Web.Tests.WebForms;
 
 namespace IXTEZO.Web.Tests
 {
-    [CollectionDefinition("issue12")]
-    public class Issue12Collection : ICollectionFixture<SiteFixture> { }
+    [CollectionDefinition("mobileadmin")]
+    public class MobileAdminCollection : ICollectionFixture<SiteFixture> { }
 
     // A started site of their own: the thumbnail sizes and the batch rewrite app settings and every
     // product and project category's size, which other tests read.
-    [Collection("issue12")]
-    public class Issue12Tests
+    [Collection("mobileadmin")]
+    public class MobileAdminTests
     {
         private const string Photo = "/Skins/Default/img/logo.gif";
         private readonly SiteFixture site;
 
-        public Issue12Tests(SiteFixture site)
+        public MobileAdminTests(SiteFixture site)
         {
             this.site = site;
         }

@@ -19,12 +19,12 @@ using static IXTEZO.Web.Tests.WebForms;
 namespace IXTEZO.Web.Tests
 {
     [Collection("site")]
-    public class Issue13Tests
+    public class WeChatTests
     {
         private const string BaseID = "gh_i13", Token = "tok-i13";
         private readonly SiteFixture site;
 
-        public Issue13Tests(SiteFixture site)
+        public WeChatTests(SiteFixture site)
         {
             this.site = site;
         }

@@ -1,4 +1,4 @@
-// Admin jobs of issue 5 through HTTP: guestbook, recycle bin, news comments (points) and news
+// The back end's news through HTTP: guestbook, recycle bin, news comments (points) and news
 // categories (friendly-URL rows).
 using System;
 using System.Collections.Generic;
@@ -14,11 +14,11 @@ using static IXTEZO.Web.Tests.WebForms;
 namespace IXTEZO.Web.Tests
 {
     [Collection("site")]
-    public class Admin5Tests
+    public class NewsAdminTests
     {
         private readonly SiteFixture site;
 
-        public Admin5Tests(SiteFixture site)
+        public NewsAdminTests(SiteFixture site)
         {
             this.site = site;
         }

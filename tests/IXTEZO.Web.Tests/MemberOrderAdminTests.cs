@@ -14,11 +14,11 @@ using static IXTEZO.Web.Tests.WebForms;
 namespace IXTEZO.Web.Tests
 {
     [Collection("site")]
-    public class Admin9Tests
+    public class MemberOrderAdminTests
     {
         private readonly SiteFixture site;
 
-        public Admin9Tests(SiteFixture site)
+        public MemberOrderAdminTests(SiteFixture site)
         {
             this.site = site;
         }

@@ -13,11 +13,11 @@ using static IXTEZO.Web.Tests.WebForms;
 namespace IXTEZO.Web.Tests
 {
     [Collection("site")]
-    public class Admin8Tests
+    public class PromotionAdminTests
     {
         private readonly SiteFixture site;
 
-        public Admin8Tests(SiteFixture site)
+        public PromotionAdminTests(SiteFixture site)
         {
             this.site = site;
         }

@@ -1,6 +1,6 @@
-// Issue 15's public jobs through HTTP: file downloads, comment lists, the newsletter, sending an
+// The public site's services through HTTP: file downloads, comment lists, the newsletter, sending an
 // item to a friend with its promotion link, newsletter tracking, account activation and the
-// favourites / copy-URL pages. They have a started site of their own (collection "front15").
+// favourites / copy-URL pages. They have a started site of their own (collection "frontservice").
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,15 +13,15 @@ using Xunit;
 
 namespace IXTEZO.Web.Tests
 {
-    [CollectionDefinition("front15")]
-    public class Front15Collection : ICollectionFixture<SiteFixture> { }
+    [CollectionDefinition("frontservice")]
+    public class FrontServiceCollection : ICollectionFixture<SiteFixture> { }
 
-    [Collection("front15")]
-    public class Front15Tests
+    [Collection("frontservice")]
+    public class FrontServiceTests
     {
         private readonly SiteFixture site;
 
-        public Front15Tests(SiteFixture site)
+        public FrontServiceTests(SiteFixture site)
         {
             this.site = site;
             site.SetGlobal("EnableVerifyCode", "false");

@@ -20,13 +20,13 @@ namespace IXTEZO.Web.Tests
     public class MobilePayCollection : ICollectionFixture<SiteFixture> { }
 
     [Collection("mobilepay")]
-    public class Issue18PayTests
+    public class MobilePaymentTests
     {
         private const string Phone = "Mozilla/5.0 (iPhone; CPU iPhone OS 16_0 like Mac OS X) AppleWebKit/605.1.15 Mobile/15E148";
         private const string Key = "key-18";
         private readonly SiteFixture site;
 
-        public Issue18PayTests(SiteFixture site)
+        public MobilePaymentTests(SiteFixture site)
         {
             this.site = site;
             site.SetGlobal("EnableVerifyCode", "false");

@@ -16,11 +16,11 @@ using static IXTEZO.Web.Tests.WebForms;
 namespace IXTEZO.Web.Tests
 {
     [Collection("site")]
-    public class Issue11Tests
+    public class FilesAdminTests
     {
         private readonly SiteFixture site;
 
-        public Issue11Tests(SiteFixture site)
+        public FilesAdminTests(SiteFixture site)
         {
             this.site = site;
         }

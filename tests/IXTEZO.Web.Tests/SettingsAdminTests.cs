@@ -1,5 +1,5 @@
 // The back end's site settings, navigation, templates, site maps, custom pages, custom forms,
-// Excel import and one-click static pages (issue 10), through HTTP.
+// Excel import and one-click static pages, through HTTP.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,11 +14,11 @@ using static IXTEZO.Web.Tests.WebForms;
 namespace IXTEZO.Web.Tests
 {
     [Collection("site")]
-    public class Issue10Tests
+    public class SettingsAdminTests
     {
         private readonly SiteFixture site;
 
-        public Issue10Tests(SiteFixture site)
+        public SettingsAdminTests(SiteFixture site)
         {
             this.site = site;
         }

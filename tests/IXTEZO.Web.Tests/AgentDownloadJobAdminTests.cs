@@ -13,11 +13,11 @@ using static IXTEZO.Web.Tests.WebForms;
 namespace IXTEZO.Web.Tests
 {
     [Collection("site")]
-    public class Admin7Tests
+    public class AgentDownloadJobAdminTests
     {
         private readonly SiteFixture site;
 
-        public Admin7Tests(SiteFixture site)
+        public AgentDownloadJobAdminTests(SiteFixture site)
         {
             this.site = site;
         }
