@@ -105,7 +105,7 @@ namespace JdPay.signature
 {
     public static class Des3
     {
-        public static string Des3EncryptECB(byte[] key, string text)
+        internal static string Des3EncryptECB(byte[] key, string text)
         {
             using (var des = Create(key))
             using (ICryptoTransform t = des.CreateEncryptor())
@@ -156,7 +156,7 @@ namespace JdPay.signature
     /// <summary>RSA with PKCS#1 type-1 padding, by the key's own numbers (keys in .NET's XML form).</summary>
     public static class RSACoder
     {
-        public static string encryptByPrivateKey(string text, string privateKeyXml)
+        internal static string encryptByPrivateKey(string text, string privateKeyXml)
         {
             RSAParameters p = Key(privateKeyXml, true);
             int k = p.Modulus.Length;

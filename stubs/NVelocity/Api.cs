@@ -12,9 +12,7 @@ namespace NVelocity.Context
     {
         object Put(string key, object value);
         object Get(string key);
-        bool ContainsKey(object key);
         object Remove(object key);
-        object[] Keys { get; }
     }
 }
 
@@ -27,12 +25,7 @@ namespace NVelocity.Runtime
         public VelocityException(string message, string templateName, int line, Exception inner = null)
             : base((string.IsNullOrEmpty(templateName) ? "" : templateName + ": ") + message + " at line " + line, inner)
         {
-            TemplateName = templateName;
-            Line = line;
         }
-
-        public string TemplateName { get; private set; }
-        public int Line { get; private set; }
     }
 }
 
@@ -59,12 +52,6 @@ namespace NVelocity
             return key != null && values.TryGetValue(key, out v) ? v : null;
         }
 
-        public bool ContainsKey(object key)
-        {
-            var k = key as string;
-            return k != null && values.ContainsKey(k);
-        }
-
         public object Remove(object key)
         {
             var k = key as string;
@@ -72,11 +59,6 @@ namespace NVelocity
             if (k == null || !values.TryGetValue(k, out old)) return null;
             values.Remove(k);
             return old;
-        }
-
-        public object[] Keys
-        {
-            get { var keys = new object[values.Count]; int i = 0; foreach (var k in values.Keys) keys[i++] = k; return keys; }
         }
     }
 
@@ -107,23 +89,10 @@ namespace NVelocity.App
 {
     public class VelocityEngine
     {
-        /// <summary>Parses template text; throws <see cref="VelocityException"/> with the line of a syntax error.</summary>
-        public static Template Parse(string text)
-        {
-            return Parse(text, null);
-        }
-
-        /// <summary>Same, naming the template (e.g. its path) in error messages.</summary>
+        /// <summary>Parses template text, naming the template (e.g. its path) in error messages; throws <see cref="VelocityException"/> with the line of a syntax error.</summary>
         public static Template Parse(string text, string name)
         {
             return new Template(new Parser(text ?? "", name, 0, true).ParseTemplate(), name);
-        }
-
-        /// <summary>Parses and merges in one go. Returns true; errors throw <see cref="VelocityException"/>.</summary>
-        public bool Evaluate(IContext context, TextWriter writer, string logTag, string text)
-        {
-            Parse(text, logTag).Merge(context, writer);
-            return true;
         }
     }
 }

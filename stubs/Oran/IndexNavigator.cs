@@ -1,6 +1,6 @@
 // Stands in for Oran.WebControl.IndexNavigator: the pager under the back end's lists. It writes the
 // record count and links to the other pages of the list, each the current address with the page
-// number in the query string (key QueryKey, "page"); the list page reads that number back.
+// number in the query string (key "page"); the list page reads that number back.
 using System;
 using System.Collections.Specialized;
 using System.Text;
@@ -12,14 +12,10 @@ namespace Oran.WebControl
 {
     public class IndexNavigator : System.Web.UI.WebControls.WebControl
     {
-        private string queryKey = "page";
         private int pageSize = 20;
         private int pageIndex = 1;
 
         public IndexNavigator() : base(HtmlTextWriterTag.Div) { }
-
-        /// <summary>The query-string key that carries the page number.</summary>
-        public string QueryKey { get { return queryKey; } set { queryKey = value; } }
 
         public int RecordCount { get; set; }
 
@@ -35,7 +31,7 @@ namespace Oran.WebControl
         {
             HttpRequest request = Context.Request;
             NameValueCollection query = HttpUtility.ParseQueryString(request.Url.Query);
-            query[QueryKey] = page.ToString();
+            query["page"] = page.ToString();
             return request.Path + "?" + query.ToString();
         }
 

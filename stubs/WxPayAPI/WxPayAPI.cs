@@ -25,9 +25,9 @@ namespace WxPayAPI
 
         public void SetValue(string key, object value) { values[key] = value; }
         public object GetValue(string key) { object v; values.TryGetValue(key, out v); return v; }
-        public bool IsSet(string key) { object v; return values.TryGetValue(key, out v) && v != null; }
+        internal bool IsSet(string key) { object v; return values.TryGetValue(key, out v) && v != null; }
 
-        public string ToXml()
+        internal string ToXml()
         {
             var sb = new StringBuilder("<xml>");
             foreach (var kv in values.Where(kv => kv.Value != null))
@@ -35,7 +35,7 @@ namespace WxPayAPI
             return sb.Append("</xml>").ToString();
         }
 
-        public static WxPayData FromXml(string xml)
+        internal static WxPayData FromXml(string xml)
         {
             var data = new WxPayData();
             var doc = new XmlDocument { XmlResolver = null };
@@ -46,7 +46,7 @@ namespace WxPayAPI
         }
 
         /// <summary>"a=1&amp;b=2": the non-empty fields but sign, in ordinal order.</summary>
-        public string ToUrl()
+        internal string ToUrl()
         {
             return string.Join("&", values.Where(kv => kv.Key != "sign" && kv.Value != null && kv.Value.ToString().Length > 0).Select(kv => kv.Key + "=" + kv.Value));
         }
@@ -56,13 +56,13 @@ namespace WxPayAPI
             return "{" + string.Join(",", values.Select(kv => "\"" + kv.Key + "\":\"" + HttpUtility.JavaScriptStringEncode(Convert.ToString(kv.Value)) + "\"")) + "}";
         }
 
-        public string MakeSign(string key)
+        internal string MakeSign(string key)
         {
             using (MD5 md5 = MD5.Create())
                 return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(ToUrl() + "&key=" + key)).Select(b => b.ToString("X2")));
         }
 
-        public bool CheckSign(string key)
+        internal bool CheckSign(string key)
         {
             return IsSet("sign") && key.Length > 0 && GetValue("sign").ToString() == MakeSign(key);
         }
@@ -123,7 +123,7 @@ namespace WxPayAPI
         }
     }
 
-    public class WxPayException : Exception
+    internal class WxPayException : Exception
     {
         public WxPayException(string msg) : base(msg) { }
     }
@@ -143,11 +143,11 @@ namespace WxPayAPI
     /// <summary>回调处理基类: reads the notification XML posted to the page and checks its signature.</summary>
     public class Notify
     {
-        public Page page { get; set; }
+        internal Page page { get; set; }
 
         public Notify(Page page) { this.page = page; }
 
-        public WxPayData GetNotifyData()
+        internal WxPayData GetNotifyData()
         {
             string body;
             using (var reader = new StreamReader(page.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
