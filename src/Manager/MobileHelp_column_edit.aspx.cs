@@ -215,6 +215,7 @@ namespace IXTEZO.Web.Manager
                 // Reloads OBJ so the resize and template steps below see the saved values,
                 // including the ID.
                 ReadObject();//下面动作中用到了OBJ对象
+                ImagePath = OBJ.PhotoPath;
 
                 // A copy gets no image regeneration or template entry.
                 if (OID > 0 && OAction != "copy")

@@ -158,6 +158,7 @@ namespace IXTEZO.Web.Manager
                 // Re-reads the saved row so OBJ and ImagePath reflect the database copy before the
                 // thumbnail work.
                 ReadObject();
+                ImagePath = OBJ.PhotoPath;
 
                 // Thumbnail rebuilding and template saving only run for an existing category with
                 // ID above 1 that is not being copied.

@@ -141,6 +141,7 @@ namespace IXTEZO.Web.Manager
                 // The row is reloaded so OBJ holds the stored values, including ID, before the
                 // resize step.
                 ReadObject();
+                ImagePath = OBJ.PhotoPath;
                 if (OID > 1 && this.OAction != "copy")
                 {
                     int w = ComUtls.ParseInt(MobileConfig.MProductListW, 0);

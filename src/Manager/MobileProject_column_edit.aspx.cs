@@ -93,8 +93,8 @@ namespace IXTEZO.Web.Manager
             if (OID < 1) { return; } //如果要修改的对象不存在，则返回
             ReadObject(); //读取对象(该对象可以从父类的对象读取)
             #endregion
-            // ColumnTitle and ImagePath are set only on the first load and are plain fields, so
-            // they hold their initial empty values again on a postback.
+            // ColumnTitle and ImagePath are plain fields set on the first load; SaveObject reads
+            // ImagePath again from the saved row.
             ColumnTitle = OBJ.Title;
             ImagePath = OBJ.PhotoPath;
 
@@ -184,6 +184,7 @@ namespace IXTEZO.Web.Manager
            
             ReadObject();
             ReadObject(); //(重新)从数据库中读取，以便获取由数据库上自动生成的主键值
+            ImagePath = OBJ.PhotoPath;
             //修改栏目属性关键信息后，调整图片 尺寸
             if (OID > 1 && OAction != "copy") {
                 string width = MobileConfig.MProjectListW.ParseInt(0).ToString();

@@ -179,6 +179,7 @@ namespace IXTEZO.Web.Manager
             if (SID.Length > 0 && OAction != "copy")
             {
                 OBJ.ID = this.SID;
+                OBJ.Count = WeiXin.WeiXinTools.Deserialize().Find(p => p.ID == this.SID).Count;
             }
             else
             {

@@ -136,7 +136,7 @@ namespace IXTEZO.Web.Manager
             OBJ = DbSession.Default.Get<tbImports>(tbImports._.TbName==QS("tb"));
             if (OBJ == null)
             {
-                Response.Redirect("daoru.aspx");
+                Response.Redirect("daoru01.aspx");
                 return;
             }
             // OBJ.Josn maps column names to display names. Its keys drive both the header text and

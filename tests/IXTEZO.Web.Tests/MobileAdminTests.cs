@@ -51,12 +51,6 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void MobileEditorsSaveTheMobileFieldsAndRebuildTheMobilePages()
         {
-            string config = SiteFile("Web.config");
-            if (!File.ReadAllText(config).Contains("\"CreateNews\""))
-            {
-                site.WriteWebConfig(File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
-                System.Threading.Thread.Sleep(1500);
-            }
             using (var client = site.Admin())
             {
                 foreach (var kind in new[] { "News", "Product", "Project", "Agent" })
@@ -71,13 +65,22 @@ namespace IXTEZO.Web.Tests
                     Assert.True(File.Exists(SiteFile("/Mobile" + dir + "i1.html")), kind);
                 }
                 Assert.Contains("<div class=\"content\"><p>mc</p></div>", File.ReadAllText(SiteFile("/Mobile/html/mproduct/i1.html")));
+                Assert.Contains("<div class=\"content\"><p>mc</p></div>", File.ReadAllText(SiteFile("/Mobile/html/mproject/i1.html")));
+
+                // The product's page model names its mobile template.
+                Directory.CreateDirectory(SiteFile("/Template/Mobile/DetailedTemp/ProductM1"));
+                File.WriteAllText(SiteFile("/Template/Mobile/DetailedTemp/ProductM1/index.html"), "<p>m1 $!thisobj.MTitle</p>");
+                int product = Convert.ToInt32(Cell("SELECT ID FROM tbProduct WHERE MTitle = 'm-Product'"));
+                Post(client, "/Manager/MobileProducts_edit.aspx?oid=" + product, "txtMobileTitle", "m-Product", "drpMAgent", "ProductM1", "btnSave", "保存");
+                Assert.Equal("<p>m1 m-Product</p>", File.ReadAllText(SiteFile("/Mobile/html/mproduct/i1.html")));
             }
         }
 
         [Fact]
         public void CategorySizeChangeRemakesItsItemsThumbnailsAndKeepsTheMobileTemplate()
         {
-            int column = Insert("INSERT INTO tbNewsColumn (ParentID, Title, Width, Height, Enable) VALUES (1, 'sized', 100, 80, 1)");
+            File.Copy(SiteFile(Photo), SiteFile("/UploadFiles/sized.gif"), true);
+            int column = Insert("INSERT INTO tbNewsColumn (ParentID, Title, PhotoPath, Width, Height, Enable) VALUES (1, 'sized', '/UploadFiles/sized.gif', 100, 80, 1)");
             Insert("INSERT INTO tbNews (Title, ColumnID, PhotoPath, Enable) VALUES ('p', " + column + ", '" + Photo + "', 1)");
             string old = SiteFile("/Mobile" + Photo + "_100X80.jpg");
             Directory.CreateDirectory(Path.GetDirectoryName(old));
@@ -89,6 +92,7 @@ namespace IXTEZO.Web.Tests
             }
             Assert.Equal("3|200|150", Cell("SELECT MShowDetail || '|' || Width || '|' || Height FROM tbNewsColumn WHERE ID = " + column));
             Assert.True(File.Exists(SiteFile("/Mobile" + Photo + "_200X150.jpg")));
+            Assert.True(File.Exists(SiteFile("/Mobile/UploadFiles/sized.gif_200X150.jpg")));
             Assert.False(File.Exists(old));
             Assert.Contains("<DefaultMcTemplate>mc12</DefaultMcTemplate>", File.ReadAllText(SiteFile("/App_Data/ColumnExtend.xml")));
         }
@@ -130,8 +134,10 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("成功", Post(client, "/Manager/WeiPage_edit.aspx", "txtTitle", "关于12", "txtFileName", "about12", "chkHead", "on",
                     "content_txtContent", "<p width=\"600\">Hi <u>u</u></p>", "ddlRanking", "50", "chkEnable", "on", "txtInputTime", "2026-01-01", "Button1", "保存"));
                 var page = site.Db.From<tbWeiPage>().Where(tbWeiPage._.Title == "关于12").ToFirst();
-                Assert.Equal("/Mobile/WeiPage/about12|mc|<p>Hi <span style='text-decoration:underline;'>u</span></p>", page.URL + "|" + page.QrCode + "|" + page.Content);
-                Assert.Contains("<h1>关于12</h1>", File.ReadAllText(SiteFile(page.URL)));
+                Assert.Equal("/Mobile/WeiPage/about12.html|mc|<p>Hi <span style='text-decoration:underline;'>u</span></p>", page.URL + "|" + page.QrCode + "|" + page.Content);
+                var served = client.GetAsync(page.URL).Result;
+                Assert.Equal("text/html", served.Content.Headers.ContentType.MediaType);
+                Assert.Contains("<h1>关于12</h1>", Text(served));
                 Assert.Contains("/Mobile/WeiPage/about12", Get(client, "/Manager/WeiPage.aspx"));
                 Post(client, "/Manager/WeiPage.aspx", "__EVENTTARGET", "LinkButton1", "chkItem", page.ID.ToString());
                 Assert.Null(site.Db.From<tbWeiPage>().Where(tbWeiPage._.ID == page.ID).ToFirst());

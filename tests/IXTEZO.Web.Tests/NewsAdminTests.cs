@@ -201,28 +201,20 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
-        public void NewsEditWritesThePcAndMobilePagesWhileGenerationIsOn()
+        public void NewsAndHelpEditorsWriteThePcAndMobilePages()
         {
             string u = "g" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string config = Path.Combine(site.SiteDir, "Web.config");
-            site.WriteWebConfig(File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
-            System.Threading.Thread.Sleep(1500);
-            try
+            using (var client = site.Admin())
             {
-                using (var client = site.Admin())
-                {
-                    Post(client, "/Manager/news_edit.aspx", NewsForm(u, 1, u));
-                }
-            }
-            finally
-            {
-                site.WriteWebConfig(File.ReadAllText(config).Replace("<add key=\"CreateNews\" value=\"true\" /></appSettings>", "</appSettings>"));
-                System.Threading.Thread.Sleep(1500);
+                Post(client, "/Manager/news_edit.aspx", NewsForm(u, 1, u));
+                Post(client, "/Manager/help_edit.aspx", NewsForm(u, 1, u).Select(f => f.Replace("newsdiretorie", "helpdiretorie")).ToArray());
             }
             var row = site.Db.FromSql("SELECT FirstPage, MobilePage FROM tbNews WHERE Title = '" + u + "'").ToDataTable().Rows[0];
             Assert.Equal("/html/news/" + u + ".html", row["FirstPage"]);
             Assert.Contains("<h1>" + u + "</h1>", File.ReadAllText(Path.Combine(site.SiteDir, "html", "news", u + ".html")));
             Assert.True(File.Exists(Path.Combine(site.SiteDir, "Mobile", "html", "news", u + ".html")));
+            Assert.Contains("<h1>" + u + "</h1>", File.ReadAllText(Path.Combine(site.SiteDir, "html", "help", u + ".html")));
+            Assert.True(File.Exists(Path.Combine(site.SiteDir, "Mobile", "html", "help", u + ".html")));
         }
 
         [Fact]

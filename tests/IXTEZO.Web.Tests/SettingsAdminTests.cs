@@ -253,6 +253,8 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("<td>香蕉</td>", viewer);
             Post(client, "/Manager/daoru01.aspx", "chkItem", import.ID.ToString(), "__EVENTTARGET", "LinkDel");
             Assert.Equal(0L, Convert.ToInt64(site.Db.FromSql("select count(*) from sqlite_master where name = '" + import.TbName + "'").ToScalar()));
+            var back = client.GetAsync("/Manager/showtables.aspx?tb=" + import.TbName).Result;
+            Assert.Equal(HttpStatusCode.OK, client.GetAsync(new Uri(back.RequestMessage.RequestUri, back.Headers.Location)).Result.StatusCode);
         }
 
         [Fact]
@@ -316,22 +318,11 @@ namespace IXTEZO.Web.Tests
             var client = site.Admin();
             site.Db.Excute("insert into tbNews (ColumnID, Title, Enable, ShowTime, Content, DetaiPageURL, FirstPage) values (1, '新闻十', 1, '2020-01-01 00:00:00', '正文十', 'News01', '/html/news/k10')");
             Assert.Contains("name=\"ids\" value=\"4\"", Get(client, "/User/OneKeyHTML.aspx"));
-            string config = System.IO.Path.Combine(site.SiteDir, "Web.config");
-            site.WriteWebConfig(System.IO.File.ReadAllText(config).Replace("</appSettings>", "<add key=\"CreateNews\" value=\"true\" /></appSettings>"));
-            System.Threading.Thread.Sleep(1500);
-            try
-            {
-                string answer = Get(client, "/Manager/OneKeyLing.aspx?checkOneLoad=true&ids=4");
-                Assert.Contains("\"State\":\"generation\"", answer);
-                Assert.Contains("\"Title\":\"资讯管理\"", answer);
-                for (int i = 0; i < 50 && !answer.Contains("\"complete\""); i++) answer = Get(client, "/Manager/OneKeyLing.aspx");
-                Assert.Contains("\"State\":\"complete\"", answer);
-            }
-            finally
-            {
-                site.WriteWebConfig(System.IO.File.ReadAllText(config).Replace("<add key=\"CreateNews\" value=\"true\" /></appSettings>", "</appSettings>"));
-                System.Threading.Thread.Sleep(1500);
-            }
+            string answer = Get(client, "/Manager/OneKeyLing.aspx?checkOneLoad=true&ids=4");
+            Assert.Contains("\"State\":\"generation\"", answer);
+            Assert.Contains("\"Title\":\"资讯管理\"", answer);
+            for (int i = 0; i < 50 && !answer.Contains("\"complete\""); i++) answer = Get(client, "/Manager/OneKeyLing.aspx");
+            Assert.Contains("\"State\":\"complete\"", answer);
             Assert.Contains("<h1>新闻十</h1>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "html", "news", "k10.html")));
             Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, "sitemap.xml")));
         }

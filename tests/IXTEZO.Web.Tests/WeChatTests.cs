@@ -133,6 +133,10 @@ namespace IXTEZO.Web.Tests
                     Post(client, "/Manager/WXMenu_config_edit.aspx", "txtTitle", name, "ddltype", "click", "txtKey", keyword.ToString(), "ddlColumns", top, "chkEnable", "on", "txtInputTime", "2026-12-14 10:00:00", "Button1", "保存");
                 string list = Get(client, "/Manager/WXMenu_config.aspx");
                 Assert.Contains("└ 联系", list);
+                // Editing an item keeps its clicks.
+                File.WriteAllText(menuFile, File.ReadAllText(menuFile).Replace("<Count>0</Count>", "<Count>7</Count>"));
+                Post(client, "/Manager/WXMenu_config_edit.aspx?oid=" + top, "txtTitle", "关于", "ddltype", "view", "txtURL", "http://example.com/a", "ddlColumns", "0", "chkEnable", "on", "txtInputTime", "2026-12-14 10:00:00", "Button1", "保存");
+                Assert.DoesNotContain("<Count>0</Count>", File.ReadAllText(menuFile));
 
                 int seen = Platform().Count;
                 Assert.Contains("更新成功!", Text(PostPage(client, "/Manager/WXMenu_config.aspx", list, "__EVENTTARGET", "update")));
@@ -167,6 +171,30 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("回复成功！", Post(client, "/Manager/WXMessage.aspx?followid=77&token=" + uid, "ddlMode", "1", "txtContent", "hello", "txtInputTime", "2026-12-14 11:00:00", "Button2", "回复"));
                 Assert.Contains("{\"touser\":\"openid-77\",\"msgtype\":\"text\",\"text\":{\"content\":\"hello\"}}", string.Join("\n", Platform(seen)));
                 Assert.True(site.Db.Exists<tbWeiXinLog>(tbWeiXinLog._.UserName == 77 && tbWeiXinLog._.RMessage == "hello" && tbWeiXinLog._.Form == false));
+            }
+        }
+
+        [Fact]
+        public void PictureTextArticlesStayWithTheirKeywordAndReachAFollowerWithFullAddresses()
+        {
+            int uid = Account();
+            string article = "图文i13$#$说明$#$/UploadFiles/a13.jpg$#$/News/a13.html";
+            site.Db.Save(new tbWeiXinKeyWord { UID = uid, Title = "图文i13", Keys = "|图文|", KeyType = false, Content = article, Enable = true, InputTime = DateTime.Now, MTitle = "", URL = "", PhotoPath = "", ShortDesc = "" });
+            site.Db.Save(new tbWeiXinLog { UID = uid, UserName = 78, FormUser = "openid-78", Form = true, MsgType = "text", RMsgType = "text", RMessage = "图文?", InputTime = DateTime.Now });
+            int id = site.Db.From<tbWeiXinKeyWord>().Where(tbWeiXinKeyWord._.Title == "图文i13").ToFirst().ID;
+            using (var client = site.Admin())
+            {
+                // The browser posts the options the list holds selected.
+                string page = Get(client, "/Manager/WXKeyword_edit.aspx?oid=" + id);
+                var fields = new List<string> { "txtTitle", "图文i13", "txtkeys", "图文", "ddlMode", "2", "txtHits", "0", "chkEnable", "on", "txtInputTime", "2026-12-14 10:00:00", "Button1", "保存" };
+                foreach (Match m in Regex.Matches(Regex.Match(page, "name=\"XZ\\$ddlvalue\"[\\s\\S]*?</select>").Value, "<option selected=\"selected\" value=\"([^\"]*)\""))
+                    fields.AddRange(new[] { "XZ$ddlvalue", WebUtility.HtmlDecode(m.Groups[1].Value) });
+                PostPage(client, "/Manager/WXKeyword_edit.aspx?oid=" + id, page, fields.ToArray());
+                Assert.Equal(article, site.Db.From<tbWeiXinKeyWord>().Where(tbWeiXinKeyWord._.ID == id).ToFirst().Content);
+
+                int seen = Platform().Count;
+                Assert.Contains("回复成功！", Post(client, "/Manager/WXMessage.aspx?followid=78&token=" + uid, "ddlMode", "2", "XZ$ddlvalue", article, "txtInputTime", "2026-12-14 11:00:00", "Button2", "回复"));
+                Assert.Contains("\"picurl\":\"" + site.BaseUrl + "/UploadFiles/a13.jpg\",\"url\":\"" + site.BaseUrl + "/News/a13.html\"", string.Join("\n", Platform(seen)));
             }
         }
 

@@ -22,6 +22,7 @@ namespace IXTEZO.Entities
         public bool isBest { get { return Get<bool>("isBest"); } set { Set("isBest", value); } }
         public bool isCommend { get { return Get<bool>("isCommend"); } set { Set("isCommend", value); } }
         public bool isTop { get { return Get<bool>("isTop"); } set { Set("isTop", value); } }
+        public string MContent { get { return Get<string>("MContent"); } set { Set("MContent", value); } }
         public string MobilePath { get { return Get<string>("MobilePath"); } set { Set("MobilePath", value); } }
         public string MPageURL { get { return Get<string>("MPageURL"); } set { Set("MPageURL", value); } }
         public string PageURL { get { return Get<string>("PageURL"); } set { Set("PageURL", value); } }
@@ -50,6 +51,7 @@ namespace IXTEZO.Entities
             public static readonly Field isBest = new Field("isBest", "VW_Project");
             public static readonly Field isCommend = new Field("isCommend", "VW_Project");
             public static readonly Field isTop = new Field("isTop", "VW_Project");
+            public static readonly Field MContent = new Field("MContent", "VW_Project");
             public static readonly Field MobilePath = new Field("MobilePath", "VW_Project");
             public static readonly Field MPageURL = new Field("MPageURL", "VW_Project");
             public static readonly Field PageURL = new Field("PageURL", "VW_Project");

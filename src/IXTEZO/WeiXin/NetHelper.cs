@@ -102,7 +102,7 @@ namespace IXTEZO.WeiXin
             return Call<JsonReturnCode>(uid, "cgi-bin/message/custom/send", body);
         }
 
-        /// <summary>The articles of a picture-text reply ("$$##$$" between articles, "$#$" between fields).</summary>
+        /// <summary>The articles of a picture-text reply ("$$##$$" between articles, "$#$" between fields), with full addresses.</summary>
         internal static List<Dictionary<string, string>> Articles(string message)
         {
             var list = new List<Dictionary<string, string>>();
@@ -110,7 +110,7 @@ namespace IXTEZO.WeiXin
             {
                 string[] f = StringUtls.Split(item, "$#$");
                 if (f == null || f.Length < 4) continue;
-                list.Add(new Dictionary<string, string> { { "title", f[0] }, { "description", f[1] }, { "picurl", f[2] }, { "url", f[3] } });
+                list.Add(new Dictionary<string, string> { { "title", f[0] }, { "description", f[1] }, { "picurl", ParserFactory.Absolute(f[2]) }, { "url", ParserFactory.Absolute(f[3]) } });
             }
             return list;
         }

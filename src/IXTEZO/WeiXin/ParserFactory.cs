@@ -82,7 +82,7 @@ namespace IXTEZO.WeiXin
                 sb.AppendFormat("<MsgType>{0}</MsgType><ArticleCount>{1}</ArticleCount><Articles>", CData("news"), articles.Count);
                 foreach (Dictionary<string, string> a in articles)
                     sb.AppendFormat("<item><Title>{0}</Title><Description>{1}</Description><PicUrl>{2}</PicUrl><Url>{3}</Url></item>",
-                        CData(a["title"]), CData(a["description"]), CData(Absolute(a["picurl"])), CData(Absolute(a["url"])));
+                        CData(a["title"]), CData(a["description"]), CData(a["picurl"]), CData(a["url"]));
                 sb.Append("</Articles>");
             }
             return sb.Append("</xml>").ToString();
@@ -124,7 +124,7 @@ namespace IXTEZO.WeiXin
         }
 
         /// <summary>A site path as a full address (the platform fetches pictures and links itself).</summary>
-        private static string Absolute(string url)
+        internal static string Absolute(string url)
         {
             if (string.IsNullOrEmpty(url) || !url.StartsWith("/")) return url;
             Uri self = HttpContext.Current.Request.Url;

@@ -2,6 +2,7 @@
 <div class="xuanze">
     <asp:DropDownList ID="ddlcolumntype" runat="server" />
     <a href="WXNews_lite.aspx" target="_blank">选择图文</a>
+    <% foreach (System.Web.UI.WebControls.ListItem item in ddlvalue.Items) item.Selected = true; /* the list posts every article it holds */ %>
     <select id="ddlvalue" runat="server" multiple="true" size="5"></select>
     <asp:HiddenField ID="hdnnewsColumns" runat="server" />
     <asp:HiddenField ID="hdnproductColumns" runat="server" />

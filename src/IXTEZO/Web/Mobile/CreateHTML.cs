@@ -42,42 +42,24 @@ namespace IXTEZO.Web.Mobile
 
         public static void CreateNewsHtml(int id, string fileName)
         {
-            VW_News model = DbSession.Default.Get<VW_News>(id);
-            if (model == null || NewTools.GetAppWebConfig("CreateNews") != "true") return;
-            tbNewsColumn column = DbSession.Default.Get<tbNewsColumn>(model.ColumnID);
-            string page = Tools.CreateHTML.SaveHtml(model, model.Title, model.DetaiPageURL, 1, NVEngine.NVTempHelp.MobileTempPath,
-                "/Mobile/" + (column == null || string.IsNullOrEmpty(column.Directory) ? IXTEZO.OConfig.Common.NewsHtmlTargetPath : column.Directory).TrimStart('/'), fileName, id);
-            if (page != null) DbSession.Default.Update<tbNews>(tbNews._.MobilePage, page, tbNews._.ID == id);
+            Tools.CreateHTML.SaveHtml<tbNews>(DbSession.Default.From<VW_News>().Where(VW_News._.ID == id).ToDataTable(), true, IXTEZO.OConfig.Common.NewsHtmlTargetPath, fileName);
         }
 
         public static void CreateHelpHtml(int id, string fileName)
         {
-            VW_Help model = DbSession.Default.Get<VW_Help>(id);
-            if (model == null || NewTools.GetAppWebConfig("CreateHelp") != "true") return;
-            tbHelpColumn column = DbSession.Default.Get<tbHelpColumn>(model.ColumnID);
-            string page = Tools.CreateHTML.SaveHtml(model, model.Title, model.DetaiPageURL, 1, NVEngine.NVTempHelp.MobileTempPath,
-                "/Mobile/" + (column == null || string.IsNullOrEmpty(column.Directory) ? IXTEZO.OConfig.Common.HelpHtmlTargetPath : column.Directory).TrimStart('/'), fileName, id);
-            if (page != null) DbSession.Default.Update<tbHelp>(tbHelp._.MobilePage, page, tbHelp._.ID == id);
+            Tools.CreateHTML.SaveHtml<tbHelp>(DbSession.Default.From<VW_Help>().Where(VW_Help._.ID == id).ToDataTable(), true, IXTEZO.OConfig.Common.HelpHtmlTargetPath, fileName);
         }
 
-        /// <summary>Writes the product's mobile page /Mobile{category Directory}{fileName}.html with the mobile detail template and keeps it in MobilePage.</summary>
+        /// <summary>Writes the product's mobile page /Mobile{category Directory}{fileName}.html with the mobile detail template (modelName where there is such a template) and keeps it in MobilePage.</summary>
         public static void CreateProductHtml(int id, string fileName, string modelName)
         {
-            VW_Product model = DbSession.Default.From<VW_Product>().Where(VW_Product._.ID == id).ToFirst();
-            tbProductColumn column = model == null ? null : DbSession.Default.Get<tbProductColumn>(model.ColumnID);
-            if (column == null || string.IsNullOrEmpty((fileName ?? string.Empty).Trim())) return;
-            string page = Tools.CreateHTML.WriteStaticHtml(model, model.Title, model.DetaiPageURL, NVEngine.NVTempHelp.MobileTempPath, "/Mobile/" + (column.Directory ?? string.Empty).Trim('/'), fileName.Trim(), "Product01");
-            if (page != null) DbSession.Default.Update<tbProduct>(tbProduct._.MobilePage, page, tbProduct._.ID == id);
+            Tools.CreateHTML.CreateItemHtml<tbProduct>(DbSession.Default.From<VW_Product>().Where(VW_Product._.ID == id).ToDataTable(), fileName, modelName, true, "Product01");
         }
 
         /// <summary>As CreateProductHtml, for a project.</summary>
         public static void CreateProjectHtml(int id, string fileName)
         {
-            VW_Project model = DbSession.Default.From<VW_Project>().Where(VW_Project._.ID == id).ToFirst();
-            tbProjectColumn column = model == null ? null : DbSession.Default.Get<tbProjectColumn>(model.ColumnID);
-            if (column == null || string.IsNullOrEmpty((fileName ?? string.Empty).Trim())) return;
-            string page = Tools.CreateHTML.WriteStaticHtml(model, model.Title, model.DetaiPageURL, NVEngine.NVTempHelp.MobileTempPath, "/Mobile/" + (column.Directory ?? string.Empty).Trim('/'), fileName.Trim(), "Project01");
-            if (page != null) DbSession.Default.Update<tbProject>(tbProject._.MobilePage, page, tbProject._.ID == id);
+            Tools.CreateHTML.CreateItemHtml<tbProject>(DbSession.Default.From<VW_Project>().Where(VW_Project._.ID == id).ToDataTable(), fileName, null, true, "Project01");
         }
 
         /// <summary>手机版招商加盟静态页: writes the article's mobile page (under /Mobile) and keeps its path in tbAgent.MobilePage.</summary>
@@ -103,25 +85,30 @@ namespace IXTEZO.Web.Mobile
 
         /// <summary>
         /// 生成微网页/推广页: renders the tbWeiPage row (thisobj) with the template Other/WeiPage01
-        /// (the mobile templates' for a micro page, QrCode "mc", else the PC ones') and saves it at
-        /// the row's URL, whose last part is fileName; with isAddRecQrcode the page shows a QR code
-        /// of its own address (the site's /WxPayAPI/MakeQRCode.aspx).
+        /// (the mobile templates' for a micro page, QrCode "mc", else the PC ones') and saves it as
+        /// {fileName}.html in the folder of the row's URL, which then names that page (a file left
+        /// at the former URL goes); with isAddRecQrcode the page shows a QR code of its own address
+        /// (the site's /WxPayAPI/MakeQRCode.aspx).
         /// </summary>
         public static void CreateWeiPageHTML(int id, string fileName, bool isAddRecQrcode)
         {
             tbWeiPage model = DbSession.Default.Get<tbWeiPage>(id);
             if (model == null || string.IsNullOrEmpty(model.URL) || string.IsNullOrEmpty((fileName ?? string.Empty).Trim())) return;
+            string page = model.URL.Substring(0, model.URL.LastIndexOf('/') + 1) + Tools.CreateHTML.PageName(fileName) + ".html";
             string root = model.QrCode == "mc" ? NVEngine.NVTempHelp.MobileTempPath : IXTEZO.OConfig2.PrivateSet.temppath;
             VelocityContext context = new VelocityContext();
             context.Put("thisobj", model);
             context.Put("pagetitle", string.IsNullOrEmpty(model.PageTitle) ? model.Title : model.PageTitle);
             HttpRequest request = HttpContext.Current == null ? null : HttpContext.Current.Request;
             if (isAddRecQrcode && request != null)
-                context.Put("qrcode", "/WxPayAPI/MakeQRCode.aspx?data=" + HttpUtility.UrlEncode(request.Url.GetLeftPart(System.UriPartial.Authority) + model.URL));
+                context.Put("qrcode", "/WxPayAPI/MakeQRCode.aspx?data=" + HttpUtility.UrlEncode(request.Url.GetLeftPart(System.UriPartial.Authority) + page));
             string html = NVEngine.NVTempHelp.GetHtmlByTemp(root + "/Other/WeiPage01/index.html", context);
-            string path = HostingEnvironment.MapPath(model.URL);
+            string path = HostingEnvironment.MapPath(page);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, html);
+            if (page == model.URL) return;
+            File.Delete(HostingEnvironment.MapPath(model.URL));
+            DbSession.Default.Update<tbWeiPage>(tbWeiPage._.URL, page, tbWeiPage._.ID == id);
         }
     }
 }

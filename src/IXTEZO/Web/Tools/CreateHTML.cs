@@ -63,44 +63,39 @@ namespace IXTEZO.Web.Tools
 
         public static void CreateNewsHtml(int id, string fileName)
         {
-            VW_News model = DbSession.Default.Get<VW_News>(id);
-            if (model == null || NewTools.GetAppWebConfig("CreateNews") != "true") return;
-            tbNewsColumn column = DbSession.Default.Get<tbNewsColumn>(model.ColumnID);
-            string page = SaveHtml(model, model.Title, model.DetaiPageURL, 0, IXTEZO.OConfig2.PrivateSet.temppath,
-                column == null || string.IsNullOrEmpty(column.Directory) ? IXTEZO.OConfig.Common.NewsHtmlTargetPath : column.Directory, fileName, id);
-            if (page != null) DbSession.Default.Update<tbNews>(tbNews._.FirstPage, page, tbNews._.ID == id);
+            SaveHtml<tbNews>(DbSession.Default.From<VW_News>().Where(VW_News._.ID == id).ToDataTable(), false, IXTEZO.OConfig.Common.NewsHtmlTargetPath, fileName);
         }
 
         public static void CreateHelpHtml(int id, string fileName)
         {
-            VW_Help model = DbSession.Default.Get<VW_Help>(id);
-            if (model == null || NewTools.GetAppWebConfig("CreateHelp") != "true") return;
-            tbHelpColumn column = DbSession.Default.Get<tbHelpColumn>(model.ColumnID);
-            string page = SaveHtml(model, model.Title, model.DetaiPageURL, 0, IXTEZO.OConfig2.PrivateSet.temppath,
-                column == null || string.IsNullOrEmpty(column.Directory) ? IXTEZO.OConfig.Common.HelpHtmlTargetPath : column.Directory, fileName, id);
-            if (page != null) DbSession.Default.Update<tbHelp>(tbHelp._.FirstPage, page, tbHelp._.ID == id);
+            SaveHtml<tbHelp>(DbSession.Default.From<VW_Help>().Where(VW_Help._.ID == id).ToDataTable(), false, IXTEZO.OConfig.Common.HelpHtmlTargetPath, fileName);
         }
 
         /// <summary>
-        /// Renders the item (thisobj) with the detail template named at index of detailNames (PC, then
-        /// mobile, joined by AdminTools.Separate) under tempRoot and saves it under directory; returns
-        /// the page's address, or null when the item names no template.
+        /// Renders the article (its row of VW_News or VW_Help in dt, thisobj) with the detail template
+        /// named first in its DetaiPageURL (PC, then mobile, joined by AdminTools.Separate), saves it
+        /// under its category's folder (else defaultDirectory) as {fileName}.html (the ID without a
+        /// name) and keeps the address in FirstPage of table T; the mobile page with the second
+        /// template, from the mobile templates, under /Mobile, kept in MobilePage. Nothing is written
+        /// when the article names no template.
         /// </summary>
-        internal static string SaveHtml(Entity model, string title, string detailNames, int index, string tempRoot, string directory, string fileName, int id)
+        internal static void SaveHtml<T>(DataTable dt, bool mobile, string defaultDirectory, string fileName) where T : Entity
         {
+            if (dt.Rows.Count == 0) return;
+            DataRow item = dt.Rows[0];
             fileName = PageName(fileName);
-            string[] names = IXTEZO.Utls.StringUtls.Split(detailNames ?? string.Empty, IXTEZO.Admin.Tools.AdminTools.Separate);
-            string name = names.Length > index ? names[index].Trim() : string.Empty;
-            if (name.Length == 0) return null;
+            string[] names = IXTEZO.Utls.StringUtls.Split(item["DetaiPageURL"] as string ?? string.Empty, IXTEZO.Admin.Tools.AdminTools.Separate);
+            string name = names.Length > (mobile ? 1 : 0) ? names[mobile ? 1 : 0].Trim() : string.Empty;
+            if (name.Length == 0) return;
             VelocityContext context = new VelocityContext();
-            context.Put("thisobj", model);
-            context.Put("pagetitle", title);
-            string html = NVEngine.NVTempHelp.GetHtmlByTemp(tempRoot + "/DetailedTemp/" + name + "/index.html", context);
-            string folder = "/" + (directory ?? string.Empty).Trim('/', ' ') + "/";
-            string page = folder.Replace("//", "/") + (string.IsNullOrEmpty(fileName) ? id.ToString() : fileName.Trim()) + ".html";
+            context.Put("thisobj", item);
+            context.Put("pagetitle", item["Title"]);
+            string html = NVEngine.NVTempHelp.GetHtmlByTemp((mobile ? NVEngine.NVTempHelp.MobileTempPath : IXTEZO.OConfig2.PrivateSet.temppath) + "/DetailedTemp/" + name + "/index.html", context);
+            string folder = (mobile ? "/Mobile/" : "/") + NewTools.GetNotNullOrEmpty(item["Directory"] as string, defaultDirectory).Trim('/', ' ') + "/";
+            string page = folder.Replace("//", "/") + (string.IsNullOrEmpty(fileName) ? item["ID"].ToString() : fileName.Trim()) + ".html";
             Directory.CreateDirectory(HostingEnvironment.MapPath(folder.Replace("//", "/")));
             File.WriteAllText(HostingEnvironment.MapPath(page), html);
-            return page;
+            DbSession.Default.Update<T>(new Field(mobile ? "MobilePage" : "FirstPage", typeof(T).Name), page, new Field("ID", typeof(T).Name) == item["ID"]);
         }
 
         /// <summary>
@@ -109,40 +104,42 @@ namespace IXTEZO.Web.Tools
         /// </summary>
         public static void CreateProductHtml(int id, string fileName)
         {
-            VW_Product model = DbSession.Default.From<VW_Product>().Where(VW_Product._.ID == id).ToFirst();
-            tbProductColumn column = model == null ? null : DbSession.Default.Get<tbProductColumn>(model.ColumnID);
-            if (column == null || string.IsNullOrEmpty((fileName ?? string.Empty).Trim())) return;
-            string page = WriteStaticHtml(model, model.Title, model.DetaiPageURL, IXTEZO.OConfig2.PrivateSet.temppath, column.Directory, fileName.Trim(), "Product01");
-            if (page != null) DbSession.Default.Update<tbProduct>(tbProduct._.FirstPage, page, tbProduct._.ID == id);
+            CreateItemHtml<tbProduct>(DbSession.Default.From<VW_Product>().Where(VW_Product._.ID == id).ToDataTable(), fileName, null, false, "Product01");
         }
 
         /// <summary>As CreateProductHtml, for a project (its category in tbProjectColumn).</summary>
         public static void CreateProjectHtml(int id, string fileName)
         {
-            VW_Project model = DbSession.Default.From<VW_Project>().Where(VW_Project._.ID == id).ToFirst();
-            tbProjectColumn column = model == null ? null : DbSession.Default.Get<tbProjectColumn>(model.ColumnID);
-            if (column == null || string.IsNullOrEmpty((fileName ?? string.Empty).Trim())) return;
-            string page = WriteStaticHtml(model, model.Title, model.DetaiPageURL, IXTEZO.OConfig2.PrivateSet.temppath, column.Directory, fileName.Trim(), "Project01");
-            if (page != null) DbSession.Default.Update<tbProject>(tbProject._.FirstPage, page, tbProject._.ID == id);
+            CreateItemHtml<tbProject>(DbSession.Default.From<VW_Project>().Where(VW_Project._.ID == id).ToDataTable(), fileName, null, false, "Project01");
         }
 
-        /// <summary>Renders the item (thisobj) with the detail template named first in detailName and saves it as {folder}/{fileName}.html; gives the page's address (null when there is no such template: nothing is written).</summary>
-        internal static string WriteStaticHtml(Entity model, string title, string detailName, string tempRoot, string folder, string fileName, string defaultName)
+        /// <summary>
+        /// Renders the product or project (its row of VW_Product or VW_Project in dt, thisobj) with
+        /// the detail template named first in its DetaiPageURL (defaultName when none; the template
+        /// modelName where there is one), saves it as {category Directory}{fileName}.html and keeps
+        /// the address in FirstPage of table T; the mobile page with the mobile templates under
+        /// /Mobile, kept in MobilePage. Without a category, a file name or the template nothing is written.
+        /// </summary>
+        internal static void CreateItemHtml<T>(DataTable dt, string fileName, string modelName, bool mobile, string defaultName) where T : Entity
         {
+            if (dt.Rows.Count == 0 || dt.Rows[0]["sid"] is System.DBNull || string.IsNullOrEmpty((fileName ?? string.Empty).Trim())) return;
+            DataRow item = dt.Rows[0];
             fileName = PageName(fileName);
-            string[] names = IXTEZO.Utls.StringUtls.Split(detailName ?? string.Empty, IXTEZO.Admin.Tools.AdminTools.Separate);
-            string template = tempRoot + "/DetailedTemp/" + (names.Length > 0 && names[0].Length > 0 ? names[0] : defaultName) + "/index.html";
-            if (!File.Exists(HostingEnvironment.MapPath(template))) return null;
+            string root = (mobile ? NVEngine.NVTempHelp.MobileTempPath : IXTEZO.OConfig2.PrivateSet.temppath) + "/DetailedTemp/";
+            string[] names = IXTEZO.Utls.StringUtls.Split(item["DetaiPageURL"] as string ?? string.Empty, IXTEZO.Admin.Tools.AdminTools.Separate);
+            string template = root + (names.Length > 0 && names[0].Length > 0 ? names[0] : defaultName) + "/index.html";
+            if (!string.IsNullOrEmpty(modelName) && File.Exists(HostingEnvironment.MapPath(root + modelName + "/index.html"))) template = root + modelName + "/index.html";
+            if (!File.Exists(HostingEnvironment.MapPath(template))) return;
             VelocityContext context = new VelocityContext();
-            context.Put("thisobj", model);
-            context.Put("pagetitle", title);
+            context.Put("thisobj", item);
+            context.Put("pagetitle", item["Title"]);
             string html = NVEngine.NVTempHelp.GetHtmlByTemp(template, context);
-            string url = "/" + (folder ?? string.Empty).Trim('/') + "/";
+            string url = "/" + ((mobile ? "Mobile/" : string.Empty) + item["Directory"].ToString().Trim('/')).Trim('/') + "/";
             url = url == "//" ? "/" : url;
             string path = HostingEnvironment.MapPath(url);
             Directory.CreateDirectory(path);
             File.WriteAllText(Path.Combine(path, fileName + ".html"), html);
-            return url + fileName + ".html";
+            DbSession.Default.Update<T>(new Field(mobile ? "MobilePage" : "FirstPage", typeof(T).Name), url + fileName + ".html", new Field("ID", typeof(T).Name) == item["ID"]);
         }
 
         /// <summary>生成下载静态页: writes the download's page and keeps its path in tbDownload.FirstPage.</summary>
