@@ -2088,37 +2088,43 @@ CREATE VIEW [VW_News] AS
 SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     n.MobilePage AS MPageURL
-FROM [tbNews] n LEFT JOIN [VW_NewsColumn] c ON c.ID = n.ColumnID;
+FROM [tbNews] n LEFT JOIN [VW_NewsColumn] c ON c.ID = n.ColumnID
+WHERE n.isDelete = 0;
 
 CREATE VIEW [VW_Product] AS
 SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     n.MobilePage AS MPageURL
-FROM [tbProduct] n LEFT JOIN [VW_ProductColumn] c ON c.ID = n.ColumnID;
+FROM [tbProduct] n LEFT JOIN [VW_ProductColumn] c ON c.ID = n.ColumnID
+WHERE n.isDelete = 0;
 
 CREATE VIEW [VW_Project] AS
 SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     n.MobilePage AS MPageURL
-FROM [tbProject] n LEFT JOIN [VW_ProjectColumn] c ON c.ID = n.ColumnID;
+FROM [tbProject] n LEFT JOIN [VW_ProjectColumn] c ON c.ID = n.ColumnID
+WHERE n.isDelete = 0;
 
 CREATE VIEW [VW_Help] AS
 SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     n.MobilePage AS MPageURL
-FROM [tbHelp] n LEFT JOIN [VW_HelpColumn] c ON c.ID = n.ColumnID;
+FROM [tbHelp] n LEFT JOIN [VW_HelpColumn] c ON c.ID = n.ColumnID
+WHERE n.isDelete = 0;
 
 CREATE VIEW [VW_Agent] AS
 SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     n.MobilePage AS MPageURL
-FROM [tbAgent] n LEFT JOIN [VW_AgentColumn] c ON c.ID = n.ColumnID;
+FROM [tbAgent] n LEFT JOIN [VW_AgentColumn] c ON c.ID = n.ColumnID
+WHERE n.isDelete = 0;
 
 CREATE VIEW [VW_Download] AS
 SELECT n.*, c.Title AS ColumnName, c.sid AS sid, c.Directory AS Directory, c.Width AS Width, c.Height AS Height,
     CASE WHEN ifnull(n.URL, '') <> '' THEN n.URL ELSE n.FirstPage END AS PageURL,
     '' AS MPageURL
-FROM [tbDownload] n LEFT JOIN [VW_DownloadColumn] c ON c.ID = n.ColumnID;
+FROM [tbDownload] n LEFT JOIN [VW_DownloadColumn] c ON c.ID = n.ColumnID
+WHERE n.isDelete = 0;
 
 CREATE VIEW [VW_FriendLink] AS
 SELECT n.*, c.Title AS ColumnName, c.sid AS sid

@@ -72,7 +72,7 @@ namespace IXTEZO.Web.Manager
             OBJ = new tbSystemMenu();
             // For an existing ID, Attach makes Save update that row instead of inserting a new
             // one.
-            if (OID > 0)
+            if (OID > 0 && OAction != "copy")
             {
                 OBJ.ID = OID;
                 OBJ.Attach();

@@ -57,8 +57,8 @@ namespace IXTEZO.Web.manager
         protected virtual void FillObject()
         {
             OBJ = new tbIMGroup();
-            // A positive OID updates that row in place; otherwise a new group is inserted.
-            if (OID > 0) { OBJ.ID = OID; OBJ.Attach(); }
+            // A positive OID updates that row in place unless copying; otherwise a new group is inserted.
+            if (OID > 0 && OAction != "copy") { OBJ.ID = OID; OBJ.Attach(); }
             OBJ.OrderID = this.Ranking;
             OBJ.Enable =this.Enable;
             OBJ.InputTime = this.InputTime; 

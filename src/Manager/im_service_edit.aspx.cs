@@ -47,7 +47,7 @@ namespace IXTEZO.Web.manager
         protected virtual void FillObject()
         {
             OBJ = new tbIMService();
-            if (OID > 0)
+            if (OID > 0 && OAction != "copy")
             {
                 OBJ.ID = OID;
                 // Attach makes Save update the existing account instead of inserting a new one.

@@ -239,11 +239,8 @@ namespace IXTEZO.Web.Manager
             //评论审批通过时增加积分
             if ( OBJ.Enable && !OBJ.PointPosted && OBJ.UserName.Length > 0)
             {
-                // OID is 0 for a new comment, and for a copy it is the ID of the source comment,
-                // not the ID of the row just saved.
-                IXTEZO.BLL.Mem.AwardPostingProductCommentPoint(OBJ.UserName, OID);
-                // Only the checkbox changes here. The saved row keeps PointPosted = false until
-                // the next save writes the checkbox value back.
+                IXTEZO.BLL.Mem.AwardPostingProductCommentPoint(OBJ.UserName, OBJ.ID);
+                // The award marks the comment's row as posted; the checkbox is ticked to match.
                 chkPointPosted.Checked = true; 
             }	
 		}

@@ -133,7 +133,7 @@ namespace IXTEZO.Web.Manager
 		{
 			get
 			{
-				return (int)ColumnType.商家产品;
+				return (int)ColumnType.Project;
 			}
 		}
 
@@ -155,7 +155,7 @@ namespace IXTEZO.Web.Manager
 			OBJ.OrderID = Ranking;
 			OBJ.Enable = Enable;
 			OBJ.InputTime = InputTime;
-			// ColumnID is always the merchant-product column, whatever the comment's source.
+			// ColumnID is always the project comment kind, whatever the comment's source.
 			OBJ.ColumnID = Columnid;
 			OBJ.Content = txtContent.Text.Trim();
 			OBJ.Integral = ComUtls.ParseInt(txtIntegral.Text.Trim());
@@ -201,7 +201,7 @@ namespace IXTEZO.Web.Manager
 			// posted yet. The checkbox is then ticked so the form shows the award.
 			if (OBJ.Enable.Equals(true) && !OBJ.PointPosted && OBJ.UserName.Length>0)
 			{
-				IXTEZO.BLL.Mem.AwardPostingProductCommentPoint(OBJ.UserName,OID);
+				IXTEZO.BLL.Mem.AwardPostingProductCommentPoint(OBJ.UserName,OBJ.ID);
 				chkPointPosted.Checked = true;
 			}
 		}

@@ -65,9 +65,9 @@ namespace IXTEZO.Web.Tools
                     break;
                 case "agent": State = 4;
                     break;
-                case "help": State = 4;
+                case "help": State = 5;
                     break;
-                case "download": State = 4;
+                case "download": State = 6;
                     break;
                 default: State = 1;
                 break;

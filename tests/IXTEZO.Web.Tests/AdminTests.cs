@@ -170,8 +170,11 @@ namespace IXTEZO.Web.Tests
 
                 PostFor(client, "/Manager/admin_systemmenu_write.aspx?oid=" + menu.ID, new[] { "txtTitle", "测试菜单二" }.Concat(fields).ToArray());
                 Assert.Equal("测试菜单二", site.Db.Get<tbSystemMenu>(menu.ID).Title);
+                PostFor(client, "/Manager/admin_systemmenu_write.aspx?oid=" + menu.ID + "&action=copy", new[] { "txtTitle", "测试菜单三" }.Concat(fields).ToArray());
+                Assert.Equal("测试菜单二", site.Db.Get<tbSystemMenu>(menu.ID).Title);
+                int copy = site.Db.From<tbSystemMenu>().Where(tbSystemMenu._.Title == "测试菜单三").ToFirst().ID;
 
-                Assert.Contains("禁用系统菜单成功", Text(PostFor(client, "/Manager/admin_systemmenu.aspx", "__EVENTTARGET", "lnkBtnDisable", "chkItem", menu.ID.ToString())));
+                Assert.Contains("禁用系统菜单成功", Text(PostFor(client, "/Manager/admin_systemmenu.aspx", "__EVENTTARGET", "lnkBtnDisable", "chkItem", menu.ID.ToString(), "chkItem", copy.ToString())));
                 Assert.False(site.Db.Get<tbSystemMenu>(menu.ID).Enable);
                 Assert.DoesNotContain("x_test.aspx", MenuLinks(Get(client, "/Manager/home.aspx")));
             }

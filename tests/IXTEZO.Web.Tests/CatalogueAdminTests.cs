@@ -66,6 +66,22 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void ANewEnabledCommentSavedInAnEditorAwardsItsPoints()
+        {
+            using (var client = site.Admin())
+            {
+                foreach (string page in new[] { "news_comment_edit", "project_commend_edit", "ProductComment/product_comment_edit" })
+                {
+                    string u = "w" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                    site.Db.Save(new tbUser { UserName = u, UserWealth = 1 });
+                    Post(client, "/Manager/" + page + ".aspx", "txtSubjectID", "0", "txtUserName", u, "txtIntegral", "4", "txtContent", "c " + u, "ddlRanking", "50",
+                        "txtInputTime", "2026-01-01", "chkEnable", "on", "btnSave", "保存");
+                    Assert.Equal(5, site.Db.From<tbUser>().Where(tbUser._.UserName == u).ToFirst().UserWealth);
+                }
+            }
+        }
+
+        [Fact]
         public void AttributeOptionsAreAddedRenamedAndDropped()
         {
             using (var client = site.Admin())

@@ -121,7 +121,8 @@ namespace IXTEZO.Web.Tests
         {
             string u = Unique();
             site.Db.Excute("INSERT INTO tbComment (ColumnID, Content, Enable, SubjectID, UserName) VALUES " +
-                "(2, 'c1 " + u + "', 1, 907, 'bob'), (2, 'c2 " + u + "', 1, 907, 'amy'), (2, 'off " + u + "', 0, 907, 'x'), (1, 'product " + u + "', 1, 907, 'y')");
+                "(2, 'c1 " + u + "', 1, 907, 'bob'), (2, 'c2 " + u + "', 1, 907, 'amy'), (2, 'off " + u + "', 0, 907, 'x'), (1, 'product " + u + "', 1, 907, 'y'), " +
+                "(4, 'agent " + u + "', 1, 907, 'z'), (5, 'help " + u + "', 1, 907, 'z'), (6, 'download " + u + "', 1, 907, 'z')");
             site.SetGlobal("Commentabled", "false");
             Assert.Equal("系统不允许评论。", Message(Send("/Tools/Comment.aspx?oid=907&mark=news")));
 
@@ -132,6 +133,12 @@ namespace IXTEZO.Web.Tests
             Assert.DoesNotContain("off " + u, html);
             Assert.DoesNotContain("product " + u, html);
             Assert.Contains("暂无评论", Body(Send("/Tools/Comment.aspx?oid=908&mark=news")));
+            foreach (string kind in new[] { "help", "download" })
+            {
+                html = Body(Send("/Tools/Comment.aspx?oid=907&mark=" + kind));
+                Assert.Contains(kind + " " + u, html);
+                Assert.DoesNotContain("agent " + u, html);
+            }
         }
             [Fact]
         public void NewsletterSubscriptionAndCancellationAreConfirmedByTheMailedLinks()

@@ -64,6 +64,9 @@ namespace IXTEZO.Web.Tests
                 string list = Get(client, "/Manager/recyclebin.aspx?columntype=News");
                 Assert.Contains("value=\"News_" + id + "\"", list);
                 Assert.DoesNotContain("live" + u, list);
+                string news = Get(client, "/Manager/news.aspx");
+                Assert.Contains("live" + u, news);
+                Assert.DoesNotContain("rb" + u, news);
                 Assert.DoesNotContain("rb" + u, Post(client, "/Manager/recyclebin.aspx", "__EVENTTARGET", "lnkBtnPurge", "chkItem", "News_" + id));
             }
             Assert.Equal(0, Scalar("SELECT COUNT(*) FROM tbNews WHERE ID = " + id));
@@ -145,6 +148,20 @@ namespace IXTEZO.Web.Tests
             Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbExpandURL WHERE ExpandURL = 'n" + u + "'"));
         }
 
+        [Fact]
+        public void HelpAndProjectCommentsSavedInTheirEditorsStayInTheirLists()
+        {
+            string u = "k" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var client = site.Admin())
+            {
+                foreach (var page in new[] { new[] { "help_comment_edit", "help_comment" }, new[] { "project_commend_edit", "project_comment" } })
+                {
+                    Post(client, "/Manager/" + page[0] + ".aspx", "txtSubjectID", "0", "txtUserName", u, "txtContent", "c " + u, "ddlRanking", "50", "txtInputTime", "2026-01-01", "btnSave", "保存");
+                    Assert.Contains("<td>" + u + "</td>", Get(client, "/Manager/" + page[1] + ".aspx"));
+                }
+            }
+        }
+
         private string[] ColumnForm(string title, string name, int parent, int width)
         {
             return new[] { "ddlMenus", parent.ToString(), "txtTitle", title, "txtFileName", name, "txtDirectory", "/a b!/x/", "txtURL", "", "txtDefaultTag", "", "txtWidth", width.ToString(),
@@ -165,6 +182,9 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal("0001," + id.ToString("0000") + "," + child.ToString("0000"), (string)site.Db.FromSql("SELECT sid FROM VW_NewsColumn WHERE ID = " + child).ToDataTable().Rows[0][0]);
                 Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbNewsColumn WHERE ID = " + id + " AND Directory = '/ab/x/' AND ParentID = 1"));
                 Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbExpandURL WHERE ColumnID = " + id + " AND UrlType = 'news' AND ExpandURL = '" + u + "'"));
+                Post(client, "/Manager/news_column_edit.aspx?oid=" + id + "&action=copy", ColumnForm(u + "c", "", 1, 0));
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbNewsColumn WHERE Title = '" + u + "c'"));
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbExpandURL WHERE ColumnID = " + id + " AND ExpandURL = '" + u + "'"));
                 string edit = Get(client, "/Manager/news_column_edit.aspx?oid=" + id);
                 Assert.Contains("value=\"200\" size=\"5\" name=\"txtWidth\"", edit);
                 Assert.DoesNotContain("<option value=\"" + child + "\"", Regex.Match(edit, "<select name=\"ddlMenus\".*?</select>", RegexOptions.Singleline).Value);
@@ -237,6 +257,9 @@ namespace IXTEZO.Web.Tests
                 var form = NewsForm(u, 1, "").Select(f => f.Replace("newsdiretorie", "helpdiretorie")).ToArray();
                 Post(client, "/Manager/help_edit.aspx", form);
                 Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbHelp WHERE Title = '" + u + "' AND ColumnID = 1 AND isDelete = 0 AND PageModel = 'model1'"));
+                int help = Scalar("SELECT ID FROM tbHelp WHERE Title = '" + u + "'");
+                Assert.Contains("修改成功", Post(client, "/Manager/helpModification.aspx?oid=" + help, "txtTitle", u + "q", "ddlColumns", "1", "txtPageTitle", "PT", "btnSave", "保存"));
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbHelp WHERE ID = " + help + " AND Title = '" + u + "q' AND PageTitle = 'PT'"));
                 Assert.Contains("<td>" + u + "</td>", Get(client, "/Manager/help_comment.aspx"));
                 Post(client, "/Manager/help_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", comment.ToString());
                 Post(client, "/Manager/help_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", comment.ToString());

@@ -151,6 +151,12 @@ namespace IXTEZO.Web.Tests
                     "ddlRanking", "50", "chkEnable", "on", "btnSave", "保存"));
                 Assert.Equal(group, site.Db.From<tbIMService>().Where(tbIMService._.Account == "88888").ToFirst().Gid);
                 Assert.Contains("小王8", Get(client, "/Manager/im_service.aspx"));
+                int account = site.Db.From<tbIMService>().Where(tbIMService._.Account == "88888").ToFirst().ID;
+                Post(client, "/Manager/im-service-groups-edit.aspx?oid=" + group + "&action=copy", "txtName", "售后8", "txtSite", "www", "ddlRanking", "50", "chkEnable", "on", "Button1", "保存");
+                Post(client, "/Manager/im_service_edit.aspx?oid=" + account + "&action=copy", "txtTitle", "QQ", "txtAccount", "88889", "txtName", "小李8", "ddlGroups", group.ToString(),
+                    "ddlRanking", "50", "chkEnable", "on", "btnSave", "保存");
+                Assert.Equal("售前8", site.Db.From<tbIMGroup>().Where(tbIMGroup._.ID == group).ToFirst().Name);
+                Assert.Equal("88888", site.Db.From<tbIMService>().Where(tbIMService._.ID == account).ToFirst().Account);
             }
         }
 

@@ -61,10 +61,10 @@ namespace IXTEZO.OConfig2
             return row;
         }
 
-        /// <summary>Before a category is saved from its edit page's button: removes its friendly-URL row.</summary>
+        /// <summary>Before a category is saved from its edit page's button: removes its friendly-URL row (not when it is copied).</summary>
         public static void DeleteExpandURLButton(object sender, int columnId, ColumnType type)
         {
-            if (columnId > 0)
+            if (columnId > 0 && System.Web.HttpContext.Current.Request.QueryString["action"] != "copy")
             {
                 DeleteExpandURLs(new[] { columnId }, type);
             }

@@ -174,9 +174,7 @@ namespace IXTEZO.Web.Manager.ProductComment
             // skip the award.
             if (OBJ.Enable && !OBJ.PointPosted && OBJ.UserName.Length>0)
             {
-                // OID is passed here, not the id returned by Save, so a new comment passes its
-                // page's OID, which is below 1.
-                Mem.AwardPostingProductCommentPoint(OBJ.UserName, OID);
+                Mem.AwardPostingProductCommentPoint(OBJ.UserName, OBJ.ID);
                 chkPointPosted.Checked = true;
             }
         }
