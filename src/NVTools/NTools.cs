@@ -312,14 +312,23 @@ namespace NVTools
         }
 
         /// <summary>
-        /// 手机版列表页模板: {temppath}/Mobile/List/{Section}{NN}/index.html, NN the preview number
-        /// when that template exists, else 01.
+        /// 手机版列表页模板: {temppath}/Mobile/List/{name}/index.html, name {Section}{NN} for a
+        /// preview number, else the mobile part of the category's TempPath (after
+        /// AdminTools.Separate), else {Section}01.
         /// </summary>
         public static string GetMobileColumnTempPath(string sid, ColumnType type, string preview)
         {
             string section = Tools.GetSection(type).ToString();
             string path = TempFile("Mobile/List", TempName(section, preview));
-            return Exists(path) ? path : TempFile("Mobile/List", section + "01");
+            if (!string.IsNullOrEmpty(preview) && Exists(path))
+            {
+                return path;
+            }
+            DataRow row = string.IsNullOrEmpty(sid) ? null : Tools.GetColumn(type, sid);
+            string own = row != null && row.Table.Columns.Contains("TempPath") ? row["TempPath"] as string : null;
+            int at = own == null ? -1 : own.IndexOf(IXTEZO.Admin.Tools.AdminTools.Separate);
+            string mobile = at < 0 ? null : TempFile("Mobile/List", own.Substring(at + IXTEZO.Admin.Tools.AdminTools.Separate.Length).Trim('/'));
+            return mobile != null && Exists(mobile) ? mobile : TempFile("Mobile/List", section + "01");
         }
     }
 }

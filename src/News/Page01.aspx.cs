@@ -468,7 +468,7 @@ var load = function(id){
                 foreach (string t in arrLocationS)
                 {
                     if (string.IsNullOrEmpty(t)) continue;
-                    arrLocation = IXTEZO.Utls.StringUtls.Split(t, "$$");
+                    arrLocation = IXTEZO.Utls.StringUtls.Split(t, "||");
                     if (arrLocation != null && arrLocation.Length == 2)
                     {
                         _dic.Add(new KeyValuePair<string, string>(arrLocation[0], IXTEZO.OConfig.Common.SiteDomain + arrLocation[1]));

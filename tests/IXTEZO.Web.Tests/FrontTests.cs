@@ -339,12 +339,13 @@ namespace IXTEZO.Web.Tests
             string u = Unique();
             string folder = Path.Combine(site.SiteDir, "Template", "Other", "About" + u + "01");
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "index.html"), "<title>$!pagetitle</title><p>custom page $!othertemp</p>");
+            File.WriteAllText(Path.Combine(folder, "index.html"), "<title>$!pagetitle</title><p>custom page $!othertemp</p>#foreach($l in $dic)<a href=\"$l.Value\">$l.Key</a>#end");
             File.WriteAllText(Path.Combine(site.SiteDir, "Config", "Rewrites.config"),
-                "<rewrites><rewrite url=\"/about-p" + u + ".html\" title=\"title " + u + "\"><pc url=\"/News/Page01.aspx\" othertemp=\"About" + u + "\" tempindex=\"1\" /></rewrite></rewrites>");
+                "<rewrites><rewrite url=\"/about-p" + u + ".html\" title=\"title " + u + "\"><pc url=\"/News/Page01.aspx\" othertemp=\"About" + u + "\" tempindex=\"1\" location=\"首页||/$$关于||/about.html$$\" /></rewrite></rewrites>");
             string html = Get("/about-p" + u + ".html"); // "-<digits>.html" would be read as a page number
             Assert.Contains("<title>title " + u + "</title>", html);
             Assert.Contains("custom page About" + u, html);
+            Assert.Contains("/about.html\">关于</a>", html);
         }
 
         [Fact]

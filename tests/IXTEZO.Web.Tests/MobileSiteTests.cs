@@ -93,6 +93,18 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void AColumnListRendersTheMobileTemplateOfItsCategory()
+        {
+            string u = Unique();
+            string folder = Path.Combine(site.SiteDir, "Template", "Mobile", "List", "Own" + u);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "index.html"), "<p>own list $!pagetitle</p>");
+            int id = Insert("tbNewsColumn", "INSERT INTO tbNewsColumn (ParentID, Title, Enable, TempPath) VALUES (1, 'own" + u + "', 1, 'News01$$$Own" + u + "')");
+            string sid = site.Db.FromSql("SELECT sid FROM VW_NewsColumn WHERE ID = " + id).ToScalar<string>();
+            Assert.Contains("<p>own list own" + u + "</p>", Get("/Mobile/MArticle/list.aspx?sid=" + sid));
+        }
+
+        [Fact]
         public void ColumnNavigationIsTitledAfterItsSectionAndRecommendationsRender()
         {
             Assert.Contains("<h1>产品中心导航</h1>", Get("/Mobile/ListNav.aspx?type=product"));
@@ -128,13 +140,16 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
-        public void ProductDetailShowsTheFirstParagraphOfItsMobileContent()
+        public void ProductDetailShowsTheRequestedParagraphOfItsMobileContentAndAnEmptyItem()
         {
             int id = Insert("tbProduct", "INSERT INTO tbProduct (ColumnID, Title, Enable, MContent) VALUES (1, 'detail', 1, '<p>first part</p><p>second part</p>')");
             string html = Get("/Mobile/MProduct/ProDetail.aspx?Id=" + id);
             Assert.Contains("<p>first part</p>", html);
             Assert.DoesNotContain("second part", html);
             Assert.Contains("第 1 / 2 页", html);
+            Assert.Contains("<p>second part</p>", Get("/Mobile/MProduct/ProDetail.aspx?Id=" + id + "&CurrPage=2"));
+            int empty = Insert("tbProduct", "INSERT INTO tbProduct (ColumnID, Title, Enable, MContent, Content) VALUES (1, 'empty', 1, '', '')");
+            Assert.Contains("第 1 / 1 页", Get("/Mobile/MProduct/ProDetail.aspx?Id=" + empty));
         }
 
         [Fact]
@@ -169,21 +184,26 @@ namespace IXTEZO.Web.Tests
             string u = Unique();
             string folder = Path.Combine(site.SiteDir, "Template", "Mobile", "Other", "MAbout" + u + "01");
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "index.html"), "<title>$!pagetitle</title><p>mobile page $!othertemp</p>");
+            File.WriteAllText(Path.Combine(folder, "index.html"), "<title>$!pagetitle</title><p>mobile page $!othertemp</p>#foreach($l in $dic)<a href=\"$l.Value\">$l.Key</a>#end");
             File.WriteAllText(Path.Combine(site.SiteDir, "Config", "Rewrites.config"),
-                "<rewrites><rewrite url=\"/mabout-p" + u + ".html\" title=\"title " + u + "\"><mc url=\"/Mobile/OtherPage/Page01.aspx\" othertemp=\"MAbout" + u + "\" tempindex=\"1\" /></rewrite></rewrites>");
+                "<rewrites><rewrite url=\"/mabout-p" + u + ".html\" title=\"title " + u + "\"><mc url=\"/Mobile/OtherPage/Page01.aspx\" othertemp=\"MAbout" + u + "\" tempindex=\"1\" location=\"首页||/$$关于||/about.html$$\" /></rewrite></rewrites>");
             string html = Get("/mabout-p" + u + ".html"); // "-<digits>.html" would be read as a page number
             Assert.Contains("<title>title " + u + "</title>", html);
             Assert.Contains("mobile page MAbout" + u, html);
+            Assert.Contains("/about.html\">关于</a>", html);
         }
 
         [Fact]
-        public void RegisterNeedsPhoneAndMailThenLogsInAndLogsOut()
+        public void RegisterByPhoneAloneOrWithMailThenLogsInAndLogsOut()
         {
             string phone = Phone11(), mail = "m" + phone + "@example.com";
+            using (HttpClient alone = Client())
+            {
+                Assert.Equal("/Mobile/User/Index.aspx", Register(alone, "138" + phone.Substring(3), "").Headers.Location.OriginalString);
+                Assert.Contains("会员中心", WebForms.Get(alone, "/Mobile/User/Index.aspx"));
+            }
             using (HttpClient client = Client())
             {
-                Assert.Equal("邮箱格式不正确，请重新填写", Error(Text(Register(client, phone, ""))));
                 Assert.Equal("/Mobile/User/Index.aspx", Register(client, phone, mail).Headers.Location.OriginalString);
                 tbUser user = site.Db.From<tbUser>().Where(tbUser._.UserName == phone).ToFirst();
                 Assert.Equal(new object[] { mail, 3 }, new object[] { user.UserEmail, user.UserGroupID });
@@ -317,7 +337,9 @@ namespace IXTEZO.Web.Tests
                     Assert.Equal("/Mobile/Paycenter/OrderConfirm.aspx", Location(PostFor(client, "/Mobile/Paycenter/Address.aspx", "txtAddrName", "王五", "regionAddr$parent", "广东", "regionAddr$child", "深圳",
                         "txtAddrAddr", "路3号", "txtAddrMobile", phone, "txtEmail", "m" + phone + "@example.com", "txtRef", "ref", "chkAddNewAddr", "on", "btnNext", "下一步")));
                     Assert.Equal("/mobile/paycenter/Paymethod.aspx", Location(client.GetAsync("/Mobile/Paycenter/OrderConfirm.aspx").Result));
-                    Assert.Contains("收货人：王五", WebForms.Get(client, "/Mobile/Paycenter/Paymethod.aspx"));
+                    string paymethod = WebForms.Get(client, "/Mobile/Paycenter/Paymethod.aspx");
+                    Assert.Contains("收货人：王五", paymethod);
+                    Assert.Matches("<title>\\s*支付&amp;配送 - ", paymethod);
                     Assert.Equal("/Mobile/Paycenter/OrderConfirm.aspx", Location(PostFor(client, "/Mobile/Paycenter/Paymethod.aspx", "hdnDeliveryID", "1", "hdnPaymentID", "4", "btnNext", "下一步")));
                     Assert.Contains("应付总额：<b>50.00</b>", WebForms.Get(client, "/Mobile/Paycenter/OrderConfirm.aspx"));
                     string pay = Location(PostFor(client, "/Mobile/Paycenter/OrderConfirm.aspx", "btnNext", "提交订单"));

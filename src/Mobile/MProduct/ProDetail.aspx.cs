@@ -103,7 +103,7 @@ namespace IXTEZO.Web.Mobile.MProduct
         {
             if (!this.IsPostBack)
             {
-                this.ViewState["CurrPage"] = currPage.ToString();
+                this.ViewState["CurrPage"] = CurrPage.ToString();
                 InitInfo();
             }
         }
@@ -139,7 +139,7 @@ namespace IXTEZO.Web.Mobile.MProduct
             {
                 this.ViewState[""+(i+1)+""] = strList[i];
             }
-            Content = this.ViewState[currPage.ToString()].ToString();
+            Content = this.ViewState[CurrPage.ToString()].ToString();
         }
     }
 }

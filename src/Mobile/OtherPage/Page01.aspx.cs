@@ -145,7 +145,7 @@ namespace IXTEZO.Web.Mobile.OtherPage
                 {
                     if (!string.IsNullOrEmpty(l))
                     {
-                        arrItem = StringUtls.Split(l, "$$");
+                        arrItem = StringUtls.Split(l, "||");
                         if (arrItem != null && arrItem.Length == 2)
                         {
                             list.Add(new KeyValuePair<string,string>(arrItem[0], IXTEZO.OConfig.Common.SiteDomain + arrItem[1]));

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="IXTEZO.Web.Mobile.Paycenter.Paycenter_Paymethod" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><meta name="viewport" content="width=device-width, initial-scale=1" /><title>支付TITLEamp;配送</title></head>
+<head runat="server"><meta charset="utf-8" /><meta name="viewport" content="width=device-width, initial-scale=1" /><title>支付&amp;配送</title></head>
 <body>
 <h1>支付&amp;配送</h1>
 <form id="aspnetForm" runat="server">

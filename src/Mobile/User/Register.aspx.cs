@@ -204,18 +204,6 @@ namespace IXTEZO.Web.Mobile.User
 
             }
 
-            else
-            {
-                if (!regemail.IsMatch(UserEmail))
-                {
-                    ErrorInfo = "";
-
-                    ErrorInfo += "邮箱格式不正确，请重新填写<br />";
-                    return;
-                }
-
-            }
-
 
 
             string pwd = UserPwd;

@@ -61,9 +61,9 @@ namespace IXTEZO.Web.Mobile
             {
                 list.Add(p.Value);
             }
-            if (list.Count == 0 && !string.IsNullOrEmpty(content))
+            if (list.Count == 0)
             {
-                list.Add(content);
+                list.Add(content ?? string.Empty);
             }
             return list;
         }
