@@ -121,7 +121,7 @@ namespace IXTEZO.Web.Agent
                     {
                         urlformat = SysCommon.GetColumnURL(thisrow["Directory"].ToString(), thisrow["URL"].ToString(), thisrow["sid"].ToString(), thisrow["ExpandURL"].ToString(), ColumnType, "{0}");
                     }
-                else
+                else if (SID.Length == 0)
                 {
                     urlformat = string.Format("/{1}/{{0}}{0}", UrlExt, ColumnType);
                 }                

@@ -94,7 +94,7 @@ namespace IXTEZO.Web.Download
 				{
 					pageSplitUrl = SysCommon.GetColumnURL(thisrow["Directory"].ToString(), thisrow["URL"].ToString(), thisrow["sid"].ToString(), thisrow["ExpandURL"].ToString(), ColumnType, "{0}");
 				}
-				else
+				else if (this.SID.Length == 0)
 				{
 					pageSplitUrl = string.Format("/{1}/{{0}}{0}", UrlExt, ColumnType);
 				}

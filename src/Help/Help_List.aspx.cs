@@ -108,7 +108,7 @@ namespace IXTEZO.Web.Help
             {
                 if (IXTEZO.OConfig.SMTP.EnableExpandURL && SID.Length > 0 && this.thisrow != null)
                     jumpLink = IXTEZO.Web.API.SysCommon.GetColumnURL(thisrow["Directory"].ToString(), thisrow["URL"].ToString(), thisrow["sid"].ToString(), thisrow["ExpandURL"].ToString(), ColumnType, "{0}");
-                else
+                else if (SID.Length == 0)
                     jumpLink = string.Format("/{1}/{{0}}{0}", UrlExt, ColumnType);
             }
 

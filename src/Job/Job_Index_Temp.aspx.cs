@@ -79,9 +79,9 @@ namespace IXTEZO.Web.Job
 			this.AddDefaultMetaDescription = false;
 			this.AddDefaultMetaKeyword = false;
 			this.AddTitlePostfix = false;
-			// The template name comes from the "JobTemp" web.config setting, or "Job01" when it is
-			// empty.
-			TempPath = NTools.GetOtherTempPath(Type_, "Other", NVTools.Tools.GetNotNullOrEmpty(NVEngine.Tools.NewTools.GetAppWebConfig(Type_ + "Temp"), Type_ + "01"));
+			// The template name comes from the preview number (ixtezo_preview), else the "JobTemp"
+			// web.config setting, or "Job01" when it is empty.
+			TempPath = NTools.GetOtherTempPath(Type_, "Other", NTools.GetOtherTempPathByIxtezoPreview(QS("ixtezo_preview"), Type_));
 			if (OID > 0)
 			{
 				var drv = BLL.Site.GetColumnByID(OCache.JobColumn, this.OID);

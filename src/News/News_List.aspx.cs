@@ -132,7 +132,7 @@ namespace IXTEZO.Web.News
 				{
 					pageSplitUrl = SysCommon.GetColumnURL(thisrow["Directory"].ToString(), thisrow["URL"].ToString(), thisrow["sid"].ToString(), thisrow["ExpandURL"].ToString(), ColumnType, "{0}");
 				}
-				else
+				else if (this.SID.Length == 0)
 				{
 					pageSplitUrl = string.Format("/{1}/{{0}}{0}", UrlExt, ColumnType);
 				}
@@ -148,7 +148,7 @@ namespace IXTEZO.Web.News
 		protected void Page_Load(object sender, EventArgs e)
 		{
 			thisrow = NTools.SetColumnSeo(ColumnType, SID, context);
-			TempPath = NTools.GetColumnTempPath(SID, ColumnType);
+			TempPath = NTools.GetColumnTempPath(SID, ColumnType, QS("ixtezo_preview"));
 			// thisrow is cast without a null check, so the column must exist.
 			bool isShowIntroduction = (bool)thisrow["isShowIntroduction"];
 			int ShowDetail = (int)thisrow["ShowDetail"];

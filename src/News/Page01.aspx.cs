@@ -200,7 +200,7 @@ namespace IXTEZO.Web.News
 
                 if (pageindex > 1)
                     url = url + (url.LastIndexOf("?") > 0 ? "&" : "?") + "page=" + pageindex;
-                Server.Transfer(url);
+                Server.Transfer(NVEngine.Tools.URLReWrite.GetTransferPath(url));
             }
         }
         protected void Preview()
@@ -306,7 +306,7 @@ namespace IXTEZO.Web.News
                                     if (pageindex > 1)
                                         url = url + (url.LastIndexOf("?") > 0 ? "&" : "?") + "page=" + pageindex;
 
-                                    Server.Transfer(url);
+                                    Server.Transfer(NVEngine.Tools.URLReWrite.GetTransferPath(url));
                                     return;
                                 }
                             }

@@ -143,6 +143,8 @@ namespace IXTEZO.Web.Tests
             using (var sink = new SmtpSink())
             using (var client = site.Client(false))
             {
+                site.SetGlobal("SMTP.Port", "1");                                  // the confirmation mail fails: nothing is kept
+                Assert.Equal("对不起，订阅失败，请稍候重试。", Message(PostBack(client, "/Private/Private_BookEmail.aspx", new Dictionary<string, string> { { "txtEmail", email }, { "btnSubmit", "订阅" } })));
                 site.SetGlobal("SMTP.Port", sink.Port.ToString());
                 Assert.StartsWith("恭喜您", Message(PostBack(client, "/Private/Private_BookEmail.aspx", new Dictionary<string, string> { { "txtEmail", email }, { "btnSubmit", "订阅" } })));
                 string confirm = MailLink(sink.WaitFor(email));
@@ -156,14 +158,14 @@ namespace IXTEZO.Web.Tests
                 site.SetGlobal("SMTP.Port", sink.Port.ToString());
                 Assert.Contains("not needed", Body(Send("/Private/Private_UnBookEmail.aspx?email=" + email)));
                 var cancel = PostBack(client, "/Private/Private_UnBookEmail.aspx?email=" + email,
-                    new Dictionary<string, string> { { "txtEmail", email }, { "txtReason", "not needed" }, { "btnSubmit", "退订" } });
+                    new Dictionary<string, string> { { "txtEmail", email }, { "txtReason", "C++ 100%" }, { "btnSubmit", "退订" } });
                 Assert.StartsWith("退订通知已发送", Message(cancel));
                 string unbook = MailLink(sink.WaitFor(email));
                 Assert.StartsWith("您好！您的电子邮件已经退订成功", Message(Send(unbook)));
             }
             var row = site.Db.FromSql("SELECT isActive, isClose, DisOrderReason FROM tbUserEmail WHERE UserEmail = '" + email + "'").ToDataTable().Rows[0];
             Assert.True((bool)row["isClose"]);
-            Assert.Equal("not needed", row["DisOrderReason"]);
+            Assert.Equal("C++ 100%", row["DisOrderReason"]);
             site.SetGlobal("EnableEmailSubscription", "false");
             Assert.StartsWith("对不起，系统已关闭邮件订阅", Message(Send("/Private/Private_BookEmail.aspx")));
         }

@@ -136,6 +136,27 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void ACategoryListsSecondPageLinkShowsThatCategorysSecondPage()
+        {
+            site.SetGlobal("DownloadPageSizeDefault", "1");                     // downloads take the global page size only
+            try
+            {
+                foreach (string type in new[] { "News", "Help", "Agent", "Download" })
+                {
+                    string u = Unique();
+                    int column = Insert("tb" + type + "Column", "INSERT INTO tb" + type + "Column (ParentID, Title, Enable, PageSize) VALUES (1, 'p " + u + "', 1, 1)");
+                    site.Db.Excute(string.Format("INSERT INTO tb{0} (ColumnID, Title, Enable, ShowTime, OrderID) VALUES ({1}, 'one {2}', 1, datetime('now','localtime','-1 day'), 1), ({1}, 'two {2}', 1, datetime('now','localtime','-1 day'), 2)", type, column, u));
+                    string list = Get(string.Format("/{0}/{0}_List.aspx?sid={1}", type, Sid("VW_" + type + "Column", column)));
+                    Assert.Contains("two " + u, Get(Regex.Match(list, "href=\"([^\"]*2\\.html)\"").Groups[1].Value));
+                }
+            }
+            finally
+            {
+                site.SetGlobal("DownloadPageSizeDefault", null);
+            }
+        }
+
+        [Fact]
         public void HelpAgentAndDownloadListsShowTheirCategoryItems()
         {
             foreach (string type in new[] { "Help", "Agent", "Download" })
@@ -246,9 +267,13 @@ namespace IXTEZO.Web.Tests
                 site.SetGlobal("SMTP.Port", sink.Port.ToString());
                 site.SetGlobal("SendingLeavewordMailNotify", "true");
                 site.SetGlobal("ReceivingLeavewordMailAddress", "admin@example.com");
+                site.SetGlobal("GlobalSubmitDataInterval", "60");
                 string result;
                 Message(PostBack(client, "/Help/Help_Leaveword.aspx", Leaveword("hello " + u, u + "@example.com")), out result);
                 Assert.Equal("successful", result);
+                string again = Message(PostBack(client, "/Help/Help_Leaveword.aspx", Leaveword("again " + u, "")), out result);
+                site.SetGlobal("GlobalSubmitDataInterval", null);
+                Assert.Equal("两次提交须间隔60秒，请稍候再试。", again);             // a second post within the interval
                 Assert.NotNull(sink.WaitFor(u + "@example.com"));                   // the poster
                 Assert.NotNull(sink.WaitFor("admin@example.com"));                  // the site
             }
@@ -353,6 +378,30 @@ namespace IXTEZO.Web.Tests
             string html = Get("/News/Page01.aspx?mode=preview&modular=true&path=/template/list/news01/index.html");
             Assert.Contains("<textarea id='textarea'>", html);
             Assert.Contains("#foreach ($row in $rows)", HttpUtility.HtmlDecode(html));
+        }
+
+        [Fact]
+        public void TemplatePreviewsShowTheChosenTemplate()
+        {
+            foreach (string type in new[] { "News", "Help", "Agent", "Project" })
+                site.Db.Excute("INSERT INTO tb" + type + "Column (ParentID, Title, Enable) VALUES (1, 'previewed', 1)");
+            foreach (string template in new[] { "Index/News", "List/News", "Index/Help", "List/Help", "List/Agent", "List/Project", "Other/FriendLink", "Other/Job" })
+            {
+                string folder = Path.Combine(site.SiteDir, "Template", template + "07");
+                Directory.CreateDirectory(folder);
+                File.WriteAllText(Path.Combine(folder, "index.html"), "<p>preview of " + template + "</p>");
+                Assert.Contains("preview of " + template, Get("/News/Page01.aspx?mode=preview&path=/template/" + template.ToLower() + "07/index.html"));
+            }
+        }
+
+        [Fact]
+        public void TheStaticFilesThePagesLinkAreServed()
+        {
+            foreach (string path in new[] { "/Skins/Default/resetcommon.css", "/Skins/Default/index.css", "/JS/IXTEZO_Index.js", "/Skins/default/Img/message_ico_ok.gif",
+                "/Skins/default/Img/message_ico_failed.gif", "/Skins/default/Img/message_ico_info.gif", "/Skins/default/Img/message_ico_question.gif",
+                "/Skins/Default/img/no_pic_128_128.gif", "/Mobile/css/common.css", "/Mobile/css/index.css", "/Mobile/css/skins.css", "/Mobile/Css/prolist.css",
+                "/Mobile/Css/help.css", "/Mobile/Css/newslist.css", "/Mobile/Css/Mdownload.css", "/Mobile/Css/项目.css" })
+                Get(path);
         }
 
         [Fact]

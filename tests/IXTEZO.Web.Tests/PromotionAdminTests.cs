@@ -74,8 +74,16 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal(column, site.Db.From<tbFriendLink>().Where(tbFriendLink._.Title == "示例8").ToFirst().ColumnID);
                 Assert.Contains("示例8", Get(client, "/Manager/friend_links.aspx"));
 
-                site.Db.Save(new tbApply { Name = "申请站8", Url = "http://b.example", UserName = "张三", Phone = "1", Email = "a@b.c", QQ = "1", Content = "", PhotoPath = "", InputTime = DateTime.Now });
+                using (var visitor = site.Client())                                 // a visitor applies through the page's form
+                {
+                    string page = Get(visitor, "/FriendLink/FriendLink.aspx");
+                    Assert.Contains("/js/apply.js", page);
+                    Assert.Equal(HttpStatusCode.OK, visitor.GetAsync("/js/apply.js").Result.StatusCode);
+                    Assert.Equal(HttpStatusCode.OK, Send(visitor, Regex.Match(page, "<form id=\"applyForm\" action=\"([^\"]+)\"").Groups[1].Value, new Dictionary<string, string>
+                        { { "Name", "申请站8" }, { "Url", "http://b.example" }, { "Type", "0" }, { "UserName", "张三" }, { "Email", "a@b.c" } }).StatusCode);
+                }
                 int apply = site.Db.From<tbApply>().Where(tbApply._.Name == "申请站8").ToFirst().ID;
+                Assert.Equal(0, site.Db.From<tbApply>().Where(tbApply._.ID == apply).ToFirst().State);
                 Assert.Contains("申请站8", Get(client, "/Manager/applys.aspx"));
                 Assert.Contains("成功", Post(client, "/Manager/applys_edit.aspx?oid=" + apply, "txtName", "申请站8", "txtURL", "http://b.example", "TxtType", "0",
                     "TxtUserName", "张三", "chkEnable", "on", "Button1", "保存"));

@@ -89,10 +89,14 @@ namespace IXTEZO.BLL
             row.isClose = false;
             row.Enable = true;
             row.EKN = Guid.NewGuid().ToString("N");
-            DbSession.Default.Save(row);
             string link = string.Format("{0}/Private/Private_BookEmailConfirm.aspx?email={1}&key={2}", GlobalConfig.SiteDomain, HttpUtility.UrlEncode(email), row.EKN);
             string body = string.Format("您好！请点击以下链接确认订阅{0}的电子杂志：<br /><a href=\"{1}\">{1}</a>", GlobalConfig.SiteName, link);
-            return ComUtls.SendMail(email, GlobalConfig.MailNotify.MailSubscriptionSubject, body, true, 3) ? result : MailSubscriptionResult.Error;
+            if (!ComUtls.SendMail(email, GlobalConfig.MailNotify.MailSubscriptionSubject, body, true, 3))
+            {
+                return MailSubscriptionResult.Error;
+            }
+            DbSession.Default.Save(row);
+            return result;
         }
 
         /// <summary>Confirms the subscription whose key the link carries.</summary>
@@ -133,7 +137,7 @@ namespace IXTEZO.BLL
                 return CancelMailSubscriptionResult.NotVerified;
             }
             string link = string.Format("{0}/Private/UnBookEmailConfirm.aspx?email={1}&key={2}&reason={3}", GlobalConfig.SiteDomain,
-                HttpUtility.UrlEncode(email), CancelKey(row), HttpUtility.UrlEncode(reason ?? string.Empty));
+                HttpUtility.UrlEncode(email), CancelKey(row), HttpUtility.UrlEncode(HttpUtility.UrlEncode(reason ?? string.Empty)));
             string body = string.Format("您好！请点击以下链接确认退订{0}的电子杂志：<br /><a href=\"{1}\">{1}</a>", GlobalConfig.SiteName, link);
             return ComUtls.SendMail(email, GlobalConfig.MailNotify.CancelMailSubscriptionSubject, body, true, 3)
                 ? CancelMailSubscriptionResult.Success : CancelMailSubscriptionResult.Error;

@@ -48,6 +48,7 @@ namespace NVEngine.Tools
             { "^/project/$", "/Project/index.aspx?" },
             { "^/project/list\\.aspx$", "/Project/Project_List.aspx?" },
             { "^/job/$", "/Job/Job_Index.aspx?" },
+            { "^/job/index\\.aspx$", "/Job/Job_Index_Temp.aspx?" },
             { "^/search/$", "/Search/Index.aspx?" },
             { "^/friendlink/(?:index\\.aspx)?$", "/News/News.aspx?" }
         };
@@ -90,6 +91,17 @@ namespace NVEngine.Tools
                 }
             }
             return GetExpandURLPath(path, ext);
+        }
+
+        /// <summary>
+        /// The page (with both queries) that answers a URL the site has only as a rule, for
+        /// Server.Transfer, which passes no rewriting; the URL itself when no rule names it.
+        /// </summary>
+        public static string GetTransferPath(string url)
+        {
+            int q = url.IndexOf('?');
+            string page = GetRewritePath(q < 0 ? url : url.Substring(0, q));
+            return page == null ? url : q < 0 ? page : page + (page.EndsWith("?") ? string.Empty : "&") + url.Substring(q + 1);
         }
 
         /// <summary>A category's friendly name (tbExpandURL): /{ExpandURL}[-{page}]{ext} answers as its list.</summary>

@@ -170,8 +170,8 @@ namespace IXTEZO.Web.UI
 
         private void ShowMessage(string message, MessageType type, string title, string url)
         {
-            // A redirect already under way stands (ASP.NET has sent it by then; Mono sends it at the end).
-            if (Response.IsRequestBeingRedirected) return;
+            // A redirect already under way, or the first message, stands (Mono sends it at the end).
+            if (Response.IsRequestBeingRedirected || messageShown) return;
             StringBuilder query = new StringBuilder(MessagePage);
             query.Append("?Msg=").Append(Base64(message)).Append("&Result=").Append(ResultOf(type));
             if (!string.IsNullOrEmpty(title))
@@ -186,7 +186,49 @@ namespace IXTEZO.Web.UI
                     query.Append("&DefaultHref=").Append(Base64(url));
                 }
             }
-            Response.Redirect(query.ToString(), true);
+            // The caller's own code after the call still runs (up to its return); the page's next
+            // step does not (EndAfterMessage).
+            Response.Redirect(query.ToString(), false);
+            messageShown = true;
+        }
+
+        private bool messageShown;
+
+        /// <summary>Once a message is shown, the request ends with it before the page's next step.</summary>
+        private void EndAfterMessage()
+        {
+            if (messageShown) Response.End();
+        }
+
+        protected override void OnPreLoad(EventArgs e)
+        {
+            EndAfterMessage();
+            base.OnPreLoad(e);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            EndAfterMessage();
+        }
+
+        protected override void OnLoadComplete(EventArgs e)
+        {
+            EndAfterMessage();
+            base.OnLoadComplete(e);
+        }
+
+        protected override void OnPreRenderComplete(EventArgs e)
+        {
+            EndAfterMessage();
+            base.OnPreRenderComplete(e);
+        }
+
+        /// <summary>What fails in the caller's code after a message (a value it left unset) gives way to the message.</summary>
+        protected override void OnError(EventArgs e)
+        {
+            if (messageShown) Server.ClearError();
+            base.OnError(e);
         }
 
         private static string Base64(string text)
