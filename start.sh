@@ -9,6 +9,9 @@ PORT="${PORT:-8080}"
 FCGI_PORT="${FCGI_PORT:-$((PORT + 1))}"
 RUN="${RUN_DIR:-$ROOT/.run/$PORT}"
 
+# Mono reads "/a/b" as an absolute file: URI under UriKind.RelativeOrAbsolute; .NET reads it as relative.
+export MONO_URI_DOTNETRELATIVEORABSOLUTE=true
+
 dll="$ROOT/src/bin/IXTEZO.Web.dll"
 if [ ! -f "$dll" ] || [ -n "$(find "$ROOT/src" "$ROOT/stubs" \( -name '*.cs' -o -name '*.csproj' -o -name '*.props' \) -newer "$dll" -not -path '*/obj/*' | head -1)" ]; then
   # Starts that run at once (the tests start two sites) build one after the other.

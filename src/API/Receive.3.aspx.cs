@@ -145,6 +145,7 @@ namespace IXTEZO.Web.API
 
             nobjOrder.PayState = 3;
             nobjOrder.isLock = true;
+            nobjOrder.ActPayMethod = IXTEZO.BLL.Order.Get99BillPaymentMethod().ID;
             nobjOrder.Attach();
             if (DbSession.Default.Save(nobjOrder) > 0)
             {

@@ -101,6 +101,7 @@ namespace IXTEZO.Web.API
                     createUser();
                     break;
                 case "login":
+                    syncUser.sPE_Items[syncUser.sPE_Items.GetKey(syncUser.conPassword).ToString()] = syncUser.getNodeText(syncUser.sPE_Items.GetKey(syncUser.conPassword).ToString());
                     loginUser();
                     break;
                 case "logout":

@@ -2376,8 +2376,8 @@ INSERT INTO [tbDeliveryMethod] ([ID], [Title], [Price], [ShortDesc], [OrderID], 
 -- confirming receipt (tbEndingColumn).
 INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (1, '未确认');
 INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (2, '已确认');
-INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (3, '已完成');
-INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (4, '已取消');
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (3, '已发货');
+INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (4, '订单结束');
 INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (5, '废弃订单');
 INSERT INTO [tbOrderState] ([ID], [Title]) VALUES (6, '已取消');
 INSERT INTO [tbPayState] ([ID], [Title]) VALUES (1, '待确认');

@@ -241,7 +241,7 @@ namespace IXTEZO
                         operand = value;
                         break;
                     default:
-                        operand = "'" + value.Replace("'", "''") + "'";
+                        operand = "'" + (key[3].ToLower() == "like" ? "%" + value + "%" : value).Replace("'", "''") + "'";
                         break;
                 }
                 parts.Add(string.Format("[{0}] {1} {2}", key[0], key[3], operand));

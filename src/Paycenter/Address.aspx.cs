@@ -334,7 +334,7 @@ namespace IXTEZO.Web.Paycenter
 			}
 
 			IXTEZO.OEnum.RegisterResult r = Mem.Register(user, pin, "",null);
-			if (r != IXTEZO.OEnum.RegisterResult.Success)
+			if (r != IXTEZO.OEnum.RegisterResult.REGISTERED)
 			{
 				Session["automaticregister"] = pin;
                 Mem.Login(user.UserName, pin, DateTime.Now, IP);

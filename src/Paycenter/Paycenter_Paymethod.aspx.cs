@@ -72,7 +72,7 @@ namespace IXTEZO.Web.Paycenter {
 			OCookie.Cart.DeliveryFee = del.Price;
 			OCookie.Cart.DeliveryMethodID = del.ID;
 
-			NWhere = tbPayMethod._.ID == payID;
+			NWhere = tbPayMethod._.ID == payID & tbPayMethod._.Enable == true;
 			tbPayMethod pay = Get<tbPayMethod>(NWhere);
 			if (pay == null) {
 				this.BindObjectsPayments();

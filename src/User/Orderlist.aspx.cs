@@ -297,7 +297,7 @@ namespace IXTEZO.Web.User
             DT.Columns.Add(new DataColumn(DELIVERY_STATE_COLUMN_NAME, typeof(string)));
             DT.Columns.Add(new DataColumn(PAYMENT_STATE_COLUMN_NAME, typeof(string)));
 
-            DataTable payStates = OCache.PaymentStates;
+            DataTable payStates = OCache.PaymentMethods;
             DataTable deliveryMethods = OCache.DeliveryMethods;
 
             foreach (DataRow RR in DT.Rows)

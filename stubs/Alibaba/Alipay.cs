@@ -16,15 +16,15 @@ namespace Alibaba
 {
     public static class Alipay
     {
-        /// <summary>The link that pays the order (service create_direct_pay_by_user).</summary>
+        /// <summary>The link that pays the order (service create_direct_pay_by_user); a mobile payment is notified at the mobile site's callback.</summary>
         public static string GetAlipayUrl(dynamic pay, dynamic order, bool mobile)
         {
-            string site = HttpContext.Current.Request.Url.GetLeftPart(UriPartial.Authority);
+            string notify = HttpContext.Current.Request.Url.GetLeftPart(UriPartial.Authority) + (mobile ? "/Mobile" : "") + "/API/AliNotity.aspx";
             decimal amount = Math.Max(0m, (decimal)order.ActOrderAccount);
             string[] para = {
                 "service=create_direct_pay_by_user", "partner=" + pay.PayID, "seller_email=" + pay.Account,
                 "_input_charset=utf-8", "payment_type=1", "out_trade_no=" + order.OrderNo, "subject=" + order.OrderNo,
-                "total_fee=" + amount.ToString("f2"), "notify_url=" + site + "/API/AliNotity.aspx", "return_url=" + site + "/API/AliNotity.aspx"
+                "total_fee=" + amount.ToString("f2"), "notify_url=" + notify, "return_url=" + notify
             };
             return CreateURL(BubbleSort(para), (string)pay.PayKey);
         }

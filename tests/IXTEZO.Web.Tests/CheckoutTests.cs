@@ -90,6 +90,16 @@ namespace IXTEZO.Web.Tests
 
         private int Wealth(string username) { return site.Db.From<tbUser>().Where(tbUser._.UserName == username).ToFirst().UserWealth; }
 
+        /// <summary>A 99bill notification that the order (product or direct) is paid, its amount in fen, signed with the key.</summary>
+        private HttpResponseMessage KqNotify(string no, string amount, string key)
+        {
+            var kq = new List<string> { "merchantAcctId", "M17", "version", "v2.0", "language", "1", "signType", "1", "payType", "00", "bankId", "",
+                "orderId", no, "orderTime", "20261214120000", "orderAmount", amount, "dealId", "d1", "bankDealId", "", "dealTime", "20261214120100",
+                "payAmount", amount, "fee", "0", "ext1", "", "ext2", "", "payResult", "10", "errCode", "" };
+            string text = string.Join("&", Enumerable.Range(0, kq.Count / 2).Where(i => kq[2 * i + 1].Length > 0).Select(i => kq[2 * i] + "=" + kq[2 * i + 1])) + "&key=";
+            return Send(site.Client(), "/API/99Bill_Receive.aspx", kq.Concat(new[] { "signMsg", Md5(text + key, "X2") }).ToArray());
+        }
+
         private static string Md5(string text, string format = "x2")
         {
             using (var md5 = MD5.Create()) return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString(format)));
@@ -163,6 +173,17 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal("true", Get(client, "/Paycenter/Address.aspx?t=check&mobile=13900000088"));
 
                 Assert.Contains("配送方式无效。", Msg(PostFor(client, "/Paycenter/Paymethod.aspx", "hdnDeliveryID", "-1", "hdnPaymentID", "1", "btnNext", "下一步")));
+                string[] jdPay = { "txtTitle", "京东支付", "txtAccount", "M17", "txtPayKey", Key, "txtPayID", "P17", "txtShortDesc", "", "btnSubmit", "保存" };
+                Post(site.Admin(), "/Manager/payment_method_edit.aspx?action=jdpay", jdPay);
+                try
+                {
+                    Assert.DoesNotContain("京东支付", Get(client, "/Paycenter/Paymethod.aspx"));
+                    Assert.Contains("支付方式无效。", Msg(PostFor(client, "/Paycenter/Paymethod.aspx", "hdnDeliveryID", "1", "hdnPaymentID", "7", "btnNext", "下一步")));
+                }
+                finally
+                {
+                    Post(site.Admin(), "/Manager/payment_method_edit.aspx?action=jdpay", jdPay.Concat(new[] { "chkEnable", "on" }).ToArray());
+                }
                 Assert.EndsWith("/Paycenter/OrderConfirm.aspx", Location(PostFor(client, "/Paycenter/Paymethod.aspx", "hdnDeliveryID", "1", "hdnPaymentID", "1", "btnNext", "下一步")));
 
                 Assert.Contains("<b>235.00</b>", Get(client, "/Paycenter/OrderConfirm.aspx"));
@@ -179,6 +200,43 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void AVisitorChecksOutOnBothSitesAndIsRegisteredSignedInAndMailedUnlessHisNumberIsKnown()
+        {
+            using (var sink = new SmtpSink())
+            {
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
+                site.SetAppSetting("CartNoLogin", "2");
+                try
+                {
+                    foreach (string at in new[] { "/Paycenter/", "/Mobile/Paycenter/" })
+                    {
+                        string mobile = at == "/Paycenter/" ? "13900000020" : "13900000021";
+                        foreach (bool known in new[] { false, true })
+                        {
+                            using (var client = NewClient())
+                            {
+                                PutInCart(client, "1701:1::");
+                                PostFor(client, at + "cart.aspx", "btnNext", "去结算");
+                                Assert.Contains("txtAddrMobile", Get(client, at + "Address.aspx"));
+                                var addr = PostFor(client, at + "Address.aspx", "txtAddrName", "Guest", "txtAddrAddr", "Road 3", "txtAddrMobile", mobile, "txtEmail", "g" + mobile + "@example.com", "btnNext", "下一步");
+                                Assert.EndsWith("Paymethod.aspx", Location(addr));
+                                PostFor(client, at + "Paymethod.aspx", "hdnDeliveryID", "1", "hdnPaymentID", "1", "btnNext", "下一步");
+                                string no = Regex.Match(Location(PostFor(client, at + "OrderConfirm.aspx", "btnNext", "提交订单")), "no=(P\\d+)").Groups[1].Value;
+                                Assert.Equal(known ? "" : mobile, Read(no).UserName);
+                            }
+                            if (!known)
+                                Assert.Contains("<b>" + mobile + "</b>", sink.WaitFor("g" + mobile + "@example.com").Body);
+                        }
+                    }
+                }
+                finally
+                {
+                    site.SetAppSetting("CartNoLogin", "0");
+                }
+            }
+        }
+
+        [Fact]
         public void AnOrderSpendsItsPointsAndCoupon()
         {
             using (var client = Member("buyer17p"))
@@ -187,7 +245,7 @@ namespace IXTEZO.Web.Tests
                 site.Db.Excute("INSERT INTO tbCardColumn (Title, Prefix, Value, FromDate, ToDate, Enable) VALUES ('Ten', 'T17', 10, '2000-01-01', '2100-01-01', 1)");
                 site.Db.Excute("INSERT INTO tbCard (SN, Password, Enable, Lock) VALUES ('T17001', 'pw17', 1, 0)");
                 client.GetAsync("/user/login.aspx?action=logout").Wait();
-                PostFor(client, "/user/login.aspx", "txtEmail", "buyer17p", "txtPin", "secret1", "btnSubmit", "登录");
+                Assert.Contains("window.location='/paycenter/cart.aspx'", Text(PostFor(client, "/user/login.aspx?refurl=%2fpaycenter%2fcart.aspx", "txtEmail", "buyer17p", "txtPin", "secret1", "btnSubmit", "登录")));
                 PutInCart(client, "1703:1::|1701:1::");
                 PostFor(client, "/Paycenter/cart.aspx", "btnNext", "去结算");
                 PostFor(client, "/Paycenter/Address.aspx", "txtAddrName", "Li", "txtAddrAddr", "Road 2", "txtAddrMobile", "13900000018", "txtCardPassword", "pw17", "btnNext", "下一步");
@@ -279,14 +337,11 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal(wealth + 5, Wealth("bank17"));
 
                 no = Order("bank17", "P170000000004");
-                var kq = new List<string> { "merchantAcctId", "M17", "version", "v2.0", "language", "1", "signType", "1", "payType", "00", "bankId", "",
-                    "orderId", no, "orderTime", "20261214120000", "orderAmount", "12000", "dealId", "d1", "bankDealId", "", "dealTime", "20261214120100",
-                    "payAmount", "12000", "fee", "0", "ext1", "", "ext2", "", "payResult", "10", "errCode", "" };
-                string text = string.Join("&", Enumerable.Range(0, kq.Count / 2).Where(i => kq[2 * i + 1].Length > 0).Select(i => kq[2 * i] + "=" + kq[2 * i + 1])) + "&key=";
-                Send(site.Client(), "/API/99Bill_Receive.aspx", kq.Concat(new[] { "signMsg", Md5(text + "wrong", "X2") }).ToArray());
+                KqNotify(no, "12000", "wrong");
                 Assert.Equal(2, Read(no).PayState);
-                Assert.Contains("<result>1</result>", Text(Send(site.Client(), "/API/99Bill_Receive.aspx", kq.Concat(new[] { "signMsg", Md5(text + Key, "X2") }).ToArray())));
+                Assert.Contains("<result>1</result>", Text(KqNotify(no, "12000", Key)));
                 Assert.Equal(3, Read(no).PayState);
+                Assert.Equal(2, Read(no).ActPayMethod);
                 Assert.Equal(wealth + 10, Wealth("bank17"));
             }
         }
@@ -366,6 +421,8 @@ namespace IXTEZO.Web.Tests
             using (var stranger = Member("other17"))
             {
                 string no = Order("recv17", "P170000000007");
+                Assert.Contains("<td>支付宝</td>", Get(client, "/user/Orderlist.aspx"));
+                Assert.Contains("<td>支付宝</td>", Get(client, "/Mobile/Paycenter/Orderlist.aspx"));
                 Assert.Contains("订单不存在。", Msg(stranger.GetAsync("/Paycenter/OrderDetail.aspx?no=" + no).Result));
                 string page = Get(client, "/Paycenter/OrderDetail.aspx?no=" + no);
                 Assert.Contains("Lamp", page);
@@ -390,13 +447,24 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
-        public void DirectPaymentKeepsItsDetailsInTheCookieAndPaymentMethodGoesHome()
+        public void ADirectPaymentIsConfirmedMadeAnOrderSentToTheGatewayAndPaidByItsCallback()
         {
             using (var client = Member("direct17"))
             {
                 var answer = PostFor(client, "/User/User_PayDirect.aspx", "txtChnName", "Wang", "txtMoney", "12.5", "paymentmethod", "99bill", "btnSubmit", "下一步");
                 Assert.EndsWith("/Paycenter/PayDirectConfirm.aspx", Location(answer));
                 Assert.Contains("12.50", Get(client, "/User/User_PayDirect.aspx"));
+                string confirm = Get(client, "/Paycenter/PayDirectConfirm.aspx");
+                Assert.Contains("class=\"amount\">12.50<", confirm);
+                Assert.Contains("class=\"paytitle\">快钱<", confirm);
+
+                string paying = Text(PostPage(client, "/Paycenter/PayDirectConfirm.aspx", confirm, "btnConfirm", "确认付款"));
+                Assert.Contains("document.forms['kqPay'].submit()", paying);
+                string no = Regex.Match(paying, "<form name='kqPay'.*name='orderId' id='orderId' value='(D\\d+)'").Groups[1].Value;
+                tbOrderDirect order = site.Db.From<tbOrderDirect>().Where(tbOrderDirect._.OrderNo == no).ToFirst();
+                Assert.Equal(new object[] { "direct17", "Wang", 12.5m, 2, 2 }, new object[] { order.UserName, order.ChnName, order.ActOrderAccount, order.ActPayMethod, order.PayState });
+                Assert.Contains("<result>1</result>", Text(KqNotify(no, "1250", Key)));
+                Assert.Equal(3, site.Db.From<tbOrderDirect>().Where(tbOrderDirect._.OrderNo == no).ToFirst().PayState);
                 Assert.EndsWith("/iindex.aspx", Location(client.GetAsync("/payment_method.aspx").Result));
             }
         }

@@ -152,7 +152,7 @@ namespace IXTEZO.Web.Tests
                 string[] address = { "txtAddrName", "Ann", "regionAddr$parent", "GD", "regionAddr$child", "SZ", "txtAddrAddr", "Road 1", "txtAddrMobile", "13800000000", "txtTel1", "0755", "txtTel2", "12345678", "txtTel3", "123", "btnSubmit", "保存" };
                 Assert.Contains("新增收货地址成功", Msg(PostFor(client, "/user/MyAddress.aspx", address)));
                 Assert.Contains("格式错误", Msg(PostFor(client, "/user/MyAddress.aspx", address.Select(v => v == "12345678" ? "12" : v).ToArray())));
-                PostFor(client, "/user/MyAddress.aspx", address);
+                Assert.Contains("新增收货地址成功", Msg(PostFor(client, "/user/MyAddress.aspx", address.Select(v => v == "123" ? "" : v).ToArray())));
                 Assert.Contains("容量已满", Msg(PostFor(client, "/user/MyAddress.aspx", address)));
                 int userID = site.Db.From<tbUser>().Where(tbUser._.UserName == "mem4").ToFirst().ID;
                 Assert.Equal(2, site.Db.Count<tbUserAddress>(tbUserAddress._.UserID == userID));
@@ -275,7 +275,7 @@ namespace IXTEZO.Web.Tests
                 Assert.DoesNotContain("fav-other", all);
                 Assert.Contains("Folder10", all);
                 Assert.DoesNotContain("fav-pear", Get(client, "/user/MyFavorites.aspx?oid=" + folder));
-                string found = Get(client, "/user/MyFavorites.aspx?keyword=fav-pear");
+                string found = Get(client, "/user/MyFavorites.aspx?keyword=pear");
                 Assert.Contains("fav-pear", found);
                 Assert.DoesNotContain("fav-apple", found);
             }
@@ -292,6 +292,9 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("NO11B", all);
                 Assert.DoesNotContain("NO11C", all);
                 Assert.Contains("未确认", all);
+                Assert.Single(Regex.Matches(all, ">已取消</option>").Cast<Match>());
+                Assert.Contains(">已发货</option>", all);
+                Assert.Contains(">订单结束</option>", all);
                 Assert.DoesNotContain("NO11A", Get(client, "/user/Orderlist.aspx?no=NO11B"));
                 string state = Get(client, "/user/Orderlist.aspx?state=2");
                 Assert.Contains("NO11B", state);
@@ -338,6 +341,7 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("id=\"tdUsername\">sync1<", Get(client, "/user/"));
             }
             Assert.Contains("<p_status>1</p_status>", Sync("login", "sync1", "password", "wrong"));
+            Assert.Contains("<p_status>0</p_status>", Sync("login", "sync1", "password", "pw123456"));
             Assert.Contains("<p_status>0</p_status>", Sync("logout", "sync1"));
             Assert.Contains("<p_status>0</p_status>", Sync("delete", "sync1"));
             Assert.False(site.Db.Exists<tbUser>(tbUser._.UserName == "sync1"));

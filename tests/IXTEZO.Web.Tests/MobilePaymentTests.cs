@@ -64,8 +64,8 @@ namespace IXTEZO.Web.Tests
                 string page = Get(visitor, "/Mobile/Paycenter/PaymentNotify.aspx?no=" + no);
                 Assert.Contains("class=\"orderno\">" + no + "<", page);
                 Assert.Contains("class=\"amount\">1*****<", page);
-                string sign = Md5("_input_charset=utf-8&notify_url=" + site.BaseUrl + "/API/AliNotity.aspx&out_trade_no=" + no + "&partner=P18&payment_type=1&return_url="
-                    + site.BaseUrl + "/API/AliNotity.aspx&seller_email=M18&service=create_direct_pay_by_user&subject=" + no + "&total_fee=120.00" + Key);
+                string sign = Md5("_input_charset=utf-8&notify_url=" + site.BaseUrl + "/Mobile/API/AliNotity.aspx&out_trade_no=" + no + "&partner=P18&payment_type=1&return_url="
+                    + site.BaseUrl + "/Mobile/API/AliNotity.aspx&seller_email=M18&service=create_direct_pay_by_user&subject=" + no + "&total_fee=120.00" + Key);
                 Assert.Contains("&sign=" + sign + "&sign_type=MD5'", page);
                 Assert.Equal("订单不存在，请联系网站管理员。", Regex.Match(Get(visitor, "/Mobile/Paycenter/PaymentNotify.aspx?no=P1"), "class=\"error\">([^<]*)").Groups[1].Value);
 

@@ -3,8 +3,8 @@ namespace IXTEZO.OEnum
     /// <summary>会员注册结果.</summary>
     public enum RegisterResult
     {
-        Success = 0, REGISTERED = 0,
-        IDExists = 1,
+        Success = 0,
+        IDExists = 1, REGISTERED = 1,
         EmailExists = 2,
         Failed = 3
     }

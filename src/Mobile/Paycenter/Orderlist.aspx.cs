@@ -253,7 +253,7 @@ namespace IXTEZO.Web.Mobile.Paycenter
             this.DT.Columns.Add(new DataColumn(DELIVERY_STATE_COLUMN_NAME, typeof(string)));
             this.DT.Columns.Add(new DataColumn(PAYMENT_STATE_COLUMN_NAME, typeof(string)));
 
-            DataTable dt1 = OCache.PaymentStates;
+            DataTable dt1 = OCache.PaymentMethods;
             DataTable dt2 = OCache.DeliveryMethods;
 
             foreach (DataRow dr in DT.Rows)

@@ -182,7 +182,7 @@ namespace IXTEZO.Web.Mobile.Paycenter
             }
 
             // 支付方式 
-            NWhere = tbPayMethod._.ID == paymethodid;
+            NWhere = tbPayMethod._.ID == paymethodid & tbPayMethod._.Enable == true;
             tbPayMethod paymenthod = base.Get<tbPayMethod>(NWhere);
             if (paymenthod == null)
             {
