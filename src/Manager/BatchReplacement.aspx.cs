@@ -31,7 +31,7 @@ namespace IXTEZO.Web.Manager
                 ddlTabName.Items.Add("tbNews");
                 ddlTabName.Items.Add("tbHelp");
                 ddlTabName.Items.Add("tbAgent");
-                ddlTabName.Items.Add("tbProcuctColumn");
+                ddlTabName.Items.Add("tbProductColumn");
                 ddlTabName.Items.Add("tbProjectColumn");
                 ddlTabName.Items.Add("tbNewsColumn");
                 ddlTabName.Items.Add("tbHelpColumn");

@@ -9,11 +9,12 @@
     <form id="form1" runat="server">
         <p><a href="admin_systemmenu_write.aspx">添加菜单</a></p>
         <table border="1" cellspacing="0" cellpadding="4">
-            <tr><th></th><th>ID</th><th>菜单</th><th>地址</th><th>排序</th><th>启用</th><th>说明</th><th>操作</th></tr>
+            <tr><th></th><th>权限</th><th>ID</th><th>菜单</th><th>地址</th><th>排序</th><th>启用</th><th>说明</th><th>操作</th></tr>
             <asp:Repeater ID="rptMain" runat="server">
                 <ItemTemplate>
                     <tr>
                         <td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td>
+                        <td><input type="checkbox" name="chkItems" value="<%# Eval("ID") %>" /></td>
                         <td><%# Eval("ID") %></td>
                         <td><%# Eval("ReName") %></td>
                         <td><%# Eval("URL") %></td>
@@ -24,7 +25,7 @@
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>
-            <tr id="noItemYet" runat="server"><td colspan="8">暂无菜单。</td></tr>
+            <tr id="noItemYet" runat="server"><td colspan="9">暂无菜单。</td></tr>
         </table>
         <p>
             <asp:LinkButton ID="lnkBtnEnable" runat="server" CommandName="enable" OnClick="LinkButton_Click">启用</asp:LinkButton>
@@ -32,6 +33,7 @@
             <asp:LinkButton ID="lnkBtnDel" runat="server" CommandName="del" OnClick="LinkButton_Click" OnClientClick="return confirm('确定删除选中的菜单？');">删除</asp:LinkButton>
         </p>
         <Oran:IndexNavigator ID="pagerMain" runat="server" />
+        <asp:Button ID="btnSave" runat="server" Text="保存权限" OnClick="btnSubmit_Click" />
     </form>
 </body>
 </html>

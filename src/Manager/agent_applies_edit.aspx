@@ -12,9 +12,9 @@
             <tr><td>公司</td><td><asp:TextBox ID="txtCompName" runat="server" /></td></tr>
             <tr><td>用户名</td><td><asp:TextBox ID="txtUsername" runat="server" /></td></tr>
             <tr><td>姓名</td><td><asp:TextBox ID="txtChnName" runat="server" /></td></tr>
-            <tr><td>性别</td><td><uc:radio_controls ID="rdoMale" runat="server" Text="男" /></td></tr>
-            <tr><td></td><td><uc:radio_controls ID="rdoFemale" runat="server" Text="女" /></td></tr>
-            <tr><td></td><td><uc:radio_controls ID="rdoSexNon" runat="server" Text="保密" /></td></tr>
+            <tr><td>性别</td><td><uc:radio_controls ID="rdoMale" runat="server" GroupName="sex" Text="男" /></td></tr>
+            <tr><td></td><td><uc:radio_controls ID="rdoFemale" runat="server" GroupName="sex" Text="女" /></td></tr>
+            <tr><td></td><td><uc:radio_controls ID="rdoSexNon" runat="server" GroupName="sex" Text="保密" /></td></tr>
             <tr><td>电话</td><td><asp:TextBox ID="txtTel" runat="server" /></td></tr>
             <tr><td>手机</td><td><asp:TextBox ID="txtMobile" runat="server" /></td></tr>
             <tr><td>传真</td><td><asp:TextBox ID="txtFax" runat="server" /></td></tr>

@@ -15,8 +15,8 @@
             <tr><td>静态文件名</td><td><asp:TextBox ID="txtFileName" runat="server" /></td></tr>
             <tr><td></td><td><asp:HiddenField ID="hidFileName" runat="server" /></td></tr>
             <tr><td>目录</td><td><asp:TextBox ID="txtDirectory" runat="server" /></td></tr>
-            <tr><td>外部链接</td><td><uc:radio_controls ID="rurlNo" runat="server" Text="否" /></td></tr>
-            <tr><td></td><td><uc:radio_controls ID="rurlYes" runat="server" Text="是" /></td></tr>
+            <tr><td>外部链接</td><td><uc:radio_controls ID="rurlNo" runat="server" GroupName="url" Text="否" /></td></tr>
+            <tr><td></td><td><uc:radio_controls ID="rurlYes" runat="server" GroupName="url" Text="是" /></td></tr>
             <tr><td>链接地址</td><td><asp:TextBox ID="txtURL" runat="server" /></td></tr>
             <tr><td>默认标签</td><td><asp:TextBox ID="txtDefaultTag" runat="server" /></td></tr>
             <tr><td>宽</td><td><asp:TextBox ID="txtWidth" runat="server" /></td></tr>
@@ -26,8 +26,8 @@
             <tr><td>显示详细</td><td><asp:CheckBox ID="IsShowDetail" runat="server" /></td></tr>
             <tr><td>详细内容</td><td><asp:DropDownList ID="ddlList" runat="server" /></td></tr>
             <tr><td>简介</td><td><ix:Editor ID="txtShortDesc" runat="server" /></td></tr>
-            <tr><td>显示简介</td><td><uc:radio_controls ID="rIsShowDescYes" runat="server" Text="是" /></td></tr>
-            <tr><td></td><td><uc:radio_controls ID="rIsShowDescNo" runat="server" Text="否" /></td></tr>
+            <tr><td>显示简介</td><td><uc:radio_controls ID="rIsShowDescYes" runat="server" GroupName="desc" Text="是" /></td></tr>
+            <tr><td></td><td><uc:radio_controls ID="rIsShowDescNo" runat="server" GroupName="desc" Text="否" /></td></tr>
             <tr><td>标题关键字</td><td><asp:TextBox ID="txtTitleKeyword" runat="server" /></td></tr>
             <tr><td>页面标题</td><td><asp:TextBox ID="txtPageTitle" runat="server" /></td></tr>
             <tr><td>关键字</td><td><asp:TextBox ID="txtMetaKeyword" runat="server" /></td></tr>
@@ -44,10 +44,10 @@
             <tr><td>推荐</td><td><asp:CheckBox ID="chkIsCommend" runat="server" /></td></tr>
             <tr><td>精华</td><td><asp:CheckBox ID="chkIsBest" runat="server" /></td></tr>
             <tr><td>置顶</td><td><asp:CheckBox ID="chkIsTop" runat="server" /></td></tr>
-            <tr><td>启用</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" Text="启用" /></td></tr>
-            <tr><td></td><td><uc:radio_controls ID="rdoEnableNo" runat="server" Text="禁用" /></td></tr>
-            <tr><td>模型</td><td><uc:radio_controls ID="rdoModelTypeYes" runat="server" Text="是" /></td></tr>
-            <tr><td></td><td><uc:radio_controls ID="rdoModelTypeNo" runat="server" Text="否" /></td></tr>
+            <tr><td>启用</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" GroupName="enable" Text="启用" /></td></tr>
+            <tr><td></td><td><uc:radio_controls ID="rdoEnableNo" runat="server" GroupName="enable" Text="禁用" /></td></tr>
+            <tr><td>模型</td><td><uc:radio_controls ID="rdoModelTypeYes" runat="server" GroupName="modeltype" Text="是" /></td></tr>
+            <tr><td></td><td><uc:radio_controls ID="rdoModelTypeNo" runat="server" GroupName="modeltype" Text="否" /></td></tr>
             <tr><td>录入时间</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
             <tr><td></td><td><asp:HiddenField ID="hdagentdiretorie" runat="server" /></td></tr>
             <tr><td></td><td><asp:HiddenField ID="hdmobileagentdiretorie" runat="server" /></td></tr>

@@ -14,8 +14,8 @@
             <tr><td>短标题</td><td><asp:TextBox ID="txtShortTitle" runat="server" /></td></tr>
             <tr><td>栏目</td><td><asp:DropDownList ID="ddlColumnsSource" runat="server" /></td></tr>
             <tr><td></td><td><asp:Button ID="btnColumn" runat="server" Text="刷新栏目" OnClick="AddColumn" /></td></tr>
-            <tr><td>外部链接</td><td><uc:radio_controls ID="radioUrlNo" runat="server" Text="否" /></td></tr>
-            <tr><td></td><td><uc:radio_controls ID="radioUrlYes" runat="server" Text="是" /></td></tr>
+            <tr><td>外部链接</td><td><uc:radio_controls ID="radioUrlNo" runat="server" GroupName="url" Text="否" /></td></tr>
+            <tr><td></td><td><uc:radio_controls ID="radioUrlYes" runat="server" GroupName="url" Text="是" /></td></tr>
             <tr><td>链接地址</td><td><asp:TextBox ID="txtUrl" runat="server" /></td></tr>
             <tr><td>缩略图</td><td><asp:HiddenField ID="hdThumbnail" runat="server" /></td></tr>
             <tr><td>标签</td><td><asp:TextBox ID="txtTag" runat="server" /></td></tr>
@@ -51,8 +51,8 @@
             <tr><td>推荐</td><td><asp:CheckBox ID="chkIsCommend" runat="server" /></td></tr>
             <tr><td>精华</td><td><asp:CheckBox ID="chkIsBest" runat="server" /></td></tr>
             <tr><td>置顶</td><td><asp:CheckBox ID="chkIsTop" runat="server" /></td></tr>
-            <tr><td>启用</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" Text="启用" /></td></tr>
-            <tr><td></td><td><uc:radio_controls ID="rdoEnableNo" runat="server" Text="禁用" /></td></tr>
+            <tr><td>启用</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" GroupName="enable" Text="启用" /></td></tr>
+            <tr><td></td><td><uc:radio_controls ID="rdoEnableNo" runat="server" GroupName="enable" Text="禁用" /></td></tr>
             <tr><td>显示时间</td><td><asp:TextBox ID="txtShowTime" runat="server" /></td></tr>
             <tr><td>录入时间</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
             <tr><td>相关产品</td><td><uc:SelectRelevant ID="RelevantProducts" runat="server" ColumnTypes="Product" ColumnName="产品分类" MColumnName="产品" /></td></tr>

@@ -15,8 +15,8 @@
             <tr><td>静态文件名</td><td><asp:TextBox ID="txtFileName" runat="server" /></td></tr>
             <tr><td></td><td><asp:HiddenField ID="hidFileName" runat="server" /></td></tr>
             <tr><td>目录</td><td><asp:TextBox ID="txtDirectory" runat="server" /></td></tr>
-            <tr><td>外部链接</td><td><uc:radio_controls ID="rurlNo" runat="server" Text="否" /></td></tr>
-            <tr><td></td><td><uc:radio_controls ID="rurlYes" runat="server" Text="是" /></td></tr>
+            <tr><td>外部链接</td><td><uc:radio_controls ID="rurlNo" runat="server" GroupName="url" Text="否" /></td></tr>
+            <tr><td></td><td><uc:radio_controls ID="rurlYes" runat="server" GroupName="url" Text="是" /></td></tr>
             <tr><td>链接地址</td><td><asp:TextBox ID="txtURL" runat="server" /></td></tr>
             <tr><td>默认标签</td><td><asp:TextBox ID="txtDefaultTag" runat="server" /></td></tr>
             <tr><td>显示方式</td><td><asp:DropDownList ID="ShowTypes" runat="server" /></td></tr>
@@ -24,8 +24,8 @@
             <tr><td>显示详细</td><td><asp:CheckBox ID="IsShowDetail" runat="server" /></td></tr>
             <tr><td>详细内容</td><td><asp:DropDownList ID="ddlList" runat="server" /></td></tr>
             <tr><td>简介</td><td><ix:Editor ID="txtShortDesc" runat="server" /></td></tr>
-            <tr><td>显示简介</td><td><uc:radio_controls ID="rIsShowDescYes" runat="server" Text="是" /></td></tr>
-            <tr><td></td><td><uc:radio_controls ID="rIsShowDescNo" runat="server" Text="否" /></td></tr>
+            <tr><td>显示简介</td><td><uc:radio_controls ID="rIsShowDescYes" runat="server" GroupName="desc" Text="是" /></td></tr>
+            <tr><td></td><td><uc:radio_controls ID="rIsShowDescNo" runat="server" GroupName="desc" Text="否" /></td></tr>
             <tr><td>标题关键字</td><td><asp:TextBox ID="txtTitleKeyword" runat="server" /></td></tr>
             <tr><td>页面标题</td><td><asp:TextBox ID="txtPageTitle" runat="server" /></td></tr>
             <tr><td>关键字</td><td><asp:TextBox ID="txtMetaKeyword" runat="server" /></td></tr>
@@ -42,8 +42,8 @@
             <tr><td>推荐</td><td><asp:CheckBox ID="chkIsCommend" runat="server" /></td></tr>
             <tr><td>精华</td><td><asp:CheckBox ID="chkIsBest" runat="server" /></td></tr>
             <tr><td>置顶</td><td><asp:CheckBox ID="chkIsTop" runat="server" /></td></tr>
-            <tr><td>启用</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" Text="启用" /></td></tr>
-            <tr><td></td><td><uc:radio_controls ID="rdoEnableNo" runat="server" Text="禁用" /></td></tr>
+            <tr><td>启用</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" GroupName="enable" Text="启用" /></td></tr>
+            <tr><td></td><td><uc:radio_controls ID="rdoEnableNo" runat="server" GroupName="enable" Text="禁用" /></td></tr>
             <tr><td>录入时间</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
             <tr><td></td><td><asp:HiddenField ID="hdhelpdiretorie" runat="server" /></td></tr>
             <tr><td></td><td><asp:HiddenField ID="hdmobilehelpdiretorie" runat="server" /></td></tr>

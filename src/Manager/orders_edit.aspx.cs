@@ -268,8 +268,7 @@ namespace IXTEZO.Web.Manager
             // An unparsable actual delivery or payment method becomes -1, while the other lists
             // fall back to 0.
             OBJ.ActDeliveryMethod = ComUtls.ParseInt(ddlActDeliveryMethod.SelectedValue, -1);
-            // ActGoodsAccount is read from txtGoodsAccount, so it is saved equal to GoodsAccount.
-            OBJ.ActGoodsAccount = ComUtls.ParseDecimal(txtGoodsAccount.Text.Trim(), 0);
+            OBJ.ActGoodsAccount = ComUtls.ParseDecimal(txtActGoodsAccount.Text.Trim(), 0);
             OBJ.ActOrderAccount = ComUtls.ParseDecimal(txtActOrderAccount.Text.Trim(), 0);
             OBJ.ActPayMethod = ComUtls.ParseInt(ddlActPaymentMethod.SelectedValue, -1);
             OBJ.ActReturnPoint = ComUtls.ParseInt(txtActReturnPoint.Text.Trim(), 0);

@@ -20,6 +20,7 @@
             <tr><td>选项</td><td><ul>
                 <asp:Repeater ID="valuesRpt" runat="server">
                     <ItemTemplate><li><input type="text" name="item" value="<%# Eval("Title") %>" /><input type="hidden" name="itemID" value="<%# Eval("ID") %>" /></li></ItemTemplate>
+                    <FooterTemplate><li><input type="text" name="item" /><input type="hidden" name="itemID" value="new1" /></li></FooterTemplate>
                 </asp:Repeater>
                 <li id="li" runat="server"><input type="text" name="item" /><input type="hidden" name="itemID" value="" /></li>
             </ul></td></tr>

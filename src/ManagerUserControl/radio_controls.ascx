@@ -1,2 +1,2 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="ManagerUserControl.radio_controls" %>
-<span class="<%= CssName %>"><asp:RadioButton ID="hdRadioButton" runat="server" /><%= Text %></span>
+<span class="<%= CssName %>"><input type="radio" id="hdRadioButton" runat="server" /><%= Text %></span>

@@ -18,7 +18,7 @@ namespace ManagerUserControl
         private string _CssName = "f_fl f_db e_radio";
         private string _GroupName;
         private string _onclick;
-        protected RadioButton hdRadioButton;
+        protected System.Web.UI.HtmlControls.HtmlInputRadioButton hdRadioButton;
         private string _Text;
         protected bool _Checked;
         protected DefaultProfile Profile
@@ -120,6 +120,9 @@ namespace ManagerUserControl
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            // The radios of one group share its name, each posting its own control's ID.
+            this.hdRadioButton.Name = string.IsNullOrEmpty(this._GroupName) ? this.UniqueID : this._GroupName;
+            this.hdRadioButton.Value = this.ID;
             // The assigned state is applied only on the first load, so the user's posted choice is
             // not overwritten.
             if (!this.IsPostBack)

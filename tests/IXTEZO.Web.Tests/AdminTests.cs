@@ -174,6 +174,10 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("禁用系统菜单成功", Text(PostFor(client, "/Manager/admin_systemmenu.aspx", "__EVENTTARGET", "lnkBtnDisable", "chkItem", menu.ID.ToString())));
                 Assert.False(site.Db.Get<tbSystemMenu>(menu.ID).Enable);
                 Assert.DoesNotContain("x_test.aspx", MenuLinks(Get(client, "/Manager/home.aspx")));
+
+                int other = AddAdmin("menu1", "pw");
+                Assert.Contains("更新持有系统权限成功", Text(PostFor(client, "/Manager/admin_systemmenu.aspx?oid=" + other, "chkItems", menu.ID.ToString(), "btnSave", "保存权限")));
+                Assert.Equal(menu.ID.ToString(), site.Db.Get<tbAdmin>(other).Authority);
             }
         }
 

@@ -23,6 +23,18 @@ namespace IXTEZO.Web.Tests
         }
 
         #region helpers
+        /// <summary>
+        /// The fields a browser posts for the page's ticked radios once the radio of the given id
+        /// is clicked: clicking unticks the other radios of its name.
+        /// </summary>
+        private static string[] RadiosAfterClick(string page, string id)
+        {
+            var radios = Regex.Matches(page, "<input[^>]*type=\"radio\"[^>]*>").Cast<Match>().Select(m => m.Value).ToList();
+            Func<string, string, string> attr = (tag, name) => Regex.Match(tag, " " + name + "=\"([^\"]*)\"").Groups[1].Value;
+            string clicked = radios.Single(r => attr(r, "id") == id);
+            return radios.Where(r => r == clicked || (r.Contains("checked") && attr(r, "name") != attr(clicked, "name")))
+                .SelectMany(r => new[] { attr(r, "name"), attr(r, "value") }).ToArray();
+        }
         #endregion
 
         [Fact]
@@ -36,7 +48,7 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("研发类I7", Get(client, "/Manager/job_column.aspx"));
 
                 Assert.Contains("成功", Post(client, "/Manager/jobs_edit.aspx", "txtTitle", "测试工程师I7", "ddlColumns", column.ID.ToString(),
-                    "radioUrlMale$hdRadioButton", "hdRadioButton", "txtArea", "上海", "chkEnable", "on", "Button1", "保存"));
+                    "sex", "radioUrlMale", "txtArea", "上海", "chkEnable", "on", "Button1", "保存"));
                 var job = site.Db.From<tbJob>().Where(tbJob._.Title == "测试工程师I7").ToFirst();
                 Assert.Equal("男", job.Gender);
                 Assert.Equal(column.ID, job.ColumnID);
@@ -54,7 +66,7 @@ namespace IXTEZO.Web.Tests
             using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/download_column_edit.aspx", "ddlMenus", "1", "txtTitle", "驱动I7", "txtFileName", "qdi7",
-                    "rdoEnableYes$hdRadioButton", "hdRadioButton", "btnSave", "保存"));
+                    "enable", "rdoEnableYes", "btnSave", "保存"));
                 var column = site.Db.From<tbDownloadColumn>().Where(tbDownloadColumn._.Title == "驱动I7").ToFirst();
                 Assert.Equal(1, column.ParentID);
                 Assert.Contains("驱动I7", Get(client, "/Manager/download_column.aspx"));
@@ -109,7 +121,7 @@ namespace IXTEZO.Web.Tests
             using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/agent_column_edit.aspx", "ddlMenus", "1", "txtTitle", "餐饮I7", "txtFileName", "cyi7",
-                    "txtWidth", "200", "txtHeight", "150", "rdoEnableYes$hdRadioButton", "hdRadioButton", "btnSave", "保存"));
+                    "txtWidth", "200", "txtHeight", "150", "enable", "rdoEnableYes", "btnSave", "保存"));
                 var column = site.Db.From<tbAgentColumn>().Where(tbAgentColumn._.Title == "餐饮I7").ToFirst();
                 Assert.Equal("agent", site.Db.From<tbExpandURL>().Where(tbExpandURL._.ColumnID == column.ID && tbExpandURL._.ExpandURL == "cyi7").ToFirst().UrlType);
                 Assert.Contains("<ID>" + column.ID + "</ID>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "App_Data", "ColumnExtend.xml")));
@@ -123,7 +135,7 @@ namespace IXTEZO.Web.Tests
             using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/agents_edit.aspx", "txtTitle", "加盟I7", "ddlColumnsSource", "1", "txtFileName", "jmi7",
-                    "content_txtContent", "<p>正文</p>", "rdoEnableYes$hdRadioButton", "hdRadioButton", "btnSave", "保存"));
+                    "content_txtContent", "<p>正文</p>", "enable", "rdoEnableYes", "btnSave", "保存"));
                 var item = site.Db.From<tbAgent>().Where(tbAgent._.Title == "加盟I7").ToFirst();
                 Assert.Equal("正文", item.ShortDesc);
                 Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, item.FirstPage.TrimStart('/'))));
@@ -158,10 +170,12 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("成功", Post(client, "/Manager/agent_apply_column_edit.aspx", "txtTitle", "资金I7", "chkEnable", "on", "btnSave", "保存"));
                 Assert.Contains("资金I7", Get(client, "/Manager/agent_apply_column.aspx"));
                 int reason = site.Db.From<tbAgentApplyColumn>().Where(tbAgentApplyColumn._.Title == "资金I7").ToFirst().ID;
-                Assert.Contains("资金I7", Get(client, "/Manager/agent_applies_edit.aspx?oid=" + id));
+                string editor = Get(client, "/Manager/agent_applies_edit.aspx?oid=" + id);
+                Assert.Contains("资金I7", editor);
 
-                Assert.Contains("成功", Post(client, "/Manager/agent_applies_edit.aspx?oid=" + id, "txtCompName", "公司I7", "rdoFemale$hdRadioButton", "hdRadioButton",
-                    "ddlAgentApplyColumn", reason.ToString(), "chkEnable", "on", "Button1", "保存"));
+                // Clicking 女 in place of the stored 男 posts only 女.
+                Assert.Contains("成功", Text(PostPage(client, "/Manager/agent_applies_edit.aspx?oid=" + id, editor, RadiosAfterClick(editor, "rdoFemale_hdRadioButton")
+                    .Concat(new[] { "txtCompName", "公司I7", "ddlAgentApplyColumn", reason.ToString(), "chkEnable", "on", "Button1", "保存" }).ToArray())));
                 var apply = site.Db.From<tbAgentApply>().Where(tbAgentApply._.ID == id).ToFirst();
                 Assert.Equal(0, apply.UserSex);
                 Assert.Equal(reason, apply.ColumnID);

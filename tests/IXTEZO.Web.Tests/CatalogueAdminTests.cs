@@ -31,7 +31,7 @@ namespace IXTEZO.Web.Tests
         /// <summary>Adds a product attribute through its editor (which also empties the cached attribute trees) and gives its ID.</summary>
         private int AddAttribute(HttpClient client, string title, string control, params string[] items)
         {
-            var fields = new List<string> { "txtTitle", title, "Is" + control + "$hdRadioButton", "hdRadioButton", "btnSave", "保存" };
+            var fields = new List<string> { "txtTitle", title, "ctype", "Is" + control, "btnSave", "保存" };
             foreach (string item in items) fields.AddRange(new[] { "item", item, "itemID", "" });
             Post(client, "/Manager/product_attribute_edit.aspx", fields.ToArray());
             return site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.Title == title).ToFirst().ID;
@@ -70,7 +70,7 @@ namespace IXTEZO.Web.Tests
         {
             using (var client = site.Admin())
             {
-                Post(client, "/Manager/product_attribute_edit.aspx", "txtTitle", "颜色6", "IsDropDownList$hdRadioButton", "hdRadioButton", "item", "红", "item", "蓝", "itemID", "", "itemID", "", "btnSave", "保存");
+                Post(client, "/Manager/product_attribute_edit.aspx", "txtTitle", "颜色6", "ctype", "IsDropDownList", "item", "红", "item", "蓝", "itemID", "", "itemID", "", "btnSave", "保存");
                 var attr = site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.Title == "颜色6").ToFirst();
                 Assert.Equal("dropdownlist", attr.ControlType);
                 string[] ids = attr.ValueList.Trim(',').Split(',');
@@ -78,10 +78,12 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("颜色6", Get(client, "/Manager/product_attribute.aspx"));
                 string editor = Get(client, "/Manager/product_attribute_edit.aspx?oid=" + attr.ID);
                 Assert.Contains("value=\"蓝\"", editor);
-                Post(client, "/Manager/product_attribute_edit.aspx?oid=" + attr.ID, "txtTitle", "颜色6", "IsDropDownList$hdRadioButton", "hdRadioButton", "item", "", "item", "绿", "itemID", ids[0], "itemID", ids[1], "btnSave", "保存");
+                // The editor offers a blank row for a new option.
+                string blank = Regex.Match(editor, "<input type=\"text\" name=\"item\" /><input type=\"hidden\" name=\"itemID\" value=\"([^\"]+)\"").Groups[1].Value;
+                Post(client, "/Manager/product_attribute_edit.aspx?oid=" + attr.ID, "txtTitle", "颜色6", "ctype", "IsDropDownList", "item", "", "item", "绿", "item", "黄", "itemID", ids[0], "itemID", ids[1], "itemID", blank, "btnSave", "保存");
                 attr = site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.ID == attr.ID).ToFirst();
-                Assert.Equal("," + ids[1] + ",", attr.ValueList);
-                Assert.Equal("绿", site.Db.From<tbProductAttributeValue>().Where(tbProductAttributeValue._.ID == int.Parse(ids[1])).ToFirst().Title);
+                Assert.StartsWith("," + ids[1] + ",", attr.ValueList);
+                Assert.Equal(new[] { "绿", "黄" }, attr.ValueList.Trim(',').Split(',').Select(v => site.Db.From<tbProductAttributeValue>().Where(tbProductAttributeValue._.ID == int.Parse(v)).ToFirst().Title));
                 Assert.Null(site.Db.From<tbProductAttributeValue>().Where(tbProductAttributeValue._.ID == int.Parse(ids[0])).ToFirst());
             }
         }
@@ -94,7 +96,7 @@ namespace IXTEZO.Web.Tests
             using (var client = site.Admin())
             {
                 Post(client, "/Manager/product_column_edit.aspx", "ddlMenus", "1", "txtTitle", "分类6", "txtFileName", "c6", "txtDirectory", "/Product/",
-                    "attrid", idb.ToString(), "attrid", ida.ToString(), "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存");
+                    "attrid", idb.ToString(), "attrid", ida.ToString(), "enable", "rdoEnableYes", "ddlRanking", "50", "btnSave", "保存");
                 var column = site.Db.From<tbProductColumn>().Where(tbProductColumn._.Title == "分类6").ToFirst();
                 Assert.Equal(idb + "," + ida, column.Attribute);
                 Assert.Equal("c6", site.Db.From<tbExpandURL>().Where(tbExpandURL._.ColumnID == column.ID && tbExpandURL._.UrlType == "product").ToFirst().ExpandURL);
@@ -114,6 +116,7 @@ namespace IXTEZO.Web.Tests
                 string answer = Post(client, "/Manager/ImportedProductColumnAttribute.aspx", "ids", idb + "," + ida, "btnSave", "导入");
                 int b = answer.IndexOf("\"ID\":" + idb + ","), a = answer.IndexOf("\"ID\":" + ida + ",");
                 Assert.True(b > 0 && a > b);
+                Assert.Contains("方案根目录", Get(client, "/Manager/ImportedProjectColumnAttribute.aspx"));
             }
         }
             [Fact]
@@ -125,7 +128,7 @@ namespace IXTEZO.Web.Tests
                 int column = site.Db.Save(new tbProductColumn { Title = "产品分类6", ParentID = 1, Enable = true, Attribute = spec.ToString(), Directory = "/Product6/", ExtendTag = "参数" });
                 Func<string, string, string[]> form = (title, file) => new[] { "txtTitle", title, "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(),
                     "txt" + spec, "10cm", "OtherField_Price", "99.5", "hdAllTitle", "参数", "hdAllContent", "内容6", "txtFileName", file,
-                    "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存" };
+                    "enable", "rdoEnableYes", "ddlRanking", "50", "btnSave", "保存" };
                 Assert.Contains("name=\"txt" + spec + "\"", Post(client, "/Manager/products_edit.aspx", "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(), "btnColumn", "读取属性"));
                 Post(client, "/Manager/products_edit.aspx", form("产品6", "p6"));
                 var product = site.Db.From<tbProduct>().Where(tbProduct._.Title == "产品6").ToFirst();
@@ -156,7 +159,7 @@ namespace IXTEZO.Web.Tests
             using (var client = site.Admin())
             {
                 Post(client, "/Manager/projects_edit.aspx", "txtTitle", "方案6", "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(), "hd" + size, "大",
-                    "hdAllTitle", "", "hdAllContent", "", "txtFileName", "", "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存");
+                    "hdAllTitle", "", "hdAllContent", "", "txtFileName", "", "enable", "rdoEnableYes", "ddlRanking", "50", "btnSave", "保存");
                 var project = site.Db.From<tbProject>().Where(tbProject._.Title == "方案6").ToFirst();
                 Assert.Equal("$$" + size + "||大$$", project.Attribute);
                 Assert.Contains("方案6", Get(client, "/Manager/projects.aspx"));
@@ -174,7 +177,7 @@ namespace IXTEZO.Web.Tests
                 int column = site.Db.Save(new tbProductColumn { Title = "控件6", ParentID = 1, Enable = true, Attribute = string.Join(",", box, area, list, radio, checks), Directory = "/Product/", ExtendTag = "" });
                 Post(client, "/Manager/products_edit.aspx", "txtTitle", "控件产品6", "ddlColumnsSource", column.ToString(), "hdnSelectedColumn", column.ToString(),
                     "txt" + box, "一", "txt" + area, "二", "dpl" + list, "值乙6", "hd" + radio, "值甲6", "hd" + checks, "值甲6,值乙6",
-                    "hdAllTitle", "", "hdAllContent", "", "txtFileName", "", "rdoEnableYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "btnSave", "保存");
+                    "hdAllTitle", "", "hdAllContent", "", "txtFileName", "", "enable", "rdoEnableYes", "ddlRanking", "50", "btnSave", "保存");
                 var product = site.Db.From<tbProduct>().Where(tbProduct._.Title == "控件产品6").ToFirst();
                 Assert.Equal(string.Format("$${0}||一$${1}||二$${2}||值乙6$${3}||值甲6$${4}||值甲6,值乙6$$", box, area, list, radio, checks), product.Attribute);
                 string editor = Get(client, "/Manager/products_edit.aspx?oid=" + product.ID);

@@ -62,6 +62,8 @@ namespace IXTEZO.Web.Tests
         public void PaymentMethodStoresTheGatewayCredentials()
         {
             var client = site.Admin();
+            string alipay = Get(client, "/Manager/payment_method_edit.aspx?action=alipay");
+            Assert.True(new[] { "支付宝账户", "安全校验码(Key)", "合作者身份(PID)" }.All(alipay.Contains));
             Post(client, "/Manager/payment_method_edit.aspx?action=weixinpay", "txtTitle", "微信支付", "txtAccount", "mch9", "txtPayKey", "key9", "txtPayKey01", "secret9", "txtPayID", "gh_9", "txtShortDesc", "", "chkEnable", "on", "btnSubmit", "保存");
             var pay = site.Db.From<tbPayMethod>().Where(tbPayMethod._.Flag == "weixinpay").ToFirst();
             Assert.Equal("mch9|key9$$secret9|gh_9|True", pay.Account + "|" + pay.PayKey + "|" + pay.PayID + "|" + pay.Enable);
@@ -76,9 +78,9 @@ namespace IXTEZO.Web.Tests
             var client = site.Admin();
             Assert.Contains("N9001", Get(client, "/Manager/orders.aspx"));
             Assert.Contains("Widget9", Get(client, "/Manager/orders_edit.aspx?oid=" + id));
-            Post(client, "/Manager/orders_edit.aspx?oid=" + id, "ddlOrderState", "2", "ddlPaymentState", "3", "ddlDeliveryState", "3", "txtAdminRemark", "remark9", "chkEnable", "on", "Button1", "保存");
+            Post(client, "/Manager/orders_edit.aspx?oid=" + id, "ddlOrderState", "2", "ddlPaymentState", "3", "ddlDeliveryState", "3", "txtAdminRemark", "remark9", "txtGoodsAccount", "100", "txtActGoodsAccount", "95", "chkEnable", "on", "Button1", "保存");
             var order = site.Db.Get<tbOrder>(id);
-            Assert.Equal("2|3|3|remark9", order.OrderState + "|" + order.PayState + "|" + order.DeliveryState + "|" + order.AdminRemark);
+            Assert.Equal("2|3|3|remark9|100|95", order.OrderState + "|" + order.PayState + "|" + order.DeliveryState + "|" + order.AdminRemark + "|" + order.GoodsAccount.ToString("0") + "|" + order.ActGoodsAccount.ToString("0"));
             string csv = Csv(client, "/Manager/order_export.aspx", "ddlOrderState", "2", "ddlPaymentState", "", "Button1", "导出");
             Assert.StartsWith("用户名,", csv);
             Assert.Contains("buyer9,", csv);

@@ -148,7 +148,7 @@ namespace IXTEZO.Web.Tests
         private string[] ColumnForm(string title, string name, int parent, int width)
         {
             return new[] { "ddlMenus", parent.ToString(), "txtTitle", title, "txtFileName", name, "txtDirectory", "/a b!/x/", "txtURL", "", "txtDefaultTag", "", "txtWidth", width.ToString(),
-                "txtHeight", "100", "ShowTypes", "0", "txtPageSize", "10", "ddlRanking", "50", "rdoEnableYes$hdRadioButton", "hdRadioButton", "txtInputTime", "2026-01-01 00:00:00",
+                "txtHeight", "100", "ShowTypes", "0", "txtPageSize", "10", "ddlRanking", "50", "enable", "rdoEnableYes", "txtInputTime", "2026-01-01 00:00:00",
                 "content_txtShortDesc", "desc", "btnSave", "保存" };
         }
 
@@ -176,7 +176,7 @@ namespace IXTEZO.Web.Tests
         {
             return new[] { "txtTitle", title, "ddlColumnsSource", column.ToString(), "hdThumbnail", "/Uploadfiles/n.jpg", "hdnewsdiretorie", "News01", "hdmobilenewsdiretorie", "News01",
                 "content_txtContent", "<p style=\"width:900px\">Body</p>", "txtFileName", fileName, "txtMetaKeyword", "a，b", "dropKeywordRepeat", "1", "dropKeywordMax", "1", "txtHits", "0",
-                "ddlRanking", "50", "ddlStar", "0", "rdoEnableYes$hdRadioButton", "hdRadioButton", "txtShowTime", "2026-01-01 00:00:00", "txtInputTime", "2026-01-01 00:00:00", "btnSave", "保存" };
+                "ddlRanking", "50", "ddlStar", "0", "rdoEnable", "rdoEnableYes", "txtShowTime", "2026-01-01 00:00:00", "txtInputTime", "2026-01-01 00:00:00", "btnSave", "保存" };
         }
 
         [Fact]

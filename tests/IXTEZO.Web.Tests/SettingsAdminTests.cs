@@ -194,8 +194,8 @@ namespace IXTEZO.Web.Tests
             var form = site.Db.FromSql("select ID, Temp from tbForms where Title = '表单十'").ToDataTable().Rows[0];
             string oid = form["ID"].ToString();
             Assert.Contains("customform", (string)form["Temp"]);
-            Post(client, "/Manager/tbFields_edit.aspx?oid=" + oid, "txtTitle", "姓名十", "RadiotType", "text", "txtLength", "30", "chkEnable", "on", "rdoListShowYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "Button1", "Button1");
-            Post(client, "/Manager/tbFields_edit.aspx?oid=" + oid, "txtTitle", "性别十", "RadiotType", "radio", "hdValue", "男||1||0$$女||2||0", "chkEnable", "on", "rdoListShowYes$hdRadioButton", "hdRadioButton", "ddlRanking", "50", "Button1", "Button1");
+            Post(client, "/Manager/tbFields_edit.aspx?oid=" + oid, "txtTitle", "姓名十", "RadiotType", "text", "txtLength", "30", "chkEnable", "on", "rdoListShow", "rdoListShowYes", "ddlRanking", "50", "Button1", "Button1");
+            Post(client, "/Manager/tbFields_edit.aspx?oid=" + oid, "txtTitle", "性别十", "RadiotType", "radio", "hdValue", "男||1||0$$女||2||0", "chkEnable", "on", "rdoListShow", "rdoListShowYes", "ddlRanking", "50", "Button1", "Button1");
             var fields = site.Db.FromSql("select ID, Type, Other from tbFields where OID = " + oid + " order by ID").ToDataTable().Rows;
             Assert.Equal("radio", fields[1]["Type"]);
             Assert.Equal("男||1||0$$女||2||0", fields[1]["Other"]);
@@ -301,7 +301,7 @@ namespace IXTEZO.Web.Tests
             System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "index.html"), "<html>old</html>");
             site.Db.Excute("insert into tbTemplate (ColumnID, Title, PageURL, Enable) values (1, '模版十', '/templates/e10/index.html', 1)");
             int id = Convert.ToInt32(site.Db.FromSql("select max(ID) from tbTemplate").ToScalar());
-            Assert.Contains("成功", Post(client, "/Manager/template_edit.aspx?oid=" + id, "txtContent", "<html>new10</html>", "IsEditorNo$hdRadioButton", "hdRadioButton", "Button1", "Button1"));
+            Assert.Contains("成功", Post(client, "/Manager/template_edit.aspx?oid=" + id, "txtContent", "<html>new10</html>", "IsEditor", "IsEditorNo", "Button1", "Button1"));
             Assert.Contains("new10", System.IO.File.ReadAllText(System.IO.Path.Combine(folder, "index.html")));
             Assert.Contains("<html>old</html>", System.IO.File.ReadAllText(System.IO.Directory.GetFiles(folder, "index.html*.bak").Single()));
             string news = System.IO.Path.Combine(site.SiteDir, "Template", "news", "List10");
@@ -369,6 +369,7 @@ namespace IXTEZO.Web.Tests
             string page = Post(site.Admin(), "/Manager/BatchReplacement.aspx", "__EVENTTARGET", "ddlTabName", "ddlTabName", "tbNews");
             Assert.Contains("<option value=\"Title[varchar]\">", page);
             Assert.DoesNotContain("ID[", page);
+            Assert.Contains("<option value=\"ExtendTag[varchar]\">", Post(site.Admin(), "/Manager/BatchReplacement.aspx", "__EVENTTARGET", "ddlTabName", "ddlTabName", "tbProductColumn"));
         }
     }
 }

@@ -29,7 +29,7 @@ namespace IXTEZO.Admin.Tools
             { "help", "VW_HelpColumn" }, { "helps", "VW_HelpColumn" }, { "helpsys", "VW_HelpColumn" }, { "helpcolumn", "VW_HelpColumn" },
             { "news", "VW_NewsColumn" }, { "articles", "VW_NewsColumn" }, { "资讯", "VW_NewsColumn" },
             { "product", "VW_ProductColumn" }, { "products", "VW_ProductColumn" }, { "productcolumn", "VW_ProductColumn" }, { "产品", "VW_ProductColumn" }, { "showcase", "VW_ProductColumn" }, { "list", "VW_ProductColumn" },
-            { "project", "VW_ProjectColumn" }, { "projectcolumn", "VW_ProjectColumn" }, { "方案", "VW_ProjectColumn" }, { "项目", "VW_ProjectColumn" }, { "方案服务中心", "VW_ProjectColumn" }, { "products_project", "VW_ProjectColumn" },
+            { "project", "VW_ProjectColumn" }, { "projectcolumn", "VW_ProjectColumn" }, { "方案", "VW_ProjectColumn" }, { "项目", "VW_ProjectColumn" }, { "方案服务中心", "VW_ProjectColumn" }, { "products_project", "VW_ProjectColumn" }, { "cp", "VW_ProjectColumn" },
             { "download", "VW_DownloadColumn" }, { "mdownload", "VW_DownloadColumn" }, { "files", "VW_FilesColumn" }
         };
 
