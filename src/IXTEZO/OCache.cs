@@ -182,25 +182,25 @@ namespace IXTEZO
             return DbSession.Default.FromSql("SELECT * FROM " + view + " ORDER BY [SID] ASC").ToDataTable();
         }
 
-        /// <summary>标签分类.</summary>
+        /// <summary>标签分类 (dropping it drops the tag picker's list too).</summary>
         public static DataTable TagColumn
         {
             get { return Get("TagColumn", () => Tree("VW_TagColumn")); }
-            set { Set("TagColumn", value); }
+            set { Set("TagColumn", value); ComUtls.RemoveCache("tbTagColumn"); }
         }
 
-        /// <summary>关键字分类.</summary>
+        /// <summary>关键字分类 (dropping it drops the keyword picker's list too).</summary>
         public static DataTable KeywordColumn
         {
             get { return Get("KeywordColumn", () => Tree("VW_KeywordColumn")); }
-            set { Set("KeywordColumn", value); }
+            set { Set("KeywordColumn", value); ComUtls.RemoveCache("tbKeywordColumn"); }
         }
 
-        /// <summary>关键字分类树.</summary>
+        /// <summary>关键字分类树: the same table as KeywordColumn.</summary>
         public static DataTable KeywordColumnTree
         {
-            get { return Get("KeywordColumnTree", () => Tree("VW_KeywordColumn")); }
-            set { Set("KeywordColumnTree", value); }
+            get { return KeywordColumn; }
+            set { KeywordColumn = value; }
         }
 
         /// <summary>友情链接分类.</summary>

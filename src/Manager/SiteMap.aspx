@@ -7,7 +7,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
-        <p><asp:DropDownList ID="ddlColumnID" runat="server" /> <asp:Button ID="btnInitHtml" runat="server" Text="初始化网站地图" OnClick="btnInitHtml_Click" /> <a href="SiteMaps_edit.aspx">添加</a></p>
+        <p><asp:DropDownList ID="ddlColumnID" runat="server" onchange="location.href='?cid=' + this.value" /> <asp:Button ID="btnInitHtml" runat="server" Text="初始化网站地图" OnClick="btnInitHtml_Click" /> <a href="SiteMaps_edit.aspx">添加</a></p>
         <table border="1" cellspacing="0" cellpadding="4">
             <tr><th></th><th>ID</th><th>Title</th><th>URL</th><th>ColumnName</th><th>Priority</th><th></th></tr>
             <asp:Repeater ID="rptMain" runat="server">

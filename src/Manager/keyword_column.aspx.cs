@@ -83,7 +83,7 @@ namespace IXTEZO.Web.Manager
                 new DeliBindBatch(BindBatch));
             // The cached column tree is cleared after every list action, so the next read rebuilds
             // it from the changed categories.
-            OCache.AdColumnTree = null;
+            OCache.KeywordColumn = null;
         }
     }
 }

@@ -9,7 +9,7 @@
     <form id="Form2" runat="server">
         <uc:SpanCurrentPosition ID="cur" runat="server" />
         <p><a href="keywords_edit.aspx">添加关键字</a></p>
-        <p><asp:DropDownList ID="ddlColumnID" runat="server" /></p>
+        <p><asp:DropDownList ID="ddlColumnID" runat="server" onchange="location.href='?cid=' + this.value" /></p>
         <table border="1" cellspacing="0" cellpadding="4">
             <tr><th></th><th>ID</th><th>Title</th><th>URL</th><th>ColumnName</th><th>操作</th></tr>
             <asp:Repeater ID="rptMain" runat="server">

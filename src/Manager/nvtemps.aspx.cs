@@ -113,17 +113,17 @@ namespace IXTEZO.Web.manager
                 case "nvtemps":
                     // The cache key joins type and page, e.g. "temmp_news_nvtemps", so each
                     // section/page pair keeps its own template list.
-                    tlist = NTools.GetTemps("temmp_" + Type +"_"+ Pages, (OConfig2.PrivateSet.temppath + "/" + Type).ToLower().ToLower(), Type);
+                    tlist = NTools.GetTemps("temmp_" + Type +"_"+ Pages, (OConfig2.PrivateSet.temppath + "/List").ToLower().ToLower(), Type);
                     Title = "分类";
                     break;
                 case "nvindextemps":
                     // Index pages get no Title, so the prefix switch below is skipped and the
                     // title stays empty.
-                    tlist = NTools.GetTemps("temmp_" + Type + "_" + Pages, (OConfig2.PrivateSet.temppath + "/" + Type + "/Index").ToLower(), Type);
+                    tlist = NTools.GetTemps("temmp_" + Type + "_" + Pages, (OConfig2.PrivateSet.temppath + "/Index").ToLower(), Type);
 
                     break;
                 case "detailedpagetemps":
-                    tlist = NTools.GetTemps("temmp_" + Type +"_"+ Pages, (NTools.DetailedPageTemp + "/" + Type).ToLower().ToLower(), Type);
+                    tlist = NTools.GetTemps("temmp_" + Type +"_"+ Pages, NTools.DetailedPageTemp.ToLower().ToLower(), Type);
              
                     Title = "详细页";
                     break;

@@ -129,7 +129,7 @@ namespace IXTEZO.Web.Manager
                     // MapPath is rooted at the site ("/"), so both folders sit directly under the
                     // web root.
                     string _destFolder = Context.Server.MapPath("/" + Session_Key + "/");
-                    string _sourceFolder = Context.Server.MapPath("/" + PrivateSet.OverrideManagerPath + "/");
+                    string _sourceFolder = IXTEZO.Utls.IOUtls.GetMapPath("/" + PrivateSet.OverrideManagerPath + "/");
                     // Files are copied before anything else changes, so the old folder stays
                     // usable if the copy fails part way.
                     CopyFile(_sourceFolder, _destFolder);

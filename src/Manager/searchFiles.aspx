@@ -7,7 +7,7 @@
 </head>
 <body>
     <form id="searchFiles" runat="server">
-        <p>目录 <asp:DropDownList ID="ddlColumnID" runat="server" /> 共 <%= Count %> 个</p>
+        <p>目录 <asp:DropDownList ID="ddlColumnID" runat="server" onchange="location.href='?cid=' + this.value" /> 共 <%= Count %> 个</p>
         <table border="1" cellspacing="0" cellpadding="4">
             <tr><th>ID</th><th>标题</th><th>目录</th><th>路径</th></tr>
             <asp:Repeater ID="rptMain" runat="server">

@@ -8,7 +8,7 @@
 <body>
     <form id="form1" runat="server">
         <p><a href="tags_edit.aspx">添加标签</a></p>
-        <p><asp:DropDownList ID="ddlColumnID" runat="server" /></p>
+        <p><asp:DropDownList ID="ddlColumnID" runat="server" onchange="location.href='?cid=' + this.value" /></p>
         <table border="1" cellspacing="0" cellpadding="4">
             <tr><th></th><th>ID</th><th>Title</th><th>URL</th><th>ColumnName</th><th>isTop</th><th>操作</th></tr>
             <asp:Repeater ID="rptMain" runat="server">

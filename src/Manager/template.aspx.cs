@@ -71,7 +71,7 @@ namespace IXTEZO.Web.Manager
             table.Add("ShortDesc", string.Empty);
             table.Add("PhotoPath", string.Empty);
 
-            path = Context.Server.MapPath(path);
+            path = IXTEZO.Utls.IOUtls.GetMapPath(path);
 
             string[] files = Directory.GetFiles(path);
             foreach (string file in files)
@@ -131,7 +131,7 @@ namespace IXTEZO.Web.Manager
                     string path = temp.ColumnType.ToLower().TrimEnd('/');
 	                if (!string.IsNullOrEmpty(path))
 	                {
-                        string path1 = Context.Server.MapPath(path);
+                        string path1 = IXTEZO.Utls.IOUtls.GetMapPath(path);
                         if (Directory.Exists(path1))
                         {
                             if (File.Exists(path1 + "//index.html")) Save(dempath, path, temp);

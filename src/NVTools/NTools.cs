@@ -246,8 +246,14 @@ namespace NVTools
         /// <summary>The field lists the list templates show, by column type (null: read again).</summary>
         public static Hashtable ShowedFields;
 
-        /// <summary>The detail-page template in use.</summary>
-        public static string DetailedPageTemp = string.Empty;
+        private static string detailedPageTemp;
+
+        /// <summary>The folder of the detail-page templates ({temppath}/DetailedTemp unless set; emptying it reads it again).</summary>
+        public static string DetailedPageTemp
+        {
+            get { return string.IsNullOrEmpty(detailedPageTemp) ? PrivateSet.temppath + "/DetailedTemp" : detailedPageTemp; }
+            set { detailedPageTemp = value; }
+        }
 
         /// <summary>Empties what NTools keeps between requests.</summary>
         public static void Clear()
@@ -256,8 +262,9 @@ namespace NVTools
         }
 
         /// <summary>
-        /// The templates of a folder (each subfolder holding an index page), for the template chooser:
-        /// its name with a table of Name, Path (its index page) and Src (a picture in it whose name holds "small").
+        /// The templates of a type in a folder (each subfolder named {Type}{NN} holding an index page), for the
+        /// template chooser: its name with a table of Name, Path (its index page) and Src (a picture in it whose
+        /// name holds "small").
         /// The list is cached for a minute under the key.
         /// </summary>
         public static List<KeyValuePair<string, Hashtable>> GetTemps(string key, string folder, string type)
@@ -273,6 +280,7 @@ namespace NVTools
                 foreach (string dir in Directory.GetDirectories(path).OrderBy(d => d))
                 {
                     string name = Path.GetFileName(dir);
+                    if (!name.StartsWith(type, StringComparison.OrdinalIgnoreCase)) continue;
                     string index = Directory.GetFiles(dir, "index.*").FirstOrDefault();
                     if (index == null) continue;
                     string small = Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileName(f).ToLower().Contains("small"));

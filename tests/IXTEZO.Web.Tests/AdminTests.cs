@@ -319,6 +319,8 @@ namespace IXTEZO.Web.Tests
                 {
                     Login(client);
                     Assert.Contains("参数错误", Text(Referred(client, "/tools/processed.aspx?action=modify", "/Manager/site_adv_config.aspx")));
+                    // Saving the advanced settings keeps the folder name lower-cased.
+                    Assert.Contains("保存成功", Post(client, "/Manager/site_adv_config.aspx", "txtOverrideManagerPath", "Manager", "Button2", "Button2"));
                     // The advanced settings keep the new name in the session and send the browser on.
                     Assert.Contains("window.top.location='/tools/processed.aspx?action=modify'",
                         Text(PostFor(client, "/Manager/site_adv_config.aspx", "txtOverrideManagerPath", "admin2024", "Button4", "Button4")));

@@ -226,6 +226,19 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void HelpEditorShowsAMobileOnlyTemplateInTheMobileSlot()
+        {
+            site.Db.Excute("INSERT INTO tbHelp (Title, ColumnID, DetaiPageURL, Enable) VALUES ('h23', 1, '$$$Help01', 1)");
+            int id = Scalar("SELECT MAX(ID) FROM tbHelp");
+            using (var client = site.Admin())
+            {
+                string page = Get(client, "/Manager/help_edit.aspx?oid=" + id);
+                Assert.Contains("name=\"hdhelpdiretorie\" />", page);
+                Assert.Contains("name=\"hdmobilehelpdiretorie\" value=\"Help01\"", page);
+            }
+        }
+
+        [Fact]
         public void HelpEditorAddsAnItemAndEnablingAHelpCommentRaisesPointsOnce()
         {
             string u = "e" + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -125,6 +125,42 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void ChoosingACategoryAndAKeywordInAFieldNarrowsTheTagList()
+        {
+            using (var client = site.Admin())
+            {
+                int a = AddColumn<tbTagColumn>(client, "tag_column_edit.aspx", "甲类23", c => c.Title, c => c.ID);
+                int b = AddColumn<tbTagColumn>(client, "tag_column_edit.aspx", "乙类23", c => c.Title, c => c.ID);
+                foreach (var tag in new[] { Tuple.Create("TA23", a), Tuple.Create("TB23", b), Tuple.Create("TC23", b) })
+                    Post(client, "/Manager/tags_edit.aspx", "txtTitle", tag.Item1, "ddlColumns", tag.Item2.ToString(), "txtURL", "", "txtLen", "3", "ddlRanking", "50", "chkEnable", "on", "Button2", "保存");
+                string sid = (string)site.Db.FromSql("SELECT sid FROM VW_TagColumn WHERE ID = " + b).ToScalar();
+                string list = Get(client, "/Manager/tags.aspx?cid=" + sid);
+                Assert.Contains("onchange=\"location.href=", list);
+                Assert.Contains("TB23", list);
+                Assert.DoesNotContain("TA23", list);
+                list = Get(client, "/Manager/tags.aspx?cid=" + sid + "&field=Title&keyword=C23");
+                Assert.Contains("TC23", list);
+                Assert.DoesNotContain("TB23", list);
+            }
+        }
+
+        [Fact]
+        public void NewKeywordAndTagCategoriesShowAtOnceInTheListsAndPickers()
+        {
+            using (var client = site.Admin())
+            {
+                foreach (string page in new[] { "keywords.aspx", "tags.aspx", "selectkeyword.aspx", "selecttag.aspx" })
+                    Get(client, "/Manager/" + page);
+                AddColumn<tbKeywordColumn>(client, "keyword_column_edit.aspx", "新词类23", c => c.Title, c => c.ID);
+                AddColumn<tbTagColumn>(client, "tag_column_edit.aspx", "新标签类23", c => c.Title, c => c.ID);
+                Assert.Contains("├ 新词类23</option>", Get(client, "/Manager/keywords.aspx"));
+                Assert.Contains("├ 新标签类23</option>", Get(client, "/Manager/tags.aspx"));
+                Assert.Contains("title=\"新词类23\"", Get(client, "/Manager/selectkeyword.aspx"));
+                Assert.Contains("title=\"新标签类23\"", Get(client, "/Manager/selecttag.aspx"));
+            }
+        }
+
+        [Fact]
         public void VideosAreAddedToACategoryWithTheirThumbnail()
         {
             using (var client = site.Admin())

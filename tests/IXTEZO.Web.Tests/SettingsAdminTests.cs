@@ -259,11 +259,11 @@ namespace IXTEZO.Web.Tests
         public void TemplateCategoryFolderIsScannedIntoATemplateRecord()
         {
             var client = site.Admin();
-            string folder = System.IO.Path.Combine(site.SiteDir, "templates", "t10");
+            string folder = System.IO.Path.Combine(site.SiteDir, "Templates", "T10");
             System.IO.Directory.CreateDirectory(folder);
             System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "index.html"), "<html>t10</html>");
             System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "蓝色.txt"), "");
-            Assert.Contains("成功", Post(client, "/Manager/template_column_edit.aspx", "txtTitle", "模版分类十", "txtType", "/templates/t10", "ddlMenus", "0", "ddlRanking", "50", "chkEnable", "on", "btnSave", "保存"));
+            Assert.Contains("成功", Post(client, "/Manager/template_column_edit.aspx", "txtTitle", "模版分类十", "txtType", "/Templates/T10", "ddlMenus", "0", "ddlRanking", "50", "chkEnable", "on", "btnSave", "保存"));
             Assert.Contains("/templates/t10/index.html", Post(client, "/Manager/template.aspx", "__EVENTTARGET", "LinkButton1"));
             var row = site.Db.From<tbTemplate>().Where(tbTemplate._.PageURL == "/templates/t10/index.html").ToFirst();
             Assert.Equal("模版分类十——蓝色", row.Title);
@@ -293,7 +293,7 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
-        public void TemplateFileIsEditedKeepingABackupAndTheChooserListsTemplateFolders()
+        public void TemplateFileIsEditedKeepingABackup()
         {
             var client = site.Admin();
             string folder = System.IO.Path.Combine(site.SiteDir, "templates", "e10");
@@ -304,10 +304,18 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("成功", Post(client, "/Manager/template_edit.aspx?oid=" + id, "txtContent", "<html>new10</html>", "IsEditorNo$hdRadioButton", "hdRadioButton", "Button1", "Button1"));
             Assert.Contains("new10", System.IO.File.ReadAllText(System.IO.Path.Combine(folder, "index.html")));
             Assert.Contains("<html>old</html>", System.IO.File.ReadAllText(System.IO.Directory.GetFiles(folder, "index.html*.bak").Single()));
-            string news = System.IO.Path.Combine(site.SiteDir, "Template", "news", "List10");
-            System.IO.Directory.CreateDirectory(news);
-            System.IO.File.WriteAllText(System.IO.Path.Combine(news, "index.html"), "<p></p>");
-            Assert.Contains("data-name=\"List10\"", Get(client, "/Manager/nvtemps.aspx?type=news&page=nvtemps"));
+        }
+
+        [Fact]
+        public void TheTemplateChooserListsTheShippedTemplatesOfTheTypeAsked()
+        {
+            var client = site.Admin();
+            foreach (var page in new[] { new[] { "nvtemps", "List" }, new[] { "nvindextemps", "Index" }, new[] { "detailedpagetemps", "DetailedTemp" } })
+            {
+                string list = Get(client, "/Manager/nvtemps.aspx?type=news&page=" + page[0]);
+                Assert.Contains("data-name=\"News01\" data-path=\"/Template/" + page[1] + "/News01/index.html\"", list);
+                Assert.DoesNotContain("Help01", list);
+            }
         }
 
         [Fact]

@@ -20,14 +20,16 @@ namespace IXTEZO.Utls
         }
 
         /// <summary>
-        /// The physical path of a virtual path of the site. An existing file is found whatever the
-        /// case of its path, as the site's paths are on Windows.
+        /// The physical path of a virtual path of the site. An existing file or folder is found
+        /// whatever the case of its path, as the site's paths are on Windows.
         /// </summary>
         public static string GetMapPath(string path)
         {
             VirtualPathProvider files = HostingEnvironment.VirtualPathProvider;
             if (files != null && (path.StartsWith("/") || path.StartsWith("~")) && files.FileExists(path))
                 path = files.GetFile(path).VirtualPath;
+            else if (files != null && (path.StartsWith("/") || path.StartsWith("~")) && files.DirectoryExists(path))
+                path = files.GetDirectory(path).VirtualPath;
             if (HttpContext.Current != null)
                 return HttpContext.Current.Server.MapPath(path);
             return HostingEnvironment.MapPath(path);

@@ -23,11 +23,11 @@ namespace IXTEZO.Utls
             }
         }
 
-        /// <summary>The parts of the text between the separators, empty parts left out; null for null text.</summary>
+        /// <summary>The parts of the text between the separators, empty parts kept in their place; null for null text.</summary>
         public static string[] Split(string text, string separator)
         {
             if (text == null) return null;
-            return text.Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
+            return text.Split(new string[] { separator }, StringSplitOptions.None);
         }
 
         /// <summary>

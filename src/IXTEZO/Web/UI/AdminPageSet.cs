@@ -82,10 +82,22 @@ namespace IXTEZO.Web.UI
             get { return Math.Max(1, ComUtls.ParseInt(QS("page"), 1)); }
         }
 
-        /// <summary>The list's condition (may begin with "and"; empty lists every row).</summary>
+        /// <summary>
+        /// The list's condition (may begin with "and"; empty lists every row). Unless the page sets
+        /// it: the rows of the category chosen by its SID (query string cid) and below, and those
+        /// whose column field holds the keyword.
+        /// </summary>
         protected string SqlWhere
         {
-            get { return sqlWhere ?? string.Empty; }
+            get
+            {
+                if (sqlWhere == null)
+                {
+                    sqlWhere = GetWhere<string>("cid", " and [sid] like '{0}%'");
+                    if (Regex.IsMatch(SqlField, "^[A-Za-z_]\\w*$")) sqlWhere += GetWhere<string>("keyword", " and [" + SqlField + "] like '%{0}%'");
+                }
+                return sqlWhere;
+            }
             set { sqlWhere = value; }
         }
 
