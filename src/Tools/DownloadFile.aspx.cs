@@ -78,7 +78,7 @@ namespace IXTEZO.Web.Tools
        {
             if (FilePath != "")
             {
-                string path = Server.MapPath(FilePath);
+                string path = IXTEZO.Utls.IOUtls.GetMapPath(FilePath);
                 if (!IsInUploadFolder(path))
                 {
                     ShowMsgPage("您下载的文件路径错误！", IXTEZO.OEnum.Common.MessageType.Error);
