@@ -203,6 +203,21 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void BatchOperationPageIsForAdministratorEightOnly()
+        {
+            using (var admin = Client())
+            using (var other = Client())
+            {
+                Login(admin);
+                Assert.Contains("name=\"TextBox1\"", Get(admin, "/Manager/BatchOperation.aspx"));
+                AddAdmin("batch1", "pw");
+                Login(other, "batch1", "pw");
+                var answer = other.GetAsync("/Manager/BatchOperation.aspx").Result;
+                Assert.Contains("您无权访问。", Get(other, answer.Headers.Location.OriginalString));
+            }
+        }
+
+        [Fact]
         public void ErrorPageShowsTheDecryptedMessageAndTheReloadLink()
         {
             using (var client = Client())

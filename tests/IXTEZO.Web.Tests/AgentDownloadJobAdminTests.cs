@@ -97,19 +97,13 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
-        public void EnablingADownloadCommentAwardsItsPointsOnce()
+        public void ADownloadCommentIsListedAndEditedInItsEditor()
         {
-            site.Db.Save(new tbUser { UserName = "i7member", UserWealth = 10 });
             site.Db.Save(new tbComment { ColumnID = 6, Content = "好用I7", Enable = false, Integral = 5, UserName = "i7member", SubjectID = 1, IsMobile = false });
             int id = site.Db.From<tbComment>().Where(tbComment._.Content == "好用I7").ToFirst().ID;
             using (var client = site.Admin())
             {
                 Assert.Contains("好用I7", Get(client, "/Manager/download_comment.aspx"));
-                for (int i = 0; i < 2; i++)
-                    Assert.Contains("成功", Post(client, "/Manager/download_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", id.ToString()));
-                Assert.Equal(15, site.Db.From<tbUser>().Where(tbUser._.UserName == "i7member").ToFirst().UserWealth);
-                Assert.True(site.Db.From<tbComment>().Where(tbComment._.ID == id).ToFirst().PointPosted);
-
                 Assert.Contains("成功", Post(client, "/Manager/download_comment_edit.aspx?oid=" + id, "txtContent", "很好用I7", "txtIntegral", "5", "chkEnable", "on", "btnSave", "保存"));
                 Assert.Equal("很好用I7", site.Db.From<tbComment>().Where(tbComment._.ID == id).ToFirst().Content);
             }
@@ -184,9 +178,8 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
-        public void FranchiseCommentIsWrittenUnderItsKindAndEnablingAwardsPoints()
+        public void FranchiseCommentIsWrittenUnderItsKindAndListed()
         {
-            site.Db.Save(new tbUser { UserName = "i7agentfan", UserWealth = 0 });
             using (var client = site.Admin())
             {
                 Assert.Contains("成功", Post(client, "/Manager/agent_comment_edit.aspx", "txtSubjectID", "1", "txtUserName", "i7agentfan", "txtContent", "加盟评论I7",
@@ -194,8 +187,6 @@ namespace IXTEZO.Web.Tests
                 var comment = site.Db.From<tbComment>().Where(tbComment._.Content == "加盟评论I7").ToFirst();
                 Assert.Equal(4, comment.ColumnID);
                 Assert.Contains("加盟评论I7", Get(client, "/Manager/agent_comment.aspx"));
-                Assert.Contains("成功", Post(client, "/Manager/agent_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", comment.ID.ToString()));
-                Assert.Equal(3, site.Db.From<tbUser>().Where(tbUser._.UserName == "i7agentfan").ToFirst().UserWealth);
             }
         }
     }

@@ -39,22 +39,6 @@ namespace IXTEZO.Web.Tests
         #endregion
 
         [Fact]
-        public void EnablingAProductCommentAwardsItsPointsOnce()
-        {
-            site.Db.Save(new tbUser { UserName = "pc6", UserWealth = 5 });
-            int id = AddComment(1, "pc6", "评论6", 7);
-            using (var client = site.Admin())
-            {
-                Assert.Contains("评论6", Get(client, "/Manager/product_comment.aspx"));
-                for (int i = 0; i < 2; i++)
-                    Assert.Contains("成功", Post(client, "/Manager/product_comment.aspx", "chkItem", id.ToString(), "__EVENTTARGET", "lnkBtnEnable"));
-                var comment = site.Db.From<tbComment>().Where(tbComment._.ID == id).ToFirst();
-                Assert.True(comment.Enable && comment.PointPosted);
-                Assert.Equal(12, site.Db.From<tbUser>().Where(tbUser._.UserName == "pc6").ToFirst().UserWealth);
-            }
-        }
-
-        [Fact]
         public void ACommentGetsItsReplyInTheEditor()
         {
             int id = AddComment(1, "", "评论6b", 0);

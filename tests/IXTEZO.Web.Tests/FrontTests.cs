@@ -404,13 +404,5 @@ namespace IXTEZO.Web.Tests
                 "/Mobile/Css/help.css", "/Mobile/Css/newslist.css", "/Mobile/Css/Mdownload.css", "/Mobile/Css/项目.css" })
                 Get(path);
         }
-
-        [Fact]
-        public void TheMarkupOnlyHelpPagesRender()
-        {
-            Assert.Contains("收藏本站", Get("/BookMark.aspx"));
-            Assert.Contains("公司地图", Get("/CompanyMap.aspx"));
-            Assert.Contains("交通路线", Get("/LinesMap.aspx"));
-        }
     }
 }

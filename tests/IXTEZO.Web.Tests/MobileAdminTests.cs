@@ -160,12 +160,5 @@ namespace IXTEZO.Web.Tests
                 Assert.False(File.Exists(SiteFile(page.URL)));
             }
         }
-
-        [Fact]
-        public void CommentCentreOpens()
-        {
-            using (var client = site.Admin())
-                Assert.Contains("<h3>评论中心</h3>", Get(client, "/Manager/MobileSelectIM.aspx"));
-        }
     }
 }

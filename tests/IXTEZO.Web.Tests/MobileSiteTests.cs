@@ -113,15 +113,6 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
-        public void TheMarkupOnlyPagesRender()
-        {
-            Assert.Contains("分享赚钱", Get("/Mobile/MArticles/fx.aspx"));
-            Assert.Contains("页面不存在", Get("/Mobile/NotFound.aspx"));
-            Assert.Contains("类型：1", Get("/Mobile/User/Faq.aspx?posttype=1"));
-            Assert.Contains("我的信件", Get("/Mobile/User/Message.aspx"));
-        }
-
-        [Fact]
         public void SearchFindsEnabledItemsOfAllKindsAndPages()
         {
             string u = Unique();

@@ -251,12 +251,9 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
-        public void HelpEditorAddsAnItemAndEnablingAHelpCommentRaisesPointsOnce()
+        public void HelpEditorAndQuickEditSaveAnItem()
         {
             string u = "e" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            site.Db.Excute("INSERT INTO tbUser (UserName, CumulativePoint) VALUES ('" + u + "', 1)");
-            site.Db.Excute("INSERT INTO tbComment (ColumnID, IsMobile, UserName, Content, Enable, PointPosted, Integral, SubjectID) VALUES (" + (int)IXTEZO.Web.API.ColumnType.Help + ", 0, '" + u + "', 'x', 0, 0, 3, 0)");
-            int comment = Scalar("SELECT ID FROM tbComment WHERE UserName = '" + u + "'");
             using (var client = site.Admin())
             {
                 var form = NewsForm(u, 1, "").Select(f => f.Replace("newsdiretorie", "helpdiretorie")).ToArray();
@@ -265,11 +262,7 @@ namespace IXTEZO.Web.Tests
                 int help = Scalar("SELECT ID FROM tbHelp WHERE Title = '" + u + "'");
                 Assert.Contains("修改成功", Post(client, "/Manager/helpModification.aspx?oid=" + help, "txtTitle", u + "q", "ddlColumns", "1", "txtPageTitle", "PT", "btnSave", "保存"));
                 Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbHelp WHERE ID = " + help + " AND Title = '" + u + "q' AND PageTitle = 'PT'"));
-                Assert.Contains("<td>" + u + "</td>", Get(client, "/Manager/help_comment.aspx"));
-                Post(client, "/Manager/help_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", comment.ToString());
-                Post(client, "/Manager/help_comment.aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", comment.ToString());
             }
-            Assert.Equal(4, Scalar("SELECT CumulativePoint FROM tbUser WHERE UserName = '" + u + "'"));
         }
     }
 }

@@ -356,13 +356,6 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
-        public void BatchOperationPageOpensForAdministratorEight()
-        {
-            Assert.Equal(8, site.Db.From<tbAdmin>().Where(tbAdmin._.UserName == "admin").ToFirst().ID);
-            Assert.Contains("name=\"TextBox1\"", Get(site.Admin(), "/Manager/BatchOperation.aspx"));
-        }
-
-        [Fact]
         public void BulkReplacementListsTheTextColumnsOfTheChosenTable()
         {
             string page = Post(site.Admin(), "/Manager/BatchReplacement.aspx", "__EVENTTARGET", "ddlTabName", "ddlTabName", "tbNews");
