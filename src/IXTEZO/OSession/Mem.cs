@@ -24,12 +24,12 @@ namespace IXTEZO.OSession
             return user;
         }
 
-        public static int ID { get { return User == null ? 0 : User.ID; } }
+        public static int ID { get { return User.ID; } }
 
-        public static string Username { get { return User == null ? string.Empty : User.UserName; } }
+        public static string Username { get { return User.UserName; } }
 
-        public static int GroupID { get { return User == null ? 0 : User.UserGroupID; } }
+        public static int GroupID { get { return User.UserGroupID; } }
 
-        public static int Wealth { get { return User == null ? 0 : User.UserWealth; } }
+        public static int Wealth { get { return User.UserWealth; } }
     }
 }
