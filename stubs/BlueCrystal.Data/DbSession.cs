@@ -115,11 +115,6 @@ namespace BlueCrystal.Data
         // ---- writing ----
 
         /// <summary>Inserts (returns the new ID) or, when attached, updates (returns the rows changed).</summary>
-        public int Save(Entity entity)
-        {
-            return Sql.Save(Runner, entity);
-        }
-
         public int Save<T>(T entity) where T : Entity
         {
             return Sql.Save(Runner, entity);
@@ -149,11 +144,6 @@ namespace BlueCrystal.Data
             return Runner.Execute("DELETE FROM [" + entity.TableName + "] WHERE [ID] = @p0", new List<object> { entity.GetColumn("ID") });
         }
 
-        public int Delete(Entity entity)
-        {
-            return Delete<Entity>(entity);
-        }
-
         /// <summary>Runs given T-SQL (one statement or a script); returns the rows changed.</summary>
         public int Excute(string sql)
         {
@@ -177,7 +167,6 @@ namespace BlueCrystal.Data
         }
 
         public FromSection<T> From<T>() where T : Entity, new() { return new FromSection<T>(runner); }
-        public int Save(Entity entity) { return Sql.Save(runner, entity); }
         public int Save<T>(T entity) where T : Entity { return Sql.Save(runner, entity); }
         public int Excute(string sql) { return runner.Execute(SqlRewriter.Rewrite(sql), null); }
         public void Commit() { runner.EndTransaction(true); }

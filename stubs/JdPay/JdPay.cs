@@ -91,13 +91,7 @@ namespace JdPay.responseObj
     [XmlRoot("jdpay")]
     public class AsynNotifyResponse
     {
-        public string version;
-        public string merchant;
         public string tradeNum;
-        public string tradeType;
-        public string amount;
-        public string currency;
-        public string status;
     }
 }
 

@@ -58,7 +58,8 @@ namespace WeiXinPlatform
             switch (api)
             {
                 case "cgi-bin/groups/get":
-                    return "{\"groups\":[{\"id\":0,\"name\":\"未分组\",\"count\":3},{\"id\":1,\"name\":\"黑名单\",\"count\":0},{\"id\":2,\"name\":\"星标组\",\"count\":1},{\"id\":100,\"name\":\"测试组\",\"count\":2}]}";
+                    // The groups every account has on the platform; the stand-in knows no followers.
+                    return "{\"groups\":[{\"id\":0,\"name\":\"未分组\",\"count\":0},{\"id\":1,\"name\":\"黑名单\",\"count\":0},{\"id\":2,\"name\":\"星标组\",\"count\":0}]}";
                 case "cgi-bin/media/upload":
                     return "{\"type\":\"thumb\",\"thumb_media_id\":\"THUMB-" + n + "\",\"created_at\":" + Now() + "}";
                 case "cgi-bin/media/uploadnews":

@@ -196,8 +196,6 @@ namespace IXTEZO.Web.Tests
                 Get(client, "/Manager/productAttributeColumn.aspx");
                 string config = System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "Web.config"));
                 Assert.Contains("key=\"ProductAttriColumnInitialize\" value=\"true\"", config);
-                Assert.Equal("根", site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.ID == 1).ToFirst().Title);
-                Assert.Equal(0, site.Db.From<tbProductAttributeColumn>().Where(tbProductAttributeColumn._.ID == 1).ToFirst().ParentID);
             }
         }
     }

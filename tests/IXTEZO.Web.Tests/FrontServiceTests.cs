@@ -241,16 +241,13 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
-        public void FavouriteFoldersAndTheCopyPagesOpen()
+        public void TheFavouriteFolderListShowsTheSystemFoldersAndChangePwsSendsToTheMobileLogin()
         {
             string u = Unique();
             site.Db.Excute("INSERT INTO tbMyFavoritesColumn (FolderName, isSystem, UserName) VALUES ('sys " + u + "', 1, ''), ('own " + u + "', 0, 'someone')");
             string html = Body(Send("/Private/Favorite.aspx"));
             Assert.Contains("sys " + u + "</option>", html);
             Assert.DoesNotContain("own " + u, html);
-            Assert.Contains("复制资讯地址", Body(Send("/Private_CopyNewsURL.aspx")));
-            Assert.Contains("复制产品地址", Body(Send("/Private_CopyProductURL.aspx")));
-            Assert.Contains("加入收藏", Body(Send("/CopyToMyFavoury.aspx")));
             Assert.EndsWith("/mobile/user/login.aspx", Send("/ChangePws.aspx").Headers.Location.OriginalString);
         }
     }

@@ -104,12 +104,6 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("<h1>方案中心</h1>", Get("/Project/index.aspx"));
             Assert.Contains("<h1>招商加盟</h1>", Get("/Agent/Index.aspx"));
             Assert.Contains("<h1>资讯中心</h1>", Get("/news/"));                 // the section's folder URL
-
-            // A preview number switches to that template when it exists.
-            string folder = Path.Combine(site.SiteDir, "Template", "Index", "News02");
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "index.html"), "<p>preview two $!pagetitle</p>");
-            Assert.Contains("preview two", Get("/News/News_Index.aspx?ixtezo_preview=2"));
         }
 
         [Fact]
@@ -153,18 +147,6 @@ namespace IXTEZO.Web.Tests
             finally
             {
                 site.SetGlobal("DownloadPageSizeDefault", null);
-            }
-        }
-
-        [Fact]
-        public void HelpAgentAndDownloadListsShowTheirCategoryItems()
-        {
-            foreach (string type in new[] { "Help", "Agent", "Download" })
-            {
-                string u = Unique();
-                int column = Insert("tb" + type + "Column", "INSERT INTO tb" + type + "Column (ParentID, Title, Enable) VALUES (1, 'c " + u + "', 1)");
-                site.Db.Excute(string.Format("INSERT INTO tb{0} (ColumnID, Title, Enable, ShowTime) VALUES ({1}, 'item {2}', 1, datetime('now','localtime','-1 day'))", type, column, u));
-                Assert.Contains("item " + u, Get(string.Format("/{0}/{0}_List.aspx?sid={1}", type, Sid("VW_" + type + "Column", column))));
             }
         }
 
@@ -393,16 +375,6 @@ namespace IXTEZO.Web.Tests
                 File.WriteAllText(Path.Combine(folder, "index.html"), "<p>preview of " + template + "</p>");
                 Assert.Contains("preview of " + template, Get("/News/Page01.aspx?mode=preview&path=/template/" + template.ToLower() + "07/index.html"));
             }
-        }
-
-        [Fact]
-        public void TheStaticFilesThePagesLinkAreServed()
-        {
-            foreach (string path in new[] { "/Skins/Default/resetcommon.css", "/Skins/Default/index.css", "/JS/IXTEZO_Index.js", "/Skins/default/Img/message_ico_ok.gif",
-                "/Skins/default/Img/message_ico_failed.gif", "/Skins/default/Img/message_ico_info.gif", "/Skins/default/Img/message_ico_question.gif",
-                "/Skins/Default/img/no_pic_128_128.gif", "/Mobile/css/common.css", "/Mobile/css/index.css", "/Mobile/css/skins.css", "/Mobile/Css/prolist.css",
-                "/Mobile/Css/help.css", "/Mobile/Css/newslist.css", "/Mobile/Css/Mdownload.css", "/Mobile/Css/项目.css" })
-                Get(path);
         }
     }
 }

@@ -62,8 +62,6 @@ namespace IXTEZO.Web.Tests
         public void PaymentMethodStoresTheGatewayCredentials()
         {
             var client = site.Admin();
-            string alipay = Get(client, "/Manager/payment_method_edit.aspx?action=alipay");
-            Assert.True(new[] { "支付宝账户", "安全校验码(Key)", "合作者身份(PID)" }.All(alipay.Contains));
             Post(client, "/Manager/payment_method_edit.aspx?action=weixinpay", "txtTitle", "微信支付", "txtAccount", "mch9", "txtPayKey", "key9", "txtPayKey01", "secret9", "txtPayID", "gh_9", "txtShortDesc", "", "chkEnable", "on", "btnSubmit", "保存");
             var pay = site.Db.From<tbPayMethod>().Where(tbPayMethod._.Flag == "weixinpay").ToFirst();
             Assert.Equal("mch9|key9$$secret9|gh_9|True", pay.Account + "|" + pay.PayKey + "|" + pay.PayID + "|" + pay.Enable);

@@ -1,5 +1,5 @@
-// The back end's mobile versions of items and categories, the thumbnail batch, the comment centre,
-// micro pages and promo pages, through HTTP.
+// The back end's mobile versions of items and categories, the thumbnail batch, micro pages and
+// promo pages, through HTTP.
 using System;
 using System.Collections.Generic;
 using System.IO;

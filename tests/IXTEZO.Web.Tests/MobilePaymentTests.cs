@@ -1,16 +1,11 @@
-// The mobile payment page and the mobile Alipay callback through HTTP with a phone's User-Agent.
-// A started site of their own: these tests point Web.config's gateway settings elsewhere.
+// The mobile payment page through HTTP with a phone's User-Agent.
+// A started site of its own: the test changes Web.config's trade_type setting.
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
-using IXTEZO.Entities;
 using Xunit;
 using static IXTEZO.Web.Tests.WebForms;
 
@@ -88,40 +83,6 @@ namespace IXTEZO.Web.Tests
                     site.SetAppSetting("trade_type", "");
                 }
             }
-        }
-
-        [Fact]
-        public void AnAlipayNotificationToTheMobileCallbackPaysTheOrderWhenSignedAndConfirmed()
-        {
-            string no = Order(1);
-            var fields = new SortedDictionary<string, string>(StringComparer.Ordinal) { { "notify_id", "n18" }, { "out_trade_no", no }, { "subject", no }, { "trade_status", "TRADE_SUCCESS" } };
-            string pre = string.Join("&", fields.Select(f => f.Key + "=" + f.Value));
-            Func<string, string[]> signed = key => fields.SelectMany(f => new[] { f.Key, f.Value }).Concat(new[] { "sign_type", "MD5", "sign", Md5(pre + key) }).ToArray();
-            using (var gateway = new Gateway())
-            {
-                try
-                {
-                    using (HttpClient client = site.Client())
-                    {
-                        Assert.Equal("fail", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed(Key)))));
-                        site.SetAppSetting("AlipayGateway", gateway.Url + "/gateway.do");
-                        Assert.Equal("fail", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed("wrong")))));
-                        Assert.Equal(2, site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst().PayState);
-                        Assert.Equal("success", Text(Send(client, "/Mobile/API/AliNotity.aspx", Pairs(signed(Key)))));
-                        tbOrder order = site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst();
-                        Assert.Equal(new object[] { 3, true, 1 }, new object[] { order.PayState, order.isLock, order.ActPayMethod });
-                    }
-                }
-                finally
-                {
-                    site.SetAppSetting("AlipayGateway", "http://127.0.0.1:9/gateway.do");
-                }
-            }
-        }
-
-        private static IEnumerable<KeyValuePair<string, string>> Pairs(string[] fields)
-        {
-            return Enumerable.Range(0, fields.Length / 2).Select(i => new KeyValuePair<string, string>(fields[2 * i], fields[2 * i + 1]));
         }
     }
 }

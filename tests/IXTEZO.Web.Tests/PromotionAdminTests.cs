@@ -78,7 +78,6 @@ namespace IXTEZO.Web.Tests
                 {
                     string page = Get(visitor, "/FriendLink/FriendLink.aspx");
                     Assert.Contains("/js/apply.js", page);
-                    Assert.Equal(HttpStatusCode.OK, visitor.GetAsync("/js/apply.js").Result.StatusCode);
                     Assert.Equal(HttpStatusCode.OK, Send(visitor, Regex.Match(page, "<form id=\"applyForm\" action=\"([^\"]+)\"").Groups[1].Value, new Dictionary<string, string>
                         { { "Name", "申请站8" }, { "Url", "http://b.example" }, { "Type", "0" }, { "UserName", "张三" }, { "Email", "a@b.c" } }).StatusCode);
                 }

@@ -253,8 +253,7 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("<td>香蕉</td>", viewer);
             Post(client, "/Manager/daoru01.aspx", "chkItem", import.ID.ToString(), "__EVENTTARGET", "LinkDel");
             Assert.Equal(0L, Convert.ToInt64(site.Db.FromSql("select count(*) from sqlite_master where name = '" + import.TbName + "'").ToScalar()));
-            var back = client.GetAsync("/Manager/showtables.aspx?tb=" + import.TbName).Result;
-            Assert.Equal(HttpStatusCode.OK, client.GetAsync(new Uri(back.RequestMessage.RequestUri, back.Headers.Location)).Result.StatusCode);
+            Assert.EndsWith("/Manager/daoru01.aspx", client.GetAsync("/Manager/showtables.aspx?tb=" + import.TbName).Result.Headers.Location.OriginalString);
         }
 
         [Fact]

@@ -206,7 +206,7 @@ namespace IXTEZO.Web.Tests
             {
                 int seen = Platform().Count;
                 string article = "群发i13$#$编辑$#$/UploadFiles/none.jpg$#$true$#$摘要i13$#$<p>正文</p>$#$http://example.com/n";
-                string answer = Post(client, "/Manager/WXNews.aspx", "listgroup", "100", "hdnAllContent", article, "txtInputTime", "2026-12-14 12:00:00", "Button1", "群发");
+                string answer = Post(client, "/Manager/WXNews.aspx", "listgroup", "2", "hdnAllContent", article, "txtInputTime", "2026-12-14 12:00:00", "Button1", "群发");
                 Assert.Contains("群发成功!", answer);
                 var source = site.Db.From<tbWeiXinSource>().Where(tbWeiXinSource._.Title == "群发i13").ToFirst();
                 Assert.Equal("mpnews", source.MediaType);
@@ -214,10 +214,10 @@ namespace IXTEZO.Web.Tests
                 var news = site.Db.From<tbWeiXinNews>().Where(tbWeiXinNews._.PID == source.ID.ToString()).ToFirst();
                 Assert.Equal("摘要i13", news.ShortDesc);
                 string sent = Platform(seen).Single(l => l.StartsWith("POST cgi-bin/message/mass/sendall"));
-                Assert.Contains("\"filter\":{\"is_to_all\":false,\"group_id\":\"100\"},\"mpnews\":{\"media_id\":\"" + source.MediaID + "\"}", sent);
+                Assert.Contains("\"filter\":{\"is_to_all\":false,\"group_id\":\"2\"},\"mpnews\":{\"media_id\":\"" + source.MediaID + "\"}", sent);
 
                 string log = Get(client, "/Manager/WXGroupSendLog.aspx");
-                Assert.Contains("<td>测试组</td>", log);
+                Assert.Contains("<td>星标组</td>", log);
                 Assert.Contains("<b>群发i13</b>", log);
                 Assert.Contains("<b>群发i13</b>", Get(client, "/Manager/WXSource.aspx"));
             }
