@@ -103,7 +103,7 @@ namespace NVEngine
                 public string Jss { get; set; }
                 /// <summary>Styles, comma-separated.</summary>
                 public string Styles { get; set; }
-                /// <summary>The breadcrumb: title$$url pairs.</summary>
+                /// <summary>The breadcrumb: title||url pairs joined by $$.</summary>
                 public string Location { get; set; }
                 public bool? Cache { get; set; }
             }

@@ -148,13 +148,15 @@ namespace NVTools
         }
 
         /// <summary>
-        /// A section's landing template: {temppath}/Index/{Section}{NN}/index.html, NN the preview
-        /// number when that template exists, else 01.
+        /// A section's landing template: {temppath}/Index/{name}/index.html, name {Section}{NN} for a
+        /// preview number when that template exists, else the section's app setting
+        /// ({section}index, e.g. newsindex) when that template exists, else {Section}01.
         /// </summary>
         public static string GetIndexTempPath(ColumnType type, string preview)
         {
             string section = Tools.GetSection(type).ToString();
-            string path = TempFile("Index", TempName(section, preview));
+            string chosen = Tools.GetNotNullOrEmpty(NVEngine.Tools.NewTools.GetAppWebConfig(section.ToLower() + "index").Trim('/'), section + "01");
+            string path = TempFile("Index", string.IsNullOrEmpty(preview) ? chosen : TempName(section, preview));
             return Exists(path) ? path : TempFile("Index", section + "01");
         }
 
@@ -165,7 +167,8 @@ namespace NVTools
 
         /// <summary>
         /// A category list's template: {temppath}/List/{name}/index.html, name {Section}{NN} for a
-        /// preview number, else the category's own TempPath, else {Section}01.
+        /// preview number, else the desktop part of the category's TempPath (before
+        /// AdminTools.Separate), else {Section}01.
         /// </summary>
         public static string GetColumnTempPath(string sid, ColumnType type, string preview)
         {
@@ -177,6 +180,7 @@ namespace NVTools
             }
             DataRow row = string.IsNullOrEmpty(sid) ? null : Tools.GetColumn(type, sid);
             string own = row != null && row.Table.Columns.Contains("TempPath") ? row["TempPath"] as string : null;
+            own = own == null ? null : own.Split(new[] { IXTEZO.Admin.Tools.AdminTools.Separate }, StringSplitOptions.None)[0];
             if (!string.IsNullOrEmpty(own) && Exists(TempFile("List", own.Trim('/'))))
             {
                 return TempFile("List", own.Trim('/'));

@@ -191,6 +191,33 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void ACategoryListRendersTheDesktopPartOfItsTemplate()
+        {
+            string list = Path.Combine(site.SiteDir, "Template", "List");
+            Directory.CreateDirectory(Path.Combine(list, "News02"));
+            File.WriteAllText(Path.Combine(list, "News02", "index.html"), File.ReadAllText(Path.Combine(list, "News01", "index.html")) + "<p>list two</p>");
+            int column = Insert("tbNewsColumn", "INSERT INTO tbNewsColumn (ParentID, Title, Enable, TempPath) VALUES (1, 'chosen', 1, 'News02$$$News01')");
+            Assert.Contains("list two", Get("/News/News_List.aspx?sid=" + Sid("VW_NewsColumn", column)));
+        }
+
+        [Fact]
+        public void TheNewsChannelHomeRendersTheIndexTemplateSetForIt()
+        {
+            string index = Path.Combine(site.SiteDir, "Template", "Index");
+            Directory.CreateDirectory(Path.Combine(index, "News03"));
+            File.WriteAllText(Path.Combine(index, "News03", "index.html"), File.ReadAllText(Path.Combine(index, "News01", "index.html")) + "<p>index three</p>");
+            try
+            {
+                WebForms.Post(site.Admin(), "/Manager/site_columns_config.aspx", "hdnewsdiretorie", "News03", "Button2", "Button2");
+                Assert.Contains("index three", Get("/news/"));
+            }
+            finally
+            {
+                site.SetAppSetting("newsindex", "");
+            }
+        }
+
+        [Fact]
         public void SolutionListFiltersByCategoryAndAttribute()
         {
             string u = Unique();
