@@ -49,8 +49,8 @@
             <tr><td>模型</td><td><uc:radio_controls ID="rdoModelTypeYes" runat="server" GroupName="modeltype" Text="是" /></td></tr>
             <tr><td></td><td><uc:radio_controls ID="rdoModelTypeNo" runat="server" GroupName="modeltype" Text="否" /></td></tr>
             <tr><td>录入时间</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
-            <tr><td></td><td><asp:HiddenField ID="hdagentdiretorie" runat="server" /></td></tr>
-            <tr><td></td><td><asp:HiddenField ID="hdmobileagentdiretorie" runat="server" /></td></tr>
+            <tr><td></td><td><asp:HiddenField ID="hdagentdiretorie" runat="server" /> <span id="hdagentdiretorie_t"><%: hdagentdiretorie.Value %></span> <a href="nvtemps.aspx?page=nvtemps&amp;type=agent&amp;field=hdagentdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
+            <tr><td></td><td><asp:HiddenField ID="hdmobileagentdiretorie" runat="server" /> <span id="hdmobileagentdiretorie_t"><%: hdmobileagentdiretorie.Value %></span> <a href="nvtemps.aspx?page=mobilenvtemps&amp;type=agent&amp;field=hdmobileagentdiretorie" target="_blank" rel="opener">选择手机模板</a></td></tr>
             <tr><td></td><td><asp:HiddenField ID="hdDefaultTemplate" runat="server" /></td></tr>
             <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnSubmit_Click" /></td></tr>
             <tr><td></td><td><asp:Button ID="Button2" runat="server" Text="返回" /></td></tr>

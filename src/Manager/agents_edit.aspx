@@ -20,8 +20,8 @@
             <tr><td>缩略图</td><td><asp:HiddenField ID="hdThumbnail" runat="server" /></td></tr>
             <tr><td>标签</td><td><asp:TextBox ID="txtTag" runat="server" /></td></tr>
             <tr><td>简介</td><td><asp:TextBox ID="txtShortDesc" runat="server" /></td></tr>
-            <tr><td></td><td><asp:HiddenField ID="hdagentdiretorie" runat="server" /></td></tr>
-            <tr><td></td><td><asp:HiddenField ID="hdmobileagentdiretorie" runat="server" /></td></tr>
+            <tr><td></td><td><asp:HiddenField ID="hdagentdiretorie" runat="server" /> <span id="hdagentdiretorie_t"><%: hdagentdiretorie.Value %></span> <a href="nvtemps.aspx?page=detailedpagetemps&amp;type=agent&amp;field=hdagentdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
+            <tr><td></td><td><asp:HiddenField ID="hdmobileagentdiretorie" runat="server" /> <span id="hdmobileagentdiretorie_t"><%: hdmobileagentdiretorie.Value %></span> <a href="nvtemps.aspx?page=mobiledetailedpagetemps&amp;type=agent&amp;field=hdmobileagentdiretorie" target="_blank" rel="opener">选择手机模板</a></td></tr>
             <tr><td>同步手机版</td><td><asp:CheckBox ID="isTongbu" runat="server" /></td></tr>
             <tr><td>内容</td><td><ix:Editor ID="txtContent" runat="server" /></td></tr>
             <tr><td>静态文件名</td><td><asp:TextBox ID="txtFileName" runat="server" /></td></tr>

@@ -45,8 +45,8 @@
             <tr><td>启用</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" GroupName="enable" Text="启用" /></td></tr>
             <tr><td></td><td><uc:radio_controls ID="rdoEnableNo" runat="server" GroupName="enable" Text="禁用" /></td></tr>
             <tr><td>录入时间</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
-            <tr><td></td><td><asp:HiddenField ID="hdhelpdiretorie" runat="server" /></td></tr>
-            <tr><td></td><td><asp:HiddenField ID="hdmobilehelpdiretorie" runat="server" /></td></tr>
+            <tr><td></td><td><asp:HiddenField ID="hdhelpdiretorie" runat="server" /> <span id="hdhelpdiretorie_t"><%: hdhelpdiretorie.Value %></span> <a href="nvtemps.aspx?page=nvtemps&amp;type=download&amp;field=hdhelpdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
+            <tr><td></td><td><asp:HiddenField ID="hdmobilehelpdiretorie" runat="server" /> <span id="hdmobilehelpdiretorie_t"><%: hdmobilehelpdiretorie.Value %></span> <a href="nvtemps.aspx?page=mobilenvtemps&amp;type=download&amp;field=hdmobilehelpdiretorie" target="_blank" rel="opener">选择手机模板</a></td></tr>
             <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnSubmit_Click" /></td></tr>
             <tr><td></td><td><asp:Button ID="Button2" runat="server" Text="返回" /></td></tr>
             <tr><td></td><td><span id="btnDel" runat="server"></span></td></tr>

@@ -32,7 +32,7 @@
             <tr><td>显示描述</td><td><uc:radio_controls ID="rIsShowDescYes" runat="server" GroupName="desc" Text="是" /> <uc:radio_controls ID="rIsShowDescNo" runat="server" GroupName="desc" Text="否" /></td></tr>
             <tr><td>启用</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" GroupName="enable" Text="是" /> <uc:radio_controls ID="rdoEnableNo" runat="server" GroupName="enable" Text="否" /></td></tr>
             <tr><td>时间</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
-            <tr><td>模板</td><td><asp:HiddenField ID="hdhelpdiretorie" runat="server" /><asp:HiddenField ID="hdmobilehelpdiretorie" runat="server" /><asp:HiddenField ID="hdDefaultTemplate" runat="server" /></td></tr>
+            <tr><td>模板</td><td><asp:HiddenField ID="hdhelpdiretorie" runat="server" /> <span id="hdhelpdiretorie_t"><%: hdhelpdiretorie.Value %></span> <a href="nvtemps.aspx?page=nvtemps&amp;type=help&amp;field=hdhelpdiretorie" target="_blank" rel="opener">选择模板</a> <asp:HiddenField ID="hdmobilehelpdiretorie" runat="server" /> <span id="hdmobilehelpdiretorie_t"><%: hdmobilehelpdiretorie.Value %></span> <a href="nvtemps.aspx?page=mobilenvtemps&amp;type=help&amp;field=hdmobilehelpdiretorie" target="_blank" rel="opener">选择手机模板</a> <asp:HiddenField ID="hdDefaultTemplate" runat="server" /></td></tr>
             <tr><td>简介</td><td><uc:Editor ID="txtShortDesc" runat="server" /></td></tr>
             <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnSubmit_Click" /> <asp:Button ID="Button2" runat="server" Text="返回" OnClientClick="location.href='help_columns.aspx';return false;" /> <span id="btnDel" runat="server"></span></td></tr>
         </table>

@@ -20,8 +20,8 @@
             <tr><td>hdThumbnail</td><td><asp:HiddenField ID="hdThumbnail" runat="server" /></td></tr>
             <tr><td>txtTag</td><td><asp:TextBox ID="txtTag" runat="server" /></td></tr>
             <tr><td>txtShortDesc</td><td><asp:TextBox ID="txtShortDesc" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td></tr>
-            <tr><td>hdhelpdiretorie</td><td><asp:HiddenField ID="hdhelpdiretorie" runat="server" /></td></tr>
-            <tr><td>hdmobilehelpdiretorie</td><td><asp:HiddenField ID="hdmobilehelpdiretorie" runat="server" /></td></tr>
+            <tr><td>hdhelpdiretorie</td><td><asp:HiddenField ID="hdhelpdiretorie" runat="server" /> <span id="hdhelpdiretorie_t"><%: hdhelpdiretorie.Value %></span> <a href="nvtemps.aspx?page=detailedpagetemps&amp;type=help&amp;field=hdhelpdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
+            <tr><td>hdmobilehelpdiretorie</td><td><asp:HiddenField ID="hdmobilehelpdiretorie" runat="server" /> <span id="hdmobilehelpdiretorie_t"><%: hdmobilehelpdiretorie.Value %></span> <a href="nvtemps.aspx?page=mobiledetailedpagetemps&amp;type=help&amp;field=hdmobilehelpdiretorie" target="_blank" rel="opener">选择手机模板</a></td></tr>
             <tr><td>isTongbu</td><td><asp:CheckBox ID="isTongbu" runat="server" /></td></tr>
             <tr><td>txtContent</td><td><uc:Editor ID="txtContent" runat="server" /></td></tr>
             <tr><td>txtFileName</td><td><asp:TextBox ID="txtFileName" runat="server" /></td></tr>

@@ -32,7 +32,7 @@
             <tr><td>显示描述</td><td><uc:radio_controls ID="rIsShowDescYes" runat="server" GroupName="desc" Text="是" /> <uc:radio_controls ID="rIsShowDescNo" runat="server" GroupName="desc" Text="否" /></td></tr>
             <tr><td>启用</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" GroupName="enable" Text="是" /> <uc:radio_controls ID="rdoEnableNo" runat="server" GroupName="enable" Text="否" /></td></tr>
             <tr><td>时间</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
-            <tr><td>模板</td><td><asp:HiddenField ID="hdnewsdiretorie" runat="server" /><asp:HiddenField ID="hdmobilenewsdiretorie" runat="server" /><asp:HiddenField ID="hdDefaultTemplate" runat="server" /></td></tr>
+            <tr><td>模板</td><td><asp:HiddenField ID="hdnewsdiretorie" runat="server" /> <span id="hdnewsdiretorie_t"><%: hdnewsdiretorie.Value %></span> <a href="nvtemps.aspx?page=nvtemps&amp;type=news&amp;field=hdnewsdiretorie" target="_blank" rel="opener">选择模板</a> <asp:HiddenField ID="hdmobilenewsdiretorie" runat="server" /> <span id="hdmobilenewsdiretorie_t"><%: hdmobilenewsdiretorie.Value %></span> <a href="nvtemps.aspx?page=mobilenvtemps&amp;type=news&amp;field=hdmobilenewsdiretorie" target="_blank" rel="opener">选择手机模板</a> <asp:HiddenField ID="hdDefaultTemplate" runat="server" /></td></tr>
             <tr><td>简介</td><td><uc:Editor ID="txtShortDesc" runat="server" /></td></tr>
             <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnSubmit_Click" /> <asp:Button ID="Button2" runat="server" Text="返回" OnClientClick="location.href='news_columns.aspx';return false;" /> <span id="btnDel" runat="server"></span></td></tr>
         </table>

@@ -20,8 +20,8 @@
             <tr><td>hdThumbnail</td><td><asp:HiddenField ID="hdThumbnail" runat="server" /></td></tr>
             <tr><td>txtTag</td><td><asp:TextBox ID="txtTag" runat="server" /></td></tr>
             <tr><td>txtShortDesc</td><td><asp:TextBox ID="txtShortDesc" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td></tr>
-            <tr><td>hdnewsdiretorie</td><td><asp:HiddenField ID="hdnewsdiretorie" runat="server" /></td></tr>
-            <tr><td>hdmobilenewsdiretorie</td><td><asp:HiddenField ID="hdmobilenewsdiretorie" runat="server" /></td></tr>
+            <tr><td>hdnewsdiretorie</td><td><asp:HiddenField ID="hdnewsdiretorie" runat="server" /> <span id="hdnewsdiretorie_t"><%: hdnewsdiretorie.Value %></span> <a href="nvtemps.aspx?page=detailedpagetemps&amp;type=news&amp;field=hdnewsdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
+            <tr><td>hdmobilenewsdiretorie</td><td><asp:HiddenField ID="hdmobilenewsdiretorie" runat="server" /> <span id="hdmobilenewsdiretorie_t"><%: hdmobilenewsdiretorie.Value %></span> <a href="nvtemps.aspx?page=mobiledetailedpagetemps&amp;type=news&amp;field=hdmobilenewsdiretorie" target="_blank" rel="opener">选择手机模板</a></td></tr>
             <tr><td>isTongbu</td><td><asp:CheckBox ID="isTongbu" runat="server" /></td></tr>
             <tr><td>txtContent</td><td><uc:Editor ID="txtContent" runat="server" /></td></tr>
             <tr><td>txtFileName</td><td><asp:TextBox ID="txtFileName" runat="server" /></td></tr>

@@ -128,15 +128,15 @@ namespace IXTEZO.Web.manager
                     Title = "详细页";
                     break;
                 case "mobilenvtemps":
-                    tlist = NTools.GetTemps("temmp_" + Type+"_"+ Pages, (NVTempHelp.MobileTempPath + "/" + Type).ToLower().ToLower(), Type);
+                    tlist = NTools.GetTemps("temmp_" + Type+"_"+ Pages, (NVTempHelp.MobileTempPath + "/List").ToLower().ToLower(), Type);
                     Title = "手机分类";
                     break;
                 case "mobilenvindextemps":
-                    tlist = NTools.GetTemps("temmp_" + Type + "_" + Pages, (NVTempHelp.MobileTempPath + "/" + Type + "/Index").ToLower(), Type);
+                    tlist = NTools.GetTemps("temmp_" + Type + "_" + Pages, (NVTempHelp.MobileTempPath + "/Index").ToLower(), Type);
 
                     break;
                 case "mobiledetailedpagetemps":
-                    tlist = NTools.GetTemps("temmp_" + Type + "_" + Pages, (NVTempHelp.MobileDetailedTempPath + "/" + Type).ToLower().ToLower(), Type);
+                    tlist = NTools.GetTemps("temmp_" + Type + "_" + Pages, NVTempHelp.MobileDetailedTempPath.ToLower().ToLower(), Type);
                     Title = "手机详细页";
                     break;
             }

@@ -38,8 +38,8 @@
             <tr><td>txtUrl</td><td><asp:TextBox ID="txtUrl" runat="server" /></td></tr>
             <tr><td>txtTag</td><td><asp:TextBox ID="txtTag" runat="server" /></td></tr>
             <tr><td>txtShortDesc</td><td><asp:TextBox ID="txtShortDesc" runat="server" /></td></tr>
-            <tr><td>hdproductdiretorie</td><td><asp:HiddenField ID="hdproductdiretorie" runat="server" /></td></tr>
-            <tr><td>hdmobileproductdiretorie</td><td><asp:HiddenField ID="hdmobileproductdiretorie" runat="server" /></td></tr>
+            <tr><td>hdproductdiretorie</td><td><asp:HiddenField ID="hdproductdiretorie" runat="server" /> <span id="hdproductdiretorie_t"><%: hdproductdiretorie.Value %></span> <a href="nvtemps.aspx?page=detailedpagetemps&amp;type=product&amp;field=hdproductdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
+            <tr><td>hdmobileproductdiretorie</td><td><asp:HiddenField ID="hdmobileproductdiretorie" runat="server" /> <span id="hdmobileproductdiretorie_t"><%: hdmobileproductdiretorie.Value %></span> <a href="nvtemps.aspx?page=mobiledetailedpagetemps&amp;type=product&amp;field=hdmobileproductdiretorie" target="_blank" rel="opener">选择手机模板</a></td></tr>
             <tr><td>isTongbu</td><td><asp:CheckBox ID="isTongbu" runat="server" /></td></tr>
             <tr><td>hdContent</td><td><asp:HiddenField ID="hdContent" runat="server" /></td></tr>
             <tr><td>hdAllContent</td><td><asp:HiddenField ID="hdAllContent" runat="server" /></td></tr>

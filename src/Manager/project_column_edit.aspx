@@ -35,7 +35,7 @@
             <tr><td>属性</td><td><asp:CheckBox ID="chkIsCommend" runat="server" Text="推荐" /> <asp:CheckBox ID="chkIsBest" runat="server" Text="精华" /> <asp:CheckBox ID="chkIsTop" runat="server" Text="置顶" /></td></tr>
             <tr><td>启用</td><td><uc:radio_controls ID="rdoEnableYes" runat="server" GroupName="enable" Text="是" /> <uc:radio_controls ID="rdoEnableNo" runat="server" GroupName="enable" Text="否" /></td></tr>
             <tr><td>录入时间</td><td><asp:TextBox ID="txtInputTime" runat="server" /></td></tr>
-            <tr><td></td><td><asp:HiddenField ID="hdprojectdiretorie" runat="server" /><asp:HiddenField ID="hdmobileprojectdiretorie" runat="server" />
+            <tr><td></td><td><asp:HiddenField ID="hdprojectdiretorie" runat="server" /> <span id="hdprojectdiretorie_t"><%: hdprojectdiretorie.Value %></span> <a href="nvtemps.aspx?page=nvtemps&amp;type=project&amp;field=hdprojectdiretorie" target="_blank" rel="opener">选择模板</a> <asp:HiddenField ID="hdmobileprojectdiretorie" runat="server" /> <span id="hdmobileprojectdiretorie_t"><%: hdmobileprojectdiretorie.Value %></span> <a href="nvtemps.aspx?page=mobilenvtemps&amp;type=project&amp;field=hdmobileprojectdiretorie" target="_blank" rel="opener">选择手机模板</a>
                 <asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnSubmit_Click" /> <span id="btnDel" runat="server"></span></td></tr>
         </table>
     </form>

@@ -37,8 +37,8 @@
             <tr><td>txtUrl</td><td><asp:TextBox ID="txtUrl" runat="server" /></td></tr>
             <tr><td>txtTag</td><td><asp:TextBox ID="txtTag" runat="server" /></td></tr>
             <tr><td>txtShortDesc</td><td><asp:TextBox ID="txtShortDesc" runat="server" /></td></tr>
-            <tr><td>hdprojectdiretorie</td><td><asp:HiddenField ID="hdprojectdiretorie" runat="server" /></td></tr>
-            <tr><td>hdmobileprojectdiretorie</td><td><asp:HiddenField ID="hdmobileprojectdiretorie" runat="server" /></td></tr>
+            <tr><td>hdprojectdiretorie</td><td><asp:HiddenField ID="hdprojectdiretorie" runat="server" /> <span id="hdprojectdiretorie_t"><%: hdprojectdiretorie.Value %></span> <a href="nvtemps.aspx?page=detailedpagetemps&amp;type=project&amp;field=hdprojectdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
+            <tr><td>hdmobileprojectdiretorie</td><td><asp:HiddenField ID="hdmobileprojectdiretorie" runat="server" /> <span id="hdmobileprojectdiretorie_t"><%: hdmobileprojectdiretorie.Value %></span> <a href="nvtemps.aspx?page=mobiledetailedpagetemps&amp;type=project&amp;field=hdmobileprojectdiretorie" target="_blank" rel="opener">选择手机模板</a></td></tr>
             <tr><td>isTongbu</td><td><asp:CheckBox ID="isTongbu" runat="server" /></td></tr>
             <tr><td>hdContent</td><td><asp:HiddenField ID="hdContent" runat="server" /></td></tr>
             <tr><td>hdAllContent</td><td><asp:HiddenField ID="hdAllContent" runat="server" /></td></tr>

@@ -22,9 +22,9 @@
             <tr><td>rdoEnablelxNo</td><td><uc:radio_controls ID="rdoEnablelxNo" runat="server" GroupName="rdoEnablelx" Text="rdoEnablelxNo" /></td></tr>
             <tr><td>txtLxfs</td><td><ix:Editor ID="txtLxfs" runat="server" /></td></tr>
             <tr><td>txtExpressLane</td><td><ix:Editor ID="txtExpressLane" runat="server" /></td></tr>
-            <tr><td>hdnewsdiretorie</td><td><asp:HiddenField ID="hdnewsdiretorie" runat="server" /></td></tr>
+            <tr><td>hdnewsdiretorie</td><td><asp:HiddenField ID="hdnewsdiretorie" runat="server" /> <span id="hdnewsdiretorie_t"><%: hdnewsdiretorie.Value %></span> <a href="nvtemps.aspx?page=nvindextemps&amp;type=news&amp;field=hdnewsdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
             <tr><td>txtNewsPageSizeDefault</td><td><asp:TextBox ID="txtNewsPageSizeDefault" runat="server" /></td></tr>
-            <tr><td>hdhelpdiretorie</td><td><asp:HiddenField ID="hdhelpdiretorie" runat="server" /></td></tr>
+            <tr><td>hdhelpdiretorie</td><td><asp:HiddenField ID="hdhelpdiretorie" runat="server" /> <span id="hdhelpdiretorie_t"><%: hdhelpdiretorie.Value %></span> <a href="nvtemps.aspx?page=nvindextemps&amp;type=help&amp;field=hdhelpdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
             <tr><td>txtHelpDefaultSize</td><td><asp:TextBox ID="txtHelpDefaultSize" runat="server" /></td></tr>
             <tr><td>txtHelpDefaultID</td><td><asp:TextBox ID="txtHelpDefaultID" runat="server" /></td></tr>
             <tr><td>ddlHelpColumn</td><td><asp:DropDownList ID="ddlHelpColumn" runat="server" /></td></tr>
@@ -32,7 +32,7 @@
             <tr><td>rdoSendingLeavewordMailNotifyYes</td><td><uc:radio_controls ID="rdoSendingLeavewordMailNotifyYes" runat="server" GroupName="rdoSendingLeavewordMailNotify" Text="rdoSendingLeavewordMailNotifyYes" /></td></tr>
             <tr><td>rdoSendingLeavewordMailNotifyNo</td><td><uc:radio_controls ID="rdoSendingLeavewordMailNotifyNo" runat="server" GroupName="rdoSendingLeavewordMailNotify" Text="rdoSendingLeavewordMailNotifyNo" /></td></tr>
             <tr><td>txtReceivingLeavewordMailAddress</td><td><asp:TextBox ID="txtReceivingLeavewordMailAddress" runat="server" /></td></tr>
-            <tr><td>hdproductdiretorie</td><td><asp:HiddenField ID="hdproductdiretorie" runat="server" /></td></tr>
+            <tr><td>hdproductdiretorie</td><td><asp:HiddenField ID="hdproductdiretorie" runat="server" /> <span id="hdproductdiretorie_t"><%: hdproductdiretorie.Value %></span> <a href="nvtemps.aspx?page=nvindextemps&amp;type=product&amp;field=hdproductdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
             <tr><td>_txt_Width</td><td><asp:TextBox ID="_txt_Width" runat="server" /></td></tr>
             <tr><td>_txt_Height</td><td><asp:TextBox ID="_txt_Height" runat="server" /></td></tr>
             <tr><td>txtProductPageSizeDefault</td><td><asp:TextBox ID="txtProductPageSizeDefault" runat="server" /></td></tr>
@@ -40,14 +40,14 @@
             <tr><td>rdoSendingOrderBuiltMailNotifyToAdminNo</td><td><uc:radio_controls ID="rdoSendingOrderBuiltMailNotifyToAdminNo" runat="server" GroupName="rdoSendingOrderBuiltMailNotifyToAdmin" Text="rdoSendingOrderBuiltMailNotifyToAdminNo" /></td></tr>
             <tr><td>txtReceivingOrderBuiltMailAddress</td><td><asp:TextBox ID="txtReceivingOrderBuiltMailAddress" runat="server" /></td></tr>
             <tr><td>txtSalesHotLine</td><td><asp:TextBox ID="txtSalesHotLine" runat="server" /></td></tr>
-            <tr><td>hdprojectdiretorie</td><td><asp:HiddenField ID="hdprojectdiretorie" runat="server" /></td></tr>
+            <tr><td>hdprojectdiretorie</td><td><asp:HiddenField ID="hdprojectdiretorie" runat="server" /> <span id="hdprojectdiretorie_t"><%: hdprojectdiretorie.Value %></span> <a href="nvtemps.aspx?page=nvindextemps&amp;type=project&amp;field=hdprojectdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
             <tr><td>txtPjWidth</td><td><asp:TextBox ID="txtPjWidth" runat="server" /></td></tr>
             <tr><td>txtPjHeight</td><td><asp:TextBox ID="txtPjHeight" runat="server" /></td></tr>
             <tr><td>txtProjectPageSizeDefault</td><td><asp:TextBox ID="txtProjectPageSizeDefault" runat="server" /></td></tr>
             <tr><td>rdoSendingProjectOrderBuiltMailNotifyToAdminYes</td><td><uc:radio_controls ID="rdoSendingProjectOrderBuiltMailNotifyToAdminYes" runat="server" GroupName="rdoSendingProjectOrderBuiltMailNotifyToAdmin" Text="rdoSendingProjectOrderBuiltMailNotifyToAdminYes" /></td></tr>
             <tr><td>rdoSendingProjectOrderBuiltMailNotifyToAdminNo</td><td><uc:radio_controls ID="rdoSendingProjectOrderBuiltMailNotifyToAdminNo" runat="server" GroupName="rdoSendingProjectOrderBuiltMailNotifyToAdmin" Text="rdoSendingProjectOrderBuiltMailNotifyToAdminNo" /></td></tr>
             <tr><td>txtReceivingProjectOrderBuiltMailAddress</td><td><asp:TextBox ID="txtReceivingProjectOrderBuiltMailAddress" runat="server" /></td></tr>
-            <tr><td>hdagentdiretorie</td><td><asp:HiddenField ID="hdagentdiretorie" runat="server" /></td></tr>
+            <tr><td>hdagentdiretorie</td><td><asp:HiddenField ID="hdagentdiretorie" runat="server" /> <span id="hdagentdiretorie_t"><%: hdagentdiretorie.Value %></span> <a href="nvtemps.aspx?page=nvindextemps&amp;type=agent&amp;field=hdagentdiretorie" target="_blank" rel="opener">选择模板</a></td></tr>
             <tr><td>txtAgentDefaultSize</td><td><asp:TextBox ID="txtAgentDefaultSize" runat="server" /></td></tr>
             <tr><td>txtAgentDefaultID</td><td><asp:TextBox ID="txtAgentDefaultID" runat="server" /></td></tr>
             <tr><td>ddlAgentColumn</td><td><asp:DropDownList ID="ddlAgentColumn" runat="server" /></td></tr>

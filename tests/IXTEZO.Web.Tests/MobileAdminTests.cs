@@ -49,6 +49,14 @@ namespace IXTEZO.Web.Tests
         #endregion
 
         [Fact]
+        public void TheMobileTemplateChooserListsTheShippedMobileTemplatesOfTheTypeAsked()
+        {
+            using (var client = site.Admin())
+                foreach (var page in new[] { new[] { "mobilenvtemps", "List" }, new[] { "mobilenvindextemps", "Index" }, new[] { "mobiledetailedpagetemps", "DetailedTemp" } })
+                    Assert.Contains("data-name=\"Product01\" data-path=\"/Template/Mobile/" + page[1] + "/Product01/index.html\"", Get(client, "/Manager/nvtemps.aspx?type=product&page=" + page[0]));
+        }
+
+        [Fact]
         public void MobileEditorsSaveTheMobileFieldsAndRebuildTheMobilePages()
         {
             using (var client = site.Admin())

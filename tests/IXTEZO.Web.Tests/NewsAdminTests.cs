@@ -170,6 +170,25 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void TheCategoryEditorsTemplateRowOpensTheChooserAndStoresTheTemplateChosen()
+        {
+            string u = "t" + Guid.NewGuid().ToString("N").Substring(0, 8), from = Path.Combine(site.SiteDir, "Template", "List", "News01");
+            Directory.CreateDirectory(from.Replace("News01", "News02"));
+            foreach (string file in Directory.GetFiles(from))
+                File.Copy(file, file.Replace("News01", "News02"), true);
+            using (var client = site.Admin())
+            {
+                Assert.Contains("href=\"nvtemps.aspx?page=nvtemps&amp;type=news&amp;field=hdnewsdiretorie\"", Get(client, "/Manager/news_column_edit.aspx"));
+                Get(client, "/Manager/del_html.aspx"); // the chooser keeps its list a minute
+                string list = Get(client, "/Manager/nvtemps.aspx?page=nvtemps&type=news&field=hdnewsdiretorie");
+                Assert.Contains("data-name=\"News01\"", list);
+                Assert.Contains("data-name=\"News02\"", list);
+                Post(client, "/Manager/news_column_edit.aspx", ColumnForm(u, u, 1, 0).Concat(new[] { "hdnewsdiretorie", "News02" }).ToArray());
+            }
+            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbNewsColumn WHERE Title = '" + u + "' AND TempPath LIKE 'News02$$$%'"));
+        }
+
+        [Fact]
         public void NewsCategoryAddNumbersItsSidUnderItsParentAndWritesUrlRowAndExtension()
         {
             string u = "c" + Guid.NewGuid().ToString("N").Substring(0, 8);
