@@ -94,12 +94,13 @@ namespace IXTEZO.Web.API
                         if (strOrder != String.Empty)
                         {
                             int fnType = 1; if (Regex.Match(strOrder, @"^d\d+", RegexOptions.IgnoreCase).Success) fnType = 2;
-                            if (fnType == 1)
+                            if (fnType == 2) nobjDirOrder = DbSession.Default.Get<tbOrderDirect>(tbOrderDirect._.OrderNo == strOrder);
+                            if (fnType == 1 || nobjDirOrder != null)
                             {
                                 //是否是商城订单
                                 orders = DbSession.Default.Get<tbOrder>(tbOrder._.OrderNo == strOrder);
 
-                                if (orders == null)
+                                if (orders == null && nobjDirOrder == null)
                                 {
                                     WriteSuccess(false);
                                     return;
@@ -112,7 +113,15 @@ namespace IXTEZO.Web.API
                                     trade_status == "TRADE_SUCCESS" ||
                                     trade_status == "TRADE_FINISHED")
                                 {
-                                    //订单正常。
+                                    //订单正常。直接付款订单，如快钱回调：
+                                    if (nobjDirOrder != null)
+                                    {
+                                        nobjDirOrder.PayState = 3;
+                                        nobjDirOrder.isLock = true;
+                                        nobjDirOrder.Attach();
+                                        if (DbSession.Default.Save(nobjDirOrder) > 0) SaveSuccess();
+                                        return;
+                                    }
                                     orders.PayState = 3;
                                     orders.isLock = true;
                                     orders.ActPayMethod = AlipayObj.ID;
@@ -161,7 +170,7 @@ namespace IXTEZO.Web.API
             StringBuilder html = new StringBuilder();
 
             html.Append("<div class='tup'></div><div class='tit'>抱歉！您的订单支付失败，您的订单号是："
-                         + orders.OrderNo + ",请把订单号码记下来，可以与我们直接联系," +
+                         + (nobjDirOrder == null ? orders.OrderNo : nobjDirOrder.OrderNo) + ",请把订单号码记下来，可以与我们直接联系," +
                          "服务热线：" + IXTEZO.OConfig.GlobalConfig.FindPinServiceTel + "</div>");
             this.OHtml = html.ToString();
 
@@ -187,12 +196,13 @@ namespace IXTEZO.Web.API
         }
         protected virtual void SaveSuccess()
         {
-            if (orders.UserName.Length > 0)
+            if (nobjDirOrder == null && orders.UserName.Length > 0)
             {
                 IXTEZO.BLL.Mem.AwardPoint(orders.UserName, orders.ReturnPoint, IXTEZO.OEnum.PointChangingColumn.OrderReturn, "购物回馈积分");
             }
             //发邮件通知订单已经支付
-            SendMail(orders);
+            if (nobjDirOrder == null) SendMail(orders);
+            else IXTEZO.BLL.Order.SendOrderPaidMailNotify(nobjDirOrder.InputTime, nobjDirOrder.OrderNo, "支付宝", DateTime.Now, nobjDirOrder.Email);
             string v_oid = String.Empty;
             string mPhoneValue = String.Empty;
             string EcResult = String.Empty;

@@ -274,7 +274,7 @@ namespace IXTEZO
         /// <summary>付款方式.</summary>
         public static DataTable PaymentMethods
         {
-            get { return Get("PaymentMethods", () => Table("SELECT * FROM tbPayMethod WHERE Enable = 1 ORDER BY OrderID ASC, ID ASC")); }
+            get { return Get("PaymentMethods", () => Table("SELECT * FROM tbPayMethod ORDER BY OrderID ASC, ID ASC")); }
             set { Set("PaymentMethods", value); }
         }
 

@@ -1,5 +1,6 @@
 namespace IXTEZO.Web.Paycenter {
 	using System;
+	using System.Data;
 	using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using IXTEZO;
@@ -25,7 +26,7 @@ namespace IXTEZO.Web.Paycenter {
 		}
 
 		protected virtual void BindObjectsPayments() {
-			DT = OCache.PaymentMethods;
+			DT = new DataView(OCache.PaymentMethods, "[Enable] = true", "", DataViewRowState.CurrentRows).ToTable();
 			if (DT.Rows.Count > 0) {
 				PaymentItemCount = DT.Rows.Count;
 				rptPaymethods.DataSource = DT;

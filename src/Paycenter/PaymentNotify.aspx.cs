@@ -278,7 +278,7 @@ namespace IXTEZO.Web.Paycenter
         }
 
         /// <summary>
-        /// 指定支付方式与未启用的支付方式
+        /// 指定支付方式与其他已启用的支付方式
         /// </summary>
         /// <param name="paymentObj"></param>
         /// <returns>({0}=url,{1}=flag,{2}=title,{3}=cur,{4}=photopath)</returns>
@@ -307,8 +307,7 @@ namespace IXTEZO.Web.Paycenter
         /// <returns></returns>
         protected virtual DataView GetPaymentsDefaultView()
         {
-            DataTable dt = IXTEZO.OCache.PaymentMethods;
-            return dt.DefaultView;
+            return new DataView(IXTEZO.OCache.PaymentMethods, "[Enable] = true", "", DataViewRowState.CurrentRows);
         }
 
         protected virtual void InitPayment(tbPayMethod paymentObj, tbOrder orderObj)

@@ -322,6 +322,58 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void AnAlipayNotificationPaysADirectPayment()
+        {
+            using (var sink = new SmtpSink())
+            using (var gateway = new Gateway())
+            {
+                site.SetGlobal("SMTP.Port", sink.Port.ToString());
+                site.SetGlobal("EC.EcEnabled", "true");
+                site.SetGlobal("EC.PayDirect", "direct {$OrderID$} paid");
+                string no = "D170000000001";
+                site.Db.Excute("INSERT INTO tbOrderDirect (OrderNo, ChnName, Email, MPhone, OrderAccount, ActOrderAccount, ActPayMethod, PayState, OrderState) VALUES ('" + no + "', 'Wang', 'dir17@example.com', '13900000019', 12.5, 12.5, 1, 2, 1)");
+                var fields = new SortedDictionary<string, string>(StringComparer.Ordinal) { { "notify_id", "n2" }, { "out_trade_no", no }, { "subject", no }, { "trade_status", "TRADE_SUCCESS" } };
+                string sign = Md5(string.Join("&", fields.Select(f => f.Key + "=" + f.Value)) + Key);
+                site.SetAppSetting("AlipayGateway", gateway.Url + "/gateway.do");
+                try
+                {
+                    Assert.Equal("success", Text(Send(site.Client(), "/API/AliNotity.aspx", fields.SelectMany(f => new[] { f.Key, f.Value }).Concat(new[] { "sign_type", "MD5", "sign", sign }).ToArray())));
+                }
+                finally
+                {
+                    site.SetAppSetting("AlipayGateway", "http://127.0.0.1:9/gateway.do");
+                }
+                tbOrderDirect order = site.Db.From<tbOrderDirect>().Where(tbOrderDirect._.OrderNo == no).ToFirst();
+                Assert.Equal(new object[] { 3, true }, new object[] { order.PayState, order.isLock });
+                Assert.Contains(no, sink.WaitFor("dir17@example.com").Body);
+                Assert.Contains("13900000019\tdirect " + no + " paid", File.ReadAllText(Path.Combine(site.SiteDir, "App_Data", "logs", "sms.log")));
+            }
+        }
+
+        [Fact]
+        public void ADisabledMethodIsOfferedToNoBuyerButItsOrdersStillShowIt()
+        {
+            using (var client = Member("off17"))
+            {
+                string no = Order("off17", "P170000000008");
+                string[] alipay = { "txtTitle", "支付宝", "txtAccount", "M17", "txtPayKey", Key, "txtPayID", "P17", "txtShortDesc", "", "btnSubmit", "保存" };
+                Post(site.Admin(), "/Manager/payment_method_edit.aspx?action=alipay", alipay);
+                try
+                {
+                    Assert.Contains("<td>支付宝</td>", Get(client, "/user/Orderlist.aspx"));
+                    Assert.DoesNotContain("ptype=alipay", Get(client, "/Mobile/Paycenter/PaymentNotify.aspx?no=" + no + "&ptype=99bill"));
+                    string page = Get(client, "/Paycenter/PaymentNotify.aspx?no=" + no + "&ptype=99bill");
+                    Assert.Contains("ptype=onlinebank", page);
+                    Assert.DoesNotContain("ptype=alipay", page);
+                }
+                finally
+                {
+                    Post(site.Admin(), "/Manager/payment_method_edit.aspx?action=alipay", alipay.Concat(new[] { "chkEnable", "on" }).ToArray());
+                }
+            }
+        }
+
+        [Fact]
         public void ChinaBankAnd99BillNotificationsPayTheOrderWhenSignedWithTheKey()
         {
             using (Member("bank17"))

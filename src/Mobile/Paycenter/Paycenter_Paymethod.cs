@@ -118,7 +118,7 @@ namespace IXTEZO.Web.Mobile.Paycenter
         {
             DT = OCache.PaymentMethods;
             DataTable dt1 = DT.Copy();
-            dt1.DefaultView.RowFilter = "[Flag] not in('onlinebank')";//去除网银支付，微信端不显示
+            dt1.DefaultView.RowFilter = "[Flag] not in('onlinebank') AND [Enable] = true";//去除网银支付，微信端不显示
 
             if (dt1.DefaultView.Count > 0)
             {

@@ -257,9 +257,7 @@ namespace IXTEZO.Web.Mobile.Paycenter
 
         protected virtual DataView GetPaymentsDefaultView()
         {
-            var table = OCache.PaymentMethods;
-            table.DefaultView.RowFilter = "[Flag] not in('onlinebank')";
-            return table.DefaultView;
+            return new DataView(OCache.PaymentMethods, "[Flag] not in('onlinebank') AND [Enable] = true", "", DataViewRowState.CurrentRows);
         }
         protected virtual void InitPayment(tbPayMethod paymentObj, tbOrder orderObj)
         {
