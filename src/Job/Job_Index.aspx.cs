@@ -102,7 +102,7 @@ namespace IXTEZO.Web.Job
 			SLSQLWhere.Clear();
 			// -1 is the value at which GetSQLWhere leaves out the ColumnID filter, so all
 			// categories are listed.
-			SLSQLWhere.Add("ColumnID,char,-1,like", this.OID);
+			SLSQLWhere.Add("ColumnID,int,-1,=", this.OID);
 			SLSQLWhere.Add("ColumnEnable,int,0,=", 1);
 			// Only jobs whose EndingTime is still in the future are listed.
 			SLSQLWhere.Add("EndingTime,fixed,,>", "GETDATE()");

@@ -244,11 +244,13 @@ namespace IXTEZO.Web.Tests
         {
             string u = Unique();
             int column = Insert("tbJobColumn", "INSERT INTO tbJobColumn (Title, Enable) VALUES ('jobs " + u + "', 1)");
-            site.Db.Excute(string.Format("INSERT INTO tbJob (ColumnID, Title, EndingTime) VALUES ({0}, 'open {1}', datetime('now','localtime','+1 day')), ({0}, 'ended {1}', datetime('now','localtime','-1 day'))", column, u));
+            site.Db.Excute(string.Format("INSERT INTO tbJobColumn (ID, Title, Enable) VALUES ({0}0, 'other {1}', 1)", column, u));   // a category whose ID holds this one's digits
+            site.Db.Excute(string.Format("INSERT INTO tbJob (ColumnID, Title, EndingTime) VALUES ({0}, 'open {1}', datetime('now','localtime','+1 day')), ({0}, 'ended {1}', datetime('now','localtime','-1 day')), ({0}0, 'elsewhere {1}', datetime('now','localtime','+1 day'))", column, u));
 
             string html = Get("/job/job-" + column + ".html");
             Assert.Contains("open " + u, html);
             Assert.DoesNotContain("ended " + u, html);
+            Assert.DoesNotContain("elsewhere " + u, html);
             Assert.Contains("<a href=\"/Job/job-" + column + ".html\">jobs " + u + "</a>", html);   // the categories' sidebar
             using (var client = site.Client(followRedirects: false))
             {
