@@ -114,7 +114,7 @@ namespace IXTEZO.Web.User
             c = FindControl("txtTel3") as TextBox;
             if (c != null)// 分机号
                 tel += c.Text.Trim() + "-";
-            tel = Regex.Replace(tel, "-$", string.Empty);
+            tel = Regex.Replace(tel, "^-+$|-$", string.Empty);
             c = FindControl("txtTel") as TextBox;
             if (c != null)// 无三段式输入
                 tel = c.Text.Trim();

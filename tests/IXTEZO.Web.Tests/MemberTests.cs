@@ -159,8 +159,8 @@ namespace IXTEZO.Web.Tests
 
                 string edit = Text(PostFor(client, "/user/MyAddress.aspx", "__EVENTTARGET", "rpt$ctl00$lnkUpldate"));
                 Assert.Contains("value=\"Road 1\"", edit);
-                Assert.Contains("修改收货地址成功", Msg(PostPage(client, "/user/MyAddress.aspx", edit, address.Select(v => v == "Road 1" ? "Road 2" : v).ToArray())));
-                Assert.True(site.Db.Exists<tbUserAddress>(tbUserAddress._.UserID == userID && tbUserAddress._.Address == "Road 2"));
+                Assert.Contains("修改收货地址成功", Msg(PostPage(client, "/user/MyAddress.aspx", edit, address.Select(v => v == "Road 1" ? "Road 2" : new[] { "0755", "12345678", "123" }.Contains(v) ? "" : v).ToArray())));
+                Assert.True(site.Db.Exists<tbUserAddress>(tbUserAddress._.UserID == userID && tbUserAddress._.Address == "Road 2" && tbUserAddress._.Phone == ""));   // no phone: stored empty
 
                 Assert.Contains("删除收货人成功", Msg(PostFor(client, "/user/MyAddress.aspx", "__EVENTTARGET", "rpt$ctl00$lnkDel")));
                 Assert.Equal(1, site.Db.Count<tbUserAddress>(tbUserAddress._.UserID == userID));
