@@ -179,8 +179,15 @@ namespace IXTEZO.Web.Tests
                 Assert.DoesNotContain("x_test.aspx", MenuLinks(Get(client, "/Manager/home.aspx")));
 
                 int other = AddAdmin("menu1", "pw");
-                Assert.Contains("更新持有系统权限成功", Text(PostFor(client, "/Manager/admin_systemmenu.aspx?oid=" + other, "chkItems", menu.ID.ToString(), "btnSave", "保存权限")));
-                Assert.Equal(menu.ID.ToString(), site.Db.Get<tbAdmin>(other).Authority);
+                Assert.Contains("更新持有系统权限成功", Text(PostFor(client, "/Manager/admin_systemmenu.aspx?oid=" + other, "chkItems", "4", "chkItems", "20", "chkItems", "21", "btnSave", "保存权限")));
+                Assert.Equal("4,20,21", site.Db.Get<tbAdmin>(other).Authority);
+                using (var menu1 = Client())
+                {
+                    Login(menu1, "menu1", "pw");   // a menu ID held alone grants that menu's rights
+                    Assert.Equal(HttpStatusCode.OK, menu1.GetAsync("/Manager/news.aspx").Result.StatusCode);
+                    Assert.Equal(HttpStatusCode.OK, menu1.GetAsync("/Manager/news_edit.aspx").Result.StatusCode);
+                    Assert.StartsWith("/Manager/error_cs.aspx", menu1.GetAsync("/Manager/jobs.aspx").Result.Headers.Location.OriginalString);
+                }
             }
         }
 

@@ -57,13 +57,14 @@ namespace IXTEZO.BLL
 
         /// <summary>
         /// Whether the signed-in administrator holds the right: "ixtezo" and an empty right (a page
-        /// no menu entry governs) need only the sign-in; any other must be in his rights.
+        /// no menu entry governs) need only the sign-in; any other ("menuID-code") must be in his
+        /// rights, or its menu ID alone (the system menu page stores that), granting all its rights.
         /// </summary>
         public static bool CheckPermission(string permissionId)
         {
             if (!CheckPassport()) return false;
             if (string.IsNullOrEmpty(permissionId) || permissionId == AnyAdmin) return true;
-            return OSession.Admin.PermissionIDS.Contains(permissionId);
+            return OSession.Admin.PermissionIDS.Contains(permissionId) || OSession.Admin.PermissionIDS.Contains(permissionId.Split('-')[0]);
         }
 
         /// <summary>Writes an entry of the operation log for the signed-in request.</summary>
