@@ -18,7 +18,7 @@
             <tbody id="trSign" runat="server">
                 <tr><td><asp:Literal ID="ltlSign" runat="server" Text="安全校验码(Key)" /></td><td><asp:TextBox ID="txtPayKey" runat="server" TextMode="MultiLine" /></td></tr>
             </tbody>
-            <tbody id="payKey01_warp" runat="server">
+            <tbody id="payKey01_warp" runat="server" visible="false">
                 <tr><td><asp:Literal ID="Literal1" runat="server" /></td><td><asp:TextBox ID="txtPayKey01" runat="server" /></td></tr>
             </tbody>
             <tbody id="trPayID" runat="server">

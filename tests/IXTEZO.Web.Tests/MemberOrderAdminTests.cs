@@ -70,6 +70,14 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void OnlyWeChatAndJdPayEditorsShowTheSecondKey()
+        {
+            var client = site.Admin();
+            Assert.DoesNotContain("txtPayKey01", Get(client, "/Manager/payment_method_edit.aspx?action=alipay"));
+            Assert.Contains("txtPayKey01", Get(client, "/Manager/payment_method_edit.aspx?action=weixinpay"));
+        }
+
+        [Fact]
         public void OrderIsListedEditedAndExported()
         {
             site.Db.Save(new tbOrder { OrderNo = "N9001", UserName = "buyer9", OrderState = 1, PayState = 2, DeliveryState = 1, ActPayMethod = 1, ActDeliveryMethod = 1, Enable = true, EndingColumn = 1, EndingRemark = "fine9", Province = "", City = "", Address = "" });
