@@ -164,9 +164,7 @@ namespace IXTEZO.Web.Manager
             // were not already posted.
             if (OBJ.Enable && OBJ.PointPosted == false && OBJ.UserName.Length > 0)
             {
-                // For a new comment OID is still below 1 here, so the award call gets that value
-                // and not the new row id.
-                IXTEZO.BLL.Mem.AwardPostingProductCommentPoint(OBJ.UserName, OID);	//奖励评论积分
+                IXTEZO.BLL.Mem.AwardPostingProductCommentPoint(OBJ.UserName, OBJ.ID);	//奖励评论积分
                 // The award marks the comment's row as posted; the checkbox is ticked to match.
                 chkPointPosted.Checked = true;
             }

@@ -144,9 +144,7 @@ namespace IXTEZO.Web.Manager
 			// are not yet posted.
 			if (OBJ.Enable && !OBJ.PointPosted && OBJ.UserName.Length > 0)
 			{
-				// The award uses OID, which is 0 or below for a new comment rather than the new
-				// row's ID.
-				Mem.AwardPostingProductCommentPoint(OBJ.UserName, OID);
+				Mem.AwardPostingProductCommentPoint(OBJ.UserName, OBJ.ID);
 				// The award marks the comment's row as posted; the checkbox is ticked to match.
 				chkPointPosted.Checked = true;
 			}

@@ -134,7 +134,7 @@ namespace IXTEZO.Web.Manager
                 if (OBJ.UserName.Length > 0)
                 {
                     //发放评论积分
-                    Mem.AwardPostingProductCommentPoint(OBJ.UserName, OID);
+                    Mem.AwardPostingProductCommentPoint(OBJ.UserName, OBJ.ID);
                     //更新状态
                     this.chkPointPosted.Checked = true;
                 }

@@ -54,7 +54,7 @@ namespace IXTEZO.Web.Tests
         {
             using (var client = site.Admin())
             {
-                foreach (string page in new[] { "news_comment_edit", "project_commend_edit", "ProductComment/product_comment_edit" })
+                foreach (string page in new[] { "news_comment_edit", "project_commend_edit", "ProductComment/product_comment_edit", "help_comment_edit", "download_comment_edit", "agent_comment_edit" })
                 {
                     string u = "w" + Guid.NewGuid().ToString("N").Substring(0, 8);
                     site.Db.Save(new tbUser { UserName = u, UserWealth = 1 });
