@@ -109,9 +109,9 @@ namespace IXTEZO.Web.Manager
         protected virtual void btnSubmit_Click(object sender, EventArgs e)
         {
             ActionEditorButton_Click(sender, e, txtTitle.Text.Trim(), SaveObject);
-            // The ad column tree cache is cleared after every submit, whether or not the save
+            // The video category cache is cleared after every submit, whether or not the save
             // succeeded.
-            OCache.AdColumnTree = null;
+            OCache.VideoColumn = null;
         }
 
         protected virtual void SaveObject()

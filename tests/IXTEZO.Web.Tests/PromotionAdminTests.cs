@@ -173,6 +173,7 @@ namespace IXTEZO.Web.Tests
         {
             using (var client = site.Admin())
             {
+                Get(client, "/Manager/video_edit.aspx");   // the categories it offers are read before this one is added
                 int column = AddColumn<tbVideoColumn>(client, "video_column_edit.aspx", "宣传片8", c => c.Title, c => c.ID);
                 Assert.Contains("宣传片8", Get(client, "/Manager/video_column.aspx"));
                 Assert.Contains("成功", Post(client, "/Manager/video_edit.aspx", "txtTitle", "公司介绍8", "txtKeyName", "v8", "ddlColumns", column.ToString(), "ddlMode", "2",
