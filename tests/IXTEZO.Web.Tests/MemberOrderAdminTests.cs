@@ -65,14 +65,8 @@ namespace IXTEZO.Web.Tests
             Post(client, "/Manager/payment_method_edit.aspx?action=weixinpay", "txtTitle", "微信支付", "txtAccount", "mch9", "txtPayKey", "key9", "txtPayKey01", "secret9", "txtPayID", "gh_9", "txtShortDesc", "", "chkEnable", "on", "btnSubmit", "保存");
             var pay = site.Db.From<tbPayMethod>().Where(tbPayMethod._.Flag == "weixinpay").ToFirst();
             Assert.Equal("mch9|key9$$secret9|gh_9|True", pay.Account + "|" + pay.PayKey + "|" + pay.PayID + "|" + pay.Enable);
-        }
-
-        [Fact]
-        public void OnlyWeChatAndJdPayEditorsShowTheSecondKey()
-        {
-            var client = site.Admin();
-            Assert.DoesNotContain("txtPayKey01", Get(client, "/Manager/payment_method_edit.aspx?action=alipay"));
             Assert.Contains("txtPayKey01", Get(client, "/Manager/payment_method_edit.aspx?action=weixinpay"));
+            Assert.DoesNotContain("txtPayKey01", Get(client, "/Manager/payment_method_edit.aspx?action=alipay"));   // the second key is WeChat Pay's and JD Pay's alone
         }
 
         [Fact]
