@@ -180,7 +180,7 @@ namespace NVTools
             }
             DataRow row = string.IsNullOrEmpty(sid) ? null : Tools.GetColumn(type, sid);
             string own = row != null && row.Table.Columns.Contains("TempPath") ? row["TempPath"] as string : null;
-            own = own == null ? null : own.Split(new[] { IXTEZO.Admin.Tools.AdminTools.Separate }, StringSplitOptions.None)[0];
+            own = own == null ? null : IXTEZO.Utls.StringUtls.Split(own, IXTEZO.Admin.Tools.AdminTools.Separate)[0];
             if (!string.IsNullOrEmpty(own) && Exists(TempFile("List", own.Trim('/'))))
             {
                 return TempFile("List", own.Trim('/'));
