@@ -22,7 +22,7 @@
                         <td class="pageurl"><%# Eval("PageURL") %></td>
                         <td class="mpageurl"><%# Eval("MPageURL") %></td>
                         <td><%# Eval("Enable") %></td>
-                        <td><a href="agents_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="agents_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a></td>
+                        <td><a href="agents_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="agents_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a> <a href="agentModification.aspx?oid=<%# Eval("ID") %>">快速修改</a> <a href="MobileAgents_edit.aspx?oid=<%# Eval("ID") %>">手机版</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -21,7 +21,7 @@
                         <td><%# Eval("Directory") %></td>
                         <td><%# Eval("isTop") %></td>
                         <td><%# Eval("isCommend") %></td>
-                        <td><a href="help_column_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="help_column_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a></td>
+                        <td><a href="help_column_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="help_column_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a> <a href="MobileHelp_column_edit.aspx?oid=<%# Eval("ID") %>">手机版</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -21,7 +21,7 @@
                         <td><%# Eval("isTop") %></td>
                         <td><%# Eval("isCommend") %></td>
                         <td><%# Eval("isBest") %></td>
-                        <td><a href="news_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="news_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a> <a href="newsModification.aspx?oid=<%# Eval("ID") %>">快速修改</a></td>
+                        <td><a href="news_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="news_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a> <a href="newsModification.aspx?oid=<%# Eval("ID") %>">快速修改</a> <a href="MobileNews_edit.aspx?oid=<%# Eval("ID") %>">手机版</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -13,7 +13,7 @@
             <tr><th></th><th>ID</th><th>标题</th><th>分类</th><th>点击</th><th>操作</th></tr>
             <asp:Repeater ID="rptMain" runat="server">
                 <ItemTemplate>
-                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><a href="<%# Eval("PageURL") %>" target="_blank"><%# Eval("Title") %></a></td><td><%# Eval("ColumnName") %></td><td><%# Eval("Hits") %></td><td><a href="products_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="products_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a></td></tr>
+                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><a href="<%# Eval("PageURL") %>" target="_blank"><%# Eval("Title") %></a></td><td><%# Eval("ColumnName") %></td><td><%# Eval("Hits") %></td><td><a href="products_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="products_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a> <a href="productModification.aspx?oid=<%# Eval("ID") %>">快速修改</a> <a href="MobileProducts_edit.aspx?oid=<%# Eval("ID") %>">手机版</a></td></tr>
                 </ItemTemplate>
             </asp:Repeater>
             <tr id="noItemYet" runat="server"><td colspan="6">暂无记录。</td></tr>

@@ -12,7 +12,7 @@
             <tr><th></th><th>ID</th><th>分类</th><th>目录</th><th>操作</th></tr>
             <asp:Repeater ID="rptMain" runat="server">
                 <ItemTemplate>
-                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("ReName") %></td><td><%# Eval("Directory") %></td><td><a href="project_column_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="project_column_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a></td></tr>
+                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("ReName") %></td><td><%# Eval("Directory") %></td><td><a href="project_column_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="project_column_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a> <a href="MobileProject_column_edit.aspx?oid=<%# Eval("ID") %>">手机版</a></td></tr>
                 </ItemTemplate>
             </asp:Repeater>
             <tr id="noItemYet" runat="server"><td colspan="5">暂无记录。</td></tr>
