@@ -217,11 +217,11 @@ namespace IXTEZO
             set { Set("VideoColumn", value); }
         }
 
-        /// <summary>视频分类树.</summary>
+        /// <summary>视频分类树: the same table as VideoColumn.</summary>
         public static DataTable VideoColumnTree
         {
-            get { return Get("VideoColumnTree", () => Tree("VW_VideoColumn")); }
-            set { Set("VideoColumnTree", value); }
+            get { return VideoColumn; }
+            set { VideoColumn = value; }
         }
 
         /// <summary>在线客服分组: enabled groups in OrderID order.</summary>

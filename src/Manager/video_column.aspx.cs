@@ -61,9 +61,9 @@ namespace IXTEZO.Web.Manager
         {
             this.ActionLinkButton_Click(sender, e, BindBatch);
 
-            // The tag column cache is cleared after every action so pages pick up the changed
+            // The video category cache is cleared after every action so pages pick up the changed
             // categories on their next read.
-            IXTEZO.OCache.TagColumn = null;
+            IXTEZO.OCache.VideoColumn = null;
 
         }
     }

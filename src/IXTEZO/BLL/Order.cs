@@ -65,7 +65,7 @@ namespace IXTEZO.BLL
 
         public static tbPayMethod GetPaymentMethodByID(int id)
         {
-            return DbSession.Default.Get<tbPayMethod>(tbPayMethod._.ID == id);
+            return DbSession.Default.Get<tbPayMethod>(tbPayMethod._.ID == id & tbPayMethod._.Enable == true);
         }
 
         public static tbPayMethod Get99BillPaymentMethod() { return Cart.GetPayMethod("[Flag]='99bill'"); }

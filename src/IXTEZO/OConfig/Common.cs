@@ -46,8 +46,8 @@ namespace IXTEZO.OConfig
         /// <summary>The folder of the franchise articles' static pages (app setting AgentHtmlTargetPath).</summary>
         public static string AgentHtmlTargetPath { get { return NewTools.GetAppWebConfig("AgentHtmlTargetPath"); } set { NewTools.SetAppWebConfig("AgentHtmlTargetPath", value); } }
 
-        // 站点设置 the advanced settings page writes (tbGlobal by name).
-        public static string AgentTemplatePath { get { return NewTools.GetGlobal("AgentTemplatePath"); } set { NewTools.SaveGlobal("AgentTemplatePath", value); } }
+        // 站点设置 the advanced settings page writes (tbGlobal by name; the *TemplatePath ones are app settings).
+        public static string AgentTemplatePath { get { return NewTools.GetAppWebConfig("AgentTemplatePath"); } set { NewTools.SetAppWebConfig("AgentTemplatePath", value); } }
 
         public static string ChannelHomepage { get { return NewTools.GetGlobal("ChannelHomepage"); } set { NewTools.SaveGlobal("ChannelHomepage", value); } }
 
@@ -55,11 +55,11 @@ namespace IXTEZO.OConfig
 
         public static bool EnableUserAPI { get { return ComUtls.ParseBool(NewTools.GetGlobal("EnableUserAPI"), false); } set { NewTools.SaveGlobal("EnableUserAPI", value ? "true" : "false"); } }
 
-        public static string HelpTemplatePath { get { return NewTools.GetGlobal("HelpTemplatePath"); } set { NewTools.SaveGlobal("HelpTemplatePath", value); } }
+        public static string HelpTemplatePath { get { return NewTools.GetAppWebConfig("HelpTemplatePath"); } set { NewTools.SetAppWebConfig("HelpTemplatePath", value); } }
 
-        public static string NewsTemplatePath { get { return NewTools.GetGlobal("NewsTemplatePath"); } set { NewTools.SaveGlobal("NewsTemplatePath", value); } }
+        public static string NewsTemplatePath { get { return NewTools.GetAppWebConfig("NewsTemplatePath"); } set { NewTools.SetAppWebConfig("NewsTemplatePath", value); } }
 
-        public static string ProductTemplatePath { get { return NewTools.GetGlobal("ProductTemplatePath"); } set { NewTools.SaveGlobal("ProductTemplatePath", value); } }
+        public static string ProductTemplatePath { get { return NewTools.GetAppWebConfig("ProductTemplatePath"); } set { NewTools.SetAppWebConfig("ProductTemplatePath", value); } }
 
         public static string SignalCode { get { return NewTools.GetGlobal("SignalCode"); } set { NewTools.SaveGlobal("SignalCode", value); } }
 
