@@ -12,7 +12,7 @@
             <tr><th></th><th>ID</th><th>Title</th><th>TbName</th><th>SrcFilename</th><th></th></tr>
             <asp:Repeater ID="rptMain" runat="server">
                 <ItemTemplate>
-                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("Title") %></td><td><%# Eval("TbName") %></td><td><%# Eval("SrcFilename") %></td><td><a href="daorus_edit.aspx?oid=<%# Eval("ID") %>">修改</a></td></tr>
+                    <tr><td><input type="checkbox" name="chkItem" value="<%# Eval("ID") %>" /></td><td><%# Eval("ID") %></td><td><%# Eval("Title") %></td><td><%# Eval("TbName") %></td><td><%# Eval("SrcFilename") %></td><td><a href="daorus_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="showtables.aspx?tb=<%# Eval("TbName") %>">查看数据</a></td></tr>
                 </ItemTemplate>
             </asp:Repeater>
             <tr id="noItemYet" runat="server"><td colspan="6">暂无记录。</td></tr>

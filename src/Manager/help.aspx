@@ -7,7 +7,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
-        <p><a href="help_edit.aspx">添加</a> 筛选: <a href="?istop=1">置顶</a> <a href="?iscommend=1">推荐</a> <a href="?isbest=1">精华</a></p>
+        <p><a href="helps_edit.aspx">添加</a> 筛选: <a href="?istop=1">置顶</a> <a href="?iscommend=1">推荐</a> <a href="?isbest=1">精华</a></p>
         <table border="1" cellspacing="0" cellpadding="4">
             <tr><th></th><th>ID</th><th>标题</th><th>分类</th><th>点击</th><th>置顶</th><th>推荐</th><th>精华</th><th>操作</th></tr>
             <asp:Repeater ID="rptMain" runat="server">
@@ -21,7 +21,7 @@
                         <td><%# Eval("isTop") %></td>
                         <td><%# Eval("isCommend") %></td>
                         <td><%# Eval("isBest") %></td>
-                        <td><a href="help_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="help_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a> <a href="helpModification.aspx?oid=<%# Eval("ID") %>">快速修改</a></td>
+                        <td><a href="helps_edit.aspx?oid=<%# Eval("ID") %>">修改</a> <a href="helps_edit.aspx?oid=<%# Eval("ID") %>&amp;action=copy">复制</a> <a href="helpModification.aspx?oid=<%# Eval("ID") %>">快速修改</a> <a href="edit.aspx?oid=<%# Eval("ID") %>">手机版</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -8,6 +8,7 @@
 <body>
     <form id="Form1" runat="server">
         <uc:CurrentPosition ID="currentPosition" runat="server" />
+        <p><a href="ImportedProductColumnAttribute.aspx">导入属性</a></p>
         <table>
             <tr><td>属性名称</td><td><asp:TextBox ID="txtTitle" runat="server" /></td></tr>
             <tr><td>控件</td><td>

@@ -217,7 +217,9 @@ namespace IXTEZO.Web.Tests
             {
                 Login(admin);
                 Assert.Contains("name=\"TextBox1\"", Get(admin, "/Manager/BatchOperation.aspx"));
-                AddAdmin("batch1", "pw");
+                int id = AddAdmin("batch1", "pw");
+                // Given the page's menu right, he still meets the page's own rule.
+                site.Db.Update<tbAdmin>(tbAdmin._.Authority, site.Db.From<tbSystemMenu>().Where(tbSystemMenu._.URL == "BatchOperation.aspx").ToFirst().ID + "-1", tbAdmin._.ID == id);
                 Login(other, "batch1", "pw");
                 var answer = other.GetAsync("/Manager/BatchOperation.aspx").Result;
                 Assert.Contains("您无权访问。", Get(other, answer.Headers.Location.OriginalString));

@@ -246,7 +246,7 @@ namespace IXTEZO.Web.Tests
             using (var client = site.Admin())
             {
                 Post(client, "/Manager/news_edit.aspx", NewsForm(u, 1, u));
-                Post(client, "/Manager/help_edit.aspx", NewsForm(u, 1, u).Select(f => f.Replace("newsdiretorie", "helpdiretorie")).ToArray());
+                Post(client, "/Manager/helps_edit.aspx", NewsForm(u, 1, u).Select(f => f.Replace("newsdiretorie", "helpdiretorie")).ToArray());
             }
             var row = site.Db.FromSql("SELECT FirstPage, MobilePage FROM tbNews WHERE Title = '" + u + "'").ToDataTable().Rows[0];
             Assert.Equal("/html/news/" + u + ".html", row["FirstPage"]);
@@ -263,7 +263,7 @@ namespace IXTEZO.Web.Tests
             int id = Scalar("SELECT MAX(ID) FROM tbHelp");
             using (var client = site.Admin())
             {
-                string page = Get(client, "/Manager/help_edit.aspx?oid=" + id);
+                string page = Get(client, "/Manager/helps_edit.aspx?oid=" + id);
                 Assert.Contains("name=\"hdhelpdiretorie\" />", page);
                 Assert.Contains("name=\"hdmobilehelpdiretorie\" value=\"Help01\"", page);
             }
@@ -276,7 +276,7 @@ namespace IXTEZO.Web.Tests
             using (var client = site.Admin())
             {
                 var form = NewsForm(u, 1, "").Select(f => f.Replace("newsdiretorie", "helpdiretorie")).ToArray();
-                Post(client, "/Manager/help_edit.aspx", form);
+                Post(client, "/Manager/helps_edit.aspx", form);
                 Assert.Equal(1, Scalar("SELECT COUNT(*) FROM tbHelp WHERE Title = '" + u + "' AND ColumnID = 1 AND isDelete = 0 AND PageModel = 'model1'"));
                 int help = Scalar("SELECT ID FROM tbHelp WHERE Title = '" + u + "'");
                 Assert.Contains("修改成功", Post(client, "/Manager/helpModification.aspx?oid=" + help, "txtTitle", u + "q", "ddlColumns", "1", "txtPageTitle", "PT", "btnSave", "保存"));

@@ -324,7 +324,7 @@ namespace IXTEZO.Web.Tests
         {
             var client = site.Admin();
             site.Db.Excute("insert into tbNews (ColumnID, Title, Enable, ShowTime, Content, DetaiPageURL, FirstPage) values (1, '新闻十', 1, '2020-01-01 00:00:00', '正文十', 'News01', '/html/news/k10')");
-            Assert.Contains("name=\"ids\" value=\"4\"", Get(client, "/User/OneKeyHTML.aspx"));
+            Assert.Contains("name=\"ids\" value=\"4\"", Get(client, "/Manager/OneKeyHTML.aspx"));
             string answer = Get(client, "/Manager/OneKeyLing.aspx?checkOneLoad=true&ids=4");
             Assert.Contains("\"State\":\"generation\"", answer);
             Assert.Contains("\"Title\":\"资讯管理\"", answer);

@@ -11,7 +11,7 @@ namespace IXTEZO.Utls
     /// </summary>
     public static partial class MQuery
     {
-        private static readonly Regex LeadingJoin = new Regex(@"^\s*(and|or)\s+", RegexOptions.IgnoreCase);
+        private static readonly Regex LeadingJoin = new Regex(@"^\s*(and|or)\b\s*", RegexOptions.IgnoreCase);
 
         /// <summary>The condition as it can stand after WHERE.</summary>
         public static string AdjustWhere(string where)

@@ -7,7 +7,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
-        <p><asp:DropDownList ID="ddlColumnID" runat="server" /> <a href="sitepage_edit.aspx">添加</a></p>
+        <p><asp:DropDownList ID="ddlColumnID" runat="server" /> <a href="sitepage_edit.aspx">添加</a> <a href="sitepage_column.aspx">分类</a></p>
         <table border="1" cellspacing="0" cellpadding="4">
             <tr><th></th><th>ID</th><th>Title</th><th>PageURL</th><th>PageTitle</th><th>ColumnName</th><th></th></tr>
             <asp:Repeater ID="rptMain" runat="server">
