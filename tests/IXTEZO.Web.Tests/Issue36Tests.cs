@@ -22,7 +22,7 @@ namespace IXTEZO.Web.Tests
     [Collection("paymentandeditors")]
     public class PaymentVideoColumnAndTemplateTests
     {
-        private const string HelpEditor = "/Manager/help_edit.aspx";
+        private const string HelpEditor = "/Manager/helps_edit.aspx";
         private readonly SiteFixture site;
 
         public PaymentVideoColumnAndTemplateTests(SiteFixture site)
