@@ -16,7 +16,7 @@ namespace NVEngine
 
         /// <summary>
         /// The HTML of the template at the virtual path. The styles and scripts the page asked for
-        /// are in the context as $styles and $scripts.
+        /// are in the context as $styles and $scripts, the mobile lists' items in $mobilelisttools.
         /// </summary>
         public static string GetHtmlByTemp(string path, VelocityContext context)
         {
@@ -29,6 +29,10 @@ namespace NVEngine
             if (context.Get("scripts") == null)
             {
                 context.Put("scripts", NVTools.Tools.GetScripts(false));
+            }
+            if (context.Get("mobilelisttools") == null)
+            {
+                context.Put("mobilelisttools", new NVTools.MobileListTools());
             }
             using (StringWriter writer = new StringWriter())
             {

@@ -20,6 +20,20 @@ namespace NVTools
             }
         }
 
+        /// <summary>The mobile site's category list of a section (the category's sid in ?sid=).</summary>
+        public static string GetColumnListURL(ColumnType type)
+        {
+            switch (Tools.GetSection(type))
+            {
+                case ColumnType.Product: return "/Mobile/MProduct/List.aspx";
+                case ColumnType.Project: return "/Mobile/MProject/List.aspx";
+                case ColumnType.Help: return "/Mobile/MHelp/list.aspx";
+                case ColumnType.Download: return "/Mobile/MDownload/List.aspx";
+                case ColumnType.Agent: return "/Mobile/MAgent/djlist.aspx";
+                default: return "/Mobile/MArticle/list.aspx";
+            }
+        }
+
         /// <summary>The title of a section on the mobile site.</summary>
         public static string GetColumnTitle(ColumnType type)
         {

@@ -109,7 +109,41 @@ namespace IXTEZO.Web.Tests
         {
             Assert.Contains("<h1>产品中心导航</h1>", Get("/Mobile/ListNav.aspx?type=product"));
             Assert.Contains("<h1>帮助中心导航</h1>", Get("/Mobile/ListNav.aspx"));
-            Assert.Contains("<h1>推荐产品</h1>", Get("/Mobile/MProduct/Commend.aspx"));
+            site.Db.Excute("INSERT INTO tbProduct (ColumnID, Title, Enable, ShowTime) VALUES (1, 'commend', 1, datetime('now','localtime','-1 day'))");
+            string commend = Get("/Mobile/MProduct/Commend.aspx");
+            Assert.Contains("<h1>推荐产品</h1>", commend);
+            var ids = Regex.Matches(commend, "<a href=\"/Mobile/MProduct/ProDetail.aspx\\?Id=(\\d+)\">").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.NotEmpty(ids);
+            Assert.Equal(ids.Count, site.Db.FromSql("SELECT COUNT(*) FROM tbProduct WHERE Enable = 1 AND ID IN (" + string.Join(",", ids) + ")").ToScalar<int>());
+        }
+
+        [Fact]
+        public void AColumnListShowsItsCategorysEnabledItemsAPageAtATimeAndColumnNavigationLinksIt()
+        {
+            string u = Unique();
+            int a = Insert("tbNewsColumn", "INSERT INTO tbNewsColumn (ParentID, Title, Enable) VALUES (1, 'a" + u + "', 1)");
+            int b = Insert("tbNewsColumn", "INSERT INTO tbNewsColumn (ParentID, Title, Enable) VALUES (" + a + ", 'b" + u + "', 1)");
+            site.Db.Excute("INSERT INTO tbNews (ColumnID, Title, Enable, ShowTime, InputTime, MobilePage) VALUES (" + a + ", '1" + u + "', 1, '2026-01-01', '2026-01-03', '/Mobile/m" + u + ".html'), ("
+                + a + ", '2" + u + "', 1, '2026-01-01', '2026-01-02', ''), (" + b + ", '3" + u + "', 1, '2026-01-01', '2026-01-01', ''), (" + a + ", 'off" + u + "', 0, '2026-01-01', '2026-01-04', '')");
+            site.SetGlobal("NewsPageSizeDefault", "2");
+            try
+            {
+                string nav = Get("/Mobile/ListNav.aspx?type=news");
+                Func<string, string> list = title => Get(WebUtility.HtmlDecode(Regex.Match(nav, "href=\"([^\"]*)\">[^<]*" + title + "</a>").Groups[1].Value));
+                string first = list("a" + u);
+                Assert.Contains("<a href=\"/Mobile/m" + u + ".html\">1" + u + "</a>", first);
+                Assert.Contains(">2" + u + "</a>", first);
+                Assert.DoesNotContain("3" + u, first);
+                Assert.DoesNotContain("off" + u, first);
+                Assert.Contains(">3" + u + "</a>", Get(WebUtility.HtmlDecode(Regex.Match(first, "href=\"([^\"]*)\">下一页").Groups[1].Value)));
+                string sub = list("b" + u);
+                Assert.Contains(">3" + u + "</a>", sub);
+                Assert.DoesNotContain("2" + u, sub);
+            }
+            finally
+            {
+                site.SetGlobal("NewsPageSizeDefault", null);
+            }
         }
 
         [Fact]

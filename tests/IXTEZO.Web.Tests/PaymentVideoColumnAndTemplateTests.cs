@@ -54,11 +54,12 @@ namespace IXTEZO.Web.Tests
             return Scalar("SELECT ID FROM tbVideoColumn WHERE Title = '" + title + "'");
         }
 
-        /// <summary>Saves a new item from its editor with the template rows as shown; the item's static page.</summary>
+        /// <summary>Saves a new item from its editor with the template rows as shown (no 500); its templates and static page.</summary>
         private string SaveShown(HttpClient admin, string editor, string table, string title)
         {
-            Submit(admin, editor, "txtTitle", title, "ddlColumnsSource", "1", "content_txtContent", "<p>x</p>", "rdoEnable", "rdoEnableYes",
+            var answer = Submit(admin, editor, "txtTitle", title, "ddlColumnsSource", "1", "content_txtContent", "<p>x</p>", "rdoEnable", "rdoEnableYes",
                 "txtShowTime", DateTime.Now.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss"), "btnSave", "保存");
+            Assert.NotEqual(HttpStatusCode.InternalServerError, answer.StatusCode);
             return site.Db.FromSql("SELECT DetaiPageURL || '|' || IFNULL(FirstPage, '') FROM " + table + " WHERE Title = '" + title + "'").ToDataTable().Rows[0][0].ToString();
         }
         #endregion
@@ -148,7 +149,8 @@ namespace IXTEZO.Web.Tests
                 try
                 {
                     Assert.Contains("value=\"News02\" name=\"txtNewsTemplatePath\"", Get(admin, "/Manager/site_adv_config.aspx"));
-                    Assert.StartsWith("News02$$$News02|", SaveShown(admin, "/Manager/news_edit.aspx", "tbNews", "t36next"));
+                    // No News02 detail template ships: the item is saved without a page.
+                    Assert.Equal("News02$$$News02|", SaveShown(admin, "/Manager/news_edit.aspx", "tbNews", "t36next"));
                 }
                 finally
                 {

@@ -77,7 +77,7 @@ namespace IXTEZO.Web.Tools
         /// under its category's folder (else defaultDirectory) as {fileName}.html (the ID without a
         /// name) and keeps the address in FirstPage of table T; the mobile page with the second
         /// template, from the mobile templates, under /Mobile, kept in MobilePage. Nothing is written
-        /// when the article names no template.
+        /// when the article names no template or its template does not exist.
         /// </summary>
         internal static void SaveHtml<T>(DataTable dt, bool mobile, string defaultDirectory, string fileName) where T : Entity
         {
@@ -86,11 +86,12 @@ namespace IXTEZO.Web.Tools
             fileName = PageName(fileName);
             string[] names = IXTEZO.Utls.StringUtls.Split(item["DetaiPageURL"] as string ?? string.Empty, IXTEZO.Admin.Tools.AdminTools.Separate);
             string name = names.Length > (mobile ? 1 : 0) ? names[mobile ? 1 : 0].Trim() : string.Empty;
-            if (name.Length == 0) return;
+            string template = (mobile ? NVEngine.NVTempHelp.MobileTempPath : IXTEZO.OConfig2.PrivateSet.temppath) + "/DetailedTemp/" + name + "/index.html";
+            if (name.Length == 0 || !File.Exists(HostingEnvironment.MapPath(template))) return;
             VelocityContext context = new VelocityContext();
             context.Put("thisobj", item);
             context.Put("pagetitle", item["Title"]);
-            string html = NVEngine.NVTempHelp.GetHtmlByTemp((mobile ? NVEngine.NVTempHelp.MobileTempPath : IXTEZO.OConfig2.PrivateSet.temppath) + "/DetailedTemp/" + name + "/index.html", context);
+            string html = NVEngine.NVTempHelp.GetHtmlByTemp(template, context);
             string folder = (mobile ? "/Mobile/" : "/") + NewTools.GetNotNullOrEmpty(item["Directory"] as string, defaultDirectory).Trim('/', ' ') + "/";
             string page = folder.Replace("//", "/") + (string.IsNullOrEmpty(fileName) ? item["ID"].ToString() : fileName.Trim()) + ".html";
             Directory.CreateDirectory(HostingEnvironment.MapPath(folder.Replace("//", "/")));
