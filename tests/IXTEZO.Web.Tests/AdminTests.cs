@@ -356,12 +356,12 @@ namespace IXTEZO.Web.Tests
                     Assert.Contains("window.top.location='/tools/processed.aspx?action=modify'",
                         Text(PostFor(client, "/Manager/site_adv_config.aspx", "txtOverrideManagerPath", "admin2024", "Button4", "Button4")));
                     Assert.Contains("/admin2024/del_html.aspx", Text(Referred(client, "/tools/processed.aspx?action=modify", "/Manager/site_adv_config.aspx")));
-                    Thread.Sleep(2000);
+                    // The application starts again after that request, so the back end then asks for the sign-in, now in its new folder.
+                    var signIn = site.WaitFor(client, "/admin2024/home.aspx", answer => answer.Headers.Location != null, TimeSpan.FromMinutes(1));
                     Assert.True(Directory.Exists(Path.Combine(site.SiteDir, "admin2024")));
                     Assert.False(Directory.Exists(Path.Combine(site.SiteDir, "Manager")));
                     Assert.Contains("key=\"overridemanagerpath\" value=\"admin2024\"", File.ReadAllText(config));
-                    // The application was started again, so the back end asks for the sign-in, now in its new folder.
-                    Assert.Equal("/admin2024/index.aspx?URL=%2fadmin2024%2fhome.aspx", client.GetAsync("/admin2024/home.aspx").Result.Headers.Location.OriginalString);
+                    Assert.Equal("/admin2024/index.aspx?URL=%2fadmin2024%2fhome.aspx", signIn?.Headers.Location.OriginalString);
                     Login(client, folder: "admin2024");
                     Assert.Equal(HttpStatusCode.OK, client.GetAsync("/admin2024/home.aspx").Result.StatusCode);
                 }
@@ -371,7 +371,8 @@ namespace IXTEZO.Web.Tests
                 if (!Directory.Exists(Path.Combine(site.SiteDir, "Manager")))
                     Directory.Move(Path.Combine(site.SiteDir, "admin2024"), Path.Combine(site.SiteDir, "Manager"));
                 site.WriteWebConfig(original);
-                Thread.Sleep(1500);
+                using (var client = Client())
+                    site.WaitFor(client, "/Manager/home.aspx", answer => answer.Headers.Location != null, TimeSpan.FromMinutes(1));
             }
         }
 

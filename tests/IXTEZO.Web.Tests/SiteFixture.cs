@@ -97,23 +97,32 @@ namespace IXTEZO.Web.Tests
 
         private void WaitUntilServing()
         {
-            DateTime until = DateTime.Now.AddMinutes(4);
             using (var client = Client())
+                if (WaitFor(client, "/index.aspx", answer => (int)answer.StatusCode < 500, TimeSpan.FromMinutes(4)) == null)
+                    throw new TimeoutException("the site did not answer at " + BaseUrl);
+        }
+
+        /// <summary>
+        /// Asks for a path about once a second until the answer fits, as while the site starts (or
+        /// starts again); returns that answer, or null when none fitted within the given time.
+        /// A request that meets a restart may hang: each is given up after 20 seconds.
+        /// </summary>
+        public HttpResponseMessage WaitFor(HttpClient client, string path, Func<HttpResponseMessage, bool> fits, TimeSpan within)
+        {
+            DateTime until = DateTime.Now + within;
+            while (DateTime.Now < until)
             {
-                while (DateTime.Now < until)
+                if (process.HasExited)
+                    throw new Exception("start.sh stopped with code " + process.ExitCode);
+                try
                 {
-                    if (process.HasExited)
-                        throw new Exception("start.sh stopped with code " + process.ExitCode);
-                    try
-                    {
-                        var answer = client.GetAsync("/index.aspx").Result;
-                        if ((int)answer.StatusCode < 500) return;
-                    }
-                    catch (AggregateException) { }
-                    Thread.Sleep(1000);
+                    var answer = client.GetAsync(path, new CancellationTokenSource(TimeSpan.FromSeconds(20)).Token).Result;
+                    if (fits(answer)) return answer;
                 }
+                catch (AggregateException) { }
+                Thread.Sleep(1000);
             }
-            throw new TimeoutException("the site did not answer at " + BaseUrl);
+            return null;
         }
 
         public void Dispose()
