@@ -141,7 +141,7 @@ namespace IXTEZO.Web.API
             rtnOk = 1;
             rtnUrl = string.Empty;
 
-            if (nobjOrder == null) return;
+            if (nobjOrder == null || nobjOrder.PayState == 3) return;
 
             nobjOrder.PayState = 3;
             nobjOrder.isLock = true;
