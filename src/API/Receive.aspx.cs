@@ -13,6 +13,8 @@ namespace IXTEZO.Web.API
     {
         protected tbOrder orders = null;
         protected tbOrderDirect nobjDirOrder = null;
+        /// <summary>The order was paid before this notice: it is answered as paid, without awarding the points or mailing again.</summary>
+        protected bool alreadyPaid = false;
 
 
         protected string v_oid;
@@ -66,6 +68,13 @@ namespace IXTEZO.Web.API
                         }
 
 
+                        if (orders.PayState == 3)
+                        {
+                            alreadyPaid = true;
+                            Success(true);
+                            return;
+                        }
+
                         orders.PayState = 3;
                         orders.isLock = true;
                         orders.ActPayMethod = payObj.ID;
@@ -92,11 +101,11 @@ namespace IXTEZO.Web.API
                 //发邮件通知订单已经支付
                 try
                 {
-                    if (orders.UserName.Length > 0)
+                    if (!alreadyPaid && orders.UserName.Length > 0)
                     {
                         IXTEZO.BLL.Mem.AwardPoint(orders.UserName, orders.ReturnPoint, IXTEZO.OEnum.PointChangingColumn.OrderReturn, "购物回馈积分");
                     }
-                    SendMail(orders);
+                    if (!alreadyPaid) SendMail(orders);
                     StringBuilder html = new StringBuilder();
                     html.Append("<div class=\"tup\"></div><div class=\"tit\">恭喜您！您的订单已经支付成功，您的订单号是：" + orders.OrderNo + ",请把订单号码记下来，以便查询</div>");
                     html.Append("请注意查收！</div>");
