@@ -231,9 +231,8 @@ namespace IXTEZO.OSite.UI
                                         if (!string.IsNullOrEmpty(fn))
                                         {
                                             // A FieldName attribute replaces the ID-derived name.
-                                            // It is not lowercased here, so it only matches a
-                                            // property if it is written in lowercase.
-                                            fieldName = fn;
+                                            // It is lowercased to match the property keys.
+                                            fieldName = fn.ToLower();
                                         }
 
                                         format = a["format"];
@@ -571,7 +570,7 @@ namespace IXTEZO.OSite.UI
                 {
                     PropertyInfo p = (PropertyInfo)PropertyInfoHashTable[fieldName];
 
-                    string propertyType = p.PropertyType.ToString().ToLower();
+                    string propertyType = (Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType).ToString().ToLower();
                     foreach (Hashtable info in l)
                     {
                         object obj = null;
