@@ -85,9 +85,9 @@ namespace IXTEZO.Web.Manager
                 strXML = re.Replace(strXML, m =>
                 {
                     var val = m.Groups[1].Value;
-                    // Keeps only the trailing digits after the first len - 1 and strips leading
+                    // Keeps only the last len - 1 digits and strips leading
                     // zeros, e.g. "0000000000042" (13 digits) becomes "42".
-                    return val.Substring(len - val.Length + 1).TrimStart('0');
+                    return val.Substring(val.Length - len + 1).TrimStart('0');
                 });
                 // The rewritten strXML is never saved here; only the flag is set, so this block
                 // runs once and then is skipped on every later load.
@@ -225,6 +225,11 @@ namespace IXTEZO.Web.Manager
 
             // chkItem holds the comma-separated OIDs of the checked rows; j counts removal
             // attempts, not confirmed removals.
+            if (string.IsNullOrEmpty(Request.Form["chkItem"]))
+            {
+                this.RedirectErrorPage("未有选中项。");
+                return;
+            }
             string[] str = Request.Form["chkItem"].ToString().Split(',');
             List<global::MuneXML> dt = IXTEZO.OConfig2.SMTP.GetMunelist();
             int j = 0;
