@@ -159,8 +159,13 @@ namespace IXTEZO.Web.Manager
             else
             {
                 // A new item ID is the year plus a random number from 0 to 999, e.g. "2024" + "37"
-                // gives "202437"; duplicates are possible.
-                OBJ.OID = DateTime.Now.ToString("yyyy") + new Random().Next(1000).ToString();
+                // gives "202437"; an ID already in the menu list is drawn again.
+                List<global::MuneXML> existing = IXTEZO.OConfig2.SMTP.GetMunelist();
+                Random rnd = new Random();
+                do
+                {
+                    OBJ.OID = DateTime.Now.ToString("yyyy") + rnd.Next(1000).ToString();
+                } while (existing.Find(p => p.OID == OBJ.OID) != null);
             }
         }
 
