@@ -497,9 +497,8 @@ namespace IXTEZO.Web.Manager
                                     Log.Info("columnType：" + _type + " _ oid：" + oid + " Title：" + drv["Title"] + " targetFileName：" + ss[2]);
                                     Log.Error(ex);
                                     ErrorCount++;
-                                    // The exception is rethrown after being logged, so the
-                                    // counters for this batch are not written back.
-                                    throw ex;
+                                    // The failed record is counted, as a record without a file
+                                    // name is below, and the batch goes on.
                                 }
                             }
                             else
