@@ -326,7 +326,7 @@ namespace IXTEZO.Web.Manager
                 {
                     string txtValues = hdTxtValues.Text.Replace(IXTEZO.Admin.Tools.AdminTools.Separate, ",").Trim(',');
                     string valueList = hdValueList.Text.Trim(',');
-                    if (OID > 0 && !string.IsNullOrEmpty(valueList))
+                    if (OID > 0 && OAction != "copy" && !string.IsNullOrEmpty(valueList))
                     {
                         string[] arrVal = valueList.Split(',');
                         if ((null != arrVal) && (arrVal.Length > 0))
@@ -441,7 +441,7 @@ namespace IXTEZO.Web.Manager
                                     // Target row: the edited id, else the save result, else the
                                     // highest ID in the table. A result of 1 or less falls through
                                     // to MAX(ID).
-                                    int id = OID > 0 ? OID : result > 1 ? result : (int)DbSession.Default.Max(tbProjectAttributeColumn._.ID, new WhereClip("1=1"));
+                                    int id = (OID > 0 && OAction != "copy") ? OID : result > 1 ? result : (int)DbSession.Default.Max(tbProjectAttributeColumn._.ID, new WhereClip("1=1"));
                                     OBJ = DbSession.Default.Get<tbProjectAttributeColumn>(id);
                                     OBJ.Attach();
                                     OBJ.ValueList = valuelist;
