@@ -76,9 +76,9 @@ namespace IXTEZO.Web.Manager
         {
             DT = Temp.GetTempColumnBySID("",Types);
             ComUtls.BindDataToDropDownList(ddlColumnID, DT.DefaultView, "ReName", "SID");
-            // The first list item is relabelled as the root entry, which assumes the binder always
-            // creates at least one item.
-            ddlColumnID.Items[0].Text = "模版根目录";
+            // The first list item, when the binder creates one, is relabelled as the root entry.
+            if (ddlColumnID.Items.Count > 0)
+                ddlColumnID.Items[0].Text = "模版根目录";
         }
 
         private string _sqlWhere;
