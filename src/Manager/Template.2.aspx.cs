@@ -295,14 +295,13 @@ namespace IXTEZO.Web.Manager
                 if (!Exit)
                 {
                     if (!AdminTools.IsSystem
-                        || (NVEngine.Tools.NewTools.GetAppWebConfig("template_edit_add").Equals("true")))
+                        || !(NVEngine.Tools.NewTools.GetAppWebConfig("template_edit_add").Equals("true")))
                     {
                         ShowTopMessage("文件名称：" + PageUrl + "不存在");
                         return;
                     }
 
                 }
-                else
                 {
                     try
                     {
