@@ -102,8 +102,8 @@ namespace IXTEZO.Web.Manager
             // e.g. ",5," does not match inside ",15,".
             allid = string.IsNullOrEmpty(allid) ? "" : "," + allid + ",";
             dt.Dispose();
-            // Throws if no checkbox was posted, since the chkItem form value is then null.
-            string sid = Request.Form["chkItem"].ToString();
+            // An empty string stands in when no checkbox was posted, since the chkItem form value is then null.
+            string sid = Request.Form["chkItem"] ?? "";
             foreach (string m in sid.Split(','))
             {
                 // A value that doesn't parse becomes -1 and matches no row.
