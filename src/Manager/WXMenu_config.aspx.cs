@@ -96,6 +96,11 @@ namespace IXTEZO.Web.Manager
                 rptMain.DataSource =list.FindAll(p=>p.PID=="0");
                 rptMain.DataBind();
             }
+            else
+            {
+                rptMain.DataSource = null;
+                rptMain.DataBind();
+            }
          
         }
 
@@ -191,6 +196,11 @@ namespace IXTEZO.Web.Manager
         {
             // Removes every checked ID from the deserialized list and then writes the whole list
             // back in one step.
+            if (string.IsNullOrEmpty(Request.Form["chkItem"]))
+            {
+                _Alert("未有选中项。");
+                return;
+            }
             string[] str = Request.Form["chkItem"].ToString().Split(',');
 
             List<WXMenu> listh = IXTEZO.WeiXin.WeiXinTools.Deserialize();
