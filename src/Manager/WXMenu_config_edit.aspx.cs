@@ -192,8 +192,9 @@ namespace IXTEZO.Web.Manager
         protected virtual void ReadObject()
         {
             List<WXMenu> datalist =WeiXin.WeiXinTools.Deserialize();
-            // The lookup is by ID only and does not filter by UID.
-            this.OBJ = datalist.Find(p => p.ID == this.SID) as WXMenu;
+            // The lookup is by ID and is limited to the current account's UID.
+            int uid = WeiXin.WeiXinTools.GetUserSessionid();
+            this.OBJ = datalist.Find(p => p.ID == this.SID && p.UID == uid) as WXMenu;
             if (OBJ == null)
             {
                 RedirectErrorPage(string.Format("对象({0})不存在。", OID));
@@ -241,6 +242,14 @@ namespace IXTEZO.Web.Manager
         protected virtual void SaveObject()
         {
             int uid = WeiXin.WeiXinTools.GetUserSessionid();
+            if (SID.Length > 0 && OAction != "copy")
+            {
+                ReadObject();
+                if (OBJ == null)
+                {
+                    return;
+                }
+            }
             FillObject();
             List<WXMenu> wxlist = WeiXin.WeiXinTools.Deserialize();
             if (OBJ.PID == "0")//一级菜单
