@@ -330,7 +330,7 @@ namespace IXTEZO.Web.Manager
             }
             else
             {
-                str.Append(msg);
+                str.Append(HttpUtility.HtmlEncode(msg));
             }
             return str.ToString();
 
