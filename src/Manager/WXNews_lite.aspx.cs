@@ -88,6 +88,8 @@ namespace IXTEZO.Web.Manager
             // Only these fixed menu IDs are read, and only enabled ones, so a section appears in
             // the dropdown only while its menu entry is enabled.
             DT = DbSession.Default.FromSql("select * from [tbSystemMenu] where [id] in(4,5,12,253,277) and [enable]=1").ToDataTable();
+            string selected = checktypeinfo.SelectedValue;
+            checktypeinfo.Items.Clear();
             checktypeinfo.Items.Add(new ListItem("请选择栏目", ""));
             foreach (DataRow dr in DT.Rows)
             {
@@ -116,6 +118,7 @@ namespace IXTEZO.Web.Manager
                         break;
                 }
             }
+            ComUtls.SetSelectedItemByValue(checktypeinfo, selected);
         }
 
         private void FillColumnsToHidden(ColumnType type)
