@@ -386,8 +386,8 @@ namespace IXTEZO.Web.Manager
             }
             else
             {
-                // Other types are returned as stored, with no HTML encoding.
-                sb.Append(msg);
+                // Other types are returned HTML-encoded.
+                sb.Append(System.Web.HttpUtility.HtmlEncode(msg));
             }
             return sb.ToString();
         }
