@@ -73,7 +73,12 @@ namespace IXTEZO.Web.Manager
         protected virtual void LinkButton_Click2(object sender, EventArgs e)
         {
             // The posted checkbox values arrive as one comma-separated string. If nothing is
-            // checked, Request.Form returns null and the ToString call throws.
+            // checked, Request.Form returns null and nothing is deleted.
+            if (Request.Form["chkItem"] == null)
+            {
+                BindBatch();
+                return;
+            }
             string[] aa = Request.Form["chkItem"].ToString().Split(',');
             for (int i = 0; i < aa.Length; i++)
             {
