@@ -89,7 +89,7 @@ namespace IXTEZO.Web.Manager
 		{
 			// chkItem holds the ticked IDs joined by commas, e.g. "3,7,12" gives three passes of
 			// the loop.
-			string[] value = Request.Form["chkItem"].ToString().Split(',');
+			string[] value = (Request.Form["chkItem"] ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 			string UrlPath="";
 			for (int i = 0; i < value.Length; i++)
 			{
