@@ -147,6 +147,7 @@ namespace IXTEZO.Web.Manager
             
             InputTime = OBJ.InputTime;
             Ranking = OBJ.OrderID;
+            Enable = OBJ.Enable;
             SetOtherFieldValue(OBJ);
         }
 
