@@ -173,7 +173,7 @@ namespace IXTEZO.Web.Manager
                             RedirectErrorPage("参数错误！");
                         // Authority is treated as comma-separated "menuID-permission" keys, which
                         // GetChecked looks up directly.
-                        _CurPermissionIDS = new List<string>(admin.Authority.Split(','));
+                        _CurPermissionIDS = new List<string>((admin.Authority ?? "").Split(','));
                         GetHoldedPermissions(admin, _CurPermissionIDS);
 
                     }
