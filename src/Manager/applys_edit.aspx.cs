@@ -35,6 +35,11 @@ namespace IXTEZO.Web.Manager
         /// </summary>
         protected tbApply OBJ;
 
+        /// <summary>
+        /// 待保存的友情链接
+        /// </summary>
+        private tbFriendLink newFriendLink;
+
         protected System.Web.UI.HtmlControls.HtmlHead Head1;
         protected ManagerUserControl.CurrentPosition currentPosition;
         protected System.Web.UI.WebControls.TextBox txtName;
@@ -125,6 +130,7 @@ namespace IXTEZO.Web.Manager
             else
                 chkEnable.Checked = false;
             hdPhotoPath.Value = OBJ.PhotoPath;
+            TxtContent.Text = OBJ.Content;
             SetOtherFieldValue(OBJ);
         }
 
@@ -133,6 +139,13 @@ namespace IXTEZO.Web.Manager
         /// </summary>
         protected virtual void FillObject()
         {
+            newFriendLink = null;
+            bool wasEnabled = false;
+            if (OID > 0 && OAction != "copy")
+            {
+                tbApply old = BlueCrystal.Data.DbSession.Default.Get<tbApply>(OID);
+                wasEnabled = old != null && old.State == 1;
+            }
             OBJ = new tbApply();
             if (OID > 0 && OAction != "copy")
             {
@@ -173,13 +186,13 @@ namespace IXTEZO.Web.Manager
                 fl.QQ = string.Empty;
                 fl.Remark = string.Empty;
                 fl.UserID = -1;
-                BlueCrystal.Data.DbSession.Default.Save(fl);
+                if (!wasEnabled) newFriendLink = fl;
             }
             else
                 OBJ.State = 0;
 
             OBJ.PhotoPath = hdPhotoPath.Value;
-            OBJ.Content = string.Empty;
+            OBJ.Content = TxtContent.Text;
             GetOtherFieldValue(OBJ);
         }
 
@@ -199,6 +212,7 @@ namespace IXTEZO.Web.Manager
         {
             FillObject();
             int mode = BlueCrystal.Data.DbSession.Default.Save(OBJ);
+            if (newFriendLink != null) BlueCrystal.Data.DbSession.Default.Save(newFriendLink);
             SaveObjectNotify(mode, txtName.Text.Trim());
         }
     }
