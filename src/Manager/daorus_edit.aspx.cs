@@ -137,7 +137,7 @@ namespace IXTEZO.Web.Manager
             }
             if (string.IsNullOrEmpty(suffix) || (-1 == Array.IndexOf<string>(sSuffixLimit.Split(','), suffix)))
             {
-                Alert("请选择“" + sSuffixLimit + "”后缀文件上传。"); return;
+                Alert("请选择“" + sSuffixLimit + "”后缀文件上传。"); OBJ = null; return;
             }
             if (fu1.HasFile)//当上传控件有文件时
             {
@@ -266,14 +266,24 @@ namespace IXTEZO.Web.Manager
                             {
                                 typename = "float";
                             }
+                            else if ("text".Equals(arr[1]) || (arr[1].ToString().Contains("char") && !deftype.Equals(typename)))
+                            {
+                                typename = arr[1].ToString();
+                            }
                         }
                         ischange = true;
                     }
                 }
                 if (ischange)
                 {
-                    arr[1] = typename;
-                    arr[2] = length;
+                    if (!"text".Equals(arr[1]))
+                    {
+                        arr[1] = typename;
+                    }
+                    if (arr[2] == null || length > (int)arr[2])
+                    {
+                        arr[2] = length;
+                    }
                 }
             }
             if (ischange)
@@ -318,7 +328,7 @@ namespace IXTEZO.Web.Manager
             {
                 row = (IRow)rows.Current;
                 this.dic = new Dictionary<string, Object[]>();
-                int cellcount = row.Cells.Count;
+                int cellcount = Math.Max((int)row.LastCellNum, 0);
                 StringBuilder sb = new StringBuilder();
                 sb.AppendFormat("INSERT INTO [{0}] (", sqltbname);
                 string sfield = "";
@@ -329,7 +339,8 @@ namespace IXTEZO.Web.Manager
                 for (int i = 0; i < cellcount; i++)
                 {
                     sfield = "field" + i;
-                    stitle = row.Cells[i].StringCellValue.Trim();
+                    cell = row.GetCell(i);
+                    stitle = cell == null ? "" : cell.ToString().Trim();
                     this.dic.Add(sfield, new object[] { stitle, null, null, false });
                     sb.AppendFormat("[{0}]", sfield);
                     if (i < cellcount - 1)
@@ -539,6 +550,10 @@ namespace IXTEZO.Web.Manager
         protected virtual void SaveObject()
         {
             FillObject();
+            if (OBJ == null)
+            {
+                return;
+            }
 
             int iAffctRow = DbSession.Default.Save(OBJ);
             SaveObjectNotify(iAffctRow, ObjectName);
