@@ -109,11 +109,10 @@ namespace IXTEZO.Web.Manager
                 string username = (string)row["UserName"];
                 bool pointposted = (bool)row["PointPosted"];
                 bool enable = (bool)row["Enable"];
-                // The first row with an empty user name ends the loop, so rows after it get no
-                // award.
+                // A row with an empty user name is skipped and gets no award.
                 if (username.Length == 0)
                 {
-                    return;
+                    continue;
                 }
                 if (enable == true && pointposted == false)
                 {
