@@ -73,6 +73,10 @@ namespace IXTEZO.Web.Manager
 		{
 			// chkItem is the comma-joined list of ticked IDs; each one is looked up before
 			// anything is removed.
+			if (string.IsNullOrEmpty(Request.Form["chkItem"]))
+			{
+				return;
+			}
 			string[] value = Request.Form["chkItem"].ToString().Split(',');
 			for (int i = 0; i < value.Length; i++)
 			{
