@@ -161,7 +161,7 @@ namespace IXTEZO.Web.Manager
             OBJ.MContent = txtContent.Value;
             OBJ.MTitle = txtMobileTitle.Text;
             tbHelp temp = DbSession.Default.Get<tbHelp>(OID);
-            if (temp != null && !string.IsNullOrEmpty(temp.FirstPage))
+            if (OAction != "copy" && temp != null && !string.IsNullOrEmpty(temp.FirstPage))
             {
                 // Keeps only the file name after the last '/' of the stored FirstPage; the static
                 // page is generated under that name.
