@@ -75,8 +75,9 @@ namespace IXTEZO.Web.Manager
 				if (string.IsNullOrEmpty(ext) || Array.IndexOf(allowExt.Split(','), ext) == -1)
 				{
 					Alert("请选择“" + allowExt + "”后缀文件上传。");
-					// Leaving here skips the save to disk, so the object keeps the typed path and
-					// the "none" extension set above.
+					// Leaving here skips the save to disk and clears the object, so the record is
+					// not saved.
+					this.OBJ = null;
 					return;
 				}
 
@@ -173,6 +174,7 @@ namespace IXTEZO.Web.Manager
 		protected virtual void SaveObject()
 		{
 			this.FillObject();
+			if (this.OBJ == null) return;
 			int result = DbSession.Default.Save<tbFiles>(this.OBJ);
 			this.SaveObjectNotify(result, this.ObjectName);
 		}
