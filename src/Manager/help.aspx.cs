@@ -96,8 +96,13 @@ namespace IXTEZO.Web.Manager
         /// </summary>
         protected virtual void LinkButton_Click2(object sender, EventArgs e)
         {
-            // Throws when no box is ticked, because the form value is null; an id that is not an
-            // integer makes Convert.ToInt32 throw before anything for that id is deleted.
+            // When no box is ticked the form value is null and only a notice is shown; an id that
+            // is not an integer makes Convert.ToInt32 throw before anything for that id is deleted.
+            if (string.IsNullOrEmpty(Request.Form["chkItem"]))
+            {
+                Response.Write("<script language=javascript>alert('请选择要删除的项！');</script>");
+                return;
+            }
             string[] ItemList = Request.Form["chkItem"].ToString().Split(',');
             for (int i = 0; i < ItemList.Length; i++)
             {
