@@ -105,10 +105,10 @@ namespace IXTEZO.Web.Manager
                 string username = (string)dr["UserName"];
                 bool pointposted = (bool)dr["PointPosted"];
                 bool enable = (bool)dr["Enable"];
-                // The first comment with an empty user name ends the whole loop, so checked
-                // comments after it get no points.
+                // A comment with an empty user name is skipped, and the checked comments after it
+                // are still processed.
                 if (username.Length == 0)
-                    return;
+                    continue;
                 if (enable == true && pointposted == false)
                 {
                     Mem.AwardPostingProductCommentPoint(username, id);
