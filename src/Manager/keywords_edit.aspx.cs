@@ -78,9 +78,9 @@ namespace IXTEZO.Web.Manager
 			this.OBJ.ColumnID = ComUtls.ParseInt(this.ddlColumns.SelectedValue, 0);
 			this.OBJ.Title = txtTitle.Text.Trim();
 			this.OBJ.URL = this.txtURL.Text.Trim();
-			// Len and Mode are both set to the length of the trimmed title, e.g. "abc" gives 3.
+			// Len is set to the length of the trimmed title, e.g. "abc" gives 3.
 			this.OBJ.Len = this.txtTitle.Text.Trim().Length;
-			this.OBJ.Mode = this.txtTitle.Text.Trim().Length;
+			this.OBJ.Mode = ComUtls.ParseInt(this.txtMode.Text.Trim(), 0);
 			this.OBJ.ShortDesc = this.txtShortDesc.Text.Trim();
 		}
 
