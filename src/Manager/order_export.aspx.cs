@@ -326,7 +326,7 @@ namespace IXTEZO.Web.Manager
                         }
                         else
                         {
-                            strLine = strLine + dr[strArrFields[i]].ToString();
+                            strLine = strLine + dr[strArrFields[i]].ToString().Replace(",", "，").Replace("\r", " ").Replace("\n", " ");
                             if (i < strArrFields.Length - 1)
                             {
                                 strLine = strLine + ",";
