@@ -308,7 +308,7 @@ namespace IXTEZO.Web.Manager
                     bool isUpdated = false;
                     // Edit path: an existing column with stored value IDs. Nothing is written when
                     // the posted texts and IDs match the stored lists.
-                    if ((OID > 0) && !string.IsNullOrEmpty(ids))
+                    if ((OID > 0) && OAction != "copy" && !string.IsNullOrEmpty(ids))
                     {
                         string[] idsArr = ids.Split(',');
                         if (idsArr != null && idsArr.Length > 0)
@@ -422,7 +422,7 @@ namespace IXTEZO.Web.Manager
                                     // The new column ID is taken from OID, else from a save result
                                     // above 1, else from the current maximum ID. The last case
                                     // assumes no concurrent insert happened in between.
-                                    int _objid = OID > 0
+                                    int _objid = (OID > 0 && OAction != "copy")
                                                      ? OID
                                                      : (rowsAffected > 1
                                                             ? rowsAffected
