@@ -45,9 +45,10 @@ namespace IXTEZO.Web.Manager
         #region 页面事件
         protected void Page_Load(object sender, EventArgs e)
         {
+            _ddlRanking = FindControl("ddlRanking") as DropDownList;
+            _txtInputTime = FindControl("txtInputTime") as TextBox;
             if (!Page.IsPostBack)
             {
-                _ddlRanking = FindControl("ddlRanking") as DropDownList;
                 if (_ddlRanking != null)
                 {
                     FillRanking();
@@ -320,7 +321,7 @@ namespace IXTEZO.Web.Manager
                         {
                             // Nothing is written when both the texts and the IDs match what is
                             // stored.
-                            if (!(ids.Equals(value_str_list) && value_ids.Equals(value_id_list)))
+                            if (OAction == "copy" || !(ids.Equals(value_str_list) && value_ids.Equals(value_id_list)))
                             {
                                 List<tbProductAttributeValue> values = DbSession.Default.From<tbProductAttributeValue>().Where(tbProductAttributeValue._.Enable == true && tbProductAttributeValue._.ID.In(id)).OrderBy(tbProductAttributeValue._.OrderID.Asc && tbProductAttributeValue._.InputTime.Asc).ToList() as List<tbProductAttributeValue>;
                                 Hashtable hs = new Hashtable();
@@ -346,9 +347,9 @@ namespace IXTEZO.Web.Manager
                                                 str = i < valuestr.Length ? valuestr[i] : string.Empty,
                                                 vid = valueid[i];
 
-                                            if (!string.IsNullOrEmpty(vid))
+                                            if (!string.IsNullOrEmpty(vid) || !string.IsNullOrEmpty(str))
                                             {
-                                                tbProductAttributeValue attItem = hs[vid] as tbProductAttributeValue;
+                                                tbProductAttributeValue attItem = OAction != "copy" ? hs[vid] as tbProductAttributeValue : null;
 
                                                 // An option whose text was cleared is deleted and
                                                 // left out of the new lists.
@@ -398,7 +399,7 @@ namespace IXTEZO.Web.Manager
                                                 newValueID += attItem.ID + ",";
                                             }
                                         }
-                                        OBJ = DbSession.Default.Get<tbProductAttributeColumn>(OID);
+                                        OBJ = DbSession.Default.Get<tbProductAttributeColumn>(OAction != "copy" ? OID : (OBJID > 1 ? OBJID : (int)DbSession.Default.Max<tbProductAttributeColumn>(tbProductAttributeColumn._.ID, new WhereClip("1=1"))));
                                         OBJ.Attach();
                                         OBJ.ValueList = newValueID;
                                         OBJ.TxtValues = newStr;
@@ -446,7 +447,7 @@ namespace IXTEZO.Web.Manager
                                     // For a new attribute the ID returned by Save is used when it
                                     // is above 1; otherwise the largest attribute ID is taken as
                                     // the newly inserted row.
-                                    int objIdNew = OID > 0 ? OID : (OBJID > 1 ? OBJID : (int)DbSession.Default.Max<tbProductAttributeColumn>(tbProductAttributeColumn._.ID, new WhereClip("1=1")));
+                                    int objIdNew = OID > 0 && OAction != "copy" ? OID : (OBJID > 1 ? OBJID : (int)DbSession.Default.Max<tbProductAttributeColumn>(tbProductAttributeColumn._.ID, new WhereClip("1=1")));
                                     OBJ = DbSession.Default.Get<tbProductAttributeColumn>(objIdNew);
                                     OBJ.Attach();
                                     OBJ.ValueList = newValueID;
