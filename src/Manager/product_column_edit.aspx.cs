@@ -128,7 +128,7 @@ namespace IXTEZO.Web.Manager {
             // is set to 0.
             TextBox PageSize = this.FindControl("txtPageSize") as TextBox;
             if (PageSize != null) {
-                OBJ.PageSize = ComUtls.ParseInt(PageSize.Text.Trim(), 20);
+                PageSize.Text = OBJ.PageSize.ToString();
             } else {
                 OBJ.PageSize = 0;
             }
