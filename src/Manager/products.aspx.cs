@@ -77,6 +77,10 @@ namespace IXTEZO.Web.Manager
 
         protected virtual void LinkButton_Click2(object sender, System.EventArgs e)
         {
+            if (Request.Form["chkItem"] == null)
+            {
+                return;
+            }
             string[] idlist = Request.Form["chkItem"].ToString().Split(',');
             for (int i = 0; i < idlist.Length; i++)
             {
