@@ -78,21 +78,20 @@ namespace IXTEZO.Web.Manager
         #region 事件
 
         /// <summary>
-        /// Controls are looked up only on first load, so on postback _ddlRanking and _txtInputTime
-        /// stay null and SaveObject keeps its defaults (order 50, current time) instead of reading
-        /// them.
+        /// Controls are looked up on every load so that SaveObject can read the ranking and time
+        /// on postback; the list is filled and the object set up only on first load.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
 
+            _ddlRanking = FindControl("ddlRanking") as DropDownList;
+            _txtInputTime = FindControl("txtInputTime") as TextBox;
             if (!IsPostBack)
             {
-                _ddlRanking = FindControl("ddlRanking") as DropDownList;
                 if (_ddlRanking != null)
                 {
                     FillRanking();
                 }
-                _txtInputTime = FindControl("txtInputTime") as TextBox;
                 if (_txtInputTime != null)
                 {
                     _txtInputTime.Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
@@ -321,7 +320,7 @@ namespace IXTEZO.Web.Manager
                     // compared with the posted item string.
                     string txtValues = hdTxtValues.Text.Replace(AdminTools.Separate, ",").Trim(',');
                     string valueList = hdValueList.Text.Trim(',');
-                    if (OID > 0 && !string.IsNullOrEmpty(valueList))
+                    if (OID > 0 && OAction != "copy" && !string.IsNullOrEmpty(valueList))
                     {
                         string[] valueivalues = valueList.Split(',');
                         if (valueivalues != null && valueivalues.Length > 0)
@@ -410,7 +409,7 @@ namespace IXTEZO.Web.Manager
                     }
                     else
                     {
-                        // New attribute, or an edit with no stored option ids: every posted title
+                        // New attribute, a copy, or an edit with no stored option ids: every posted title
                         // creates a new option row.
                         string __txtValues = AdminTools.Separate;
 
@@ -449,7 +448,7 @@ namespace IXTEZO.Web.Manager
                                 // The row to update is OID when editing, otherwise the insert
                                 // result, falling back to the highest existing ID when that result
                                 // is 1 or lower.
-                                var id = OID > 0 ? OID : (temp > 1 ? temp : (int)DbSession.Default.Max<tbProjectAttributeColumn>(tbProjectAttributeColumn._.ID, new WhereClip("1=1")));
+                                var id = (OID > 0 && OAction != "copy") ? OID : (temp > 1 ? temp : (int)DbSession.Default.Max<tbProjectAttributeColumn>(tbProjectAttributeColumn._.ID, new WhereClip("1=1")));
                                 OBJ = DbSession.Default.Get<tbProjectAttributeColumn>(id);
                                 OBJ.Attach();
                                 OBJ.ValueList = __valueList;
