@@ -115,9 +115,9 @@ namespace IXTEZO.Web.Manager
                 var pointPosted = (Boolean)row["PointPosted"];
                 var enable = (Boolean)row["Enable"];
 
-                // This return ends the whole loop, not just the current row: comments listed after
-                // one with no user name get no points.
-                if (username.Length == 0) return;
+                // A comment with no user name is skipped; comments listed after it are still
+                // checked for points.
+                if (username.Length == 0) continue;
 
                 // Points go only to enabled comments whose points have not been sent yet, so
                 // enabling the same comment again does not award twice.
