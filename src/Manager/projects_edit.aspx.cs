@@ -144,7 +144,7 @@ namespace IXTEZO.Web.Manager
             ComUtls.SetSelectedItemByValue(ddlStar, OBJ.Stars);
             txtHits.Text = OBJ.Hits.ToString();
             RelevantColumn.Value = OBJ.OtherColumns;
-            txtFileName.Text = OBJ.FirstPage.Substring(OBJ.FirstPage.LastIndexOf('/') + 1);
+            txtFileName.Text = string.IsNullOrEmpty(OBJ.FirstPage) ? string.Empty : OBJ.FirstPage.Substring(OBJ.FirstPage.LastIndexOf('/') + 1);
             hidFileName.Value = txtFileName.Text;
             CreateControls(OBJ.ColumnID.ToString(), OBJ.Attribute);
             CreateTagExtend(OBJ.ColumnID.ToString(), OBJ.ExtendName);
