@@ -98,7 +98,7 @@ namespace IXTEZO.Web.Manager
         /// digits after the zeros (e.g. "news007") or at least two digits starting with 1-9 (e.g.
         /// "help12"). A single digit such as "news5" does not match.
         /// </summary>
-        private Regex TempRegex = new Regex("(news|help|product|project|agent)((0+[1-9]+)|([1-9][0-9]+))");
+        private Regex TempRegex = new Regex("(news|help|product|project|agent)((0+[1-9][0-9]*)|([1-9][0-9]+))");
 
         protected override string ItemName
         {
