@@ -59,7 +59,7 @@ namespace IXTEZO.Web.Manager
         {
             get
             {
-                return "tbSiteMapColumn";
+                return "tbSitePageColumns";
             }
         }
 
