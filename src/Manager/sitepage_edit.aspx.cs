@@ -212,6 +212,7 @@ namespace IXTEZO.Web.Manager
                     }
                     catch
                     {
+                        ShowTopMessage("文件：" + txtURL.Text.Trim() + "写入失败");
                     }
                     #endregion
                 }
