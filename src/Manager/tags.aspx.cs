@@ -21,11 +21,11 @@ namespace IXTEZO.Web.Manager {
         protected string ShowedFields = IXTEZO.ComUtls.GetFields(IXTEZO.Entities.VW_Tag._.Title, IXTEZO.Entities.VW_Tag._.isTop, IXTEZO.Entities.VW_Tag._.URL, IXTEZO.Entities.VW_Tag._.ColumnName);
 
         /// <summary>
-        /// The column drop-down is bound in PreLoad so it exists before Page_Load and the postback
-        /// handlers read it.
+        /// The column drop-down is bound in PreLoad on the first request; postbacks restore it from
+        /// view state so the posted selection is kept for Page_Load and the postback handlers.
         /// </summary>
         protected void Page_PreLoad(object sender, System.EventArgs e) {
-            this.GetColumnID();
+            if (!this.IsPostBack) this.GetColumnID();
         }
         protected void Page_Load(object sender, System.EventArgs e) {
             if (this.IsPostBack) return;
