@@ -107,8 +107,9 @@ namespace IXTEZO.Web.Manager
 			OBJ.Len = ComUtls.ParseInt(this.txtLen.Text.Trim(),1);
 			OBJ.ShortDesc = this.txtShortDesc.Text.Trim();
             OBJ.isTop = this.chkIsTop.Checked;
-            // Every save sets Hits to 0, so editing an existing tag resets its hit count.
-            OBJ.Hits = 0;
+            // A new tag starts with Hits at 0; an existing tag keeps its stored hit count.
+            if (!(this.OID > 0 && this.OAction != "copy"))
+                OBJ.Hits = 0;
 		}
 		
 		protected virtual void ReadObject()
