@@ -159,7 +159,8 @@ namespace IXTEZO.Web.Manager
                     rdoListShowNo.Checked = !rdoListShowYes.Checked;
                     // Any stored pattern switches the dropdown to option "4", the custom entry, so
                     // the pattern is shown in TextRegular.
-                    ddlVerifyContents.SelectedValue = fidl.Regular;
+                    if (ddlVerifyContents.Items.FindByValue(fidl.Regular) != null)
+                        ddlVerifyContents.SelectedValue = fidl.Regular;
                     if (!string.IsNullOrEmpty( fidl.Regular ))
                     {
                         ddlVerifyContents.SelectedValue = "4";
