@@ -160,10 +160,10 @@ namespace IXTEZO.Web.Manager
                 form.Css = this.txtCss.Text;
             }
             // Email and SMS recipient and template fields are cleared on every save, whatever they
-            // held before.
+            // held before, except the email template, which is taken from the hidden field.
             form.Email = string.Empty;
             form.EmailSurgeryToMe = string.Empty;
-            form.EmailSurgery = string.Empty;
+            form.EmailSurgery = HiddenEmailSurgery.Value;
             form.InputTime = DateTime.Now;
             form.IsEmailToMe = rdoEmailToMeYes.Checked;
             form.IsEmailTOUser = rdoEmailTOUserYes.Checked;
@@ -178,7 +178,7 @@ namespace IXTEZO.Web.Manager
             form.SmsSurgery = string.Empty;
             form.SmsSurgeryToMe = string.Empty;
 
-            form.Times = tbForms_edit.ToInt(txtTimes.Text.Trim());
+            form.Times = rdoTimesYes.Checked ? tbForms_edit.ToInt(txtTimes.Text.Trim()) : 0;
             form.Title = txtTitle.Text.Trim();
             form.Temp = txtTemp.Text.Trim();
             form.Css = txtCss.Text.Trim();
