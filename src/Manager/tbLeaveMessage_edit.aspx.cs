@@ -181,9 +181,9 @@ namespace IXTEZO.Web.Manager
 							if (strs.Length == 3)
 							{
 								ListItem item1 = new ListItem(strs[0], strs[1]);
-								// This is a plain substring match on the value alone, so value "1"
-								// is also selected when "10" is stored.
-								item1.Selected = initialValue.Contains(strs[1]);
+								// The value is matched whole between commas, so value "1"
+								// is not selected when "10" is stored.
+								item1.Selected = initialValue.Contains("," + strs[1] + ",");
 								listitem.Add(item1);
 							}
 						}
