@@ -86,10 +86,11 @@ namespace IXTEZO.Web.Manager
                 // literal.
                 string keyword = SqlKeyword.Replace("'", "''");
                 // A positive field id searches inside the Other column. Values there are stored as
-                // "$$id||value$$", so field 3 and keyword "abc" match "%$$3||%abc%$$%".
+                // "$$id||value$$", so for field 3 the keyword must lie between "$$3||" and the next "$$".
                 if ((Field = IXTEZO.ComUtls.ParseInt(QS("field"), -1)) > 0)
                 {
-                   SqlWhere += string.Format(" and Other Like '%$${0}||%{1}%$$%' ", Field, keyword);
+                   string prefix = "$$" + Field + "||";
+                   SqlWhere += string.Format(" and CHARINDEX('{0}', Other) > 0 and CHARINDEX('{1}', Other, CHARINDEX('{0}', Other) + {2}) > 0 and CHARINDEX('{1}', Other, CHARINDEX('{0}', Other) + {2}) + {3} <= CHARINDEX('$$', Other, CHARINDEX('{0}', Other) + {2}) ", prefix, keyword, prefix.Length, SqlKeyword.Length);
                 }
                 else if (!string.IsNullOrEmpty(SqlField) && Regex.IsMatch(SqlField, @"^\w+$"))
                 {
