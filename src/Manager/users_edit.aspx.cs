@@ -182,7 +182,7 @@ namespace IXTEZO.Web.Manager
             this.imgAvatar.Value = OBJ.UserFace;
             this.hdnUsername.Value = OBJ.UserName;
             this.hdnEmail.Value = OBJ.UserEmail;
-            this.hdnPassword.Value = OBJ.UserPassword;
+            this.hdnPassword.Value = string.Empty;
 
             base.SetOtherFieldValue( OBJ);
 		}
@@ -204,7 +204,7 @@ namespace IXTEZO.Web.Manager
             string secQus = this.txtSecQus.Text.Trim();
             string secAns = this.txtSecAsr.Text.Trim();
             string uemail = this.txtUserEmail.Text.Trim();
-            if ( !username.Equals( this.hdnUsername.Value.Trim()) )
+            if ( OAction=="copy" || !username.Equals( this.hdnUsername.Value.Trim()) )
             {
                 this.NWhere = Entities.tbUser._.UserName == username;
                 if ( BlueCrystal.Data.DbSession.Default.Exists<Entities.tbUser>( this.NWhere) )
@@ -219,7 +219,7 @@ namespace IXTEZO.Web.Manager
                 OBJ.UserName = this.hdnUsername.Value.Trim();
             }
 
-            if ( !uemail.Equals( this.hdnEmail.Value.Trim()) )
+            if ( OAction=="copy" || !uemail.Equals( this.hdnEmail.Value.Trim()) )
             {
                 this.NWhere = Entities.tbUser._.UserEmail == uemail;
                 if ( BlueCrystal.Data.DbSession.Default.Exists<Entities.tbUser>( this.NWhere) )
@@ -255,6 +255,11 @@ namespace IXTEZO.Web.Manager
             if ( pwd.Length>0 )
             {
                 OBJ.UserPassword = Utls.StringUtls.MD5( pwd);
+            }
+            else if ( OID>0 )
+            {
+                Entities.tbUser stored = BlueCrystal.Data.DbSession.Default.Get<Entities.tbUser>(OID);
+                OBJ.UserPassword = stored!=null ? stored.UserPassword : string.Empty;
             }
             else
             {
