@@ -64,7 +64,11 @@ namespace IXTEZO.Web.Manager
 		//删除
 		protected virtual void LinkButton_Click2(object sender, System.EventArgs e)
 		{
-			// Throws if no items are checked, because the form field is then missing.
+			// Nothing is deleted if no items are checked, because the form field is then missing.
+			if (Request.Form["chkItem"] == null)
+			{
+				return;
+			}
 			var arr = Request.Form["chkItem"].ToString().Split(',');
 			var fileUrl = "";
 			for (int i = 0; i < arr.Length; i++)
