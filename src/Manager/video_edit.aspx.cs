@@ -172,8 +172,11 @@ namespace IXTEZO.Web.Manager
             this.OBJ.VideoCode = this.txtVideoCode.Text.Trim();
             this.OBJ.VideoURL = this.txtVideoURL.Text.Trim();
             this.OBJ.Width = IXTEZO.ComUtls.ParseInt(this.txtWidth.Text.Trim(), 0);
-            // Hits is reset to 0 on every save, edits included.
-            this.OBJ.Hits = 0;
+            // Hits starts at 0 for a new video or a copy; an edit keeps the stored count.
+            if (this.OID < 1 || this.OAction == "copy")
+            {
+                this.OBJ.Hits = 0;
+            }
             // Must follow the ShowMode assignment: for modes 2 and 3 the path from hdThumbnail01
             // replaces the one taken from hdThumbnail above.
             if (OBJ.ShowMode == 2 || OBJ.ShowMode == 3)
