@@ -137,7 +137,10 @@ namespace ManagerUserControl
                 this.ddlSelectColumn.Items.Insert(0, new ListItem("请选择分类....", ""));
                 this.ddlSelectColumn.SelectedIndex = 0;
             }
-            dtColumns.Dispose();
+            if (dtColumns != null)
+            {
+                dtColumns.Dispose();
+            }
             this.ddlSelectColumn.Attributes.Add("ColumnType", this.ColumnTypes.ToString());
             this.dllSelect.Attributes.Add("ColumnType", this.ColumnTypes.ToString());
             if (!string.IsNullOrEmpty(this._Value))
@@ -178,7 +181,10 @@ namespace ManagerUserControl
                 }
 
             }
-            dtColumns.Dispose();
+            if (dtColumns != null)
+            {
+                dtColumns.Dispose();
+            }
         }
     }
 }
