@@ -120,7 +120,7 @@ namespace ManagerUserControl
                         string[] keylist = IXTEZO.Utls.StringUtls.Split(keys, "$$");
                         string[] keyvalue = null;
                         string key2="";
-                        System.Collections.SortedList sl = new System.Collections.SortedList();
+                        System.Collections.Specialized.OrderedDictionary sl = new System.Collections.Specialized.OrderedDictionary();
                         foreach (string key in keylist)
                         {
                             // key2 ends with "$" and so is never empty. That trailing "$" marks a
@@ -137,8 +137,8 @@ namespace ManagerUserControl
                                     key2 = key.Substring(0, index);
                                 }
                                 keyvalue = GetValue(key1).Split(new char[] { ',' });
-                                // A SortedList throws on a duplicate key. It also orders the
-                                // fields by key name, not by their order in hdKeys.
+                                // An OrderedDictionary throws on a duplicate key. It keeps the
+                                // fields in their order in hdKeys.
                                 sl.Add(key2, keyvalue);
                             }
                         }
@@ -149,7 +149,7 @@ namespace ManagerUserControl
                         for (int ii = 0; ii < src.Length; ii++)
                         {
                             value.Append(src[ii]);
-                            foreach (string key in sl.GetKeyList())
+                            foreach (string key in sl.Keys)
                             {
                                 value.Append("$$");
                                 keyvalue = sl[key] as string[];
