@@ -63,8 +63,9 @@ namespace IXTEZO.Web.Mobile.MArticle
                 if (_sid == null)
                 {
                     _sid = this.QS("sid");
-                    if (_sid.Length > 0 && !Regex.Match(_sid, @"\d+(,\d+)*").Success)
+                    if (_sid.Length > 0 && !Regex.Match(_sid, @"^\d+(,\d+)*\z").Success)
                     {
+                        _sid = null;
                         return null;
                     }
                 }
