@@ -91,22 +91,22 @@ namespace IXTEZO.Web.Mobile.MArticles
             if (Type == "1")
             {
                 VW_Product product = DbSession.Default.Get<VW_Product>(VW_Product._.ID == Oid && VW_Product._.Enable == true);
-                newsTitle = product.Title;
+                newsTitle = product != null ? product.Title : string.Empty;
             }
             else if (Type == "2")
             {
                 VW_News news = DbSession.Default.Get<VW_News>(VW_News._.ID == Oid && VW_News._.Enable == true);
-                newsTitle = news.Title;
+                newsTitle = news != null ? news.Title : string.Empty;
             }
             else if (Type == "agent")
             {
                 VW_Agent agent = DbSession.Default.Get<VW_Agent>(VW_Agent._.ID == Oid && VW_Agent._.Enable == true);
-                newsTitle = agent.Title;
+                newsTitle = agent != null ? agent.Title : string.Empty;
             }
             else
             {
                 VW_Project project = DbSession.Default.Get<VW_Project>(VW_Project._.ID == Oid && VW_Project._.Enable == true);
-                newsTitle = project.Title;
+                newsTitle = project != null ? project.Title : string.Empty;
             }
 
             string title = "关于“" + newsTitle + "”的评论";//标题
