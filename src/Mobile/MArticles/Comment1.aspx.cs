@@ -73,12 +73,12 @@ namespace IXTEZO.Web.Mobile.MArticles
             if (Type == "1")
             {
                 VW_Product product = DbSession.Default.Get<VW_Product>(VW_Product._.ID == Oid && VW_Product._.Enable == true);
-                newsTitle = product.Title;
+                newsTitle = product != null ? product.Title : string.Empty;
             }
             else
             {
                 VW_News news = DbSession.Default.Get<VW_News>(VW_News._.ID == Oid && VW_News._.Enable == true);
-                newsTitle = news.Title;
+                newsTitle = news != null ? news.Title : string.Empty;
             }
 
             string title = "关于“" + newsTitle + "”的评论";
