@@ -39,7 +39,7 @@ namespace IXTEZO.Web.Mobile.MHelp
                 if (_sid == null)
                 {
                     _sid = QS("sid");
-                    if (_sid.Length > 0 && !Regex.Match(_sid, @"\d+(,\d+)*").Success)
+                    if (_sid.Length > 0 && !Regex.Match(_sid, @"^\d+(,\d+)*$").Success)
                     {
                         _sid = null;
                         return null;
