@@ -60,11 +60,10 @@ namespace IXTEZO.Web.Mobile.MProduct
                 if (_sid == null)
                 {
                     _sid = QS("sid");
-                    // A sid failing the digit-list pattern makes the getter return null without
-                    // caching; the pattern is not anchored, so any value containing a digit
-                    // passes.
-                    if (_sid.Length > 0 && !System.Text.RegularExpressions.Regex.Match(_sid, @"\d+(,\d+)*").Success)
-                        return null;
+                    // A sid failing the digit-list pattern makes the getter return null; the
+                    // pattern is anchored, so the whole value must be a digit list.
+                    if (_sid.Length > 0 && !System.Text.RegularExpressions.Regex.Match(_sid, @"^\d+(,\d+)*\z").Success)
+                        return _sid = null;
                 }
                 return _sid;
             }
