@@ -82,7 +82,8 @@ namespace IXTEZO.Web.Mobile.Paycenter
 
             string[] orderStateInfo = this.GetOrderStateIconAndAltText(model.OrderState);
 
-            string html = pOrderInfo.InnerHtml;
+            string html = this.ViewState["OrderInfoTemplate"] as string ?? pOrderInfo.InnerHtml;
+            this.ViewState["OrderInfoTemplate"] = html;
             html = html.Replace("{$input_time$}", ComUtls.FormatDateTime(model.InputTime)).Replace
                 ("{$order_no$}", model.OrderNo).Replace("{$icon$}", orderStateInfo[0]).Replace
                 ("{$order_state$}", orderStateInfo[1]);
