@@ -149,7 +149,7 @@ namespace IXTEZO.Web.Mobile.Paycenter
                 .Replace("{$chnName$}", HttpUtility.HtmlEncode(OCookie.Cart.ShipTo.Consignee))
                 .Replace("{$addr$}", HttpUtility.HtmlEncode(OCookie.Cart.ShipTo.Address))
                 .Replace("{$card_denomination$}", cardvalue > 0 ? cardvalue.ToString("f0") + "元" : "无")
-                .Replace("{$order_amount$}", orderamount.ToString("f0"));
+                .Replace("{$order_amount$}", orderamount.ToString("f2"));
 
             divAddrInfo.InnerHtml = html;
         }
