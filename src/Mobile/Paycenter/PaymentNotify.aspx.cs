@@ -243,7 +243,7 @@ namespace IXTEZO.Web.Mobile.Paycenter
         {
             const string format = "<a href='{0}&ptype={1}' title='{2}'{3}><span>{2}<i>：</i></span><img src='{4}' alt='{2}'/></a>";
             var sb = new StringBuilder();
-            var orderHref = string.Format("{0}?no={1}", Request.Url.AbsolutePath, QS("no"));
+            var orderHref = string.Format("{0}?no={1}", Request.Url.AbsolutePath, HttpUtility.HtmlEncode(HttpUtility.UrlEncode(QS("no"))));
             sb.AppendFormat(format, "javascript:;' ohref='" + orderHref, paymentObj.Flag.ToLower(), paymentObj.Title, " class='cur'", paymentObj.PhotoPath);
             foreach (DataRowView paymentRow in GetPaymentsDefaultView())
             {
@@ -535,9 +535,9 @@ namespace IXTEZO.Web.Mobile.Paycenter
             SbKQ99BillParaHtml.Append("<input type='hidden' name='signType' id='signType' value='" + signType + "' />");
             SbKQ99BillParaHtml.Append("<input type='hidden' name='signMsg' id='signMsg' value='" + signMsg + "' />");
             SbKQ99BillParaHtml.Append("<input type='hidden' name='merchantAcctId' id='merchantAcctId' value='" + merchantAcctId + "' />");
-            SbKQ99BillParaHtml.Append("<input type='hidden' name='payerName' id='payerName' value='" + payerName + "' />");
+            SbKQ99BillParaHtml.Append("<input type='hidden' name='payerName' id='payerName' value='" + HttpUtility.HtmlEncode(payerName) + "' />");
             SbKQ99BillParaHtml.Append("<input type='hidden' name='payerContactType' id='payerContactType' value='" + payerContactType + "' />");
-            SbKQ99BillParaHtml.Append("<input type='hidden' name='payerContact' id='payerContact' value='" + payerContact + "' />");
+            SbKQ99BillParaHtml.Append("<input type='hidden' name='payerContact' id='payerContact' value='" + HttpUtility.HtmlEncode(payerContact) + "' />");
             SbKQ99BillParaHtml.Append("<input type='hidden' name='orderId' id='orderId' value='" + orderId + "' />");
             SbKQ99BillParaHtml.Append("<input type='hidden' name='orderAmount' id='orderAmount' value='" + orderAmount + "' />");
             SbKQ99BillParaHtml.Append("<input type='hidden' name='orderTime' id='orderTime' value='" + orderTime + "' />");
@@ -571,7 +571,7 @@ namespace IXTEZO.Web.Mobile.Paycenter
         {
             if (IsPostBack) return;
             string div = txtdiv.InnerHtml;
-            div = div.Replace("{$textid$}", delivery);
+            div = div.Replace("{$textid$}", HttpUtility.HtmlEncode(delivery));
             txtdiv.InnerHtml = div;
             InitNotify();
         }
