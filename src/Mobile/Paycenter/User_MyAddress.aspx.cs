@@ -237,10 +237,12 @@ namespace IXTEZO.Web.Mobile.Paycenter
                 tbUserAddress._.Phone
             };
             DT = GetDataTableByFull<tbUserAddress>(200);
-            // When the user has no addresses, the repeater is not bound, so it keeps whatever view
-            // state it already had.
+            // When the user has no addresses, the repeater is bound to the empty table so no
+            // stale rows remain.
             if (DT.Rows.Count == 0)
             {
+                rpt.DataSource = DT;
+                rpt.DataBind();
                 DT.Dispose();
                 return;
             }
