@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Web;
 using IXTEZO.Web.UI;
 
 namespace IXTEZO.Web.Mobile.User
@@ -34,7 +35,7 @@ namespace IXTEZO.Web.Mobile.User
                 }
                 BLL.Mem.LogOut();
                 StringBuilder sbHtml = new StringBuilder();
-                sbHtml.AppendLine("<script type=\"text/javascript\">setTimeout(\"window.location='" + logoutUrl + "'\",3000);</script>");
+                sbHtml.AppendLine("<script type=\"text/javascript\">setTimeout(function(){window.location=" + HttpUtility.JavaScriptStringEncode(logoutUrl, true) + ";},3000);</script>");
                 sbHtml.AppendLine("正在注销中...");
                 Response.Write(sbHtml.ToString());
                 Response.End();
