@@ -36,6 +36,12 @@ namespace IXTEZO.Web.Mobile.User
             }
         }
 
+        private static bool IsLocalUrl(string url)
+        {
+            return Uri.IsWellFormedUriString(url, UriKind.Relative)
+                && !url.StartsWith("//") && !url.StartsWith("/\\") && !url.StartsWith("\\");
+        }
+
         protected void Page_Load(object sender, EventArgs e)
         {
             if (IsPostBack)
@@ -73,7 +79,7 @@ namespace IXTEZO.Web.Mobile.User
                 case IXTEZO.OEnum.Mem.LogingInResult.Successful:   //登陆成功 
 
 
-                    if (string.IsNullOrEmpty(RefUrl))
+                    if (string.IsNullOrEmpty(RefUrl) || !IsLocalUrl(RefUrl))
                     {
                         Response.Redirect("/Mobile/User/Index.aspx");
                     }
