@@ -44,7 +44,7 @@ namespace IXTEZO.Web.Mobile.User
             PageSize = 100;
             TableName = "tbOrder";
             SqlOrder = "ID asc,inputTime desc";
-            SqlWhere = "Enable=1 and ((UserName='" + EscapeSql(UserModel.ChnName) + "' and UserName <> '') or MPhone='" + EscapeSql(UserModel.MPhone) + "' or Email='" + EscapeSql(UserModel.UserEmail) + "')";
+            SqlWhere = "Enable=1 and ((UserName='" + EscapeSql(UserModel.ChnName) + "' and UserName <> '') or (MPhone='" + EscapeSql(UserModel.MPhone) + "' and MPhone <> '') or (Email='" + EscapeSql(UserModel.UserEmail) + "' and Email <> ''))";
             ShowedFields = "ID,UserRemark,AdminRemark";
             DT = QueryTable();
 
