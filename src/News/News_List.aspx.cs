@@ -149,7 +149,12 @@ namespace IXTEZO.Web.News
 		{
 			thisrow = NTools.SetColumnSeo(ColumnType, SID, context);
 			TempPath = NTools.GetColumnTempPath(SID, ColumnType, QS("ixtezo_preview"));
-			// thisrow is cast without a null check, so the column must exist.
+			// A missing column shows an error page instead of a list.
+			if (thisrow == null)
+			{
+				ShowMsgPage("栏目不存在。", MessageType.Error);
+				return;
+			}
 			bool isShowIntroduction = (bool)thisrow["isShowIntroduction"];
 			int ShowDetail = (int)thisrow["ShowDetail"];
 			// An introduction takes priority over a detail article; ShowDetail holds a tbNews ID.
