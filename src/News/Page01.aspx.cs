@@ -366,7 +366,7 @@ var load = function(id){
 })
 </script>";
                         }
-                        Response.Write(html.Replace("{1}", IXTEZO.OConfig2.PrivateSet.IsOut).Replace("{0}", content).Replace("{2}", savehtml).Replace("{3}", tempType).Replace("{4}", temppath));
+                        Response.Write(html.Replace("{1}", IXTEZO.OConfig2.PrivateSet.IsOut).Replace("{2}", savehtml).Replace("{3}", tempType).Replace("{4}", temppath).Replace("{0}", content));
                         Response.End();
                     }
                 }
