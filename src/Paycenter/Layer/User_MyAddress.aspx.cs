@@ -63,11 +63,11 @@ namespace IXTEZO.Web.Paycenter.Layer
                 if (phone.Length > 0)
                 {
                     hasPhone = true;
-                    telHtml = String.Format("<span><span name='tel'>{0}</span>（电话）</span>", phone);
+                    telHtml = String.Format("<span><span name='tel'>{0}</span>（电话）</span>", System.Web.HttpUtility.HtmlEncode(phone));
                 }
                 if (mobile.Length > 0)
                 {
-                    telHtml += String.Format("<span class='{1}'><span name='mobile'>{0}</span>（手机）</span>", mobile, hasPhone ? "ml10" : String.Empty);
+                    telHtml += String.Format("<span class='{1}'><span name='mobile'>{0}</span>（手机）</span>", System.Web.HttpUtility.HtmlEncode(mobile), hasPhone ? "ml10" : String.Empty);
                 }
                 row[TEL_COLUMN_TITLE] = telHtml;
             }
