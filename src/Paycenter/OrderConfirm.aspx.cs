@@ -462,7 +462,14 @@ namespace IXTEZO.Web.Paycenter
 
                 // 邮件通知
                 #region 邮件通知
-                this.Notice(orderSn, nowTime, orderObj);
+                try
+                {
+                    this.Notice(orderSn, nowTime, orderObj);
+                }
+                catch (Exception mailExp)
+                {
+                    global::Log.Error(mailExp);
+                }
                 #endregion
 
 
