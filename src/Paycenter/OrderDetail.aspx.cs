@@ -297,7 +297,7 @@ namespace IXTEZO.Web.Paycenter
                 return;
             }
             IXTEZO.BLL.Order.CancelOrder(OrderNo);
-            InitOrderInfo();
+            Response.Redirect(Request.RawUrl, true);
         }
 
         /// <summary>
