@@ -742,7 +742,7 @@ namespace IXTEZO.Web.Paycenter
             if (IsPostBack)
                 return;
             string txtdivStr = txtdiv.InnerHtml;
-            txtdivStr = txtdivStr.Replace("{$textid$}", delivery);
+            txtdivStr = txtdivStr.Replace("{$textid$}", HttpUtility.HtmlEncode(delivery));
             txtdiv.InnerHtml = txtdivStr;
 
 
