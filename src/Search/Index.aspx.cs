@@ -231,7 +231,7 @@ namespace IXTEZO.Web.Search
             }
             context.Put("rows", DT.Rows);
             context.Put("pagesize", PageSize);
-            context.Put("pageSplit", new PageSplit(RecordCountVariable, PageSize, PageIndex, "/search/?kwd=" + Context.Server.UrlEncode(SqlKeyword) + "&page={0}"));
+            context.Put("pageSplit", new PageSplit(RecordCountVariable, PageSize, PageIndex, "/search/?kwd=" + Context.Server.UrlEncode(this.QS("kwd")) + "&objtype=" + Context.Server.UrlEncode(this.QS("objtype", "")) + "&page={0}"));
             BindRelevantSerach();
         }
         
