@@ -49,6 +49,7 @@ public class SiteTools {
                 XmlNode node = null;
                 XmlAttribute attr = null;
                 bool actUpdate = false;
+                bool sectionUpdate = false;
                 string tStr = "IXTEZO.Web.API.Configuration";
                 node = xmlDoc.SelectSingleNode("/configuration/configSections/sectionGroup");
                 if (node != null && node.ChildNodes.Count > 0) {
@@ -57,7 +58,7 @@ public class SiteTools {
                         string strName = null;
                         if (attr != null) {
                             string tempStr = attr.Value.ToLower(); strName = tempStr;
-                            if (!String.IsNullOrEmpty(tempStr) && strName.Equals("IXTEZO.Web.Module.Configuration".ToLower())) { attr.Value = tStr; actUpdate = true; }
+                            if (!String.IsNullOrEmpty(tempStr) && strName.Equals("IXTEZO.Web.Module.Configuration".ToLower())) { attr.Value = tStr; actUpdate = true; sectionUpdate = true; }
                         }
                     }
                 }
@@ -77,7 +78,7 @@ public class SiteTools {
                         }
                     }
                 }
-                if (NVEngine.Tools.Types.FindTypeInCurrentDomain(tStr) == null) throw new Exception(tStr + " 不存在");
+                if (sectionUpdate && NVEngine.Tools.Types.FindTypeInCurrentDomain("IXTEZO.Web.API.Configuration") == null) throw new Exception("IXTEZO.Web.API.Configuration" + " 不存在");
 
                 if (actUpdate) xmlDoc.Save(webconfigPath);
                 iStr += isignKey;

@@ -119,8 +119,8 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("systemlog.aspx", MenuLinks(home));
                 // The setting is empty, so the HTML5 uploader is on because /Manager/html5gallery.aspx is there.
                 Assert.StartsWith("IsWebUploader = true;", Get(client, "/Manager/home.aspx?t=config"));
-                // The step that drops the compression module stays undone: that module's type is not in the site.
-                Assert.Contains("key=\"gu\" value=\"true;1:true;3:true;4:true\"", File.ReadAllText(Path.Combine(site.SiteDir, "Web.config")));
+                // Every step is done once; the step that drops the compression module finds none to drop.
+                Assert.Contains("key=\"gu\" value=\"true;1:true;2:true;3:true;4:true\"", File.ReadAllText(Path.Combine(site.SiteDir, "Web.config")));
                 Assert.Contains("当前已是最新版本", Get(client, "/Manager/system_update.aspx"));
             }
         }
