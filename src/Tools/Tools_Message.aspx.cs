@@ -116,7 +116,7 @@ namespace IXTEZO.Web.Tools
 						  || this._DefaultHref.Contains("不正确的数据"))                               /* 解析失败 */
 						{
 							this._DefaultHref = NVEngine.Tools.NewTools.Base64ToString(this.Request.QueryString["DefaultHref"]);   /* 尝试Base64解码 */
-							if (string.IsNullOrEmpty(this._DefaultHref))                               /* 解析失败 */
+							if (string.IsNullOrEmpty(this._DefaultHref) || !this.IsLocalHref(this._DefaultHref))  /* 解析失败或非本站地址 */
 							{
 								this._DefaultHref = "/";  /* 给一个非空默认值 */
 							}
@@ -298,6 +298,17 @@ namespace IXTEZO.Web.Tools
 		#endregion
 
 		#region 方法
+
+		/// <summary>
+		/// 判断地址是否指向本站
+		/// </summary>
+		private bool IsLocalHref(string href)
+		{
+			Uri target;
+			return Uri.TryCreate(this.Request.Url, href, out target)
+				&& (target.Scheme == Uri.UriSchemeHttp || target.Scheme == Uri.UriSchemeHttps)
+				&& string.Equals(target.Host, this.Request.Url.Host, StringComparison.OrdinalIgnoreCase);
+		}
 
 		/// <summary>
 		/// 初始化页面控件数据
