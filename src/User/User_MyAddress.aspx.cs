@@ -210,7 +210,7 @@ namespace IXTEZO.Web.User
                 string mphone = dr[tbUserAddress._.MPhone.Name].ToString();
                 string tel = string.Empty;
                 if (phone.Length > 0)
-                    tel = string.Format("<p>电话：{0}</p>", phone);
+                    tel = string.Format("<p>电话：{0}</p>", HttpUtility.HtmlEncode(phone));
                 if (mphone.Length > 0)
                     tel += string.Format("<p>手机：{0}</p>", mphone);
                 dr[TEL_COLUMN_TITLE] = tel;
