@@ -122,7 +122,7 @@ namespace IXTEZO.Web.User
             }
 
             // 绑定并选中值
-            this.txtFolderName.Text = info.FolderName;
+            this.txtFolderName.Text = HttpUtility.HtmlDecode(info.FolderName);
             ComUtls.SetSelectedItemByValue(this.ddlRanking, info.OrderID);
         }
 
