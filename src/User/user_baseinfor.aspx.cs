@@ -159,7 +159,7 @@ namespace IXTEZO.Web.User
             string strCompName = System.Web.HttpUtility.HtmlEncode(txtCompName.Text.Trim());
             // Phone and fax are stored as "a-b-c"; SetupObject splits them back only when there
             // are at least three parts. Empty boxes still store "--", which CalculateFullness
-            // counts as filled.
+            // does not count as filled.
             string strFax = string.Format("{0}-{1}-{2}", txtFax1.Text.Trim(), txtFax2.Text.Trim(), txtFax3.Text.Trim());
             int intIndustryID = ComUtls.ParseInt(this.ddlIndustries.SelectedValue, -1);
             int intJobID = ComUtls.ParseInt(this.ddlPositions.SelectedValue, -1);
@@ -189,7 +189,7 @@ namespace IXTEZO.Web.User
                                         intEduID};
             // The sync service is called before the local update, and its result is ignored, so a
             // failed sync does not block saving.
-            APIUpdateProfile(IXTEZO.OSession.Mem.Username, IXTEZO.OSession.Mem.User.UserEmail, strChnName, strChildRegion, strParentRegion, strBirth, strPhone, strAddr, string.Empty, string.Empty, intSex.ToString());
+            APIUpdateProfile(IXTEZO.OSession.Mem.Username, IXTEZO.OSession.Mem.User.UserEmail, strChnName, strParentRegion, strChildRegion, strBirth, strPhone, strAddr, string.Empty, string.Empty, intSex.ToString());
             int iResult = DbSession.Default.Update<tbUser>(NField, NValues, tbUser._.ID == IXTEZO.OSession.Mem.ID);
 
             string strMsg = "更新个人资料" + (iResult > 0 ? "成功。" : "失败，请稍候重试。");
@@ -250,13 +250,13 @@ namespace IXTEZO.Web.User
                 ProfileFullnessItemCount++;
             }
 
-            if (OBJ.Phone.Length > 0)
+            if (OBJ.Phone.Trim('-').Length > 0)
             {
                 ProfileFullnessScore += 8;
                 ProfileFullnessItemCount++;
             }
 
-            if (OBJ.Fax.Length > 0)
+            if (OBJ.Fax.Trim('-').Length > 0)
             {
                 ProfileFullnessScore += 6;
                 ProfileFullnessItemCount++;
@@ -318,15 +318,15 @@ namespace IXTEZO.Web.User
                 ShowMsgPage("数据异常。", IXTEZO.OEnum.Common.MessageType.Faild);
                 return;
             }
-			txtAddr.Text = OBJ.Address;
-			txtBirth.Text = OBJ.UserBirthday;
-			txtCompName.Text = OBJ.CompName;
+			txtAddr.Text = System.Web.HttpUtility.HtmlDecode(OBJ.Address);
+			txtBirth.Text = System.Web.HttpUtility.HtmlDecode(OBJ.UserBirthday);
+			txtCompName.Text = System.Web.HttpUtility.HtmlDecode(OBJ.CompName);
 			txtHobby.Text = OBJ.Hobby;
 			txtMobilePhone.Text = OBJ.MPhone;
-			txtRealName.Text = OBJ.ChnName;
+			txtRealName.Text = System.Web.HttpUtility.HtmlDecode(OBJ.ChnName);
 			txtZipCode.Text = OBJ.ZipCode;
-			region1.ParentRegion = OBJ.Province;
-			region1.ChildRegion = OBJ.City;
+			region1.ParentRegion = System.Web.HttpUtility.HtmlDecode(OBJ.Province);
+			region1.ChildRegion = System.Web.HttpUtility.HtmlDecode(OBJ.City);
 
             IXTEZO.ComUtls.SetSelectedItemByValue(this.ddlIndustries, OBJ.IndustryID);
             IXTEZO.ComUtls.SetSelectedItemByValue(this.ddlPositions, OBJ.JobID);
