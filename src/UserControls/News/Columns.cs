@@ -236,6 +236,7 @@ namespace IXTEZO.Web.UserControls.News
 				// Leaves the heading without a list when the column has no children.
 				if (rows.Length < 1)
 				{
+					_sbHtml.Replace("{url_ext}", UrlExt);
 					return;
 				}
 
