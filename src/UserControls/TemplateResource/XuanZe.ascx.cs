@@ -45,6 +45,8 @@ namespace IXTEZO.Web.UserControls.TemplateResource
         private void BindObjects()
         {
             DT = DbSession.Default.FromSql("select * from [tbSystemMenu] where [id] in(4,5,8,12,253) and [enable]=1").ToDataTable();
+            string selectedColumnType = ddlcolumntype.SelectedValue;
+            ddlcolumntype.Items.Clear();
             ddlcolumntype.Items.Add(new ListItem("请选择栏目", ""));
             foreach (DataRow item in DT.Rows)
             {
@@ -76,6 +78,10 @@ namespace IXTEZO.Web.UserControls.TemplateResource
                     default:
                         break;
                 }
+            }
+            if (ddlcolumntype.Items.FindByValue(selectedColumnType) != null)
+            {
+                ddlcolumntype.SelectedValue = selectedColumnType;
             }
 
 
