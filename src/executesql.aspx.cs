@@ -84,7 +84,7 @@ public class Manager_executesql : AdminPage
                             response.Append("<tr>");
                             foreach (DataColumn c in dc)
                             {
-                                response.AppendFormat("<td>{0}</td>", dr[c.ColumnName] + "&nbsp;");
+                                response.AppendFormat("<td>{0}</td>", Server.HtmlEncode(Convert.ToString(dr[c.ColumnName])) + "&nbsp;");
                             }
                             response.Append("</tr>");
                         }
