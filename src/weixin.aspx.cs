@@ -24,6 +24,10 @@ public partial class weixin : System.Web.UI.Page
         string echoStr = Request.QueryString["echoStr"];
         if (Request.HttpMethod.ToLower()== "post")
         {
+            if (String.IsNullOrEmpty(signature) || !WeiXinTools.CheckSignature(signature, timestamp, nonce, qc))
+            {
+                return;
+            }
             //写入信息
             string res = ParserFactory.Parser(Request.InputStream);
             Response.Write(res);

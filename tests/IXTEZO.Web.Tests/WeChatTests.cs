@@ -53,7 +53,16 @@ namespace IXTEZO.Web.Tests
         {
             string xml = "<xml><ToUserName><![CDATA[" + BaseID + "]]></ToUserName><FromUserName><![CDATA[" + from + "]]></FromUserName><CreateTime>1700000000</CreateTime><MsgType><![CDATA[text]]></MsgType><Content><![CDATA[" + text + "]]></Content><MsgId>1</MsgId></xml>";
             using (var client = site.Client())
-                return client.PostAsync("/weixin.aspx", new StringContent(xml, Encoding.UTF8, "text/xml")).Result.Content.ReadAsStringAsync().Result;
+                return client.PostAsync("/weixin.aspx?signature=" + Signature("1700000000", "n0nce") + "&timestamp=1700000000&nonce=n0nce", new StringContent(xml, Encoding.UTF8, "text/xml")).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>The platform's signature of a request: the SHA-1 of the sorted token, timestamp and nonce.</summary>
+        private static string Signature(string timestamp, string nonce)
+        {
+            string[] parts = { Token, timestamp, nonce };
+            Array.Sort(parts, StringComparer.Ordinal);
+            using (var sha = SHA1.Create())
+                return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(string.Concat(parts))).Select(b => b.ToString("x2")));
         }
         #endregion
 
@@ -106,11 +115,7 @@ namespace IXTEZO.Web.Tests
         public void TheEndpointEchoesOnlyWhenTheSignatureIsRight()
         {
             int uid = Account();
-            string[] parts = { Token, "1700000000", "n0nce" };
-            Array.Sort(parts, StringComparer.Ordinal);
-            string signature;
-            using (var sha = SHA1.Create())
-                signature = string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(string.Concat(parts))).Select(b => b.ToString("x2")));
+            string signature = Signature("1700000000", "n0nce");
             using (var client = site.Client())
             {
                 Assert.Equal("echo-1", Get(client, "/weixin.aspx?signature=" + signature + "&timestamp=1700000000&nonce=n0nce&echoStr=echo-1&qc=" + uid));
