@@ -551,17 +551,14 @@ namespace IXTEZO.Web.Manager
                                 {
                                     Log.Error(errors);
                                     errorCount++;
-                                    // Rethrowing ends this request. The counters updated so far in
-                                    // this chunk are not stored.
-                                    throw errors;
                                 }
 
                             }
                         }
                     }
                     catch (Exception exc) {
+                        Log.Error(exc);
                         errorCount++;
-                        throw exc;
                     }
                     recordSetDill++;
                 }
