@@ -14,6 +14,8 @@ namespace IXTEZO.Web.API
         public string OHtml = String.Empty;
         protected tbOrder orders = null;
         protected tbOrderDirect nobjDirOrder = null;
+        /// <summary>The order was paid before this notice, whose points were then awarded.</summary>
+        protected bool alreadyPaid = false;
         private int RequestMax = 0;
         private int RequestFormMax = 0;
 
@@ -122,6 +124,7 @@ namespace IXTEZO.Web.API
                                         if (DbSession.Default.Save(nobjDirOrder) > 0) SaveSuccess();
                                         return;
                                     }
+                                    alreadyPaid = orders.PayState == 3;
                                     orders.PayState = 3;
                                     orders.isLock = true;
                                     orders.ActPayMethod = AlipayObj.ID;
@@ -196,7 +199,7 @@ namespace IXTEZO.Web.API
         }
         protected virtual void SaveSuccess()
         {
-            if (nobjDirOrder == null && orders.UserName.Length > 0)
+            if (nobjDirOrder == null && !alreadyPaid && orders.UserName.Length > 0)
             {
                 IXTEZO.BLL.Mem.AwardPoint(orders.UserName, orders.ReturnPoint, IXTEZO.OEnum.PointChangingColumn.OrderReturn, "购物回馈积分");
             }
