@@ -57,6 +57,10 @@ namespace IXTEZO.Web.Manager
         protected virtual void LinkButton_Click2(object sender, EventArgs e)
         {
             //回收站删除，彻底删除
+            if (Request.Form["chkItem"] == null)
+            {
+                return;
+            }
             string[] idlist = Request.Form["chkItem"].ToString().Split(',');
             for (int i = 0; i < idlist.Length; i++)
             {
