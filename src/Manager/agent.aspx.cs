@@ -93,8 +93,12 @@ namespace IXTEZO.Web.Manager
         /// </summary>
         protected virtual void LinkButton_Click2(object sender, EventArgs e)
         {
-            // A null chkItem (nothing ticked) throws here; every id must parse as int or
-            // Convert.ToInt32 throws.
+            // Nothing is deleted when nothing is ticked (chkItem is then null); every id must
+            // parse as int or Convert.ToInt32 throws.
+            if (Request.Form["chkItem"] == null)
+            {
+                return;
+            }
             string[] ItemList = Request.Form["chkItem"].ToString().Split(',');
             for (int i = 0; i < ItemList.Length; i++)
             {
