@@ -92,8 +92,12 @@ namespace IXTEZO.Web.Manager
         }
         protected virtual void LinkButton_Click2(object sender, System.EventArgs e)
         {
-            // Throws if no row is checked, since the form value is then null; a non-numeric ID
-            // throws at Convert.ToInt32.
+            // Nothing is deleted if no row is checked, since the form value is then null; a
+            // non-numeric ID throws at Convert.ToInt32.
+            if (Request.Form["chkItem"] == null)
+            {
+                return;
+            }
             string[] ids = Request.Form["chkItem"].ToString().Split(',');
             //彻底删除
             for (int i = 0; i < ids.Length; i++)
