@@ -88,6 +88,10 @@ namespace IXTEZO.Web.Manager
 
         protected virtual void LinkButton_Click2(object sender, System.EventArgs e)
         {
+            if (Request.Form["chkItem"] == null)
+            {
+                return;
+            }
             string[] idlist = Request.Form["chkItem"].ToString().Split(',');
             DbSession.Default.Delete<tbWeiXinSource>(tbWeiXinSource._.ID.In(idlist) && tbWeiXinSource._.UID == WeiXin.WeiXinTools.GetUserSessionid());
             _Alert("删除成功！");
