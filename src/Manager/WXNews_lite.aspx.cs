@@ -208,6 +208,10 @@ namespace IXTEZO.Web.Manager
         /// </summary>
         protected virtual void LinkButton_Click2(object sender, EventArgs e)
         {
+            if (Request.Form["chkItem"] == null)
+            {
+                return;
+            }
             string[] _ItemChk = Request.Form["chkItem"].ToString().Split(',');
 
             int UserSessionid = WeiXin.WeiXinTools.GetUserSessionid();
