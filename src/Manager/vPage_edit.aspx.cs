@@ -111,6 +111,7 @@ namespace IXTEZO.Web.Manager
             chkLiuYan.Checked = OBJ.AddLiuYan;
             InputTime = OBJ.InputTime;
             Ranking = OBJ.OrderID;
+            Enable = OBJ.Enable;
             SetOtherFieldValue(OBJ);
         }
         protected virtual void FillObject()
