@@ -179,8 +179,9 @@ namespace IXTEZO.Web.Manager
 			OBJ.Title = txtTitle.Text.Trim();
 			OBJ.URL = txtURL.Text.Trim();
 			OBJ.Width = ComUtls.ParseInt(txtWidth.Text.Trim(), 0);
-			// Hits is reset to 0 on every save, including updates of an existing record.
-			OBJ.Hits = 0;
+			// Hits starts at 0 for a new ad or a copy; an edit keeps the stored count.
+			if (OID < 1 || OAction == "copy")
+				OBJ.Hits = 0;
 			GetOtherFieldValue(OBJ);
 		}
 
