@@ -23,15 +23,15 @@ namespace IXTEZO.Web.Mobile.MProject {
 
 		/// <summary>
 		/// The sid is read from the query string once and cached. If it is non-empty and no part of
-		/// it matches digits-with-commas, it resets to null so the next read parses it again.
+		/// it is not a list of digits with commas, it resets to null so the next read parses it again.
 		/// </summary>
 		public string SID {
 			get {
 				if (_sid == null) {
 					_sid = QS("sid");
-					// Match is not anchored, so any value containing a digit passes. An empty sid
+					// The match is anchored, so the whole value must be such a list. An empty sid
 					// is kept as it is.
-					if (_sid.Length > 0 && !Regex.Match(_sid, @"\d+(,\d+)*").Success) {
+					if (_sid.Length > 0 && !Regex.Match(_sid, @"^\d+(,\d+)*\z").Success) {
 						_sid = null;
 						return null;
 					}
