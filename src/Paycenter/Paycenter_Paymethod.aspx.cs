@@ -50,7 +50,7 @@ namespace IXTEZO.Web.Paycenter {
 				.Replace("{$chnName$}", OCookie.Cart.ShipTo.Consignee)
 				.Replace("{$addr$}", OCookie.Cart.ShipTo.Address)
 				.Replace("{$card_denomination$}", cardAmount > 0 ? cardAmount.ToString("f0") + "元" : "无")
-				.Replace("{$order_amount$}", payAmount.ToString("f0"));
+				.Replace("{$order_amount$}", payAmount.ToString("f2"));
 
 			divAddrInfo.InnerHtml = txt;
 		}
