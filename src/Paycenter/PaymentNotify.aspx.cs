@@ -286,7 +286,7 @@ namespace IXTEZO.Web.Paycenter
         {
             string template = "<a href='{0}&ptype={1}' title='{2}'{3}><span>{2}<i>：</i></span><img src='{4}' alt='{2}'/></a>";
             StringBuilder sb = new StringBuilder();
-            string url = string.Format("{0}?no={1}", Request.Url.AbsolutePath, QS("no"));
+            string url = string.Format("{0}?no={1}", Request.Url.AbsolutePath, HttpUtility.HtmlEncode(HttpUtility.UrlEncode(QS("no"))));
             sb.AppendFormat(template, "javascript:;' ohref='" + url, paymentObj.Flag.ToLower(), paymentObj.Title, " class='cur'", paymentObj.PhotoPath);
 
             DataView dv = GetPaymentsDefaultView();
@@ -643,13 +643,13 @@ namespace IXTEZO.Web.Paycenter
             SbKQ99BillParaHtml.Append("<input type='hidden' name='signType' id='signType' value='" + _signType + "' />");//签名类型,1代表MD5。固定值 
             SbKQ99BillParaHtml.Append("<input type='hidden' name='signMsg' id='signMsg' value='" + signMsg + "' />");//签名字符串 
             SbKQ99BillParaHtml.Append("<input type='hidden' name='merchantAcctId' id='merchantAcctId' value='" + merchantAcctId + "' />");//人民币网关账号，该账号为11位人民币网关商户编号+01, 
-            SbKQ99BillParaHtml.Append("<input type='hidden' name='payerName' id='payerName' value='" + payerName + "' />");//付款人姓名 
+            SbKQ99BillParaHtml.Append("<input type='hidden' name='payerName' id='payerName' value='" + HttpUtility.HtmlEncode(payerName) + "' />");//付款人姓名 
 
             SbKQ99BillParaHtml.Append("<input type='hidden' name='payerContactType' id='payerContactType' value='" + payerContactType + "' />");//付款人联系方式类型1代表Email（目前只支持传递Email方式），固定值
 
 
 
-            SbKQ99BillParaHtml.Append("<input type='hidden' name='payerContact' id='payerContact' value='" + payerContact + "' />");//付款人联系方式Email地址。
+            SbKQ99BillParaHtml.Append("<input type='hidden' name='payerContact' id='payerContact' value='" + HttpUtility.HtmlEncode(payerContact) + "' />");//付款人联系方式Email地址。
 
 
 
