@@ -142,6 +142,11 @@ namespace IXTEZO.Web.Agent
 
 
             this.TempPath = NVTools.NTools.GetColumnTempPath(this.SID,ColumnType, this.QS("ixtezo_preview"));
+            if (thisrow == null)
+            {
+                this.ShowMsgPage("栏目不存在。", OEnum.Common.MessageType.failure);
+                return;
+            }
             bool isShowIntroduction = (bool)thisrow["isShowIntroduction"];
             int showdetail = (int)thisrow["ShowDetail"];
             if (isShowIntroduction
