@@ -135,6 +135,11 @@ namespace IXTEZO.Web.Help
 
             //首先读出栏目设置,然后根据栏目的配置进行SetCahe，以保证所有页面，包括特殊Temp中的页面缓存信息一致
             //将页面的设置项目与栏目的应该配置项目并轨
+            if (thisrow == null)
+            {
+                ShowMsgPage("栏目不存在。", MessageType.Error);
+                return;
+            }
 
             bool isShowIntroduction = (bool)thisrow["isShowIntroduction"];
             int ShowDetail = (int)thisrow["ShowDetail"];
