@@ -259,12 +259,12 @@ namespace IXTEZO.Web.Mobile.Paycenter
                 string val = string.Empty;
                 if (tel.Length > 0)
                 {
-                    val = string.Format("<p>电话：{0}</p>", tel);
+                    val = string.Format("<p>电话：{0}</p>", HttpUtility.HtmlEncode(tel));
                 }
 
                 if (mobile.Length > 0)
                 {
-                    val += string.Format("<p>手机：{0}</p>", mobile);
+                    val += string.Format("<p>手机：{0}</p>", HttpUtility.HtmlEncode(mobile));
                 }
 
                 dr[TEL_COLUMN_TITLE] = val;
