@@ -63,12 +63,12 @@ namespace IXTEZO.Web.Mobile.Paycenter.Layer
                 if (tel.Length > 0)
                 {
                     isTel = true;
-                    strResult = string.Format("<span name='tel'>{0}</span>（电话）", tel);
+                    strResult = string.Format("<span name='tel'>{0}</span>（电话）", HttpUtility.HtmlEncode(tel));
                 }
                 if (mobile.Length > 0)
                 {
                     if (strResult.Length > 0) { strResult += "<br />"; }
-                    strResult += string.Format("<span name='mobile'>{0}</span>（手机）", mobile, isTel ? "ml10" : string.Empty);
+                    strResult += string.Format("<span name='mobile'>{0}</span>（手机）", HttpUtility.HtmlEncode(mobile), isTel ? "ml10" : string.Empty);
                 }
 
                 dr[TEL_COLUMN_TITLE] = strResult;
