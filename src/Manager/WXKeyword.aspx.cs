@@ -110,7 +110,7 @@ namespace IXTEZO.Web.Manager
                 int id = ComUtls.ParseInt(m, -1);
                 if (!allid.Contains("," + id + ","))
                 {
-                    DbSession.Default.Delete<tbWeiXinKeyWord>(tbWeiXinKeyWord._.ID == id);
+                    DbSession.Default.Delete<tbWeiXinKeyWord>(tbWeiXinKeyWord._.ID == id && tbWeiXinKeyWord._.UID == WeiXinTools.GetUserSessionid());
                 }
             }
             Response.Write("<script language=javascript>alert('彻底删除成功！');parent.listView();</script>");
