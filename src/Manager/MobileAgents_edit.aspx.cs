@@ -147,11 +147,14 @@ namespace IXTEZO.Web.Manager
                 OBJ.ID = OID;
                 OBJ.Attach();
             }
-            // The page file name is read from the stored record by OID. This works only while that
-            // record exists and its FirstPage is set. Example: "/a/b/page.html" gives "page.html".
-            tbAgent model = DbSession.Default.Get<tbAgent>(OID);
-            int index = model.FirstPage.LastIndexOf('/');
-            URL =  model.FirstPage.Substring(index + 1);
+            // The page file name is read from the stored record by OID, except for a copy, whose
+            // page is named by its own ID. Example: "/a/b/page.html" gives "page.html".
+            if (OAction != "copy")
+            {
+                tbAgent model = DbSession.Default.Get<tbAgent>(OID);
+                int index = model.FirstPage.LastIndexOf('/');
+                URL =  model.FirstPage.Substring(index + 1);
+            }
             OBJ.MContent = txtContent.Value;
             OBJ.MTitle = this.txtMobileTitle.Text;
             OBJ.MobilePath = this.imgPhotoPath.Value.Trim();
