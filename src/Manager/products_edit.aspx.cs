@@ -241,7 +241,7 @@ namespace IXTEZO.Web.Manager
             RelevantNews.Value = OBJ.MsgNewsIDs;
             // The file name is first the whole last path segment. When FirstPage is not empty it
             // is overwritten below with the ".html" extension removed.
-            txtFileName.Text = OBJ.FirstPage.Substring(OBJ.FirstPage.LastIndexOf('/') + 1);
+            txtFileName.Text = string.IsNullOrEmpty(OBJ.FirstPage) ? string.Empty : OBJ.FirstPage.Substring(OBJ.FirstPage.LastIndexOf('/') + 1);
             hidFileName.Value = txtFileName.Text;
             CreateControls(OBJ.ColumnID.ToString(), OBJ.Attribute);
             CreateTagExtend(OBJ.ColumnID.ToString(), OBJ.ExtendName);
