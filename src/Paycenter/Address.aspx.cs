@@ -78,19 +78,19 @@ namespace IXTEZO.Web.Paycenter
 			#region 如果用户无收货人地址
 
 			var txt = FindControl("txtAddrAddr") as System.Web.UI.WebControls.TextBox;
-			if (txt != null) txt.Text = ua.Address;
+			if (txt != null) txt.Text = System.Web.HttpUtility.HtmlDecode(ua.Address);
 			txt = FindControl("txtEmail") as System.Web.UI.WebControls.TextBox;
 			if (txt != null) txt.Text = ua.Email;
 			txt = FindControl("txtAddrMobile") as System.Web.UI.WebControls.TextBox;
 			if (txt != null) txt.Text = ua.MPhone;
 			txt = FindControl("txtAddrName") as System.Web.UI.WebControls.TextBox;
-			if (txt != null) txt.Text = ua.ChnName;
+			if (txt != null) txt.Text = System.Web.HttpUtility.HtmlDecode(ua.ChnName);
 			txt = FindControl("txtAddrTel") as System.Web.UI.WebControls.TextBox;
 			if (txt != null) txt.Text = ua.Phone.Trim('-');
 			txt = FindControl("txtAddrZip") as System.Web.UI.WebControls.TextBox;
 			if (txt != null) txt.Text = ua.ZipCode;
-			regionAddr.ParentRegion = ua.Province;
-			regionAddr.ChildRegion = ua.City;
+			regionAddr.ParentRegion = System.Web.HttpUtility.HtmlDecode(ua.Province);
+			regionAddr.ChildRegion = System.Web.HttpUtility.HtmlDecode(ua.City);
 			//发票
 			txt = FindControl("txtInvoiceTitle") as System.Web.UI.WebControls.TextBox;
 			if (txt != null) txt.Text = ua.ChnName;
