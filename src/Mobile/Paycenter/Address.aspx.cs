@@ -61,14 +61,14 @@ namespace IXTEZO.Web.Mobile.Paycenter
                 }
             }
 
-            txtAddrAddr.Text = addressObj.Address;
+            txtAddrAddr.Text = HttpUtility.HtmlDecode(addressObj.Address);
             TextBox txtEmail = FindControl("txtEmail") as TextBox; if (txtEmail != null) { txtEmail.Text = addressObj.Email; }
             txtAddrMobile.Text = addressObj.MPhone;
-            txtAddrName.Text = addressObj.ChnName;
+            txtAddrName.Text = HttpUtility.HtmlDecode(addressObj.ChnName);
             TextBox txtAddrTel = FindControl("txtAddrTel") as TextBox; if (txtAddrTel != null) { txtAddrTel.Text = addressObj.Phone.Trim('-'); }
             TextBox txtAddrZip = FindControl("txtAddrZip") as TextBox; if (txtAddrZip != null) { txtAddrZip.Text = addressObj.ZipCode; }
-            regionAddr.ParentRegion = addressObj.Province;
-            regionAddr.ChildRegion = addressObj.City;
+            regionAddr.ParentRegion = HttpUtility.HtmlDecode(addressObj.Province);
+            regionAddr.ChildRegion = HttpUtility.HtmlDecode(addressObj.City);
 
         }
 
