@@ -250,18 +250,18 @@ namespace IXTEZO.Web.User
                 return;
             }
 
-            txtAddrAddr.Text = ent.Address;
+            txtAddrAddr.Text = HttpUtility.HtmlDecode(ent.Address);
             var c = FindControl("txtAddrEmail") as TextBox;
             if (c != null)
                 c.Text = ent.Email;
             txtAddrMobile.Text = ent.MPhone;
-            txtAddrName.Text = ent.ChnName;
+            txtAddrName.Text = HttpUtility.HtmlDecode(ent.ChnName);
             c = FindControl("txtAddrZip") as TextBox;
             if (c != null)
                 c.Text = ent.ZipCode;
 
-            regionAddr.ParentRegion = ent.Province;
-            regionAddr.ChildRegion = ent.City;
+            regionAddr.ParentRegion = HttpUtility.HtmlDecode(ent.Province);
+            regionAddr.ChildRegion = HttpUtility.HtmlDecode(ent.City);
             hdnOID.Value = ent.ID.ToString();
 
             string[] tels = ent.Phone.Split(new char[] { '-' });
