@@ -305,7 +305,7 @@ namespace IXTEZO.Web.Mobile.Paycenter
                 ShowMsgPage("收货地址不存在。", MessageType.Error);
                 return;
             }
-            txtAddrAddr.Text = ent.Address;
+            txtAddrAddr.Text = HttpUtility.HtmlDecode(ent.Address);
             TextBox box1 = FindControl("txtEmail") as TextBox;
             if (box1 != null)
             {
@@ -313,15 +313,15 @@ namespace IXTEZO.Web.Mobile.Paycenter
             }
 
             txtAddrMobile.Text = ent.MPhone;
-            txtAddrName.Text = ent.ChnName;
+            txtAddrName.Text = HttpUtility.HtmlDecode(ent.ChnName);
 
             box1 = FindControl("txtAddrZip") as TextBox;
             if (box1 != null)
             {
                 box1.Text = ent.ZipCode;
             }
-            regionAddr.ParentRegion = ent.Province;
-            regionAddr.ChildRegion = ent.City;
+            regionAddr.ParentRegion = HttpUtility.HtmlDecode(ent.Province);
+            regionAddr.ChildRegion = HttpUtility.HtmlDecode(ent.City);
             hdnOID.Value = ent.ID.ToString();
 
             box1 = FindControl("txtAddrTel") as TextBox;
