@@ -1,4 +1,4 @@
-// The back end's menu (issue 35): every link of home.aspx opens, and the menu and the pages it
+// The back end's menu: every link of home.aspx opens, and the menu and the pages it
 // opens lead to every back-end screen; an administrator sees only the menu he is given.
 using System;
 using System.Collections.Generic;
