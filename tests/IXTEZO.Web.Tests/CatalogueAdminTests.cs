@@ -66,6 +66,39 @@ namespace IXTEZO.Web.Tests
         }
 
         [Fact]
+        public void EnablingTickedCommentsAwardsPointsPastOneWithoutAUserName()
+        {
+            using (var client = site.Admin())
+            {
+                foreach (var page in new[] { Tuple.Create("download_comment", 6), Tuple.Create("help_comment", 5), Tuple.Create("project_comment", 3) })
+                {
+                    string[] users = { "e" + Guid.NewGuid().ToString("N").Substring(0, 8), "e" + Guid.NewGuid().ToString("N").Substring(0, 8) };
+                    foreach (string u in users) site.Db.Save(new tbUser { UserName = u, UserWealth = 1 });
+                    string ids = string.Join(",", AddComment(page.Item2, users[0], "c " + users[0], 4), AddComment(page.Item2, "", "c0 " + users[0], 4), AddComment(page.Item2, users[1], "c " + users[1], 4));
+                    Post(client, "/Manager/" + page.Item1 + ".aspx", "__EVENTTARGET", "lnkBtnEnable", "chkItem", ids);
+                    foreach (string u in users)
+                        Assert.Equal(5, site.Db.From<tbUser>().Where(tbUser._.UserName == u).ToFirst().UserWealth);
+                }
+            }
+        }
+
+        [Fact]
+        public void PurgingWithNothingTickedDeletesNothing()
+        {
+            using (var client = site.Admin())
+            {
+                foreach (string[] page in new[] { "products LinkButton9 tbProduct", "news lnkBtnDel tbNews", "agent LinkButton9 tbAgent", "projects LinkButton9 tbProject",
+                    "help lnkBtnDel tbHelp", "downloads lnkBtnPurge tbDownload", "vPage LinkButton1 tbWeiPage", "WeiPage LinkButton1 tbWeiPage" }.Select(p => p.Split(' ')))
+                {
+                    site.Db.Excute("INSERT INTO " + page[2] + " (Title) VALUES ('留6" + page[0] + "')");
+                    var answer = PostFor(client, "/Manager/" + page[0] + ".aspx", "__EVENTTARGET", page[1]);
+                    Assert.True(answer.StatusCode == HttpStatusCode.OK, page[0] + ": " + answer.StatusCode);
+                    Assert.Equal(1L, Convert.ToInt64(site.Db.FromSql("SELECT COUNT(*) FROM " + page[2] + " WHERE Title = '留6" + page[0] + "'").ToScalar()));
+                }
+            }
+        }
+
+        [Fact]
         public void AttributeOptionsAreAddedRenamedAndDropped()
         {
             using (var client = site.Admin())

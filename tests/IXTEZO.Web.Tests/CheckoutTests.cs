@@ -318,6 +318,10 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal(wealth + 5, Wealth("ali17"));
                 Assert.Contains(no, sink.WaitFor("ali17@example.com").Body);
                 Assert.Contains("13900000017\torder " + no + " paid", File.ReadAllText(Path.Combine(site.SiteDir, "App_Data", "logs", "sms.log")));
+
+                // The same notice again (a retry) is answered, but the points are not credited twice.
+                Assert.Equal("success", Text(Send(site.Client(), "/API/AliNotity.aspx", signed.Concat(new[] { Md5(pre + Key) }).ToArray())));
+                Assert.Equal(wealth + 5, Wealth("ali17"));
             }
         }
 
@@ -387,6 +391,10 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal(3, Read(no).PayState);
                 Assert.Equal(3, Read(no).ActPayMethod);
                 Assert.Equal(wealth + 5, Wealth("bank17"));
+                // Repeated, by the server and by the buyer's browser: still paid, the points credited once.
+                Assert.Equal("success", Text(Send(site.Client(), "/API/AutoReceive.aspx", bank(Key))).Trim());
+                Assert.Contains("支付成功", Text(Send(site.Client(), "/API/Receive.aspx", bank(Key))));
+                Assert.Equal(wealth + 5, Wealth("bank17"));
 
                 no = Order("bank17", "P170000000004");
                 KqNotify(no, "12000", "wrong");
@@ -394,6 +402,8 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("<result>1</result>", Text(KqNotify(no, "12000", Key)));
                 Assert.Equal(3, Read(no).PayState);
                 Assert.Equal(2, Read(no).ActPayMethod);
+                Assert.Equal(wealth + 10, Wealth("bank17"));
+                Assert.Contains("<result>1</result>", Text(KqNotify(no, "12000", Key)));
                 Assert.Equal(wealth + 10, Wealth("bank17"));
             }
         }
@@ -480,8 +490,10 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("Lamp", page);
                 Assert.Contains("btnCancelOrder", page);
 
-                PostFor(client, "/Paycenter/OrderDetail.aspx?no=" + no, "btnCancelOrder", "取消订单");
+                var cancel = PostFor(client, "/Paycenter/OrderDetail.aspx?no=" + no, "btnCancelOrder", "取消订单");
                 Assert.Equal(6, Read(no).OrderState);
+                Assert.EndsWith("/Paycenter/OrderDetail.aspx?no=" + no, Location(cancel));
+                Assert.Contains("已取消", Get(client, Location(cancel)));
                 Assert.EndsWith("/paycenter/cart.aspx", Location(PostFor(client, "/Paycenter/OrderDetail.aspx?no=" + no, "btnAddToCart", "再次购买")));
                 Assert.Matches("class=\"qty\">2<", Get(client, "/Paycenter/cart.aspx"));
 

@@ -169,6 +169,8 @@ namespace IXTEZO.Web.Tests
                 string result;
                 Assert.Equal("SID格式错误。", Message(client.GetAsync("/News/News_List.aspx?sid=abc").Result, out result));
                 Assert.Equal("failed", result);
+                foreach (string type in new[] { "News", "Agent", "Help" })      // well formed, but no such category
+                    Assert.Equal("栏目不存在。", Message(client.GetAsync(string.Format("/{0}/{0}_List.aspx?sid=999999", type)).Result, out result));
             }
         }
 
@@ -246,6 +248,20 @@ namespace IXTEZO.Web.Tests
             Assert.Contains(">gadget" + u + " tag</a>", html);
             int all = site.Db.FromSql("SELECT count(*) FROM VW_All").ToScalar<int>();
             Assert.Contains("共 " + all + " 条结果", Get("/search/?kwd="));           // an empty keyword lists everything
+
+            // the second page of a keyword with an apostrophe finds what the first page found
+            site.Db.Excute("INSERT INTO tbNews (ColumnID, Title, Enable, ShowTime) VALUES (1, 'o''k" + u + " one', 1, datetime('now','localtime','-1 day')), (1, 'o''k" + u + " two', 1, datetime('now','localtime','-1 day'))");
+            site.SetGlobal("SearchingPageSizeDefault", "1");
+            try
+            {
+                string first = Get("/Search/Index.aspx?kwd=" + HttpUtility.UrlEncode("o'k" + u));
+                Assert.Contains("共 2 条结果", first);
+                Assert.Contains("共 2 条结果", Get(HttpUtility.HtmlDecode(Regex.Match(first, "href=\"([^\"]*page=2)\"").Groups[1].Value)));
+            }
+            finally
+            {
+                site.SetGlobal("SearchingPageSizeDefault", null);
+            }
         }
 
         [Fact]
@@ -390,6 +406,11 @@ namespace IXTEZO.Web.Tests
             string html = Get("/News/Page01.aspx?mode=preview&modular=true&path=/template/list/news01/index.html");
             Assert.Contains("<textarea id='textarea'>", html);
             Assert.Contains("#foreach ($row in $rows)", HttpUtility.HtmlDecode(html));
+            // the template's own text keeps what looks like the editor page's placeholders
+            string folder = Path.Combine(site.SiteDir, "Template", "Other", "Phone01");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "index.html"), "<input pattern=\"\\d{3}-\\d{4}\" />");
+            Assert.Contains("pattern=\"\\d{3}-\\d{4}\"", HttpUtility.HtmlDecode(Get("/News/Page01.aspx?mode=preview&modular=true&path=/template/other/phone01/index.html")));
         }
 
         [Fact]

@@ -150,6 +150,15 @@ namespace IXTEZO.Web.Tests
             Post(client, "/Manager/users_edit.aspx?oid=" + id, "txtUserEmail", "e9b@x.cn", "ddlGroups", "3", "txtChnName", "早九", "txtUserWealth", "88", "chkActive", "on", "chkEnable", "on", "ddlRanking", "50", "ddlSex", "1", "Button1", "保存");
             var user = site.Db.Get<tbUser>(id);
             Assert.Equal("e9b@x.cn|3|早九|88|True", user.UserEmail + "|" + user.UserGroupID + "|" + user.ChnName + "|" + user.UserWealth + "|" + user.Active);
+
+            // the stored password hash stays on the server, a blank password keeps it, and a copy may not reuse the user name
+            string hash = "e10adc3949ba59abbe56e057f20f883e";
+            site.Db.Excute("update tbUser set UserName = 'early9', UserPassword = '" + hash + "' where ID = " + id);
+            Assert.DoesNotContain(hash, Get(client, "/Manager/users_edit.aspx?oid=" + id));
+            Post(client, "/Manager/users_edit.aspx?oid=" + id, "txtUsername", "early9", "txtUserPassword", "", "txtUserEmail", "e9b@x.cn", "ddlGroups", "3", "chkEnable", "on", "ddlRanking", "50", "Button1", "保存");
+            Assert.Equal(hash, site.Db.Get<tbUser>(id).UserPassword);
+            Post(client, "/Manager/users_edit.aspx?oid=" + id + "&action=copy", "txtUsername", "early9", "txtUserEmail", "e9c@x.cn", "ddlGroups", "3", "chkEnable", "on", "ddlRanking", "50", "Button1", "保存");
+            Assert.Equal(1, site.Db.Count<tbUser>(tbUser._.UserName == "early9"));
         }
     }
 }

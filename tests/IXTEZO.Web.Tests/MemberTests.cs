@@ -100,6 +100,11 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal(new object[] { "Bob", "Road 1", "GD", "SZ", "0755-12345678-", 1 }, new object[] { user.ChnName, user.Address, user.Province, user.City, user.Phone, user.UserSex });
                 Assert.StartsWith("/UploadFiles/Avatar/", user.UserFace);
                 Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, user.UserFace.TrimStart('/'))));
+                // Saved again as the page shows it, an address with '&' stays as it was.
+                Func<string> shownAddr = () => WebUtility.HtmlDecode(Regex.Match(Get(client, "/user/user_baseinfor.aspx"), "<input(?=[^>]*name=\"txtAddr\")[^>]*value=\"([^\"]*)\"").Groups[1].Value);
+                PostFor(client, "/user/user_baseinfor.aspx", "txtAddr", "Road 1 & 2", "btnSubmit", "保存");
+                Assert.Contains("成功", Msg(PostFor(client, "/user/user_baseinfor.aspx", "txtAddr", shownAddr(), "btnSubmit", "保存")));
+                Assert.Equal("Road 1 & 2", shownAddr());
 
                 Assert.Contains("成功", Msg(PostFor(client, "/user/PwsProtected.aspx", "txtOldPin", "secret1", "txtSecQus", "Pet", "txtSecAsr", "Cat", "txtVerCode", "1", "btnSubmit", "保存")));
                 Assert.Equal("Pet", site.Db.From<tbUser>().Where(tbUser._.UserName == "mem2").ToFirst().Question);
@@ -220,6 +225,12 @@ namespace IXTEZO.Web.Tests
                 PostFor(client, "/user/User_MyFavoritesColumnEdit.aspx?oid=" + id, "txtFolderName", "Novels7", "ddlRanking", "7", "btnSubmit", "保存");
                 Assert.Equal("Novels7", site.Db.From<tbMyFavoritesColumn>().Where(tbMyFavoritesColumn._.ID == id).ToFirst().FolderName);
                 Assert.Contains("Novels7", Get(client, "/user/User_MyFavoritesColumn.aspx"));
+                // Saved again as the edit page shows it, a name with '&' stays as it was.
+                string edit = "/user/User_MyFavoritesColumnEdit.aspx?oid=" + id;
+                PostFor(client, edit, "txtFolderName", "Books & Novels7", "ddlRanking", "7", "btnSubmit", "保存");
+                string shown = WebUtility.HtmlDecode(Regex.Match(Get(client, edit), "<input(?=[^>]*name=\"txtFolderName\")[^>]*value=\"([^\"]*)\"").Groups[1].Value);
+                Assert.Contains("成功", Msg(PostFor(client, edit, "txtFolderName", shown, "ddlRanking", "7", "btnSubmit", "保存")));
+                Assert.Contains(">Books &amp; Novels7<", Get(client, "/user/User_MyFavoritesColumn.aspx"));
                 site.Db.Excute("INSERT INTO tbMyFavoritesColumn (FolderName, UserName, isSystem) VALUES ('System7', 'mem7', 1)");
                 int system = site.Db.From<tbMyFavoritesColumn>().Where(tbMyFavoritesColumn._.FolderName == "System7").ToFirst().ID;
                 Assert.Contains("禁止更新系统分类", Msg(client.GetAsync("/user/User_MyFavoritesColumnEdit.aspx?oid=" + system).Result));

@@ -147,6 +147,8 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal("text/html", served.Content.Headers.ContentType.MediaType);
                 Assert.Contains("<h1>关于12</h1>", Text(served));
                 Assert.Contains("/Mobile/WeiPage/about12", Get(client, "/Manager/WeiPage.aspx"));
+                site.Db.Excute("UPDATE tbWeiPage SET Enable = 0 WHERE ID = " + page.ID);
+                Assert.Contains("name=\"chkEnable\" />", Get(client, "/Manager/WeiPage_edit.aspx?oid=" + page.ID));   // a disabled page opens with 启用 unticked
                 Post(client, "/Manager/WeiPage.aspx", "__EVENTTARGET", "LinkButton1", "chkItem", page.ID.ToString());
                 Assert.Null(site.Db.From<tbWeiPage>().Where(tbWeiPage._.ID == page.ID).ToFirst());
                 Assert.False(File.Exists(SiteFile(page.URL)));
@@ -163,6 +165,8 @@ namespace IXTEZO.Web.Tests
                 var page = site.Db.From<tbWeiPage>().Where(tbWeiPage._.Title == "推广12").ToFirst();
                 Assert.Equal("/Spread/promo12.html|pc|d$#$/Spread/", page.URL + "|" + page.QrCode + "|" + page.ShortDesc);
                 Assert.Contains("<p>Promo</p>", Get(client, page.URL));
+                site.Db.Excute("UPDATE tbWeiPage SET Enable = 0 WHERE ID = " + page.ID);
+                Assert.Contains("name=\"chkEnable\" />", Get(client, "/Manager/vPage_edit.aspx?oid=" + page.ID));   // a disabled page opens with 启用 unticked
                 Post(client, "/Manager/vPage.aspx", "__EVENTTARGET", "LinkButton1", "chkItem", page.ID.ToString());
                 Assert.Null(site.Db.From<tbWeiPage>().Where(tbWeiPage._.ID == page.ID).ToFirst());
                 Assert.False(File.Exists(SiteFile(page.URL)));

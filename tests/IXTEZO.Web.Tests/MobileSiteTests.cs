@@ -189,6 +189,8 @@ namespace IXTEZO.Web.Tests
             Assert.DoesNotContain("hidden " + u, html);
             Assert.DoesNotContain("news " + u, html);
             Assert.Contains("关于“commented " + u + "”的评论", Get("/Mobile/MArticles/Comment1.aspx?OID=" + id + "&type=1"));
+            Assert.Contains("关于“”的评论", Get("/Mobile/MArticles/Comment.aspx?OID=999999&type=1"));
+            Assert.Contains("关于“”的评论", Get("/Mobile/MArticles/Comment1.aspx?OID=999999&type=1"));
         }
 
         [Fact]
@@ -260,6 +262,14 @@ namespace IXTEZO.Web.Tests
                 Assert.Contains("reply " + phone, orders);
                 Assert.DoesNotContain("off " + phone, orders);
             }
+            // A member registered on the desktop site has no phone: another customer's order without one is not his.
+            site.Db.Excute("INSERT INTO tbOrder (OrderNo, Enable, MPhone, Email, AdminRemark) VALUES ('K" + phone + "', 1, '', 'k" + phone + "@example.com', 'nophone " + phone + "')");
+            using (HttpClient desktop = Client())
+            {
+                Send(desktop, "/user/RegisterPost.aspx", new System.Collections.Generic.Dictionary<string, string> { { "txtUsername", "d" + phone }, { "txtPin", "secret1" }, { "txtConfirmPin", "secret1" },
+                    { "txtEmail", "d" + mail }, { "stfgroup", "3" }, { "txtChnName", "N" + phone } });
+                Assert.DoesNotContain("nophone " + phone, WebForms.Get(desktop, "/Mobile/User/Order.aspx"));
+            }
         }
 
         [Fact]
@@ -308,7 +318,9 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal(new object[] { added.ID, "李四", 50 }, new object[] { edited.ID, edited.ChnName, edited.OrderID });
 
                 list = WebForms.Get(client, "/Mobile/Paycenter/MyAddress.aspx");
-                Assert.Contains("删除收货人成功", Text(PostPage(client, "/Mobile/Paycenter/MyAddress.aspx", list, "__EVENTTARGET", PostBackTargets(list)[1])));
+                string deleted = Text(PostPage(client, "/Mobile/Paycenter/MyAddress.aspx", list, "__EVENTTARGET", PostBackTargets(list)[1]));
+                Assert.Contains("删除收货人成功", deleted);
+                Assert.DoesNotContain("class=\"addr\"", deleted);
                 Assert.False(site.Db.Exists<tbUserAddress>(tbUserAddress._.UserID == userId));
 
                 site.SetGlobal("MyAddressCapacity", "1");
@@ -364,6 +376,7 @@ namespace IXTEZO.Web.Tests
                     Assert.Equal("/mobile/paycenter/Paymethod.aspx", Location(client.GetAsync("/Mobile/Paycenter/OrderConfirm.aspx").Result));
                     string paymethod = WebForms.Get(client, "/Mobile/Paycenter/Paymethod.aspx");
                     Assert.Contains("收货人：王五", paymethod);
+                    Assert.Contains("应付：40.00 元", paymethod);
                     Assert.Matches("<title>\\s*支付&amp;配送 - ", paymethod);
                     Assert.Equal("/Mobile/Paycenter/OrderConfirm.aspx", Location(PostFor(client, "/Mobile/Paycenter/Paymethod.aspx", "hdnDeliveryID", "1", "hdnPaymentID", "4", "btnNext", "下一步")));
                     Assert.Contains("应付总额：<b>50.00</b>", WebForms.Get(client, "/Mobile/Paycenter/OrderConfirm.aspx"));
@@ -385,7 +398,7 @@ namespace IXTEZO.Web.Tests
                     cookies.Add(new Uri(site.BaseUrl), new Cookie("Cart", "", "/"));
                     Assert.Equal("/mobile/paycenter/cart.aspx", Location(PostPage(client, "/Mobile/Paycenter/OrderDetail.aspx?no=" + no, page, "btnAddToCart", "再次购买")));
                     Assert.Contains("buy " + u, WebForms.Get(client, "/Mobile/Paycenter/cart.aspx"));
-                    PostPage(client, "/Mobile/Paycenter/OrderDetail.aspx?no=" + no, page, "btnCancelOrder", "取消订单");
+                    Assert.Contains("已取消", Text(PostPage(client, "/Mobile/Paycenter/OrderDetail.aspx?no=" + no, page, "btnCancelOrder", "取消订单")));
                     Assert.Equal(6, site.Db.From<tbOrder>().Where(tbOrder._.OrderNo == no).ToFirst().OrderState);
 
                     Assert.Contains("value='1'", WebForms.Get(client, "/Mobile/Paycenter/EndingConfirm.aspx?no=" + no));

@@ -45,8 +45,10 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal(area, ad.ColumnID);
                 Assert.Equal("/upload/a.jpg", ad.PhotoPath);
                 Assert.True(ad.EndDate > DateTime.Now.AddYears(9));
+                site.Db.Excute("UPDATE tbAd SET Hits = 7 WHERE ID = " + ad.ID);
                 Assert.Contains("成功", Post(client, "/Manager/ads_edit.aspx?oid=" + ad.ID, ad8("广告8改")));
                 Assert.Equal("广告8改", site.Db.From<tbAd>().Where(tbAd._.ID == ad.ID).ToFirst().Title);
+                Assert.Equal(7, site.Db.From<tbAd>().Where(tbAd._.ID == ad.ID).ToFirst().Hits);   // an edit keeps the hits
                 Assert.Contains("禁用广告成功", Post(client, "/Manager/ads.aspx", "chkItem", ad.ID.ToString(), "__EVENTTARGET", "lnkBtnDisable"));
                 Assert.False(site.Db.From<tbAd>().Where(tbAd._.ID == ad.ID).ToFirst().Enable);
             }
@@ -79,17 +81,21 @@ namespace IXTEZO.Web.Tests
                     string page = Get(visitor, "/FriendLink/FriendLink.aspx");
                     Assert.Contains("/js/apply.js", page);
                     Assert.Equal(HttpStatusCode.OK, Send(visitor, Regex.Match(page, "<form id=\"applyForm\" action=\"([^\"]+)\"").Groups[1].Value, new Dictionary<string, string>
-                        { { "Name", "申请站8" }, { "Url", "http://b.example" }, { "Type", "0" }, { "UserName", "张三" }, { "Email", "a@b.c" } }).StatusCode);
+                        { { "Name", "申请站8" }, { "Url", "http://b.example" }, { "Type", "0" }, { "UserName", "张三" }, { "Email", "a@b.c" }, { "Content", "简介8" } }).StatusCode);
                 }
                 int apply = site.Db.From<tbApply>().Where(tbApply._.Name == "申请站8").ToFirst().ID;
                 Assert.Equal(0, site.Db.From<tbApply>().Where(tbApply._.ID == apply).ToFirst().State);
                 Assert.Contains("申请站8", Get(client, "/Manager/applys.aspx"));
-                Assert.Contains("成功", Post(client, "/Manager/applys_edit.aspx?oid=" + apply, "txtName", "申请站8", "txtURL", "http://b.example", "TxtType", "0",
-                    "TxtUserName", "张三", "chkEnable", "on", "Button1", "保存"));
+                Assert.Contains("简介8</textarea>", Get(client, "/Manager/applys_edit.aspx?oid=" + apply));
+                string[] approve = { "txtName", "申请站8", "txtURL", "http://b.example", "TxtType", "0", "TxtUserName", "张三", "TxtContent", "简介8", "chkEnable", "on", "Button1", "保存" };
+                Assert.Contains("成功", Post(client, "/Manager/applys_edit.aspx?oid=" + apply, approve));
                 Assert.Equal(1, site.Db.From<tbApply>().Where(tbApply._.ID == apply).ToFirst().State);
                 var link = site.Db.From<tbFriendLink>().Where(tbFriendLink._.Title == "申请站8").ToFirst();
                 Assert.Equal("http://b.example", link.URL);
                 Assert.Equal(1, link.ColumnID);
+                Assert.Contains("成功", Post(client, "/Manager/applys_edit.aspx?oid=" + apply, approve));   // saved again: still one link, the content kept
+                Assert.Single(site.Db.From<tbFriendLink>().Where(tbFriendLink._.Title == "申请站8").ToList());
+                Assert.Equal("简介8", site.Db.From<tbApply>().Where(tbApply._.ID == apply).ToFirst().Content);
             }
         }
 
@@ -100,9 +106,10 @@ namespace IXTEZO.Web.Tests
             {
                 int column = AddColumn<tbKeywordColumn>(client, "keyword_column_edit.aspx", "产品词8", c => c.Title, c => c.ID);
                 Assert.Contains("成功", Post(client, "/Manager/keywords_edit.aspx", "txtTitle", "ERP8", "ddlColumns", column.ToString(), "txtURL", "http://erp.example",
-                    "ddlRanking", "50", "chkEnable", "on", "Button2", "保存"));
+                    "txtMode", "2", "ddlRanking", "50", "chkEnable", "on", "Button2", "保存"));
                 var keyword = site.Db.From<tbKeyword>().Where(tbKeyword._.Title == "ERP8").ToFirst();
                 Assert.Equal(4, keyword.Len);
+                Assert.Equal(2, keyword.Mode);
                 Assert.Contains("ERP8", Get(client, "/Manager/keywords.aspx"));
                 Assert.Contains("产品词8", Get(client, "/Manager/keyword_column.aspx"));
                 string picker = Get(client, "/Manager/selectkeyword.aspx");
@@ -118,9 +125,13 @@ namespace IXTEZO.Web.Tests
             {
                 int column = AddColumn<tbTagColumn>(client, "tag_column_edit.aspx", "热门8", c => c.Title, c => c.ID);
                 Assert.Contains("热门8", Get(client, "/Manager/tag_column.aspx"));
-                Assert.Contains("成功", Post(client, "/Manager/tags_edit.aspx", "txtTitle", "CMS8", "ddlColumns", column.ToString(), "txtURL", "", "txtLen", "3",
-                    "ddlRanking", "50", "chkEnable", "on", "Button2", "保存"));
+                string[] cms8 = { "txtTitle", "CMS8", "ddlColumns", column.ToString(), "txtURL", "", "txtLen", "3", "ddlRanking", "50", "chkEnable", "on", "Button2", "保存" };
+                Assert.Contains("成功", Post(client, "/Manager/tags_edit.aspx", cms8));
                 Assert.Contains("CMS8", Get(client, "/Manager/tags.aspx"));
+                int cms = site.Db.From<tbTag>().Where(tbTag._.Title == "CMS8").ToFirst().ID;
+                site.Db.Excute("UPDATE tbTag SET Hits = 7 WHERE ID = " + cms);
+                Assert.Contains("成功", Post(client, "/Manager/tags_edit.aspx?oid=" + cms, cms8));
+                Assert.Equal(7, site.Db.From<tbTag>().Where(tbTag._.ID == cms).ToFirst().Hits);   // an edit keeps the hits
                 Assert.Contains("成功", Post(client, "/Manager/selecttag.aspx", "txtTitle", "abc8", "ddlColumnsSource", column.ToString(), "btnSave", "添加"));
                 var tag = site.Db.From<tbTag>().Where(tbTag._.Title == "abc8").ToFirst();
                 Assert.Equal(column, tag.ColumnID);
@@ -175,10 +186,14 @@ namespace IXTEZO.Web.Tests
                 Get(client, "/Manager/video_edit.aspx");   // the categories it offers are read before this one is added
                 int column = AddColumn<tbVideoColumn>(client, "video_column_edit.aspx", "宣传片8", c => c.Title, c => c.ID);
                 Assert.Contains("宣传片8", Get(client, "/Manager/video_column.aspx"));
-                Assert.Contains("成功", Post(client, "/Manager/video_edit.aspx", "txtTitle", "公司介绍8", "txtKeyName", "v8", "ddlColumns", column.ToString(), "ddlMode", "2",
-                    "hdThumbnail", "/upload/t.jpg", "hdThumbnail01", "/upload/t1.jpg", "txtVideoURL", "/upload/v.mp4", "ddlRanking", "50", "chkEnable", "on", "Button1", "保存"));
+                string[] v8 = { "txtTitle", "公司介绍8", "txtKeyName", "v8", "ddlColumns", column.ToString(), "ddlMode", "2",
+                    "hdThumbnail", "/upload/t.jpg", "hdThumbnail01", "/upload/t1.jpg", "txtVideoURL", "/upload/v.mp4", "ddlRanking", "50", "chkEnable", "on", "Button1", "保存" };
+                Assert.Contains("成功", Post(client, "/Manager/video_edit.aspx", v8));
                 var video = site.Db.From<tbVideo>().Where(tbVideo._.KeyName == "v8").ToFirst();
                 Assert.Equal("/upload/t1.jpg", video.PhotoPath);
+                site.Db.Excute("UPDATE tbVideo SET Hits = 7 WHERE ID = " + video.ID);
+                Assert.Contains("成功", Post(client, "/Manager/video_edit.aspx?oid=" + video.ID, v8));
+                Assert.Equal(7, site.Db.From<tbVideo>().Where(tbVideo._.ID == video.ID).ToFirst().Hits);   // an edit keeps the hits
                 Assert.Matches("公司介绍8</td><td>v8</td><td>宣传片8", Get(client, "/Manager/video.aspx"));
             }
         }

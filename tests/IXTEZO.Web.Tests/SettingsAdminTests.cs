@@ -194,6 +194,11 @@ namespace IXTEZO.Web.Tests
             var form = site.Db.FromSql("select ID, Temp from tbForms where Title = '表单十'").ToDataTable().Rows[0];
             string oid = form["ID"].ToString();
             Assert.Contains("customform", (string)form["Temp"]);
+            // saving it again keeps its email template, and with no limit chosen the number typed is not kept
+            site.Db.Excute("update tbForms set EmailSurgery = '<p>谢谢十</p>' where ID = " + oid);
+            Assert.Contains("保存成功", Post(client, "/Manager/tbForms_edit.aspx?oid=" + oid, "txtTitle", "表单十", "rdoTimes", "rdoTimesNo", "txtTimes", "3", "chkEnable", "on", "btnSave", "保存"));
+            var saved = site.Db.FromSql("select EmailSurgery, Times from tbForms where ID = " + oid).ToDataTable().Rows[0];
+            Assert.Equal("<p>谢谢十</p>|0", saved["EmailSurgery"] + "|" + saved["Times"]);
             Post(client, "/Manager/tbFields_edit.aspx?oid=" + oid, "txtTitle", "姓名十", "RadiotType", "text", "txtLength", "30", "chkEnable", "on", "rdoListShow", "rdoListShowYes", "ddlRanking", "50", "Button1", "Button1");
             Post(client, "/Manager/tbFields_edit.aspx?oid=" + oid, "txtTitle", "性别十", "RadiotType", "radio", "hdValue", "男||1||0$$女||2||0", "chkEnable", "on", "rdoListShow", "rdoListShowYes", "ddlRanking", "50", "Button1", "Button1");
             var fields = site.Db.FromSql("select ID, Type, Other from tbFields where OID = " + oid + " order by ID").ToDataTable().Rows;
@@ -332,6 +337,21 @@ namespace IXTEZO.Web.Tests
             Assert.Contains("\"State\":\"complete\"", answer);
             Assert.Contains("<h1>新闻十</h1>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "html", "news", "k10.html")));
             Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteDir, "sitemap.xml")));
+
+            // an article whose detail template is gone is counted as an error and the run goes on
+            site.Db.Excute("insert into tbAgent (ColumnID, Title, Enable, ShowTime, DetaiPageURL, FirstPage) values (1, '加盟十无模板', 1, '2020-01-01 00:00:00', 'Agent10', '/html/agent/g10'), (1, '加盟十', 1, '2020-01-01 00:00:00', 'Agent01', '/html/agent/k10')");
+            try
+            {
+                string answers = answer = Get(client, "/Manager/OneKeyLing.aspx?checkOneLoad=true&ids=277&SelectCount=1");
+                for (int i = 0; i < 50 && !answer.Contains("\"complete\""); i++) answers += answer = Get(client, "/Manager/OneKeyLing.aspx?SelectCount=1");
+                Assert.Contains("\"State\":\"complete\"", answer);
+                Assert.Contains("\"ErrorCount\":1", answers);
+                Assert.Contains("<h1>加盟十</h1>", System.IO.File.ReadAllText(System.IO.Path.Combine(site.SiteDir, "html", "agent", "k10.html")));
+            }
+            finally
+            {
+                site.Db.Excute("delete from tbAgent where Title like '加盟十%'");
+            }
         }
 
         [Fact]
