@@ -7,7 +7,8 @@ dotnet build tests/IXTEZO.Web.Tests/IXTEZO.Web.Tests.csproj -nologo -v q
 packages=$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')
 export MONO_IOMAP=all
 set +e
-mono "$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" tests/IXTEZO.Web.Tests/bin/IXTEZO.Web.Tests.dll -noshadow "$@" | tee "$ROOT/.run/tests.log"
+# No app domain: Mono may hang unloading one while a timer of the tests' HTTP clients is pending.
+mono "$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" tests/IXTEZO.Web.Tests/bin/IXTEZO.Web.Tests.dll -noshadow -noappdomain "$@" | tee "$ROOT/.run/tests.log"
 code=${PIPESTATUS[0]}
 set -e
 # The plain closing line: N passed, N failed.

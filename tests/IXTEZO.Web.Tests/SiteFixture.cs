@@ -137,7 +137,7 @@ namespace IXTEZO.Web.Tests
 
         private static string FindRoot()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string dir = Path.GetDirectoryName(typeof(SiteFixture).Assembly.Location);
             while (dir != null && !File.Exists(Path.Combine(dir, "start.sh")))
                 dir = Path.GetDirectoryName(dir);
             if (dir == null) throw new DirectoryNotFoundException("start.sh not found above the tests");
