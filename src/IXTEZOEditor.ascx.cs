@@ -54,8 +54,8 @@ public class IXTEZOEditor_IXTEZOEditor : System.Web.UI.UserControl
             else
             {
                 // Outgoing content has "textarea" renamed to "textarea__", and the posted branch
-                // reverses that. Each further read of a set value appends another "__".
-                _Value = _Value.Replace("textarea", "textarea__");
+                // reverses that. The stored value stays as set, so each read gives the same text.
+                return _Value.Replace("textarea", "textarea__");
             }
             return _Value;
         }

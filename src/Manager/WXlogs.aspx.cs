@@ -410,7 +410,7 @@ namespace IXTEZO.Web.Manager
             string[] ids = Request.Form["chkItem"].ToString().Split(',');
             for (int i = 0; i < ids.Length; i++)
             {
-                DbSession.Default.Delete<tbWeiXinUsers>(tbWeiXinUsers._.ID == ComUtls.ParseInt(ids[i], -1));
+                DbSession.Default.Delete<tbWeiXinLog>(tbWeiXinLog._.ID == ComUtls.ParseInt(ids[i], -1));
             }
             Response.Write("<script language=javascript>alert('彻底删除成功！');parent.listView();</script>");
             BindBatch();

@@ -80,18 +80,18 @@ namespace IXTEZO.Web.Manager
         protected string ShowedFields = ComUtls.GetFields();
 
         /// <summary>
-        /// The selected account in the dropdown is set on every request, before the list is bound
-        /// on first load.
+        /// The selected account in the dropdown is set on every request, after the dropdown is
+        /// bound on first load.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
             string sessionid = WeiXinTools.GetUserSessionids();
-            ComUtls.SetSelectedItemByValue(ddlColumnID, sessionid);
             if (!IsPostBack)
             {
                 GetColumnID();
                 BindBatch();
             }
+            ComUtls.SetSelectedItemByValue(ddlColumnID, sessionid);
         }
 
         /// <summary>

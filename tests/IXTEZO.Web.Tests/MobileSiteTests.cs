@@ -282,6 +282,7 @@ namespace IXTEZO.Web.Tests
                 site.SetGlobal("SMTP.Port", sink.Port.ToString());
                 Register(client, phone, mail);
                 WebForms.Get(client, "/Mobile/User/Index.aspx?action=logout");
+                Assert.StartsWith("请输入验证码", Error(Post(client, "/Mobile/User/GetPassword.aspx", "txtEmail", "x" + mail, "txtCode", "", "btnPost", "提交")));
                 Assert.StartsWith("抱歉，您的邮箱尚未在我们网站注册过", Error(Post(client, "/Mobile/User/GetPassword.aspx", "txtEmail", "x" + mail, "txtCode", "1", "btnPost", "提交")));
                 Assert.Equal("系统已经发送一封密码修改确认函到您的电子邮箱！", Error(Post(client, "/Mobile/User/GetPassword.aspx", "txtEmail", mail, "txtCode", "1", "btnPost", "提交")));
                 string text = sink.WaitFor(mail).Text;

@@ -223,6 +223,7 @@ namespace IXTEZO.Web.Tests
 
                 string log = Get(client, "/Manager/WXGroupSendLog.aspx");
                 Assert.Contains("<td>星标组</td>", log);
+                Assert.Contains("<option selected=\"selected\" value=\"" + uid + "\">", log);
                 Assert.Contains("<b>群发i13</b>", log);
                 Assert.Contains("<b>群发i13</b>", Get(client, "/Manager/WXSource.aspx"));
             }

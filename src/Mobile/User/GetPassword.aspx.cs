@@ -92,15 +92,6 @@ namespace IXTEZO.Web.Mobile.User
 
             }
 
-            else if (user == null)
-            {
-                ErrorInfo = "";
-
-                ErrorInfo += "抱歉，您的邮箱尚未在我们网站注册过，请先     <a href='/mobile/user/register.aspx' style='color:red;'>注册>></a><br />";
-                return;
-
-            }
-
             else if (string.IsNullOrEmpty(VerCode) || VerCode == "请输入验证码")
             {
                 ErrorInfo = "";
@@ -115,6 +106,15 @@ namespace IXTEZO.Web.Mobile.User
 
                 ErrorInfo += "验证码输入不正确<br />";
                 return;
+            }
+
+            else if (user == null)
+            {
+                ErrorInfo = "";
+
+                ErrorInfo += "抱歉，您的邮箱尚未在我们网站注册过，请先     <a href='/mobile/user/register.aspx' style='color:red;'>注册>></a><br />";
+                return;
+
             }
             else
             {
