@@ -54,7 +54,7 @@ public class Manager_executesql : AdminPage
         {
             return;
         }
-        string sql = TextBox1.Text.Trim().ToLower().Replace("delete", "").Replace("drop", "").Replace("\r\n", ";");
+        string sql = System.Text.RegularExpressions.Regex.Replace(TextBox1.Text.Trim(), @"\b(delete|drop)\b", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Replace("\r\n", ";");
         string zx = Request.QueryString["zx"];
         if (!string.IsNullOrEmpty(sql))
         {
@@ -65,7 +65,7 @@ public class Manager_executesql : AdminPage
             }
             else if ("cx".Equals(zx))
             {
-                if (sql.Contains("select"))
+                if (sql.IndexOf("select", StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     DataTable ds = DbSession.Default.FromSql(sql).ToDataTable();
                     StringBuilder response = new StringBuilder();

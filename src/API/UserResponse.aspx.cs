@@ -187,7 +187,7 @@ namespace IXTEZO.Web.API
                 Active = true,
                 ActiveDate = _currentTime,
                 Address = syncUser.sPE_Items[syncUser.sPE_Items.GetKey(syncUser.conAddress).ToString()].ToString(),
-                Answer = SyncUser.ShortMD5(_secanswer),
+                Answer = StringUtls.MD5(_secanswer),
                 ChnName = syncUser.sPE_Items[syncUser.sPE_Items.GetKey(syncUser.conTruename).ToString()].ToString(),
                 City = syncUser.sPE_Items[syncUser.sPE_Items.GetKey(syncUser.conCity).ToString()].ToString(),
                 CompName =string.Empty,
@@ -412,6 +412,7 @@ namespace IXTEZO.Web.API
             WhereClip whereuser = tbUser._.UserName == iName;
 
             bRet= BlueCrystal.Data.DbSession.Default.Exists<IXTEZO.Entities.tbUser>(whereuser);
+            if (bRet) syncUser.AddErrorString("用户名已经存在!");
             return bRet;
         }
 
@@ -429,6 +430,7 @@ namespace IXTEZO.Web.API
             WhereClip whereEmail = tbUser._.UserEmail == iName;
 
             bRet = BlueCrystal.Data.DbSession.Default.Exists<IXTEZO.Entities.tbUser>(whereEmail);
+            if (bRet) syncUser.AddErrorString("Email已经存在!");
             return bRet;
         }
 

@@ -439,33 +439,44 @@ namespace IXTEZO.Web.Manager
                     listsql.Add(sb.ToString());
                     sb = null;
                 }
+                // The old table is dropped and the new one filled in one transaction, so a failure
+                // keeps the previous import.
+                DbTran tran = DbSession.Default.BeginTran();
                 try
                 {
-                    DbSession.Default.FromSql(string.Format("DROP TABLE [{0}]", sqltbname)).Execute();
-                }
-                catch { }
-                StringBuilder sbc = new StringBuilder();
-                sbc.AppendLine().AppendFormat(@"CREATE TABLE [{0}]
+                    try
+                    {
+                        tran.Excute(string.Format("DROP TABLE [{0}]", sqltbname));
+                    }
+                    catch { }
+                    StringBuilder sbc = new StringBuilder();
+                    sbc.AppendLine().AppendFormat(@"CREATE TABLE [{0}]
 (
 	[ID] [int] IDENTITY(1,1) NOT NULL,", sqltbname);
-                foreach (string key in this.dic.Keys)
-                {
-                    Object[] arr = this.dic[key];
-                    string type = arr[1] == null ? deftype : arr[1].ToString();
-                    int length = arr[2] == null ? 100 : (int)arr[2];
-                    sbc.AppendFormat(@"
+                    foreach (string key in this.dic.Keys)
+                    {
+                        Object[] arr = this.dic[key];
+                        string type = arr[1] == null ? deftype : arr[1].ToString();
+                        int length = arr[2] == null ? 100 : (int)arr[2];
+                        sbc.AppendFormat(@"
 	[{0}] [{1}]{2} {3},", key, type, type.Contains("char") ? "(" + length + ")" : "", true.Equals(arr[3]) ? "null" : "");
-                }
-                sbc.AppendFormat(@"
+                    }
+                    sbc.AppendFormat(@"
 	CONSTRAINT [PK_{0}] PRIMARY KEY CLUSTERED
 	([ID] ASC) ON [PRIMARY]) ON [PRIMARY]", sqltbname);
-                DbSession.Default.Excute(sbc.ToString());
-                if (listsql.Count > 0)
-                {
-                    foreach (string sq in listsql)
+                    tran.Excute(sbc.ToString());
+                    if (listsql.Count > 0)
                     {
-                        DbSession.Default.Excute(sq);
+                        foreach (string sq in listsql)
+                        {
+                            tran.Excute(sq);
+                        }
                     }
+                    tran.Commit();
+                }
+                finally
+                {
+                    tran.Close();
                 }
                 listsql.Clear();
             }

@@ -184,10 +184,9 @@ namespace IXTEZO.Web.Manager
             }
             #region 获取需要输出的数据
             string Path = IOUtls.GetMapPath("/Uploadfiles/OutPortUser.csv");
-            // Both lists need a real state chosen here, because the placeholder's empty value
-            // makes Convert.ToInt32 throw.
-            int OrderState = Convert.ToInt32(this.ddlOrderState.SelectedValue);
-            int PaymentState = Convert.ToInt32(this.ddlPaymentState.SelectedValue);
+            // A placeholder's empty value reads as 0, which GetSQLWhere leaves out of the filter.
+            int OrderState = ComUtls.ParseInt(this.ddlOrderState.SelectedValue, 0);
+            int PaymentState = ComUtls.ParseInt(this.ddlPaymentState.SelectedValue, 0);
             this.SLSQLWhere.Clear();
             this.SLSQLWhere.Add("Enable,int,0,=", 1);
             this.SLSQLWhere.Add("OrderState,int,0,=", OrderState);

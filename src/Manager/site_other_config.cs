@@ -88,6 +88,7 @@ namespace IXTEZO.Web.Manager
 
             IXTEZO.OConfig.GlobalConfig.EnableVerifyCode = rdoEnableVerifyCodeYes.Checked;
             IXTEZO.OConfig.GlobalConfig.ForbiddenIPs = txtForbiddenIP.Text.Trim();
+            IXTEZO.OConfig.GlobalConfig.BlockToSubmitIPs = txtForbiddenSubmitIP.Text.Trim();
 
             IXTEZO.OConfig.GlobalConfig.GlobalSubmitDataInterval = IXTEZO.ComUtls.ParseInt(txtGlobalDataSubmittingInterval.Text.Trim(), 0);
             IXTEZO.OConfig.GlobalConfig.SearchingPageSizeDefault = IXTEZO.ComUtls.ParseInt(txtSearchingPageSizeDefault.Text.Trim(), 0);

@@ -148,13 +148,9 @@ namespace IXTEZO.Web.Manager
             //绑定表单字段列表
             using (System.Data.DataTable dt = FormDB.SQLHelp.GetDataTable(@"select * from tbFields where oid='" + OID + "' order by OrderID asc,ID asc"))
             {
-                // An empty table is never bound, so the repeater keeps whatever data it had
-                // before.
-                if (dt.Rows.Count > 0)
-                {
-                    this.rptMain.DataSource = dt;
-                    this.rptMain.DataBind();
-                }
+                // An empty table is bound too, so the rows of deleted fields leave the list.
+                this.rptMain.DataSource = dt;
+                this.rptMain.DataBind();
             }
         }
 

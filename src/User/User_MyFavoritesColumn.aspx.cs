@@ -38,9 +38,9 @@ namespace IXTEZO.Web.User
 
         private void BindObjects()
         {
-            // Page size equals the folder capacity, so at most FOLDER_COLUMN_CAPACITY folders are
-            // shown, with no pager.
-            this.PageSize = this.FOLDER_COLUMN_CAPACITY;
+            // Page size is the folder capacity plus the system folders, so all of the member's
+            // own folders are shown beside them, with no pager.
+            this.PageSize = this.FOLDER_COLUMN_CAPACITY + DbSession.Default.Count<tbMyFavoritesColumn>(tbMyFavoritesColumn._.isSystem == true);
             // The Or condition brings in system folders shared by all members next to the member's
             // own ones.
             this.NWhere = tbMyFavoritesColumn._.UserName == Mem.Username || tbMyFavoritesColumn._.isSystem == true;

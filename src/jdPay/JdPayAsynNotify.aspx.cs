@@ -44,7 +44,7 @@ namespace jdPay
                 }
                 
                 tbOrder __order = DbSession.Default.From<tbOrder>().Where(tbOrder._.OrderNo == tradeSerial).ToFirst();
-                if (__order != null)
+                if (__order != null && asynNotifyResponse.status == "2")
                 {
                     tbPayMethod __payMethod = IXTEZO.Cart.GetPayMethod("[Flag]='jdpay'");
                     if (__payMethod != null)

@@ -92,6 +92,8 @@ namespace JdPay.responseObj
     public class AsynNotifyResponse
     {
         public string tradeNum;
+        /// <summary>交易状态: 2 成功.</summary>
+        public string status;
     }
 }
 

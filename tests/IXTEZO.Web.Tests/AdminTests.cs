@@ -278,7 +278,9 @@ namespace IXTEZO.Web.Tests
                 Login(admin);
                 string rows = Text(PostFor(admin, "/executesql.aspx?zx=cx", "TextBox1", "select top 1 id,username from tbadmin order by id", "Button1", "提交"));
                 Assert.Equal("<table border=1><tr><th>ID</th><th>UserName</th><tr><td>8&nbsp;</td><td>admin&nbsp;</td></tr></tr></table>", rows);
-                AddAdmin("plain1", "pw");
+                int plain = AddAdmin("plain1", "pw");
+                PostFor(admin, "/executesql.aspx?zx=zx", "TextBox1", "UPDATE tbAdmin SET Department = 'IT Dropdown' WHERE ID = " + plain, "Button1", "提交");
+                Assert.Equal("IT Dropdown", site.Db.Get<tbAdmin>(plain).Department);
                 Login(other, "plain1", "pw");
                 Assert.DoesNotContain("<table border=1>", Text(PostFor(other, "/executesql.aspx?zx=cx", "TextBox1", "select id from tbadmin", "Button1", "提交")));
             }

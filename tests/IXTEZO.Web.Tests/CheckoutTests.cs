@@ -447,9 +447,9 @@ namespace IXTEZO.Web.Tests
                 string no = Order("", "P170000000006");
                 Assert.Contains("name='tradeNum'", Get(site.Client(), "/Paycenter/PaymentNotify.aspx?no=" + no + "&ptype=jdpay"));
 
-                Func<RSAParameters, string> notify = key =>
+                Func<RSAParameters, string, string> notify = (key, status) =>
                 {
-                    string inner = "<jdpay><version>V2.0</version><merchant>P17</merchant><tradeNum>" + no + "_1</tradeNum><amount>12000</amount><status>2</status></jdpay>";
+                    string inner = "<jdpay><version>V2.0</version><merchant>P17</merchant><tradeNum>" + no + "_1</tradeNum><amount>12000</amount><status>" + status + "</status></jdpay>";
                     string digest;
                     using (var sha = SHA256.Create()) digest = string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(inner)).Select(b => b.ToString("x2")));
                     byte[] data = Encoding.UTF8.GetBytes(digest), block = new byte[key.Modulus.Length];
@@ -468,9 +468,12 @@ namespace IXTEZO.Web.Tests
                         return site.Client().PostAsync("/jdPay/JdPayAsynNotify.aspx", new StringContent(body, Encoding.UTF8, "text/xml")).Result.Content.ReadAsStringAsync().Result;
                     }
                 };
-                Assert.Equal("fail", notify(other.ExportParameters(true)));
+                Assert.Equal("fail", notify(other.ExportParameters(true), "2"));
                 Assert.Equal(2, Read(no).PayState);
-                Assert.Equal("success", notify(jd.ExportParameters(true)));
+                // a trade that failed
+                Assert.Equal("", notify(jd.ExportParameters(true), "3"));
+                Assert.Equal(2, Read(no).PayState);
+                Assert.Equal("success", notify(jd.ExportParameters(true), "2"));
                 Assert.Equal(3, Read(no).PayState);
                 Assert.Equal(7, Read(no).ActPayMethod);
             }

@@ -234,6 +234,10 @@ namespace IXTEZO.Web.Tests
                 site.Db.Excute("INSERT INTO tbMyFavoritesColumn (FolderName, UserName, isSystem) VALUES ('System7', 'mem7', 1)");
                 int system = site.Db.From<tbMyFavoritesColumn>().Where(tbMyFavoritesColumn._.FolderName == "System7").ToFirst().ID;
                 Assert.Contains("禁止更新系统分类", Msg(client.GetAsync("/user/User_MyFavoritesColumnEdit.aspx?oid=" + system).Result));
+                for (int i = 1; i < 10; i++)
+                    site.Db.Excute("INSERT INTO tbMyFavoritesColumn (FolderName, UserName) VALUES ('Own7-" + i + "', 'mem7')");
+                string list = Get(client, "/user/User_MyFavoritesColumn.aspx");
+                Assert.All(Enumerable.Range(1, 9), i => Assert.Contains(">Own7-" + i + "<", list));
             }
         }
 
@@ -340,10 +344,16 @@ namespace IXTEZO.Web.Tests
         [Fact]
         public void SyncApiRegistersUpdatesLogsInReportsAndDeletesMembers()
         {
-            Assert.Contains("<p_status>0</p_status>", Sync("reguser", "sync1", "password", "pw123456", "email", "sync1@example.com", "truename", "S1"));
-            Assert.Equal("S1", site.Db.From<tbUser>().Where(tbUser._.UserName == "sync1").ToFirst().ChnName);
+            Assert.Contains("<p_status>0</p_status>", Sync("reguser", "sync1", "password", "pw123456", "email", "sync1@example.com", "truename", "S1", "answer", "Blue"));
+            tbUser synced = site.Db.From<tbUser>().Where(tbUser._.UserName == "sync1").ToFirst();
+            Assert.Equal("S1", synced.ChnName);
+            // the answer is kept as the member centre checks it: the whole MD5
+            Assert.Equal(string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("Blue")).Select(b => b.ToString("x2"))), synced.Answer, ignoreCase: true);
+            Assert.Contains("<p_status>1</p_status>", Sync("reguser", "sync1", "password", "pw123456", "email", "sync2@example.com"));
             Assert.Contains("<p_status>1</p_status>", Sync("getinfo", "sync1", "syskey", "0123456789abcdef"));
-            Assert.Contains("<p_status>0</p_status>", Sync("checkname", "sync1", "email", "sync1@example.com"));
+            Assert.Contains("<p_status>1</p_status>", Sync("checkname", "sync1", "email", "sync2@example.com"));
+            Assert.Contains("<p_status>1</p_status>", Sync("checkname", "sync2", "email", "sync1@example.com"));
+            Assert.Contains("<p_status>0</p_status>", Sync("checkname", "sync2", "email", "sync2@example.com"));
             Assert.Contains("<p_status>0</p_status>", Sync("update", "sync1", "truename", "S2", "qq", "12345"));
             Assert.Contains("<p_truename>S2</p_truename>", Sync("getinfo", "sync1"));
             using (var client = site.Client(followRedirects: false))

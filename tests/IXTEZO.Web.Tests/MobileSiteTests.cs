@@ -229,6 +229,13 @@ namespace IXTEZO.Web.Tests
                 Assert.Equal("/Mobile/User/Index.aspx", Register(alone, "138" + phone.Substring(3), "").Headers.Location.OriginalString);
                 Assert.Contains("会员中心", WebForms.Get(alone, "/Mobile/User/Index.aspx"));
             }
+            // by mail alone, while members without a phone exist
+            site.Db.Excute("INSERT INTO tbUser (UserName, MPhone) VALUES ('nophone" + phone + "', '')");
+            using (HttpClient alone = Client())
+            {
+                Assert.Equal("/Mobile/User/Index.aspx", Register(alone, "", "e" + mail).Headers.Location.OriginalString);
+                Assert.Contains("会员中心", WebForms.Get(alone, "/Mobile/User/Index.aspx"));
+            }
             using (HttpClient client = Client())
             {
                 Assert.Equal("/Mobile/User/Index.aspx", Register(client, phone, mail).Headers.Location.OriginalString);

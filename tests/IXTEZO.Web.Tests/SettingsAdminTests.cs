@@ -57,6 +57,7 @@ namespace IXTEZO.Web.Tests
             {
                 new[] { "/Manager/site_columns_config.aspx", "txtNewsPageSizeDefault", "13", "Button2", "NewsPageSizeDefault" },
                 new[] { "/Manager/site_other_config.aspx", "txtSearchingPageSizeDefault", "17", "Button2", "SearchingPageSizeDefault" },
+                new[] { "/Manager/site_other_config.aspx", "txtForbiddenSubmitIP", "10.0.0.9", "Button2", "BlockToSubmitIPs" },
                 new[] { "/Manager/site_detail_config.aspx", "txtQQ1", "10101", "Button2", "ServiceQQ1" },
                 new[] { "/Manager/site_adv_config.aspx", "txtSignalCode", "SIG10", "Button2", "SignalCode" },
                 new[] { "/Manager/talk99_config.aspx", "txtTalk99ID", "T99", "btnSave", "Talk99.Talk99ID" },
@@ -214,17 +215,20 @@ namespace IXTEZO.Web.Tests
             var row = site.Db.FromSql("select Other, ManagerReply from tbLeaveMessage where ID = " + id).ToDataTable().Rows[0];
             Assert.Equal(string.Format("$${0}||李四$${1}||2$$", fields[0]["ID"], fields[1]["ID"]), row["Other"]);
             Assert.Equal("已回复十", row["ManagerReply"]);
+            // the fields deleted from the list, the last one too
+            Assert.DoesNotContain("性别十", Post(client, "/Manager/tbFields.aspx?oid=" + oid, "__EVENTTARGET", "lnkBtnDel", "chkItem", fields[0]["ID"].ToString(), "chkItem", fields[1]["ID"].ToString()));
         }
 
-        /// <summary>An Excel book (xlsx or xls) of a title row and two rows, built with NPOI.</summary>
-        private static byte[] Book(bool xlsx)
+        /// <summary>An Excel book (xlsx or xls) of a title row and two rows, built with NPOI; without titles, its first row is empty.</summary>
+        private static byte[] Book(bool xlsx, bool titles = true)
         {
             NPOI.SS.UserModel.IWorkbook book = xlsx ? (NPOI.SS.UserModel.IWorkbook)new NPOI.XSSF.UserModel.XSSFWorkbook() : new NPOI.HSSF.UserModel.HSSFWorkbook();
             var sheet = book.CreateSheet("s");
-            string[][] rows = { new[] { "名称", "价格" }, new[] { "苹果", "3" }, new[] { "香蕉", "5" } };
+            string[][] rows = { titles ? new[] { "名称", "价格" } : new string[0], new[] { "苹果", "3" }, new[] { "香蕉", "5" } };
             for (int r = 0; r < rows.Length; r++)
             {
                 var row = sheet.CreateRow(r);
+                if (rows[r].Length == 0) continue;
                 row.CreateCell(0).SetCellValue(rows[r][0]);
                 if (r == 0) row.CreateCell(1).SetCellValue(rows[r][1]); else row.CreateCell(1).SetCellValue(double.Parse(rows[r][1]));
             }
@@ -237,21 +241,27 @@ namespace IXTEZO.Web.Tests
         public void ExcelImportMakesATableTheViewerShowsAndDeletingDropsIt(bool xlsx)
         {
             var client = site.Admin();
-            string page = Get(client, "/Manager/daorus_edit.aspx");
-            var content = new MultipartFormDataContent();
-            foreach (Match m in Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                content.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
             string title = "导入十" + (xlsx ? "x" : "s");
-            content.Add(new StringContent(title), "txtTitle");
-            content.Add(new StringContent("50"), "ddlRanking");
-            content.Add(new StringContent("Button1"), "Button1");
-            content.Add(new ByteArrayContent(Book(xlsx)), "fu1", xlsx ? "book.xlsx" : "book.xls");
-            var request = new HttpRequestMessage(HttpMethod.Post, "/Manager/daorus_edit.aspx") { Content = content };
-            request.Headers.Referrer = new Uri(site.BaseUrl + "/Manager/daorus_edit.aspx");
-            Assert.Contains("成功", client.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
+            Func<string, byte[], string> upload = (path, book) =>
+            {
+                var content = new MultipartFormDataContent();
+                foreach (Match m in Regex.Matches(Get(client, path), "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                    content.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
+                content.Add(new StringContent(title), "txtTitle");
+                content.Add(new StringContent("50"), "ddlRanking");
+                content.Add(new StringContent("Button1"), "Button1");
+                content.Add(new ByteArrayContent(book), "fu1", xlsx ? "book.xlsx" : "book.xls");
+                var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = content };
+                request.Headers.Referrer = new Uri(site.BaseUrl + path);
+                return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+            };
+            Assert.Contains("成功", upload("/Manager/daorus_edit.aspx", Book(xlsx)));
             var import = site.Db.From<tbImports>().Where(tbImports._.Title == title).ToFirst();
             Assert.StartsWith("tbGeneration_", import.TbName);
             Assert.Contains("\"名称\"", import.Josn);
+            Assert.Equal(2, Convert.ToInt32(site.Db.FromSql("select count(*) from [" + import.TbName + "]").ToScalar()));
+            // a new file that cannot be imported leaves the imported rows
+            upload("/Manager/daorus_edit.aspx?oid=" + import.ID, Book(xlsx, titles: false));
             Assert.Equal(2, Convert.ToInt32(site.Db.FromSql("select count(*) from [" + import.TbName + "]").ToScalar()));
             string viewer = Get(client, "/Manager/showtables.aspx?tb=" + import.TbName);
             Assert.Contains("<th>名称</th>", viewer);

@@ -162,7 +162,7 @@ namespace IXTEZO.OConfig
 
         public static bool ShowIMDetail { get { return ComUtls.ParseBool(NewTools.GetGlobal("ShowIMDetail"), false); } set { SaveGlobal("ShowIMDetail", value ? "true" : "false"); } }
 
-        public static string BlockToSubmitIPs { get { return NewTools.GetGlobal("BlockToSubmitIPs"); } }
+        public static string BlockToSubmitIPs { get { return NewTools.GetGlobal("BlockToSubmitIPs"); } set { SaveGlobal("BlockToSubmitIPs", value); } }
 
         /// <summary>产品设置 (global settings "Product.{name}").</summary>
         public static partial class Product

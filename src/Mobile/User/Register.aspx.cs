@@ -54,7 +54,7 @@ namespace IXTEZO.Web.Mobile.User
             System.Text.RegularExpressions.Regex regemail = new System.Text.RegularExpressions.Regex(@"^([a-zA-Z0-9_-])+@([a-zA-Z0-9_-])+((\.[a-zA-Z0-9_-]{2,3}){1,2})$");
 
             BlueCrystal.Data.DbSession session = BlueCrystal.Data.DbSession.Default;
-            var whereClip = tbUser._.MPhone==UserPhone;
+            var whereClip = string.IsNullOrEmpty(UserPhone) ? null : tbUser._.MPhone==UserPhone;
 
             if (!whereClip)
             {
@@ -191,7 +191,7 @@ namespace IXTEZO.Web.Mobile.User
             }
 
             //验证是否手机注册并且邮箱不为空
-            if (!string.IsNullOrEmpty(UserEmail) && UserEmail != "请输入邮箱")
+            if (!string.IsNullOrEmpty(UserPhone) && !string.IsNullOrEmpty(UserEmail) && UserEmail != "请输入邮箱")
             {
                 if (!regex.IsMatch(UserPhone))
                 {
@@ -269,7 +269,7 @@ namespace IXTEZO.Web.Mobile.User
 
 
 
-                    IXTEZO.BLL.Mem.Login(user.MPhone, pwd, DateTime.Now, IP);
+                    IXTEZO.BLL.Mem.Login(user.UserName, pwd, DateTime.Now, IP);
                     Response.Redirect("/Mobile/User/Index.aspx");
                     break;
             }
