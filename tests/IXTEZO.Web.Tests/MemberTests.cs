@@ -329,10 +329,15 @@ namespace IXTEZO.Web.Tests
             }
         }
 
+        private static string Md5(string text)
+        {
+            return string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+        }
+
         /// <summary>Posts one sync document (root, p_ + name elements) with the right syskey unless one is given.</summary>
         private string Sync(string action, string username, params string[] items)
         {
-            string key = string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(username + "ixtezo-sync")).Select(b => b.ToString("x2"))).Substring(8, 16);
+            string key = Md5(username + "ixtezo-sync").Substring(8, 16);
             var xml = new StringBuilder("<root><p_action>" + action + "</p_action><p_username>" + username + "</p_username>");
             for (int i = 0; i < items.Length; i += 2)
                 xml.Append("<p_" + items[i] + ">" + items[i + 1] + "</p_" + items[i] + ">");
@@ -348,7 +353,7 @@ namespace IXTEZO.Web.Tests
             tbUser synced = site.Db.From<tbUser>().Where(tbUser._.UserName == "sync1").ToFirst();
             Assert.Equal("S1", synced.ChnName);
             // the answer is kept as the member centre checks it: the whole MD5
-            Assert.Equal(string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("Blue")).Select(b => b.ToString("x2"))), synced.Answer, ignoreCase: true);
+            Assert.Equal(Md5("Blue"), synced.Answer, ignoreCase: true);
             Assert.Contains("<p_status>1</p_status>", Sync("reguser", "sync1", "password", "pw123456", "email", "sync2@example.com"));
             Assert.Contains("<p_status>1</p_status>", Sync("getinfo", "sync1", "syskey", "0123456789abcdef"));
             Assert.Contains("<p_status>1</p_status>", Sync("checkname", "sync1", "email", "sync2@example.com"));
